@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+using Assets.Core;
+using Assets.GameLogic.Protocol.Packets.Common;
+using Assets.GameLogic.GameModules.CharacterModule;
+
+public class AGManorList : MonoBehaviour 
+{
+    public GameObject AGManorItem;
+
+    /// <summary>
+    /// 初始化
+    /// </summary>
+    public void InitialList(List<CProto.GangRole> list)
+    {
+        ResetListCount(list.Count);
+        int m = 0;
+        foreach (CProto.GangRole role in list)
+        {
+            if (role != null)
+            {
+                AGManorItem script = transform.GetChild(m).GetComponent<AGManorItem>();
+                m++;
+            }
+        }
+    }
+
+    private void ResetListCount(int count)
+    {
+        while (transform.childCount < count)
+        {
+            GameObject item = NGUITools.AddChild(this.gameObject, AGManorItem);
+            item.transform.localPosition = (new Vector3(-75, 225 - 46 * (transform.childCount - 1), -10));
+        }
+
+        while (count < transform.childCount)
+        {
+            GameObject item = transform.GetChild(transform.childCount - 1).gameObject;
+            DestroyImmediate(item);
+        }
+    }
+}

@@ -1,0 +1,114 @@
+using System;
+
+namespace Assets.Core.Helper
+{
+	public class VersionDRAVEVAN
+	{
+		public string majorVer = "1";
+		public string sdkVer = "0";
+		public string protocolVer = "0";
+		public string buildVer = "0";
+		public string channelVer = "0";
+		public VersionDRAVEVAN (string ver)
+		{
+			string[] vers = ver.Split (new char[] { '.' });
+			
+
+			if (vers.Length == 5) {
+				majorVer = vers[0];
+				sdkVer = vers[1];
+				protocolVer = vers [2];
+				buildVer = vers [3];
+				channelVer = vers [4];
+			}
+		}
+		
+		public string GetVersion ()
+		{
+			return majorVer + "." + sdkVer + "." + protocolVer + "." + buildVer + "." + channelVer;
+		}
+		
+		public int CompareTo (VersionDRAVEVAN version)
+		{
+			if (version == null) {
+				return 0;
+			}
+			
+			int nRet = majorVer.CompareTo (version.majorVer);
+			if (nRet != 0)
+				return nRet;
+			
+			try{ 
+				
+				int buffver = int.Parse (protocolVer);
+				int verver = int.Parse (version.protocolVer);
+				
+				if (buffver > verver)
+					nRet = 1;
+				else if (buffver < verver)
+					nRet = -1;
+				else
+					nRet = 0;
+				
+			}
+			catch (Exception ex) {
+				
+			}
+			if (nRet != 0)
+				return nRet;
+			
+			return nRet;
+		}
+	
+		public int BuildVerCompareTo(int nBuildVerOther)
+		{
+			int nRet = 0;
+
+			try{ 
+				int buffver = int.Parse (buildVer);
+				
+				if (buffver > nBuildVerOther)
+					nRet = 1;
+				else if (buffver < nBuildVerOther)
+					nRet = -1;
+				else
+					nRet = 0;
+				
+			}
+			catch (Exception ex) {
+				
+			}
+			
+			if (nRet != 0)
+				return nRet;
+			return nRet;
+		}
+		
+			public int BuildVerCompareTo(VersionDRAVEVAN  version)
+		{
+			int nRet = 0;
+			if (version == null) {
+				return nRet;
+			}
+			try{ 
+				int buffver = int.Parse (buildVer);
+				int verver = int.Parse (version.buildVer);
+				if (buffver > verver)
+					nRet = 1;
+				else if (buffver < verver)
+					nRet = -1;
+				else
+					nRet = 0;
+				
+			}
+			catch (Exception ex) {
+				
+			}
+			
+			if (nRet != 0)
+				return nRet;
+			return nRet;
+		}
+		
+	}
+}

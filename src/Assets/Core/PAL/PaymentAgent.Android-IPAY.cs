@@ -1,0 +1,93 @@
+using UnityEngine;
+using System.Text;
+using Assets.Core.Helper;
+
+namespace Assets.Core.PAL
+{
+    public class IPaySDK : SDKInterface
+    {
+        private SDKInitCallBack _initcallback;
+        public IPaySDK()
+        {
+        }
+
+        public void Init(SDKInitCallBack initcallback)
+        {
+            _initcallback = initcallback;
+            // report to game exported cb.
+            _initcallback.Invoke(true, string.Empty);
+        }
+
+        public string GetSDKName()
+        {
+            return "iapppay";
+        }
+
+        public void PreLoginUI(SDKPreLoginUICallBack callback)
+        {
+            callback.Invoke(true, string.Empty);
+        }
+
+        public void GetGameAccount(ref GameAccount account)
+        {
+            account.nType = 0;
+        }
+
+        public void SetUIState(LoginUI.LoginUIState state)
+        {
+            Debug.Log("nd91 SetUIState" + state.ToString());
+            LoginUI.Instance.MainLogin.ShowUI(false);
+            LoginUI.Instance.ServerList.ShowUI(false);
+            LoginUI.Instance.AccountList.ShowUI(false);
+            LoginUI.Instance.AccountLogin.ShowUI(false);
+            LoginUI.Instance.LoginState.ShowUI(false);
+
+            switch (state)
+            {
+                case LoginUI.LoginUIState.Login:
+                    LoginUI.Instance.MainLogin.ShowUI(true);
+                    break;
+                case LoginUI.LoginUIState.ServerList:
+                    LoginUI.Instance.ServerList.ShowUI(true);
+                    break;
+                case LoginUI.LoginUIState.AccountList:
+                    LoginUI.Instance.AccountList.ShowUI(true);
+                    break;
+                case LoginUI.LoginUIState.AccountLogin:
+                    LoginUI.Instance.AccountLogin.ShowUI(true);
+                    break;
+                case LoginUI.LoginUIState.ShowState:
+                    LoginUI.Instance.LoginState.ShowUI(true);
+                    break;
+
+                default:
+                    break;
+            }
+        }
+        
+        public string GetUIN()
+        {
+            return DRAVEVANHelper.deviceUniqueIdentifier;
+        }
+
+        public void LoginGameAccount(ref GameAccount account)
+        {
+            account.LoginAccount();
+        }
+
+        public void ShowSDKLogin()
+        {
+        }
+
+        public void LoginSDKAccount(SDKLoginBack loginCallBack)
+        {
+            loginCallBack.Invoke(true, string.Empty);
+        }
+
+        public byte[] GetTicketBytes(string ticket)
+        {
+            byte[] data = Encoding.Default.GetBytes(ticket);
+            return data;
+        }
+    }
+}

@@ -1,0 +1,200 @@
+using UnityEngine;
+using Assets.GameLogic.GameModules.GameOnlineModule;
+namespace Assets.Core.PAL
+{
+	public class QH360SDK : SDKInterface
+	{
+		public string LoginUrl = "http://www.game-portal.example/new/access.php?method=360&code=";
+		public string PayUrl = "http://interface.game-portal.example/360/lp_360.php";
+		public string ChargeUrl = "http://interface.game-portal.example/360/lp_360.php";
+		protected SDKInitCallBack _initCallBack;
+		protected SDKLoginBack _loginCallBack;
+		public bool LoginStatus;
+		protected bool _bAlreadyInited;
+		protected QH360SDKFunction _qh360SDKFunction;
+		public QH360SDK()
+		{
+			this._qh360SDKFunction = new QH360SDKAndroid();
+		}
+        public string GetSDKName()
+        {
+            return "QH360SDK";
+        }
+
+        public void Init(SDKInitCallBack initcallback)
+		{
+			this._initCallBack = initcallback;
+			if (!this._bAlreadyInited)
+			{
+				this._qh360SDKFunction.InitSDK(false);
+				this._bAlreadyInited = true;
+			}
+			this._initCallBack(true, string.Empty);
+		}
+		public void PreLoginUI(SDKPreLoginUICallBack callback)
+		{
+		}
+		public void GetGameAccount(ref GameAccount account)
+		{
+			if (this.LoginStatus)
+			{
+				string uIN = this.GetUIN();
+				account.AccountName = uIN;
+				account.Temp = false;
+				account.nType = 7;
+				Debug.Log("360SDK " + account.AccountName);
+				account.RememberPW = true;
+			}
+			else
+			{
+				account.nType = -1;
+			}
+		}
+		public string GetUIN()
+		{
+			return this._qh360SDKFunction.GetUin();
+		}
+		public QH360MemberInfo GetInfo()
+		{
+			return this._qh360SDKFunction.ReadMemberInfo();
+		}
+		public void SetMemberInfo(string infoStr)
+		{
+			QH360MemberInfo memberInfo = new QH360MemberInfo(infoStr);
+			this._qh360SDKFunction.SetMemberInfo(memberInfo);
+			Debug.Log(string.Concat(new string[]
+			{
+				"360sdkSetMemberInfo",
+				" memberInfo ",
+				memberInfo.ToString()
+			}));
+		}
+		public void SetUIState(LoginUI.LoginUIState state)
+		{
+			Debug.Log("360SDK SetUIState" + state.ToString());
+			LoginUI.Instance.MainLogin.ShowUI(false);
+			LoginUI.Instance.ServerList.ShowUI(false);
+			LoginUI.Instance.AccountList.ShowUI(false);
+			LoginUI.Instance.AccountLogin.ShowUI(false);
+			LoginUI.Instance.LoginState.ShowUI(false);
+			switch (state)
+			{
+			case LoginUI.LoginUIState.Login:
+				LoginUI.Instance.MainLogin.ShowUI(true);
+				break;
+			case LoginUI.LoginUIState.ServerList:
+				LoginUI.Instance.ServerList.ShowUI(true);
+				break;
+			case LoginUI.LoginUIState.AccountList:
+				this.ShowSDKLogin();
+				break;
+			case LoginUI.LoginUIState.AccountLogin:
+				LoginUI.Instance.AccountLogin.ShowUI(true);
+				break;
+			case LoginUI.LoginUIState.ShowState:
+				LoginUI.Instance.LoginState.ShowUI(true);
+				break;
+			}
+		}
+		public void ShowSDKLogin()
+		{
+			this._qh360SDKFunction.Login();
+			LoginUI.Instance.SetUIState(LoginUI.LoginUIState.Login);
+		}
+		public void LoginSDKAccount(SDKLoginBack loginCallBack)
+		{
+			this._loginCallBack = loginCallBack;
+			if (this.LoginStatus)
+			{
+				if (this._loginCallBack != null)
+				{
+					this._loginCallBack(true, string.Empty);
+				}
+				this._loginCallBack = null;
+			}
+			else
+			{
+				this._qh360SDKFunction.Login();
+			}
+		}
+		public void LoginGameAccount(ref GameAccount account)
+		{
+			account.State = GameAccount.NetState.Done;
+			account.LastResult = GameAccount.NetResult.Success;
+			account.Ticket = "1";
+			account.Ticket = this._qh360SDKFunction.GetSession();
+		}
+		public void OnLoginRsp(string loginRsp)
+		{
+			this.SetMemberInfo(loginRsp);
+			this.LoginStatus = true;
+			if (this._loginCallBack != null)
+			{
+				if (this.LoginStatus)
+				{
+					this._loginCallBack(true, string.Empty);
+				}
+				else
+				{
+					this._loginCallBack(false, Localization.GetString("preload_retry"));
+				}
+			}
+			if (Module<GameOnlineManager>.Instance != null)
+			{
+				string text = string.Empty;
+				if (string.IsNullOrEmpty(text))
+				{
+					text = this._qh360SDKFunction.GetUin();
+				}
+				GameAccount gameAccount = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(text);
+				if (gameAccount == null)
+				{
+					gameAccount = new GameAccount();
+				}
+				this.GetGameAccount(ref gameAccount);
+				Module<GameOnlineManager>.Instance.AccountManager.CurrentAccount = gameAccount;
+			}
+			this._loginCallBack = null;
+		}
+		private void ShowSwitchAccount()
+		{
+			UIMsgCenter.Instance.MessageBox.BoxHideType = UIMsgBox.HideType.Manual;
+			UIMsgBox.ButtonType btype = UIMsgBox.ButtonType.YESNO;
+			if (!this.LoginStatus)
+			{
+				this.ShowSDKLogin();
+			}
+			else
+			{
+				UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_account_default"), btype, new UIMsgBox.OnMsgBoxResult(this.OnSwitchAcc), null, new object[]
+				{
+					Localization.GetString("preload_switchacc"),
+					Localization.GetString("preload_logout"),
+					string.Empty
+				});
+			}
+		}
+		private void OnSwitchAcc(UIMsgBox.Result result)
+		{
+			if (result.ResultID == UIMsgBox.ResultID.YES)
+			{
+				QH360Interface.QH360SwitchAccount();
+			}
+		}
+		public void Logout()
+		{
+			this._qh360SDKFunction.Logout();
+		}
+		public void OnLogout()
+		{
+			this.LoginStatus = false;
+			GameAccount account = new GameAccount();
+			this.GetGameAccount(ref account);
+			if (Module<GameOnlineManager>.Instance != null)
+			{
+				account.New = Module<GameOnlineManager>.Instance.AccountManager.CurrentAccount.New;
+				Module<GameOnlineManager>.Instance.AccountManager.CurrentAccount = account;
+			}
+		}
+	}
+}

@@ -1,0 +1,427 @@
+namespace Assets.GameLogic.GameModules.Worldmap
+{
+    using Assets.Core;
+    using Assets.Core.DataManager;
+    using Assets.GameLogic.Data;
+    using Assets.GameLogic.GameModules.DataModule;
+    using Assets.GameLogic.GameModules.PackModule;
+    using Assets.GameLogic.GameModules.VIPModule;
+    using CProto;
+    using System;
+    using System.Collections.Generic;
+    using UnityEngine;
+
+    public class EliteCopy
+    {
+        private int _nEliteResetCount;
+        private Dictionary<short, EliteChapter> eliteChapterData = new Dictionary<short, EliteChapter>();
+        public event EliteStateChange eliteStateChange;
+        private SortedDictionary<string, SElitePosData> _elitePosData = new SortedDictionary<string, SElitePosData>();
+        protected int[] _moneyCost = new int[] { 50, 80, 120, 170, 230, 300, 300, 300, 300, 300, 300, 300 };
+
+        public EliteCopy()
+        {
+            this.InitLocalData(DungeonDataMgr.Instance._dungeonDataMgr);
+            this.LoadPosData();
+        }
+
+        public int ResetCost
+        {
+            get
+            {
+                return this._moneyCost[this._nEliteResetCount];
+            }
+        }
+
+        public bool GetChapterCanReset(short chapterId)
+        {
+            bool flag = false;
+            EliteChapter eliteChapterByKey = this.GetEliteChapterByKey(chapterId);
+            if (eliteChapterByKey != null)
+            {
+                foreach (EliteCopyData data in eliteChapterByKey.copydata)
+                {
+                    if (!data.isOpen)
+                    {
+                        continue;
+                    }
+                    if (!data.isAvailable)
+                    {
+                        flag = true;
+                        break;
+                    }
+                }
+            }
+            int resetEliteTimes = Assets.Core.Module<VIPManager>.Instance.CurrentVipInfo.BasData.resetEliteTimes;
+            return (flag && (this._nEliteResetCount < resetEliteTimes));
+        }
+
+        public bool GetChapterCanSweep(short chapterId)
+        {
+            bool flag = false;
+            EliteChapter eliteChapterByKey = this.GetEliteChapterByKey(chapterId);
+            if (eliteChapterByKey != null)
+            {
+                foreach (EliteCopyData data in eliteChapterByKey.copydata)
+                {
+                    if (data.isAvailable && data.isSweepable)
+                    {
+                        flag = true;
+                        break;
+                    }
+                }
+            }
+            return flag;
+        }
+
+        public SElitePosData GetPosDataByPath(string strPath)
+        {
+            SElitePosData data = null;
+            this._elitePosData.TryGetValue(strPath, out data);
+            return data;
+        }
+
+        private void LoadPosData()
+        {
+            TextAsset asset = ResourceMgr.Load("Prefabs/Elite/elite") as TextAsset;
+            if (asset != null)
+            {
+                try
+                {
+                    JSONObject obj2 = new JSONObject(asset.text);
+                    JSONObject field = obj2.GetField("elites");
+                    for (int i = 0; i < field.list.Count; i++)
+                    {
+                        JSONObject obj4 = field.list[i] as JSONObject;
+                        string str = (obj4.list[0] as JSONObject).str;
+                        SElitePosData data = new SElitePosData();
+                        JSONObject obj5 = obj4.list[1] as JSONObject;
+                        data.pos.x = float.Parse((obj5.list[0] as JSONObject).str);
+                        data.pos.y = float.Parse((obj5.list[1] as JSONObject).str);
+                        data.pos.z = float.Parse((obj5.list[2] as JSONObject).str);
+                        JSONObject obj6 = obj4.list[2] as JSONObject;
+                        data.scale.x = float.Parse((obj6.list[0] as JSONObject).str);
+                        data.scale.y = float.Parse((obj6.list[1] as JSONObject).str);
+                        data.scale.z = float.Parse((obj6.list[2] as JSONObject).str);
+                        JSONObject obj7 = obj4.list[3] as JSONObject;
+                        data.rot.x = float.Parse((obj7.list[0] as JSONObject).str);
+                        data.rot.y = float.Parse((obj7.list[1] as JSONObject).str);
+                        data.rot.z = float.Parse((obj7.list[2] as JSONObject).str);
+                        data.rot.w = float.Parse((obj7.list[3] as JSONObject).str);
+                        this._elitePosData.Add(str, data);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+        }
+
+        public void InitLocalData(DataManager<DungeonData> datamgr)
+        {
+            List<object> keyList = null;
+            datamgr.GetKeyList(ref keyList);
+            foreach (object obj2 in keyList)
+            {
+                short key = Convert.ToInt16(obj2);
+                DungeonData data = datamgr.GetData(key) as DungeonData;
+                if ((data != null) && (data.dungeonType == 2))
+                {
+                    EliteChapter chapter;
+                    if (!this.eliteChapterData.TryGetValue(data.chapter, out chapter))
+                    {
+                        chapter = new EliteChapter();
+                        chapter.name = data.name;
+                        chapter.chapterId = data.chapter;
+                        this.eliteChapterData[data.chapter] = chapter;
+                    }
+                    EliteCopyData item = new EliteCopyData(data);
+                    item.isOpen = false;
+                    chapter.copydata.Add(item);
+                }
+            }
+        }
+
+        public List<EliteChapter> GetEliteChapterList()
+        {
+            List<EliteChapter> list = new List<EliteChapter>();
+            foreach (KeyValuePair<short, EliteChapter> pair in this.eliteChapterData)
+            {
+                list.Add(pair.Value);
+            }
+            return list;
+        }
+
+        public List<short> GetLiteChapterIdList()
+        {
+            List<short> list = new List<short>();
+            foreach (KeyValuePair<short, EliteChapter> pair in this.eliteChapterData)
+            {
+                list.Add(pair.Key);
+            }
+            return list;
+        }
+
+        public EliteChapter GetEliteChapterByKey(short key)
+        {
+            EliteChapter chapter = null;
+            this.eliteChapterData.TryGetValue(key, out chapter);
+            return chapter;
+        }
+
+        public void SweepMapHandle(uint mapId)
+        {
+            short dungeonIdByMapId = Assets.Core.Module<WorldmapModule>.Instance.GetDungeonIdByMapId((short) mapId);
+            if (dungeonIdByMapId > 0)
+            {
+                bool mapSweepable = Assets.Core.Module<WorldmapModule>.Instance.GetMapSweepable(dungeonIdByMapId);
+                this.SetCopyDataSweep(dungeonIdByMapId, mapSweepable, true);
+            }
+        }
+
+        public void OpenMapHandle(uint mapId)
+        {
+            short dungeonIdByMapId = Assets.Core.Module<WorldmapModule>.Instance.GetDungeonIdByMapId((short) mapId);
+            if (dungeonIdByMapId > 0)
+            {
+                bool mapSweepable = Assets.Core.Module<WorldmapModule>.Instance.GetMapSweepable(dungeonIdByMapId);
+                this.SetCopyDataOpen(dungeonIdByMapId, true, true, mapSweepable, true);
+            }
+        }
+
+        private EliteCopyData GetCopyByID(short dungId)
+        {
+            EliteCopyData data = null;
+            DungeonData data2 = DungeonDataMgr.Instance._dungeonDataMgr.GetData(dungId) as DungeonData;
+            if ((data2 != null) && (data2.dungeonType == 2))
+            {
+                EliteChapter chapter = null;
+                if (this.eliteChapterData.TryGetValue(data2.chapter, out chapter))
+                {
+                    foreach (EliteCopyData data3 in chapter.copydata)
+                    {
+                        if (data3._data.ID == dungId)
+                        {
+                            data = data3;
+                            break;
+                        }
+                    }
+                }
+            }
+            return data;
+        }
+
+        public void SetCopyDataSweep(short dungId, bool bSweep, bool bSendChgMsg = true)
+        {
+            EliteCopyData copyByID = this.GetCopyByID(dungId);
+            if (copyByID != null)
+            {
+                copyByID.isSweepable = bSweep;
+                if (bSendChgMsg && (this.eliteStateChange != null))
+                {
+                    this.eliteStateChange(true);
+                }
+            }
+        }
+
+        public void SetCopyDataOpen(short dungId, bool bOpen, bool bAvail, bool Sweep, bool bSendChgMsg = true)
+        {
+            EliteCopyData copyByID = this.GetCopyByID(dungId);
+            if (copyByID != null)
+            {
+                copyByID.isOpen = bOpen;
+                copyByID.isAvailable = bAvail;
+                copyByID.isSweepable = Sweep;
+                if (bSendChgMsg && (this.eliteStateChange != null))
+                {
+                    this.eliteStateChange(false);
+                }
+            }
+        }
+
+        public void OnEliteReset(CMD_WORLDMAP_ELITE_RESETSC resetResult)
+        {
+            if (resetResult.m_bResult == 0)
+            {
+                this.RequestWorldMapEliteInfo();
+            }
+        }
+
+        public void OnWorldMapElite(CMD_WORLDMAP_ELITEINFOSC worlmapSc)
+        {
+            for (int i = 0; i < worlmapSc.m_dwMapIds_arraylen; i++)
+            {
+                short dungeonIdByMapId = Assets.Core.Module<WorldmapModule>.Instance.GetDungeonIdByMapId((short) worlmapSc.m_dwMapIds[i]);
+                if (dungeonIdByMapId > 0)
+                {
+                    bool mapOpen = Assets.Core.Module<WorldmapModule>.Instance.GetDungeonOpen(dungeonIdByMapId);
+                    bool mapSweepable = Assets.Core.Module<WorldmapModule>.Instance.GetMapSweepable(dungeonIdByMapId);
+                    this.SetCopyDataOpen(dungeonIdByMapId, mapOpen, worlmapSc.m_dwStat[i] == 1, mapSweepable, false);
+                }
+            }
+            this._nEliteResetCount = (int) worlmapSc.m_dwResetCount;
+            if (this.eliteStateChange != null)
+            {
+                this.eliteStateChange(false);
+            }
+        }
+
+        public void RequestWorldMapEliteInfo()
+        {
+            List<EliteChapter> eliteChapterList = this.GetEliteChapterList();
+            List<int> requestList = new List<int>();
+            foreach (EliteChapter chapter in eliteChapterList)
+            {
+                List<short> copyIdList = chapter.GetCopyIdList();
+                foreach (short num in copyIdList)
+                {
+                    int item = Module<WorldmapModule>.Instance.GetMapIdByDungeonId(num);
+                    requestList.Add(item);
+                }
+            }
+            Module<WorldmapModule>.Instance.GetWorldMapElite(requestList);
+        }
+
+        public List<SMonGrpIdAndMapId> GetMonGrpMapByChapterId(short nId)
+        {
+            List<SMonGrpIdAndMapId> list = new List<SMonGrpIdAndMapId>();
+            EliteChapter chapter = null;
+            chapter = this.GetEliteChapterByKey(nId);
+            if (chapter != null)
+            {
+                foreach (EliteCopyData data in chapter.copydata)
+                {
+                    if (!data.isOpen)
+                    {
+                        continue;
+                    }
+                    SMonGrpIdAndMapId item = new SMonGrpIdAndMapId();
+                    item.MonGrpId = data._data.mongrp1;
+                    item.MapId = Module<WorldmapModule>.Instance.GetMapIdByDungeonId(data._data.ID);
+                    MonsterGroupData monsterGroupData = Module<MonsterGroupMgr>.Instance.GetMonsterGroupData(data._data.mongrp1);
+                    if (monsterGroupData == null)
+                    {
+                        monsterGroupData = Module<MonsterGroupMgr>.Instance.GetMonsterGroupData(data._data.mongrp2);
+                        item.MonGrpId = data._data.mongrp2;
+                    }
+                    if (monsterGroupData != null)
+                    {
+                        item.monName = monsterGroupData.name;
+                        ItemData itemData = Module<PackObjManager>.Instance.GetItemData((short) monsterGroupData.itemID1);
+                        if (itemData != null)
+                        {
+                            item.monQuality = itemData.quality;
+                        }
+                        else
+                        {
+                            item.monQuality = 0;
+                        }
+                    }
+                    item.bAvail = data.isAvailable;
+                    item.bSweep = data.isSweepable;
+                    list.Add(item);
+                }
+            }
+            return list;
+        }
+
+        public void OnClickElite(int nMapId, short chapterId)
+        {
+            EliteChapter chapter = null;
+            chapter = this.GetEliteChapterByKey(chapterId);
+            if (chapter != null)
+            {
+                foreach (EliteCopyData data in chapter.copydata)
+                {
+                    if (!data.isOpen)
+                    {
+                        continue;
+                    }
+                    int mapIdByDungeonId = Module<WorldmapModule>.Instance.GetMapIdByDungeonId(data._data.ID);
+                    if (mapIdByDungeonId == nMapId)
+                    {
+                        data.isAvailable = false;
+                    }
+                }
+            }
+        }
+
+        public short GetPreChapterId(short nCurrentId)
+        {
+            short num = -1;
+            foreach (KeyValuePair<short, EliteChapter> pair in this.eliteChapterData)
+            {
+                if ((pair.Key < nCurrentId) && pair.Value.isOpen)
+                {
+                    num = pair.Key;
+                }
+                if (pair.Key >= nCurrentId)
+                {
+                    break;
+                }
+            }
+            return num;
+        }
+
+        public int IndexOf(short charpterId, out int totalCount)
+        {
+            int num = -1;
+            totalCount = 0;
+            foreach (KeyValuePair<short, EliteChapter> pair in this.eliteChapterData)
+            {
+                if (pair.Value.isOpen)
+                {
+                    if (pair.Value.chapterId == charpterId)
+                    {
+                        num = totalCount;
+                    }
+                    totalCount++;
+                }
+            }
+            return num;
+        }
+
+        public short GetNextChapterId(short nCurrentId)
+        {
+            short num = -1;
+            foreach (KeyValuePair<short, EliteChapter> pair in this.eliteChapterData)
+            {
+                if ((pair.Key > nCurrentId) && pair.Value.isOpen)
+                {
+                    num = pair.Key;
+                    break;
+                }
+            }
+            return num;
+        }
+
+        public bool GetChapterCanBattle(short currChapter)
+        {
+            List<SMonGrpIdAndMapId> monGrpMapByChapterId = this.GetMonGrpMapByChapterId(currChapter);
+            bool flag = false;
+            foreach (SMonGrpIdAndMapId id in monGrpMapByChapterId)
+            {
+                flag = flag || id.bAvail;
+            }
+            return flag;
+        }
+
+        public short GetValidChapterId(short nCurrentId)
+        {
+            short key = -1;
+            EliteChapter chapter = null;
+            if (this.eliteChapterData.TryGetValue(nCurrentId, out chapter) && chapter.isOpen)
+            {
+                return nCurrentId;
+            }
+            key = this.GetNextChapterId(nCurrentId);
+            if (key != -1)
+            {
+                return key;
+            }
+            return this.GetPreChapterId(nCurrentId);
+        }
+
+        public delegate void EliteStateChange(bool bOnlyChangeSweep);
+    }
+}

@@ -1,0 +1,60 @@
+namespace Assets.GameLogic.GameModules.Worldmap
+{
+    using Assets.Core;
+
+    public class EliteCopyDataModelNew : IEliteCopyDataModel
+    {
+        public short GetValidChapterId(short _currentId)
+        {
+            short nextChapterId = Module<WorldmapModule>.Instance.EliteCopyInst.GetValidChapterId(_currentId);
+            for (int i = 0; (nextChapterId <= 6) && (i < 100); i++)
+            {
+                nextChapterId = Module<WorldmapModule>.Instance.EliteCopyInst.GetNextChapterId(nextChapterId);
+                if (nextChapterId == -1)
+                {
+                    break;
+                }
+            }
+            return nextChapterId;
+        }
+
+        public short GetPreChapterId(short validId)
+        {
+            validId = Module<WorldmapModule>.Instance.EliteCopyInst.GetPreChapterId(validId);
+            if (validId <= 6)
+            {
+                validId = -1;
+            }
+            return validId;
+        }
+
+        public short GetNextChapterId(short validId)
+        {
+            validId = Module<WorldmapModule>.Instance.EliteCopyInst.GetNextChapterId(validId);
+            if (validId <= 6)
+            {
+                validId = -1;
+            }
+            return validId;
+        }
+
+        public int IndexOf(short charpterId, out int totalCount)
+        {
+            var eliteChapterList = Module<WorldmapModule>.Instance.EliteCopyInst.GetEliteChapterList();
+            int result = -1;
+            totalCount = 0;
+            foreach (EliteChapter chapter in eliteChapterList)
+            {
+                if (chapter.isOpen && (chapter.chapterId > 6))
+                {
+                    if (chapter.chapterId == charpterId)
+                    {
+                        result = totalCount;
+                    }
+                    totalCount++;
+                }
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DJ91Interface {
+		
+		public DJ91Interface ()
+		{
+		}
+}

@@ -1,0 +1,50 @@
+using SystemString = System.String;
+using UnityEngine;
+using Assets.Core.Helper;
+
+[FriendlyNameAttribute("get child GameObject position by name recursively")]
+[NodeCopyright("Copyright 2012 by Northwind Games")]
+[NodeToolTip("Delays execution of a script.")]
+[NodeAuthor("Northwind Games", "http://www.northwind.example")]
+[NodeHelp("http://uscript.net/manual/node_delay.html")]
+[NodePath("Actions/GameObjects")]
+[NodeDescription("Delays execution of a script but can also fire off an immediate response.\n \nDuration: Amount of time (in seconds) to delay.")]
+public class uScriptAct_GetChildRecursively : uScriptLogic
+{
+	private bool succss ;
+	
+	public uScriptAct_GetChildRecursively()
+	{		
+	}	
+
+	public Vector3 In(GameObject root, SystemString name)
+	{
+		succss = false; //reset
+        Vector3 v3;
+		v3 = new Vector3();
+		FightBase squaddieFightBase =(FightBase)root.GetComponent<FightBase>();
+		AnimationEventHandler animationHandler = null;
+		if(squaddieFightBase != null)
+		{
+			animationHandler = squaddieFightBase.getAnimationEventHandler();
+		}
+		Transform bindpoint = null;
+		if(animationHandler != null)
+		{
+			bindpoint = animationHandler.getBindPointbyName(name);
+		}else{
+			bindpoint = Assets.Core.Helper.DRAVEVANHelper.GetChildRecursively(root,name); 
+		}
+		if(bindpoint!= null)
+		{
+			succss = true;
+			v3 = bindpoint.position;
+		}
+		
+		return v3;
+	}
+
+	public bool Success {get {bool truth = true; return succss == truth;}}
+	
+	public bool Failed {get{return !succss; }}
+}

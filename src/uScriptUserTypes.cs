@@ -1,0 +1,6 @@
+public class uScriptUserTypes
+{
+	public uScriptUserTypes()
+	{
+	}
+}

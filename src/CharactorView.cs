@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Assets.Core;
 using Assets.Core.Helper;
-using Assets.Core.InputControll;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.BuddyModule;
 using Assets.GameLogic.GameModules.CharacterModule;

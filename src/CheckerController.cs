@@ -5,6 +5,7 @@ using UnityEngine;
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.MiracleModule;
+using Assets.GameLogic.GameModules.CharacterModule;
 
 [RequireComponent(typeof(MotionControl))]
 public class CheckerController : MonoBehaviour {    

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Assets.GameLogic.GameModules.ShopModule;
 using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.GameModules.PlayerModule;
 using Assets.Core;
 
 /// <summary>

@@ -4,14 +4,11 @@ using Assets.Core;
 using Assets.GameLogic;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.Proto;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.ItemModule;
 using Assets.GameLogic.GameModules.LotteryManager;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.ItemBagModule;
 using Assets.GameLogic.GameModules.ShopModule;
-using Assets.GameLogic.GameModules.TowerModule;
 using CProto;
 
 public class LotteryUI_Content : MonoBehaviour {

@@ -5,7 +5,6 @@ using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.ActionInvokeModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameSettingModule;
 using Assets.GameLogic.GameModules.ItemBagModule;

@@ -6,7 +6,6 @@ using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.GameModules.ModelShowModule;
 using Assets.GameLogic.GameModules.ItemBagModule;
 using Assets.GameLogic.Data;
 using Assets.Core.Network;
@@ -280,7 +279,7 @@ public class PetUpgradeView : MonoBehaviour
 		if (data == null)
 			return;
 		// 判断物品数量是否够
-		int heldCount = Module<ItemBagModule.ItemBag>.Instance.GetItemCountByID(data.upgradeItemId);
+		int heldCount = Module<ItemBag>.Instance.GetItemCountByID(data.upgradeItemId);
 		if (heldCount >= data.upgradeItemNum)
 		{
 			// 如果数量够，则发起升级请求

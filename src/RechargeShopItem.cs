@@ -4,7 +4,6 @@ using Assets.Core.Helper;
 using Assets.Core.PAL;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.VIPModule;
-using Assets.GameLogic.Protocol;
 using UnityEngine;
 
 public class RechargeShopItem : MonoBehaviour

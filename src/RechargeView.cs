@@ -5,8 +5,6 @@ using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.GameSettingModule;
 using Assets.GameLogic.GameModules.VIPModule;
 using Assets.GameLogic.GameStates;
-using Assets.GameLogic.GameStates.payload;
-using Assets.GameLogic.Protocol;
 using CProto;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.GameLogic;
-using Assets.Core.InputControll;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.Core.Helper;
 

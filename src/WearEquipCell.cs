@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.Core;
 using Assets.GameLogic;
-using Assets.Core.InputControll;
 using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.GameLogic.GameModules.EquipModule;

@@ -37,7 +37,7 @@ public class WearTattooCell : IconCell
     public void Reset(PackObject obj)
     {
         _levelLimit = Index * 5 + _originLevel;
-        Player master = TattooBagView.Instance.GetCurrentRole();
+        var master = TattooBagView.Instance.GetCurrentRole();
         if (master != null)
         {
             PackObjContainer container = master.TattooContainer;

@@ -56,7 +56,7 @@ public class WearTattooDropSlot : IconDropSlot
             {
                 
                 //Wear
-                Player MySelf = TattooBagView.Instance.GetCurrentRole();
+                var MySelf = TattooBagView.Instance.GetCurrentRole();
                 if (MySelf != null)
                 {
                     PackObject[] TattooOnObjects = MySelf.TattooContainer.Objects;

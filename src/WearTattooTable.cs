@@ -3,7 +3,6 @@ using Assets.GameLogic.GameModules.PackModule;
 using Assets.GameLogic.GameModules.TeachingModule;
 using Assets.Core;
 using Assets.Core.Helper;
-using Assets.GameLogic.GameStates.payload;
 using UnityEngine;
 
 public class WearTattooTable : MonoBehaviour

@@ -2,8 +2,6 @@ using UnityEngine;
 using Assets.Core.Network;
 using Assets.Core.Helper;
 using ProtoBuf;
-using Assets.Script.Net;
-using Assets.Core.Account;
 using System.Text;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 

@@ -3,7 +3,6 @@ using Assets.Core;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.Core.Network;
 using Assets.Core.Helper;
-using Assets.GameLogic.Messages;
 using CProto;
 
 namespace Assets.GameLogic.GameStates

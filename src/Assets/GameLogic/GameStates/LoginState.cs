@@ -15,7 +15,7 @@ namespace Assets.GameLogic.GameStates
 
         public static string LoginUISceneName
         {
-            get { return "LoginUI_Eur"; }
+            get { return "LoginUI"; }
         }
 
 

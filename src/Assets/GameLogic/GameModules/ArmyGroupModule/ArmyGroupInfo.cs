@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using CProto;
-using CMap;
 
 
 namespace Assets.GameLogic.GameModules.ArmyGroupModule

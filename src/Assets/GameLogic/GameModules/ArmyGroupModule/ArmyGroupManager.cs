@@ -10,8 +10,6 @@ using Assets.GameLogic.GameModules.ActivityModule;
 using Assets.Core;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.ActivityModule.ActivityData;
-using Constants;
 
 
 namespace Assets.GameLogic.GameModules.ArmyGroupModule
@@ -200,7 +198,7 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             {
                 for (int i = 0; i < 10; i++)
                 {
-                    GangBuffData data = _GangBuffDataMgr.GetData((short)(i + 1));
+                    GangBuffData data = _GangBuffDataMgr.GetData((short)(i + 1)) as GangBuffData;
                     BuffDatas.Add(data);
                 }
                 FireRefreshAGBuffEvent(BuffDatas);

@@ -9,7 +9,6 @@ using Assets.GameLogic.GameModules.GameSettingModule;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.VIPModule;
-using Assets.GameLogic.GameModules.BagModule;
 using Assets.GameLogic.GameModules.SevenDaysGiftModule;
 using Assets.GameLogic.GameModules.DungeonModule;
 using Assets.GameLogic.GameModules.BibleModule;

@@ -10,9 +10,6 @@ using Assets;
 using Assets.Core;
 using Assets.Core.Network;
 using Assets.Core.DataManager;
-using Assets.Core.Collections;
-using Assets.Core.SceneManager;
-using Assets.Core.AssetManager;
 using Assets.GameLogic.Data;
 using Assets.GameLogic.GameModules;
 using Assets.GameLogic.GameModules.Worldmap;
@@ -101,7 +98,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 				TopRightUIManager.Hide(_gameplayData.dungeonUI, true);
 			}
 
-			Module<MessageModule>.Instance.MessageMgr.addNotifyString("CountDownUI", NotifyType._hideUI);
+			Module<MessageModule.MessageModule>.Instance.MessageMgr.addNotifyString("CountDownUI", NotifyType._hideUI);
 
 			if (UIStreakControl.Instance != null)
 				UIStreakControl.Instance.Show(false);
@@ -487,7 +484,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 				}
 				else if (_subStateCode == 0)
 				{
-					Module<MessageModule>.Instance.MessageMgr.addNotifyString("CountDownUI", NotifyType._hideUI);
+					Module<MessageModule.MessageModule>.Instance.MessageMgr.addNotifyString("CountDownUI", NotifyType._hideUI);
 					_state.Liberalize();
 				}
 			}
@@ -502,7 +499,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 		private void DoCountDown(CMD_DUNGEON_REFRESHSC proto)
 		{
 			CountDownView.SetCountDownTime(proto.m_dwCoundown, (int)proto.m_bCoundownType);
-			Module<MessageModule>.Instance.MessageMgr.addNotifyString("CountDownUI", NotifyType._showUI);
+			Module<MessageModule.MessageModule>.Instance.MessageMgr.addNotifyString("CountDownUI", NotifyType._showUI);
 		}
 
 		private void DoTreasureExtra(CMD_DUNGEON_REFRESHSC proto)

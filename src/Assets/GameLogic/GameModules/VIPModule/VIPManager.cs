@@ -4,7 +4,6 @@ using UnityEngine;
 using Assets.Core.DataManager;
 using Assets.Core.Network;
 using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.BattleTacticModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using Assets.Core;

@@ -2,6 +2,7 @@ using UnityEngine;
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.PackModule;
+using Player = Assets.GameLogic.GameModules.CharacterModule.Player;
 
 namespace Assets.GameLogic.GameModules.Worldmap
 {

@@ -1,0 +1,11 @@
+using UnityEngine;
+using Assets.Core.Helper;
+
+/// <summary>Sits on a fighter's model: answers the model's bind points (weapon, hit, effect points) by name.</summary>
+public class AnimationEventHandler : MonoBehaviour
+{
+    public Transform getBindPointbyName(string name)
+    {
+        return DRAVEVANHelper.GetChildRecursively(gameObject, name);
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Assets.GameLogic.GameModules.MallModule
+{
+    public class MallManager : IDisposable
+    {
+        private MallManager()
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

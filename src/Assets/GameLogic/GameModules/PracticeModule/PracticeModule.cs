@@ -1,0 +1,15 @@
+using System;
+
+namespace Assets.GameLogic.GameModules.PracticeModule
+{
+    public class PracticeModule : IDisposable
+    {
+        private PracticeModule()
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

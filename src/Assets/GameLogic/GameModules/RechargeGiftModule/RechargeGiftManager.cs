@@ -1,0 +1,15 @@
+using System;
+
+namespace Assets.GameLogic.GameModules.RechargeGiftModule
+{
+    public class RechargeGiftManager : IDisposable
+    {
+        private RechargeGiftManager()
+        {
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

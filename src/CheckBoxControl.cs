@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>Three check boxes of which one is chosen (the auto battle's 1, 6 or 12 rounds).</summary>
+public class CheckBoxControl : MonoBehaviour
+{
+    public enum SelectResult
+    {
+        Result1,
+        Result2,
+        Result3
+    }
+
+    public SelectResult Selected;
+}

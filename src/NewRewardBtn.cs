@@ -1,0 +1,34 @@
+using UnityEngine;
+using Assets.Core;
+using Assets.Core.Helper;
+using Assets.GameLogic.GameModules.NewRewardModule;
+
+/// <summary>The main UI's new-reward button with the time left until the reward can be taken.</summary>
+public class NewRewardBtn : MonoBehaviour
+{
+    public static NewRewardBtn Instance;
+
+    public UILabel TimeLabel;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    void OnDestroy()
+    {
+        Instance = null;
+    }
+
+    public void RefreshCD()
+    {
+        gameObject.SetActive(true);
+        int left = (int)Module<NewRewardManager>.Instance.CoolDownTime - (int)Time.realtimeSinceStartup;
+        TimeLabel.text = DRAVEVANHelper.Time2String(left > 0 ? left : 0);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+}

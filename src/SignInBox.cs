@@ -1,0 +1,24 @@
+using UnityEngine;
+using Assets.GameLogic.GameModules.BenefitModule;
+
+/// <summary>The box of the sign-in screen that shows one reward (the welfare draw) before it is taken.</summary>
+public class SignInBox : MonoBehaviour
+{
+    public UILabel NameLabel;
+
+    public void Show(DailyReward reward)
+    {
+        NameLabel.text = reward.Name;
+        Show(true);
+    }
+
+    public void Show(bool show)
+    {
+        gameObject.SetActive(show);
+    }
+
+    public bool Shown()
+    {
+        return gameObject.activeSelf;
+    }
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>The dungeon's panel at the top right of the screen, one kind a gameplay (TopRightUI_N).</summary>
+public static class TopRightUIManager
+{
+    static GameObject Find(int ui)
+    {
+        return GameObject.Find("TopRightUI_" + ui);
+    }
+
+    public static void Show(int ui)
+    {
+        GameObject panel = Find(ui);
+        if (panel == null)
+        {
+            panel = new GameObject("TopRightUI_" + ui);
+        }
+        panel.SetActive(true);
+    }
+
+    /// <summary>Hides the panel; destroy drops it for good.</summary>
+    public static void Hide(int ui, bool destroy)
+    {
+        GameObject panel = Find(ui);
+        if (panel == null)
+        {
+            return;
+        }
+        if (destroy)
+        {
+            Object.Destroy(panel);
+        }
+        else
+        {
+            panel.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>A screen of the main UI that opens and closes; its views hear OnUIToggle(block) each time.</summary>
+public class UIBlock : MonoBehaviour
+{
+    public bool Opened { get; private set; }
+
+    public bool KeepInStack;
+
+    public void Show(bool open)
+    {
+        Opened = open;
+        gameObject.SetActive(true);
+        SendMessage("OnUIToggle", this, SendMessageOptions.DontRequireReceiver);
+        gameObject.SetActive(open);
+        // the main city's buttons hear that a screen popped up over the city or went away (teaching prompts)
+        foreach (TeachController button in FindObjectsOfType(typeof(TeachController)))
+        {
+            button.OnUIPoped(open);
+        }
+    }
+
+    /// <summary>A drama's close instruction closes the screen.</summary>
+    void closeScreen(string arg)
+    {
+        Show(false);
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>The on-screen direction pad: hands the steered direction to its receivers.</summary>
+public class VirtualPad : MonoBehaviour
+{
+    static List<MonoBehaviour> _receivers = new List<MonoBehaviour>();
+
+    public static void RegisterReceiver(MonoBehaviour receiver)
+    {
+        if (!_receivers.Contains(receiver))
+        {
+            _receivers.Add(receiver);
+        }
+    }
+
+    public static void UnregisterReceiver(MonoBehaviour receiver)
+    {
+        _receivers.Remove(receiver);
+    }
+
+    /// <summary>A direction pressed on the pad (the player's `send` command).</summary>
+    void OnDirection(string dir)
+    {
+        Assets.GameLogic.GameDefines.Dir d = (Assets.GameLogic.GameDefines.Dir)System.Enum.Parse(typeof(Assets.GameLogic.GameDefines.Dir), dir);
+        foreach (MonoBehaviour r in _receivers.ToArray())
+        {
+            if (r != null)
+            {
+                r.SendMessage("OnDirection", d, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+    }
+}

@@ -1,0 +1,266 @@
+// Stand-in for the game server. Listens on 127.0.0.1 and reads the client's frames (as NetConnection:
+// [ushort 2 + body length][ushort message id][body], little-endian) with the game's own CProto classes.
+// Each request CMD_XCS is answered with CMD_XSC (same id): result fields left at 0 (success), fields that share
+// a name with the request copied from it, the rest from world.json under the key "CMD_XSC" (field values, arrays
+// as JSON arrays with their _arraylen set, byte[] also as a UTF-8 string). world.json's
+// {"then": {"CMD_XCS": ["CMD_YSC", ...]}} lists the messages sent unasked after the answer to CMD_XCS
+// (in the same write as the answer); "CMD_YSC#x" sends CMD_YSC with the content under that key.
+// One line is printed per message in and out. No game rules.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+using System.Text.Json.Serialization;
+using System.Threading;
+using Assets.GameLogic.GameModules.GameOnlineModule;
+using CProto;
+
+public static class GameServerProgram
+{
+    /// <summary>GameServer [--port N]: the port otherwise comes from GAME_SERVER_PORT or Resources/Settings/Server.</summary>
+    public static int Main(string[] args)
+    {
+        string host;
+        int port;
+        GameOnlineManager.ServerAddress(out host, out port);
+        int i = Array.IndexOf(args, "--port");
+        if (i >= 0 && i + 1 < args.Length)
+        {
+            port = int.Parse(args[i + 1]);
+        }
+        GameServer.Start(port);
+        Thread.Sleep(Timeout.Infinite);
+        return 0;
+    }
+}
+
+public static class GameServer
+{
+    /// <summary>world.json's content; tests may change it while the server runs.</summary>
+    public static JsonObject World;
+
+    static readonly Dictionary<int, Type> Requests = new Dictionary<int, Type>();
+    static readonly Dictionary<string, int> Ids = new Dictionary<string, int>();
+    static readonly List<TcpClient> Clients = new List<TcpClient>();
+    static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true, Converters = { new BytesConverter() } };
+    static TcpListener _listener;
+
+    /// <summary>Starts listening on 127.0.0.1:port (0: a free port); returns the port.</summary>
+    public static int Start(int port)
+    {
+        Assembly game = typeof(CProtoBase).Assembly;
+        foreach (FieldInfo f in typeof(MSG).GetFields(BindingFlags.Public | BindingFlags.Static))
+        {
+            int id = (int)f.GetValue(null);
+            Ids[f.Name] = id;
+            Type t = game.GetType("CProto." + f.Name);
+            if (f.Name.EndsWith("CS") && t != null)
+            {
+                Requests[id] = t;
+            }
+        }
+        World = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "world.json"))).AsObject();
+        _listener = new TcpListener(IPAddress.Loopback, port);
+        _listener.Start();
+        port = ((IPEndPoint)_listener.LocalEndpoint).Port;
+        Console.WriteLine("game server listening on 127.0.0.1:" + port);
+        TcpListener listener = _listener;
+        new Thread(() => Accept(listener)) { IsBackground = true }.Start();
+        return port;
+    }
+
+    public static void Stop()
+    {
+        _listener.Stop();
+        lock (Clients)
+        {
+            foreach (TcpClient c in Clients)
+            {
+                c.Close();
+            }
+            Clients.Clear();
+        }
+    }
+
+    static void Accept(TcpListener listener)
+    {
+        try
+        {
+            while (true)
+            {
+                TcpClient c = listener.AcceptTcpClient();
+                lock (Clients)
+                {
+                    Clients.Add(c);
+                }
+                new Thread(() => Serve(c)) { IsBackground = true }.Start();
+            }
+        }
+        catch (Exception)
+        {
+        }
+    }
+
+    static void Serve(TcpClient c)
+    {
+        Console.WriteLine("client connected");
+        try
+        {
+            NetworkStream s = c.GetStream();
+            byte[] head = new byte[4];
+            while (ReadAll(s, head))
+            {
+                byte[] body = new byte[BitConverter.ToUInt16(head, 0) - 2];
+                if (!ReadAll(s, body))
+                {
+                    break;
+                }
+                Answer(s, BitConverter.ToUInt16(head, 2), body);
+            }
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("client error: " + e.Message);
+        }
+        Console.WriteLine("client disconnected");
+        c.Close();
+    }
+
+    static bool ReadAll(NetworkStream s, byte[] buf)
+    {
+        for (int got = 0; got < buf.Length; )
+        {
+            int n = s.Read(buf, got, buf.Length - got);
+            if (n <= 0)
+            {
+                return false;
+            }
+            got += n;
+        }
+        return true;
+    }
+
+    static void Answer(NetworkStream s, int id, byte[] body)
+    {
+        Type cs;
+        if (!Requests.TryGetValue(id, out cs))
+        {
+            Console.WriteLine("in  " + id + " (no CProto request class) " + body.Length + " bytes");
+            return;
+        }
+        CProtoBase req = (CProtoBase)Activator.CreateInstance(cs);
+        req.Cmd = (ushort)id;
+        try
+        {
+            req.Decode(ref body, 0, body.Length);
+        }
+        catch (ArgumentException e)
+        {
+            Console.WriteLine("in  " + id + " " + cs.Name + " cannot be read: " + e.Message);
+        }
+        Console.WriteLine("in  " + id + " " + cs.Name + " " + JsonSerializer.Serialize(req, cs, Options));
+        MemoryStream outgoing = new MemoryStream();
+        string sc = cs.Name.Substring(0, cs.Name.Length - 2) + "SC";
+        if (cs.Assembly.GetType("CProto." + sc) != null)
+        {
+            Send(outgoing, id, Make(sc, req));
+        }
+        JsonArray then = World["then"]?[cs.Name] as JsonArray;
+        if (then != null)
+        {
+            foreach (JsonNode n in then)
+            {
+                string name = (string)n;
+                Send(outgoing, Ids[name.Split('#')[0]], Make(name, null));
+            }
+        }
+        s.Write(outgoing.ToArray());
+    }
+
+    static CProtoBase Make(string name, CProtoBase req)
+    {
+        Type t = typeof(CProtoBase).Assembly.GetType("CProto." + name.Split('#')[0]);
+        JsonNode content = World[name];
+        CProtoBase msg = (CProtoBase)(content == null ? Activator.CreateInstance(t) : content.Deserialize(t, Options));
+        if (req != null)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                FieldInfo rf = req.GetType().GetField(f.Name);
+                if (rf != null && rf.FieldType == f.FieldType)
+                {
+                    f.SetValue(msg, rf.GetValue(req));
+                }
+            }
+        }
+        SetLengths(msg);
+        return msg;
+    }
+
+    static void SetLengths(object o)
+    {
+        foreach (FieldInfo f in o.GetType().GetFields())
+        {
+            object v = f.GetValue(o);
+            FieldInfo len = o.GetType().GetField(f.Name + "_arraylen");
+            if (v is Array && len != null)
+            {
+                len.SetValue(o, Convert.ChangeType(((Array)v).Length, len.FieldType));
+            }
+            if (v is CProtoBase)
+            {
+                SetLengths(v);
+            }
+            else if (v is object[])
+            {
+                foreach (object e in (object[])v)
+                {
+                    if (e != null)
+                    {
+                        SetLengths(e);
+                    }
+                }
+            }
+        }
+    }
+
+    static void Send(MemoryStream s, int id, CProtoBase msg)
+    {
+        msg.Cmd = (ushort)id;
+        byte[] body = msg.Encode();
+        byte[] frame = new byte[4 + body.Length];
+        BitConverter.GetBytes((ushort)(2 + body.Length)).CopyTo(frame, 0);
+        BitConverter.GetBytes((ushort)id).CopyTo(frame, 2);
+        body.CopyTo(frame, 4);
+        s.Write(frame, 0, frame.Length);
+        Console.WriteLine("out " + id + " " + msg.GetType().Name + " " + JsonSerializer.Serialize(msg, msg.GetType(), Options));
+    }
+
+    /// <summary>byte[] fields (the protocol's names and texts) from a UTF-8 string or an array of numbers.</summary>
+    class BytesConverter : JsonConverter<byte[]>
+    {
+        public override byte[] Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options)
+        {
+            if (reader.TokenType == JsonTokenType.String)
+            {
+                return Encoding.UTF8.GetBytes(reader.GetString());
+            }
+            List<byte> list = new List<byte>();
+            while (reader.Read() && reader.TokenType != JsonTokenType.EndArray)
+            {
+                list.Add(reader.GetByte());
+            }
+            return list.ToArray();
+        }
+
+        public override void Write(Utf8JsonWriter writer, byte[] value, JsonSerializerOptions options)
+        {
+            writer.WriteStringValue(Encoding.UTF8.GetString(value));
+        }
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in for the JSONObject plug-in (Unity Asset Store): reads a JSON text through System.Text.Json.
+// A string or number is kept in str (a number as written); an object's fields and an array's items are in list.
+using System.Collections.Generic;
+using System.Text.Json;
+
+public class JSONObject
+{
+    public string str;
+    public List<JSONObject> list = new List<JSONObject>();
+    public List<string> keys = new List<string>();
+
+    public JSONObject(string json)
+    {
+        using (JsonDocument doc = JsonDocument.Parse(json))
+        {
+            Read(doc.RootElement);
+        }
+    }
+
+    JSONObject(JsonElement e)
+    {
+        Read(e);
+    }
+
+    void Read(JsonElement e)
+    {
+        switch (e.ValueKind)
+        {
+            case JsonValueKind.Object:
+                foreach (JsonProperty p in e.EnumerateObject())
+                {
+                    keys.Add(p.Name);
+                    list.Add(new JSONObject(p.Value));
+                }
+                break;
+            case JsonValueKind.Array:
+                foreach (JsonElement x in e.EnumerateArray()) list.Add(new JSONObject(x));
+                break;
+            case JsonValueKind.String:
+                str = e.GetString();
+                break;
+            default:
+                str = e.GetRawText();
+                break;
+        }
+    }
+
+    public JSONObject GetField(string name)
+    {
+        int i = keys.IndexOf(name);
+        return i >= 0 ? list[i] : null;
+    }
+}

@@ -1,0 +1,176 @@
+// Stand-in for the Unity player: builds the start scene, runs frames and carries out the typed commands
+// (frames, open, click, input, send, tree) that stand for a person's touches and the phone's callbacks,
+// and set (an inspector value of the unwritten scene or prefab: set PATH COMPONENT FIELD VALUE; for an array, VALUE objects; for an object, its PATH).
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Assets.Core;
+using UnityEngine;
+
+public static class Player
+{
+    static Player()
+    {
+        Engine.Scenes["BootScene"] = () =>
+        {
+            var boot = new GameObject("BootScene");
+            boot.SetActive(false);
+            boot.AddComponent<ResourceMgr>();
+            boot.AddComponent<AudioManager>();
+            boot.AddComponent<UIRoot>();
+            boot.AddComponent<BootScript>();
+            boot.SetActive(true);
+            UnityEngine.Object.DontDestroyOnLoad(boot);
+        };
+        Engine.Scenes["FirstScene"] = () => new GameObject("FirstScene").AddComponent<FirstScene>();
+    }
+
+    /// <summary>Starts the player on a start scene, as a new process would.</summary>
+    public static void Start(string scene)
+    {
+        Engine.Reset();
+        PlayerPrefs.Reload();
+        Application.LoadLevel(scene);
+    }
+
+    public static void Quit()
+    {
+        Engine.Quit();
+    }
+
+    /// <summary>Finds an object by its path from a root, active or not.</summary>
+    public static GameObject Find(string path)
+    {
+        string[] parts = path.Trim('/').Split('/');
+        foreach (GameObject root in Engine.RootObjects)
+        {
+            if (root.name != parts[0]) continue;
+            if (parts.Length == 1) return root;
+            Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
+            if (t != null) return t.gameObject;
+        }
+        return null;
+    }
+
+    static Type FindType(string name)
+    {
+        return AppDomain.CurrentDomain.GetAssemblies().Prepend(typeof(BootScript).Assembly).Select(a => a.GetType(name)).FirstOrDefault(t => t != null && typeof(Component).IsAssignableFrom(t));
+    }
+
+    static GameObject Need(string path)
+    {
+        GameObject g = Find(path);
+        if (g == null) Console.WriteLine("no object " + path);
+        return g;
+    }
+
+    /// <summary>Carries out one typed command; returns false once the game has quit.</summary>
+    public static bool Execute(string line)
+    {
+        line = line.Trim();
+        if (line.Length == 0 || line.StartsWith("#")) return !Engine.QuitRequested;
+        string[] words = line.Split(new[] { ' ' }, 2);
+        string rest = words.Length > 1 ? words[1].Trim() : "";
+        string[] args = rest.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        GameObject target;
+        switch (words[0])
+        {
+            case "frames":
+                int n = rest.Length > 0 ? int.Parse(rest) : 1;
+                for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Frame();
+                break;
+            case "open":
+                Type type = FindType(args[0]);
+                if (type == null) { Console.WriteLine("no type " + args[0]); break; }
+                string path = args.Length > 1 ? args[1] : type.Name;
+                string[] parts = path.Trim('/').Split('/');
+                Transform parent = null;
+                for (int i = 0; i < parts.Length - 1; i++)
+                {
+                    GameObject p = Find(string.Join("/", parts.Take(i + 1)));
+                    if (p == null) { p = new GameObject(parts[i]); p.transform.parent = parent; }
+                    parent = p.transform;
+                }
+                GameObject go = Find(path);
+                if (go == null) { go = new GameObject(parts[parts.Length - 1]); go.transform.parent = parent; }
+                go.AddComponent(type);
+                break;
+            case "click":
+                if ((target = Need(rest)) != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                break;
+            case "input":
+                if ((target = Need(args[0])) != null)
+                {
+                    UIInput input = target.GetComponent<UIInput>();
+                    input.value = args.Length > 1 ? rest.Substring(args[0].Length).Trim() : "";
+                }
+                break;
+            case "send":
+                if ((target = Need(args[0])) != null)
+                    target.SendMessage(args[1], args.Length > 2 ? args[2] : null, SendMessageOptions.DontRequireReceiver);
+                break;
+            case "set":
+                string[] sv = rest.Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+                if ((target = Need(sv[0])) != null)
+                {
+                    Component comp = target.GetComponent(FindType(sv[1]));
+                    FieldInfo field = comp.GetType().GetField(sv[2]);
+                    string text = sv.Length > 3 ? sv[3] : "";
+                    if (field.FieldType.IsArray) field.SetValue(comp, Placeholders(target, sv[2], field.FieldType.GetElementType(), int.Parse(text)));
+                    else if (field.FieldType == typeof(GameObject)) field.SetValue(comp, Need(text));
+                    else if (typeof(Component).IsAssignableFrom(field.FieldType)) field.SetValue(comp, Need(text).GetComponent(field.FieldType));
+                    else field.SetValue(comp, field.FieldType.IsEnum ? Enum.Parse(field.FieldType, text) : Convert.ChangeType(text, field.FieldType));
+                }
+                break;
+            case "tree":
+                if (rest.Length > 0) { if ((target = Need(rest)) != null) Print(target, 0); }
+                else foreach (GameObject root in Engine.RootObjects) Print(root, 0);
+                foreach (string drawn in GUI.Drawn) Console.WriteLine("gui " + drawn);
+                break;
+            default:
+                Console.WriteLine("unknown command " + words[0]);
+                break;
+        }
+        return !Engine.QuitRequested;
+    }
+
+    /// <summary>An inspector array of n objects (or components of them) that the unwritten scene holds: placeholders name0..</summary>
+    static Array Placeholders(GameObject parent, string name, Type type, int n)
+    {
+        Array a = Array.CreateInstance(type, n);
+        for (int i = 0; i < n; i++)
+        {
+            var g = new GameObject(name + i) { isPlaceholder = true };
+            g.transform.parent = parent.transform;
+            a.SetValue(type == typeof(GameObject) ? g : type == typeof(Transform) ? g.transform : (object)g.GetComponent(type), i);
+        }
+        return a;
+    }
+
+    static void Print(GameObject g, int depth)
+    {
+        string comps = string.Join(",", g.GetComponents<Component>().Where(c => !(c is Transform)).Select(c => c.GetType().Name));
+        UILabel label = g.GetComponents<UILabel>().FirstOrDefault();
+        Console.WriteLine(new string(' ', depth * 2) + g.name + (g.activeSelf ? "" : " (inactive)") + (comps.Length > 0 ? " [" + comps + "]" : "")
+            + (label != null ? " \"" + label.text + "\"" : ""));
+        foreach (Transform t in g.transform) Print(t.gameObject, depth + 1);
+    }
+
+    public static int Main(string[] argv)
+    {
+        string scene = "BootScene";
+        TextReader input = Console.In;
+        for (int i = 0; i < argv.Length; i++)
+        {
+            if (argv[i] == "--scene") scene = argv[++i];
+            else input = new StreamReader(argv[i]);
+        }
+        Start(scene);
+        string line;
+        while ((line = input.ReadLine()) != null)
+            if (!Execute(line)) break;
+        Quit();
+        return 0;
+    }
+}

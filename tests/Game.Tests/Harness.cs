@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>Drives the player in-process: typed commands in, what the game printed out.</summary>
+    public static class Harness
+    {
+        /// <summary>Runs an action, returns what it printed to stdout and stderr.</summary>
+        public static (string Out, string Err) Capture(Action action)
+        {
+            var outW = new StringWriter();
+            var errW = new StringWriter();
+            TextWriter o = Console.Out, e = Console.Error;
+            Console.SetOut(outW);
+            Console.SetError(errW);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(o);
+                Console.SetError(e);
+            }
+            return (outW.ToString(), errW.ToString());
+        }
+
+        /// <summary>Starts the player on a scene, runs the commands, quits if asked; returns stdout and stderr.</summary>
+        public static (string Out, string Err) Run(string scene, bool quit, params string[] commands)
+        {
+            return Capture(() =>
+            {
+                Player.Start(scene);
+                foreach (string c in commands) Player.Execute(c);
+                if (quit) Player.Quit();
+            });
+        }
+
+        public static (string Out, string Err) Boot(params string[] commands) { return Run("BootScene", true, commands); }
+
+        public static void FreshPrefs()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "game-tests-prefs-" + Environment.ProcessId + ".json");
+            Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", path);
+            if (File.Exists(path)) File.Delete(path);
+            PlayerPrefs.Reload();
+        }
+    }
+}

@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using System.Text.Json.Nodes;
+using System.Threading;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Issue 4: account login, the Facebook sign-in, role creation and the main city, against the server stand-in.</summary>
+    public class LoginTests : IDisposable
+    {
+        const string UI = "LoginUI";
+        static readonly string[] ToLoginScreen = { "frames 5", "open LoginUI " + UI, "frames 5" };
+
+        public LoginTests()
+        {
+            Harness.FreshPrefs();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+        }
+
+        public void Dispose()
+        {
+            GameServer.Stop();
+        }
+
+        /// <summary>Harness.Boot, but a frame also takes a few milliseconds of real time, so that the server's answers come in.</summary>
+        static (string Out, string Err) Play(params string[] commands)
+        {
+            var outW = new StringWriter();
+            var errW = new StringWriter();
+            TextWriter o = Console.Out, e = Console.Error;
+            Console.SetOut(outW);
+            Console.SetError(errW);
+            try
+            {
+                Player.Start("BootScene");
+                foreach (string c in commands)
+                {
+                    int n;
+                    if (c.StartsWith("frames ") && int.TryParse(c.Substring(7), out n))
+                    {
+                        for (int i = 0; i < n; i++)
+                        {
+                            Thread.Sleep(20);
+                            Player.Execute("frames 1");
+                        }
+                    }
+                    else
+                    {
+                        Player.Execute(c);
+                    }
+                }
+                Player.Quit();
+            }
+            finally
+            {
+                Console.SetOut(o);
+                Console.SetError(e);
+            }
+            return (outW.ToString(), errW.ToString());
+        }
+
+        static string[] Then(string[] first, params string[] more)
+        {
+            string[] all = new string[first.Length + more.Length];
+            first.CopyTo(all, 0);
+            more.CopyTo(all, first.Length);
+            return all;
+        }
+
+        /// <summary>Types an account and password on the login screen (after the given scene content is opened) and starts.</summary>
+        static string[] Login(string account, string password, params string[] scene)
+        {
+            return Then(Then(ToLoginScreen, scene), "input " + UI + "/AccountLogin/NameInput " + account, "input " + UI + "/AccountLogin/PasswordInput " + password,
+                "send " + UI + "/MainLogin OnStartClick", "frames 10");
+        }
+
+        [Fact]
+        public void AccountLoginReachesRoleChoiceAndListsTheAccountAfter()
+        {
+            var (output, err) = Play(Login("ann", "secret"));
+            Assert.Contains("in  12100 CMD_ACCOUNT_LOGINCS {\"m_szAccount\":\"ann\",\"m_szPassword\":\"secret\"", output);
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"ann\",\"m_szTicket\":\"ticket-7\",\"m_dwServerID\":1", output);
+            Assert.Contains("CreateRoleState entered.", output);
+            Assert.Equal("", err);
+
+            (output, err) = Play(Then(ToLoginScreen, "send " + UI + "/MainLogin OnAccountClick", "tree " + UI + "/AccountList"));
+            Assert.Contains("\"ann\"", output);
+            Assert.Contains("\"New account\"", output);
+        }
+
+        static string[] CreateRole(params string[] steps)
+        {
+            const string R = "CreateRoleUI", K = R + "/Knight";
+            return Then(Then(Login("ann", "secret"), "open CreateRoleUI " + R, "open CreateRoleItem " + K,
+                "set " + K + " CreateRoleItem MaleRoleID 1", "set " + K + " CreateRoleItem FemaleRoleID 4",
+                "set " + K + " CreateRoleItem MaleAppearence login/KnightMale", "set " + K + " CreateRoleItem FemaleAppearence login/KnightFemale",
+                "set " + K + " CreateRoleItem CameraAnimName denglu-camera-left", "frames 2", "click " + K, "send " + K + " OnFemaleClick"), steps);
+        }
+
+        [Fact]
+        public void CreateRoleAsksANameCreatesTheRoleAndChoosesANation()
+        {
+            var (output, _) = Play(CreateRole("send CreateRoleUI RadomName", "frames 5", "send CreateRoleUI OnCreate", "frames 10"));
+            Assert.Contains("in  12009 CMD_RAND_ROLE_NAMECS {\"m_bSex\":0", output);
+            Assert.Contains("request create role: Gawain", output);
+            Assert.Contains("in  12004 CMD_NEWROLECS {\"Crypted\":0,\"m_dwRoleBaseID\":4,\"m_szName_arraylen\":6,\"m_szName\":\"Gawain\"", output);
+            Assert.Contains("in  12005 CMD_CHOOSE_COUNTRYCS", output);
+            Assert.Contains("Master role: Gawain (10001)", output);
+        }
+
+        [Fact]
+        public void EmptyOrRefusedRoleNameShowsTheMessage()
+        {
+            var (output, _) = Play(CreateRole("send CreateRoleUI OnCreate", "frames 2"));
+            Assert.Contains("Warning: Please enter a name.", output);
+            Assert.DoesNotContain("CMD_NEWROLECS", output);
+
+            GameServer.World["CMD_NEWROLESC"] = JsonNode.Parse("{\"m_nResult\":2}");
+            (output, _) = Play(CreateRole("input CreateRoleUI/NameInput Gawain", "send CreateRoleUI OnCreate", "frames 10"));
+            Assert.Contains("Warning: That name is already taken.", output);
+            Assert.DoesNotContain("CMD_CHOOSE_COUNTRYCS", output);
+        }
+
+        [Fact]
+        public void FacebookSignInRegistersTheAccountWithTheUsersNameAndEmail()
+        {
+            string[] toFacebook = Then(ToLoginScreen, "send " + UI + "/MainLogin OnAccountClick", "click " + UI + "/AccountList/Grid/Item",
+                "send " + UI + "/AccountLogin OnFacebookLogin");
+            var (output, _) = Play(Then(toFacebook,
+                "send UnityFacebookSDKPlugin OnLoginComplete {\"user_id\":\"1001\",\"access_token\":\"tok\",\"name\":\"Ann Lee\",\"email\":\"ann@example.com\"}",
+                "frames 10"));
+            Assert.Contains("FB LogCallback2:fbName:Ann Lee,fbEmail:ann@example.com", output);
+            Assert.Contains("in  12101 CMD_ACCOUNT_REGISTERCS {\"m_szAccount\":\"Facebook_eur_ann@example.com\",\"m_szPassword\":\"1001\"", output);
+            Assert.Contains("Notify: Account registered.", output);
+
+            (output, _) = Play(Then(toFacebook, "send UnityFacebookSDKPlugin OnLoginComplete {}", "frames 2"));
+            Assert.Contains("Warning: Facebook login failed.", output);
+        }
+
+        [Fact]
+        public void EnteringTheMainCityShowsTheMainUIAndRaisesTheArenaStatue()
+        {
+            GameServer.World["CMD_LOGINSC"] = JsonNode.Parse("{\"m_bLoginType\":0}");
+            var (output, _) = Play(Then(Login("ann", "secret", "open MainUI MainUI", "open TyroUI MainUI/TyroUI"), "frames 10",
+                "tree MainCityManager", "tree MainUI/ButtonController"));
+            Assert.Contains("in  12104 CMD_ROLE_LISTCS", output);
+            Assert.Contains("In main city state entered.", output);
+            Assert.Contains("in  12900 CMD_STATUE_INFOCS {\"m_dwRoleId\":10001", output);
+            Assert.Contains("Arena statue of Lancelot (role 20002, look 1001)", output);
+            Assert.Contains("ArenaStatue [UILabel] \"Lancelot\"", output);
+            Assert.Contains("ButtonController [MainUIButtonController]\n  Buttons\n", output);
+        }
+
+        [Fact]
+        public void EmptyAccountOrPasswordIsRefused()
+        {
+            var (output, _) = Play(Login("", "secret"));
+            Assert.Contains("Warning: Please enter an account.", output);
+            (output, _) = Play(Login("ann", ""));
+            Assert.Contains("Warning: Please enter a password.", output);
+            Assert.DoesNotContain("CMD_ACCOUNT_LOGINCS", output);
+            Assert.DoesNotContain("CreateRoleState entered.", output);
+        }
+    }
+}

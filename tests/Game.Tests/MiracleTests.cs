@@ -1,0 +1,186 @@
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Threading;
+using CProto;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Issue 9: miracle pets and wings (MiracleView, the upgrade views, PetReNameBox), against the server stand-in.</summary>
+    public class MiracleTests : IDisposable
+    {
+        const string View = "MainUI/MiracleUI", Box = "UIMsgCenter/MessageBox", Tab = View + "/PageTabs/Miraclepet";
+        const string Wing = "MainUI/WingUpgradeUI", Pet = "MainUI/PetUpgradeUI", Name = View + "/petrenamebox";
+        static readonly string[] OpenView = { "frames 10", "open MainUI", "open UIBlock " + View, "open MiracleView " + View, "set " + View + " MiracleView stars 5",
+            "open UIButtonMessage " + Tab, "set " + Tab + " UIButtonMessage target " + View, "set " + Tab + " UIButtonMessage functionName OnPetPage",
+            "open UIBlock " + Wing, "open WingUpgradeView " + Wing, "open UIBlock " + Pet, "open PetUpgradeView " + Pet,
+            "set " + Pet + " PetUpgradeView nowdesc 7", "set " + Pet + " PetUpgradeView nextdesc 7", "frames 1", "send MainUI ToggleUIBlock MiracleUI" };
+
+        public MiracleTests()
+        {
+            Harness.FreshPrefs();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+        }
+
+        public void Dispose()
+        {
+            Player.Quit();
+            GameServer.Stop();
+        }
+
+        /// <summary>
+        /// Logs in to the account's role (level and copper as given, 60 crystal) and enters the game; the server sends the role's
+        /// wing (grade 1, 2 stars), its pet (grade 1, 1 star, "Foxy") and the bag holding the given items.
+        /// </summary>
+        static string Enter(uint copper = 5000, uint level = 45, params int[] items)
+        {
+            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
+            uint[] atts = new uint[33];
+            atts[(int)CONSTANT.Version] = level;
+            atts[(int)CONSTANT.LIFEATT_GOLD] = 60;
+            atts[(int)CONSTANT.LIFEATT_COPPER] = copper;
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
+            GameServer.World["CMD_PACK_INFOSC"] = new JsonObject { ["m_items"] = new JsonArray(items.Select((id, i) => (JsonNode)new JsonObject { ["m_bConType"] = 1, ["m_bPos"] = i, ["m_wBaseID"] = id }).ToArray()) };
+            Player.Start("BootScene");
+            return Play("frames 5", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
+                "send LoginUI/MainLogin OnStartClick", "frames 10");
+        }
+
+        /// <summary>Runs the commands; a frame also takes real time, so that the server's answers come in.</summary>
+        static string Play(params string[] commands)
+        {
+            var (output, err) = Harness.Capture(() =>
+            {
+                foreach (string c in commands)
+                {
+                    for (int i = c.StartsWith("frames ") ? int.Parse(c.Substring(7)) : 0; i > 0; i--)
+                    {
+                        Thread.Sleep(20);
+                        Player.Execute("frames 1");
+                    }
+                    if (!c.StartsWith("frames ")) Player.Execute(c);
+                }
+            });
+            System.IO.File.AppendAllText("/tmp/mir/err.txt", err); Assert.Equal("", err.Replace("No such state: InGameState\n", ""));
+            return output;
+        }
+
+        static void Answer(string msg, string field, int value)
+        {
+            GameServer.World[msg][field] = value;
+        }
+
+        [Fact]
+        public void ViewPagesBetweenWingAndPetWithTheirDataAndStars()
+        {
+            Assert.Contains("out 19050 CMD_MIRACLE_INFOSC {\"m_bType\":1", Enter());
+            string output = Play(OpenView) + Play("tree " + View);
+            Assert.Contains("propCur [UILabel] \"[00ff00]+14\n+17\n+20\n+23\n+26\n+29[-]\"", output);
+            Assert.Contains("propAfter [UILabel] \"[00ff00]+16\n+20\n+24\n+28\n+32\n+36[-]\"", output);
+            Assert.Contains("NowName [UILabel] \"Angel Wing\"", output);
+            Assert.Contains("coinNum [UILabel] \"500\"", output);
+            Assert.Contains("itemDesc [UILabel] \"Star Stone\nx1\"", output);
+            Assert.Contains("gradeDesc [UILabel] \"Grade 1/2\"", output);
+            Assert.Contains("stars1\n  stars2 (inactive)", output);
+
+            output = Play("click " + Tab, "tree " + View);
+            Assert.Contains("propCur [UILabel] \"[00ff00]+120\n+6\n+5\n+4\n+3\n+7\n+8[-]\"", output);
+            Assert.Contains("NowName [UILabel] \"Fox Cub\"", output);
+            Assert.Contains("coinNum [UILabel] \"1000\"", output);
+            Assert.Contains("itemDesc [UILabel] \"Star Stone\nx2\"", output);
+            Assert.Contains("petname [UILabel] \"Foxy\"", output);
+            Assert.Contains("stars0\n  stars1 (inactive)", output);
+
+            string wing = View + "/PageTabs/Miraclewing";
+            output = Play("open UIButtonMessage " + wing, "set " + wing + " UIButtonMessage target " + View, "set " + wing + " UIButtonMessage functionName Onwing",
+                "click " + wing, "tree " + View);
+            Assert.Contains("NowName [UILabel] \"Angel Wing\"", output);
+            Assert.Contains("petname (inactive)", output);
+        }
+
+        [Fact]
+        public void StrengthenNormalAdvancedAndByCrystalAfterTheQuestion()
+        {
+            Enter(5000, 45, 301);
+            string output = Play(OpenView) + Play("send " + View + " OnNormalStrengthen", "frames 5", "send " + View + " OnAdvStrengthen", "frames 5", "tree " + View);
+            Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":0,\"m_bCurr\":3,\"m_bWingID\":1,\"m_bStar\":2", output);
+            Assert.Contains("Notify: Wing strengthened", output);
+            Assert.Contains("stars2\n  stars3 (inactive)", output);
+            Assert.Contains("\"m_bType\":0,\"m_bCurr\":2,\"m_bWingID\":1,\"m_bStar\":3", output);
+
+            Answer("CMD_MIRACLE_WING_STRENGTHENSC", "m_bWingStar", 2);
+            output = Play("click " + Tab, "send " + View + " OnAdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 5");
+            Assert.Contains("MsgBox: Not enough Star Stone. Pay 20 crystal instead?", output);
+            Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_bStar\":1", output);
+            Assert.Contains("Notify: Pet strengthened", output);
+            Assert.Contains("Notify: Paid 20 crystal for the missing items", output);
+        }
+
+        [Fact]
+        public void UpgradeViewsUpgradeByCrystalAndKeepUpgradingUntilTheAnswerSaysSuccess()
+        {
+            Enter();
+            string output = Play(OpenView) + Play("set " + View + " MiracleView stars 2", "send MainUI ToggleUIBlock MiracleUI", "send MainUI ToggleUIBlock MiracleUI",
+                "send " + View + " OnUpgrade", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 1", "click " + Box + "/CheckBox", "send " + Box + " OnYes", "frames 20");
+            Assert.Contains("curWingName [UILabel] \"Angel Wing\"", output);
+            Assert.Contains("nextWingName [UILabel] \"Phoenix Wing\"", output);
+            Assert.Contains("MsgBox: Not enough Phoenix Feather. Pay 30 crystal instead?", output);
+            Assert.True(output.Split("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":0,\"m_bCurr\":1,\"m_bWingID\":1,\"m_wMerit\":30").Length > 2);
+
+            Answer("CMD_MIRACLE_WING_UPGRADESC", "m_bResult", 7);
+            output = Play("frames 10", "tree " + Wing);
+            Assert.Contains("succBox\n", output);
+            Assert.Contains("buttonDesc [UILabel] \"Keep upgrading\"", output);
+            Assert.DoesNotContain("19052 CMD_MIRACLE_WING_UPGRADECS", Play("frames 10"));
+
+            output = Play("send MainUI ToggleUIBlock WingUpgradeUI", "set " + View + " MiracleView stars 1", "click " + Tab, "send " + View + " OnUpgrade",
+                "send " + Pet + " OnConUpgrade", "frames 1", "send " + Box + " OnYes", "frames 6", "tree " + Pet);
+            Assert.Contains("nowdesc0 [UILabel] \"Life+[00ff00]120[-]\"", output);
+            Assert.Contains("nextdesc0 [UILabel] \"Life+[00ff00]300[-]\"", output);
+            Assert.Contains("MsgBox: Not enough Phoenix Feather. Pay 50 crystal instead?", output);
+            Assert.Contains("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_wMerit\":20", output);
+            Assert.Contains("succBox\n", output);
+        }
+
+        [Fact]
+        public void RenameSendsTheNameAndRefusesAnEmptyOne()
+        {
+            Enter();
+            string output = Play(OpenView) + Play("click " + Tab, "send " + View + " OnReNamebtn", "tree " + Name, "input " + Name + "/input Rex",
+                "send " + Name + " OnBtnOKClick", "send " + Box + " OnYes", "frames 5");
+            Assert.Contains("Title [UILabel] \"Name your pet\"", output);
+            Assert.Contains("MsgBox: Name your pet Rex?", output);
+            Assert.Contains("in  19053 CMD_MIRACLE_PET_RENAMECS {\"m_bType\":1,\"m_bCurr\":2,\"m_bPetID\":1,\"m_szName\":\"Rex\"", output);
+
+            output = Play("send " + View + " OnReNamebtn", "input " + Name + "/input", "send " + Name + " OnBtnOKClick", "frames 5");
+            Assert.Contains("Notify: Please enter something first", output);
+            Assert.DoesNotContain("19053", output);
+        }
+
+        [Fact]
+        public void LackOfCopperIsToldAndTooLowALevelShowsWhenTheUpgradeOpens()
+        {
+            Enter(100, 35);
+            string output = Play(OpenView) + Play("set " + View + " MiracleView stars 2", "send MainUI ToggleUIBlock MiracleUI", "send MainUI ToggleUIBlock MiracleUI",
+                "send " + View + " OnNormalStrengthen", "frames 3", "tree " + View);
+            Assert.Contains("Notify: Not enough copper", output);
+            Assert.DoesNotContain("19051", output);
+            Assert.Contains("upgradeButton (inactive)", output);
+            Assert.Contains("levelLabel [UILabel] \"Upgrade from level 40\"", output);
+        }
+
+        [Fact]
+        public void TheServersRefusalsAreShown()
+        {
+            Enter();
+            GameServer.World["CMD_MIRACLE_PET_RENAMESC"] = new JsonObject { ["m_bResult"] = 8 };
+            Answer("CMD_MIRACLE_WING_STRENGTHENSC", "m_bResult", 4);
+            string output = Play(OpenView) + Play("click " + Tab, "send " + View + " OnReNamebtn", "input " + Name + "/input Rex", "send " + Name + " OnBtnOKClick",
+                "send " + Box + " OnYes", "frames 5", "tree " + View);
+            Assert.Contains("petrenamebuy\n", output);
+            Assert.Contains("petrenamebuylabel [UILabel] \"Renaming needs [ff00ff]Rename Card[-]. Buy one in the mall?\"", output);
+            Assert.Contains("Notify: Not enough items", Play("send " + View + " OnNormalStrengthen", "frames 5"));
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System.IO;
+using Assets.Core;
+using Assets.GameLogic.GameModules.OperaModule;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class OperaTests
+    {
+        [Fact]
+        public void CutscenePlaysFadesAnimationsSubtitlesAndSoundInOrderToItsEnd()
+        {
+            var (output, err) = Harness.Run("CG", true, "open cg CG/_uScript", "frames 400", "tree CG/Camera/Subtitle", "frames 800", "tree");
+            string[] steps = { "UIFadeInOut out Black", "UIFadeInOut in Title", "Animation play sleep", "Animation play ride",
+                "Subtitle [UILabel] \"The border village, on the third night of the war.\"", "Subtitle: He held it until dawn.",
+                "Animation play kneel", "Subtitle: Lead them.", "AudioSource play M7", "Animation play salute", "UIFadeInOut in Black" };
+            int at = 0;
+            foreach (string step in steps)
+            {
+                at = output.IndexOf(step, at);
+                Assert.True(at >= 0, step);
+            }
+            Assert.DoesNotContain("_uScript", output.Substring(at));
+            Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void DramaPlaysItsInstructionsOneByOneThenTellsItIsOver()
+        {
+            Harness.Run("BootScene", false, "open MainUI", "open UIBlock MainUI/BlackUI");
+            OperaManager opera = Module<OperaModule>.Create().operaMgr;
+            bool over = false;
+            opera.postHandle += () => over = true;
+            opera.loadDrama(1);
+            opera.showDrama();
+            UIBlock screen = MainUI.Instance.GetUIBlock("BlackUI");
+            Assert.True(screen.Opened);
+            Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
+            Assert.False(screen.Opened);
+            opera.Update();
+            Assert.Equal(ExeState._end, opera.InstrutState);
+            Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
+            Assert.Equal("MainCity", SceneManager.Instance.CurrentLevelScene());
+            Assert.Equal(ExeState._end, opera.exeFirstInstruct());
+            opera.showDrama();
+            Assert.True(over);
+            Module<OperaModule>.Destroy();
+        }
+
+        [Fact]
+        public void DramaStopsLoadingAtALineThatIsNoInstructionAndDropsAScriptThatDoesNotParse()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "game-tests-drama");
+            Directory.CreateDirectory(Path.Combine(dir, "Drama"));
+            File.WriteAllText(Path.Combine(dir, "Drama", "7.txt"), "warp Dungeon\r\n== night ==\r\nwarp Arena");
+            File.WriteAllText(Path.Combine(dir, "Drama", "8.txt"), "warp Arena\r\ndance all night");
+            string root = Resources.Root;
+            Resources.Root = dir;
+            try
+            {
+                OperaManager opera = Module<OperaModule>.Create().operaMgr;
+                opera.loadDrama(7);
+                Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
+                Assert.Equal(ExeState._end, opera.exeFirstInstruct());
+                opera.loadDrama(8);
+                Assert.Equal(ExeState._end, opera.exeFirstInstruct());
+                Assert.Equal("Dungeon", SceneManager.Instance.CurrentLevelScene());
+            }
+            finally
+            {
+                Resources.Root = root;
+                Module<OperaModule>.Destroy();
+            }
+        }
+
+        [Fact]
+        public void UScriptActionsAnswerForLiveDestroyedAndNestedObjects()
+        {
+            var alive = new uScriptAct_GameObjectAlive();
+            var hero = new GameObject("Hero");
+            FightBase fighter = hero.AddComponent<FightBase>();
+            alive.In(hero);
+            Assert.True(alive.Dead);
+            fighter.CurrentHP = 5;
+            alive.In(hero);
+            Assert.True(alive.Alive);
+            Object.DestroyImmediate(hero);
+            alive.In(hero);
+            Assert.True(alive.Dead);
+
+            var stage = new GameObject("Stage");
+            var model = new GameObject("Model");
+            var hand = new GameObject("Hand");
+            model.transform.parent = stage.transform;
+            hand.transform.parent = model.transform;
+            hand.transform.localPosition = new Vector3(1, 2, 3);
+            var child = new uScriptAct_GetChildRecursively();
+            Assert.Equal(new Vector3(1, 2, 3), child.In(stage, "Hand"));
+            Assert.True(child.Success);
+            child.In(stage, "Foot");
+            Assert.True(child.Failed);
+            stage.AddComponent<FightBase>();
+            model.AddComponent<AnimationEventHandler>();
+            child.In(stage, "Model");
+            Assert.True(child.Failed);
+            child.In(stage, "Hand");
+            Assert.True(child.Success);
+        }
+    }
+}

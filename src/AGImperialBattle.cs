@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Text;
 using Assets.Core;
-using Assets.GameLogic.Protocol.Packets.Common;
-using Assets.GameLogic.GameModules.TimerModule;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.GameLogic.GameModules.Worldmap;

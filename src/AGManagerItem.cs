@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Core;
-using Assets.GameLogic.Protocol.Packets.Common;
 using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.GameLogic.GameModules.RelationshipModule;

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Assets.Core;
-using Assets.GameLogic.Protocol.Packets.Common;
 using Assets.GameLogic.GameModules.CharacterModule;
 
 public class AGManagerList : MonoBehaviour

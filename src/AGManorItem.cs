@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.GameLogic.Protocol.Packets.Common;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.Core;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Core;
-using Assets.GameLogic.GameModules.TimerModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 /// <summary>
 /// 军团日常管理ui

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.Core;
-using Assets.GameLogic.Protocol.Packets.Common;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 
 /// <summary>

@@ -2,7 +2,7 @@ using Assets.Core;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
 using UnityEngine;
 
-/// <summary>The army group's applicants.</summary>
+/// <summary>The army group's applicants: each one accepted or refused.</summary>
 public class ApplyForView : MonoBehaviour
 {
     public static ApplyForView Instance;
@@ -30,5 +30,24 @@ public class ApplyForView : MonoBehaviour
                 ListLabel.text += mgr.ConvertToString(role.m_szRoleName) + "\n";
             }
         }
+    }
+
+    /// <summary>Accepts the applicant of that place in the list (from 0).</summary>
+    void OnAccept(string index)
+    {
+        Answer(int.Parse(index), true);
+    }
+
+    void OnRefuse(string index)
+    {
+        Answer(int.Parse(index), false);
+    }
+
+    void Answer(int index, bool agree)
+    {
+        ArmyGroupManager mgr = Module<ArmyGroupManager>.Instance;
+        uint roleID = mgr.GetMasterAGInfo().JoinList[index].m_dwRoleId;
+        mgr.RemoveRole((int)roleID);
+        mgr.SendAgreeJoin(roleID, agree);
     }
 }

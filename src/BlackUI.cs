@@ -5,8 +5,6 @@ using Assets.GameLogic.Data;
 using Assets.Core;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.TeachingModule;
-using Assets.GameLogic.GameModules.AttackMonsterModule;
-using Assets.GameLogic.GameModules.SceneModule.HeroState;
 
 public class BlackUI : MonoBehaviour
 {

@@ -1,3 +1,5 @@
+using Assets.Core;
+using Assets.GameLogic.GameModules.ArmyGroupModule;
 using UnityEngine;
 
 /// <summary>The army group's donation box.</summary>
@@ -14,5 +16,11 @@ public class ContributionUIView : MonoBehaviour
     public void CloseBox()
     {
         Box.SetActive(false);
+    }
+
+    /// <summary>Donates that many dragon scales.</summary>
+    void OnDonate(string count)
+    {
+        Module<ArmyGroupManager>.Instance.SendDonate(int.Parse(count));
     }
 }

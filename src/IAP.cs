@@ -22,6 +22,9 @@ public class IAP : MonoBehaviour
             case "nd91":
                 vip.SendOrder(productID);
                 break;
+            case "pp":
+                vip.SendPPOrder(productID);
+                break;
             case "iapppay":
                 vip.SendIAppPayOrder(productID);
                 break;

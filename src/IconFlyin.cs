@@ -5,7 +5,14 @@ public class IconFlyin : MonoBehaviour
 {
     public enum FlyTarget
     {
-        Bag
+        Bag,
+        Compass,
+        forge,
+        tactics,
+        Team,
+        Trainning,
+        /// <summary>Targets from here on are not flown to.</summary>
+        HoldArea
     }
 
     public static IconFlyin Instance;
@@ -15,7 +22,7 @@ public class IconFlyin : MonoBehaviour
         Instance = this;
     }
 
-    public void AddIcon(string iconName, FlyTarget target)
+    public void AddIcon(string iconName, FlyTarget target, bool opened = false)
     {
         Debug.Log("Icon " + iconName + " flies to " + target);
     }

@@ -5,6 +5,15 @@ public class MainUIButtonController : MonoBehaviour
 {
     public GameObject Buttons;
 
+    /// <summary>Lets the buttons be clicked (true) or not, while a screen plays over them.</summary>
+    public void EnableCollider(bool enable)
+    {
+        foreach (Collider c in Buttons.GetComponentsInChildren<Collider>())
+        {
+            c.enabled = enable;
+        }
+    }
+
     public void FoldButtons(bool fold)
     {
         Buttons.SetActive(!fold);

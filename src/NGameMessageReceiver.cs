@@ -1,62 +1,25 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Assets.GameLogic.Config;
-using Assets.GameLogic.Defines;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.Guide;
-using Assets.GameLogic.Sound;
-using Assets.GameLogic.TaskSystem.Condition;
-using Assets.GameLogic.TaskSystem.Trigger;
-using Assets.GameLogic.Test;
-using Assets.GameLogic.UI;
-using Assets.GameLogic.UI.MainMenu;
 using CProto;
-using Assets.Core.Accessors;
-using Assets.Core.Curves;
-using Assets.Core.Effect;
-using Assets.Core.Encryptation;
 using Assets.Core.Helper;
-using Assets.Core.Support;
-using Assets.Scripts.Utility;
-using Assets.Utility;
 using Assets.GameLogic;
-using Assets.GameLogic.AwardSystem;
 
-using Assets.GameLogic.Building;
 
 using Assets.GameLogic.GameModules.GameOnlineModule;
 
-using Assets.GameLogic.Sound;
 
-using Assets.GameLogic.TaskSystem.Condition;
-using Assets.GameLogic.TaskSystem.Trigger;
 
-using Assets.GameLogic.Test;
-using Assets.GameLogic.UI;
 
 using CProto;
 using ProtoBuf;
 
-using Assets.GameLogic.Config;
 
 using Assets.Core;
-using Assets.Core.Audio;
-using Assets.Core.Effect;
-using Assets.Core.Localization;
-using Assets.Core.Net;
-using Assets.Core.Operation;
 using Assets.Core.PAL;
-using Assets.Core.Resource;
-using Assets.Core.Res;
-using Assets.Core.Scenes;
-using Assets.Core.Support;
-using Assets.Core.UI;
 
 
-using Assets.GameLogic.UI.RankList;
-using Assets.Utility;
-using BestHTTP;
 
 using UnityEngine;
 

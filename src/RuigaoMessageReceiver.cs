@@ -1,52 +1,15 @@
 using UnityEngine;
-using Assets.GameLogic.Config;
-using Assets.GameLogic.Defines;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.GameOnlineModule.GameWorldModule.Manager;
-using Assets.GameLogic.GameModules.GameOnlineModule.GameWorldModule.Manager.Test;
-using Assets.GameLogic.GameModules.GameOnlineModule.GameWorldModule.Structure;
-using Assets.GameLogic.GameModules.StaticData;
-using Assets.GameLogic.GameModules.Ui;
-using Assets.GameLogic.GameModules.User;
-using Assets.GameLogic.GameModules.World;
-using Assets.GameLogic.Resource;
-using Assets.GameLogic.Shared_Logic.Social;
-using Assets.GameLogic.Test;
-using Assets.GameLogic.UI;
 using CProto;
-using Assets.Core.Accessors;
-using Assets.Core.Audio;
-using Assets.Core.Curves;
-using Assets.Core.Effect;
-using Assets.Core.Encryptation;
-using Assets.Core.Localization;
-using Assets.Core.Operation;
 using Assets.Core.PAL;
-using Assets.Core.Res;
-using Assets.Core.Scenes;
-using Assets.Core.Support;
-using Assets.Scripts.Override;
-using Assets.Scripts.Utility;
-using Assets.Utility;
-using Assets.GameLogic.Config;
 
-using Assets.GameLogic.Test;
-using Assets.GameLogic.UI;
 using CProto;
 
 using ProtoBuf;
 
 using Assets.GameLogic;
-using Assets.GameLogic.Building;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.Sound;
-using Assets.GameLogic.TaskSystem.Condition;
-using Assets.GameLogic.TaskSystem.Trigger;
-using Assets.GameLogic.Test;
-using Assets.GameLogic.UI;
-using Assets.GameLogic.UI.MainMenu;
 
-using Assets.Utility;
 using UnityEngine;
 
 /// <summary>

@@ -1,14 +1,15 @@
-using Assets.Core;
-using Assets.GameLogic.GameModules.ArmyGroupModule;
 using UnityEngine;
 
-/// <summary>System messages to the player; an army-group invitation asks to join.</summary>
+/// <summary>System messages to the player; an army-group invitation is kept here and opens the invitation screen (AGInviteUI).</summary>
 public class SystemMessageView : MonoBehaviour
 {
     public static SystemMessageView Instance;
 
-    private int _inviteID;
-    private int _invitedID;
+    public string Name;
+    public string AGName;
+    public int InviteID;
+    public int AGID;
+    public int TargetID;
 
     void Awake()
     {
@@ -17,13 +18,11 @@ public class SystemMessageView : MonoBehaviour
 
     public void HintInvite(string inviteName, string agName, int inviteID, int agID, int invitedID)
     {
-        _inviteID = inviteID;
-        _invitedID = invitedID;
-        UIMsgCenter.MsgBox(string.Format(Localization.GetString("armygroup_invite"), inviteName, agName), UIMsgBox.ButtonType.YESNO, OnInviteAnswer);
-    }
-
-    void OnInviteAnswer(UIMsgBox.Result result)
-    {
-        Module<ArmyGroupManager>.Instance.InviteResult(result.ResultID == UIMsgBox.ResultID.YES ? 0 : 1, _inviteID, _invitedID);
+        Name = inviteName;
+        AGName = agName;
+        InviteID = inviteID;
+        AGID = agID;
+        TargetID = invitedID;
+        MainUI.Instance.ShowUIBlock("AGInviteUI", true);
     }
 }

@@ -1,41 +1,11 @@
 using UnityEngine;
 using System.Collections;
-using Assets.GameLogic.Config;
-using Assets.GameLogic.Defines;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.GameOnlineModule.GameWorldModule.Manager;
-using Assets.GameLogic.GameModules.GameOnlineModule.GameWorldModule.Manager.Test;
-using Assets.GameLogic.GameModules.GameOnlineModule.GameWorldModule.Structure;
-using Assets.GameLogic.GameModules.StaticData;
-using Assets.GameLogic.GameModules.User;
-using Assets.GameLogic.GameModules.World;
-using Assets.GameLogic.Resource;
-using Assets.GameLogic.Shared_Logic.Social;
-using Assets.GameLogic.Test;
-using Assets.GameLogic.UI;
 using CProto;
-using Assets.Core.Accessors;
-using Assets.Core.Audio;
-using Assets.Core.Curves;
-using Assets.Core.Effect;
 
-using Assets.Core.Localization;
-using Assets.Core.Net;
-using Assets.Core.Operation;
-using Assets.Core.Res;
-using Assets.Core.Scenes;
-using Assets.Core.Support;
-using Assets.GameLogic.GameModules.Ui;
-using Assets.GameLogic.UI.MainMenu;
 using ProtoBuf;
 using LitJson;
 using Assets.GameLogic;
-using Assets.GameLogic.Building;
-using Assets.GameLogic.GameModules.User.Data;
-using Assets.GameLogic.Sound;
-using Assets.GameLogic.TaskSystem.Condition;
-using Assets.GameLogic.TaskSystem.Trigger;
-using Assets.Core.Encryptation;
 using Assets.Core.PAL;
 public class ThailandLineMessageReceiver : MonoBehaviour
 {

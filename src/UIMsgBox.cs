@@ -45,7 +45,8 @@ public class UIMsgBox : MonoBehaviour
         public enum Type : byte
         {
             YES = UIMsgBox.ResultID.YES,
-            NO = UIMsgBox.ResultID.NO
+            NO = UIMsgBox.ResultID.NO,
+            OK = UIMsgBox.ResultID.OK
         }
 
         public static class ReturnID

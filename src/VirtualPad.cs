@@ -5,6 +5,29 @@ using UnityEngine;
 public class VirtualPad : MonoBehaviour
 {
     static List<MonoBehaviour> _receivers = new List<MonoBehaviour>();
+    static VirtualPad _pad;
+
+    void Awake()
+    {
+        _pad = this;
+    }
+
+    /// <summary>Turns the pad on while a dungeon is played (true), off otherwise.</summary>
+    public static void Activate(bool active)
+    {
+        Show = active;
+    }
+
+    public static bool Show
+    {
+        set
+        {
+            if (_pad != null)
+            {
+                _pad.gameObject.SetActive(value);
+            }
+        }
+    }
 
     public static void RegisterReceiver(MonoBehaviour receiver)
     {

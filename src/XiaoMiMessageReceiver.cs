@@ -1,6 +1,5 @@
 using UnityEngine;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Module = Assets.Core.PAL.Module;
 using Assets.Core.PAL;
 
 public class XiaoMiMessageReceiver : MonoBehaviour

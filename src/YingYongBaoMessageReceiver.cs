@@ -149,7 +149,7 @@ public class YingYongBaoMessageReceiver : MonoBehaviour
 					{
 						sdk.Logout ();
 					}
-					UIMsgCenter.MsgBox(Localization.GetString("preload_tokenerror"), UIMsgBox.ButtonType.OK, null);
+					UIMsgCenter.MsgBox(Localization.GetString("preload_tokenerror"), UIMsgBox.ButtonType.OK, (UIMsgBox.OnMsgBoxResult)null);
 				}
 			}
 		}

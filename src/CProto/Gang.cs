@@ -27,6 +27,11 @@ namespace CProto
         public int m_dwRoleType;
         public short m_szRoleName_arraylen;
         public byte[] m_szRoleName;
+        public byte m_chState;
+        public int m_dwRank;
+        public int m_dwContribution;
+        public int m_dwReputation;
+        public int m_dwCombat;
     }
 
     /// <summary>An army group of the list.</summary>

@@ -2,7 +2,7 @@ namespace CProto
 {
     public static partial class MSG
     {
-        public const int CMD_MIRACLE_INFOCS = 19050, CMD_MIRACLE_INFOSC = 19050;
+        public const int CMD_MIRACLE_INFOSC = 19050;
         public const int CMD_MIRACLE_WING_STRENGTHENCS = 19051, CMD_MIRACLE_WING_STRENGTHENSC = 19051;
         public const int CMD_MIRACLE_WING_UPGRADECS = 19052, CMD_MIRACLE_WING_UPGRADESC = 19052;
         public const int CMD_MIRACLE_PET_RENAMECS = 19053, CMD_MIRACLE_PET_RENAMESC = 19053;

@@ -6,6 +6,8 @@ using System.Text.Json;
 public class JSONObject
 {
     public string str;
+    /// <summary>A number's value.</summary>
+    public float n;
     public List<JSONObject> list = new List<JSONObject>();
     public List<string> keys = new List<string>();
 
@@ -39,10 +41,19 @@ public class JSONObject
             case JsonValueKind.String:
                 str = e.GetString();
                 break;
+            case JsonValueKind.Number:
+                str = e.GetRawText();
+                n = e.GetSingle();
+                break;
             default:
                 str = e.GetRawText();
                 break;
         }
+    }
+
+    public bool HasField(string name)
+    {
+        return keys.Contains(name);
     }
 
     public JSONObject GetField(string name)

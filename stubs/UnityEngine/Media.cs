@@ -201,10 +201,12 @@ namespace UnityEngine
         public WWW(string url) : this(url, (byte[])null) { }
         public WWW(string url, WWWForm form) : this(url, form?.data) { }
 
+        /// <summary>The phone's network here is this machine: every request goes to WWW_HOST (127.0.0.1 unless set), its port and path kept.</summary>
         public WWW(string url, byte[] postData)
         {
             this.url = url;
-            _task = Fetch(url, postData);
+            var local = new UriBuilder(url) { Host = Environment.GetEnvironmentVariable("WWW_HOST") ?? "127.0.0.1" };
+            _task = Fetch(local.Uri.ToString(), postData);
         }
 
         async Task Fetch(string url, byte[] postData)

@@ -385,33 +385,42 @@ namespace Game.Tests
         public void LoggedInRoleOpensTheCharacterScreenWithItsHeroesAndEquipment()
         {
             GameServer.World["CMD_LOGINSC"] = JsonNode.Parse("{\"m_bLoginType\":0}");
-            const string UI = "LoginUI/LoginUI", CharUI = "MainUI/CharactorUI";
+            const string UI = "LoginUI", CharUI = "MainUI/CharactorUI";
             var outW = new StringWriter();
-            TextWriter o = Console.Out;
+            var errW = new StringWriter();
+            TextWriter o = Console.Out, e = Console.Error;
             Console.SetOut(outW);
+            Console.SetError(errW);
+            string helm;
             try
             {
                 Player.Start("BootScene");
+                // the main UI's character screen, as its scene holds it, closed; then the login
                 foreach (string c in new[] { "frames 5", "open LoginUI " + UI, "frames 5", "open MainUI MainUI", "open TyroUI MainUI/TyroUI",
+                    "open UIBlock " + CharUI, "open CharactorView " + CharUI, "open CharactorPanel " + CharUI + "/PanelGrid/Panel0",
+                    "set " + CharUI + "/PageController ScrollPageController PageContainer " + CharUI + "/PanelGrid", "send " + CharUI + " closeScreen",
                     "input " + UI + "/AccountLogin/NameInput ann", "input " + UI + "/AccountLogin/PasswordInput secret", "send " + UI + "/MainLogin OnStartClick",
-                    "frames 10", "open UIBlock " + CharUI, "open CharactorView " + CharUI, "open CharactorPanel " + CharUI + "/PanelGrid/Panel0",
-                    "set " + CharUI + "/PageController ScrollPageController PageContainer " + CharUI + "/PanelGrid", "send MainUI ToggleUIBlock CharactorUI", "frames 2",
-                    "tree " + CharUI + "/PanelGrid" })
+                    "frames 10", "send MainUI ToggleUIBlock CharactorUI", "frames 2", "tree " + CharUI + "/PanelGrid" })
                 {
                     Thread.Sleep(c.StartsWith("frames") ? 100 : 0);
                     Player.Execute(c);
                 }
+                helm = Player.Find(CharUI + "/PanelGrid/Panel0/EquipTable/Equip0/IconSprite").GetComponent<UISprite>().spriteName;
                 Player.Quit();
             }
             finally
             {
                 Console.SetOut(o);
+                Console.SetError(e);
             }
             string output = outW.ToString();
             Assert.Contains("out 14300 CMD_BUDDY_TEAMSC", output);
             Assert.Contains("NameLabel [UILabel] \"Gawain\"", output);
             Assert.Contains("NameLabel [UILabel] \"Lancelot\"", output);
             Assert.Contains("NameLabel [UILabel] \"Percival\"", output);
+            Assert.Equal("1002", helm);
+            // (InGameState, another area's, may still log its own errors here)
+            Assert.DoesNotMatch(@"at (Charactor|WearEquipCell|Assets\.GameLogic\.GameModules\.(ItemBagModule|BuddyModule|BattleFormation))", errW.ToString());
         }
     }
 }

@@ -186,6 +186,31 @@ namespace Assets.Core.Helper
             return (float)System.Math.Round(value, decimals);
         }
 
+        /// <summary>url?k1=v1&amp;k2=v2 with the values escaped.</summary>
+        public static string DataToUrl(string url, System.Collections.Generic.Dictionary<string, string> data)
+        {
+            System.Collections.Generic.List<string> pairs = new System.Collections.Generic.List<string>();
+            foreach (System.Collections.Generic.KeyValuePair<string, string> kv in data)
+            {
+                pairs.Add(kv.Key + "=" + System.Uri.EscapeDataString(kv.Value));
+            }
+            return url + "?" + string.Join("&", pairs);
+        }
+
+        /// <summary>The value of key in a channel SDK's "k1=v1&amp;k2=v2" answer; null when absent.</summary>
+        public static string ParseUrlParaByKey(string strParam, string key)
+        {
+            foreach (string keyval in strParam.Split('&'))
+            {
+                string[] pair = keyval.Split('=');
+                if (pair.Length == 2 && key == pair[0].Trim())
+                {
+                    return pair[1].Trim();
+                }
+            }
+            return null;
+        }
+
         /// <summary>Tells the collection service that the game started on this device.</summary>
         public static void PostStartGameInfo()
         {

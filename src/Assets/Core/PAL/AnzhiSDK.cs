@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module = Assets.Core.PAL.Module;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using System;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Assets.Core.Account;
 using Assets.Core.Helper;
 using ProtoBuf;
 using System.Text;

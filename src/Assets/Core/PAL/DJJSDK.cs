@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Core.Account;
 using Assets.Core.Helper;
 using ProtoBuf;
 using System.Text;

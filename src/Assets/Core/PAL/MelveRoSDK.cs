@@ -1,8 +1,6 @@
 using UnityEngine;
-using Module = Assets.Core.PAL.Module;
 using Assets.Core.Helper;
 using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.Core.MessagePacket;
 
 namespace Assets.Core.PAL
 {

@@ -1,4 +1,6 @@
 using System;
+using Assets.GameLogic.GameModules.GameOnlineModule;
+using CProto;
 
 namespace Assets.GameLogic.GameModules.ChatModule
 {
@@ -10,6 +12,19 @@ namespace Assets.GameLogic.GameModules.ChatModule
 
         public void Update()
         {
+        }
+
+        /// <summary>Sends a chat message to the server.</summary>
+        public void SendMessage(ChatMessage message)
+        {
+            CMD_CHAT_SENDCS msg = new CMD_CHAT_SENDCS();
+            msg.Cmd = MSG.CMD_CHAT_SENDCS;
+            msg.m_bChannel = message.Channel;
+            msg.m_bType = message.Type;
+            msg.m_szSender = message.Sender;
+            msg.m_szText = message.Text;
+            msg.m_llTargetID = message.TargetID;
+            GameOnlineManager.MainConnection.SendMsg(msg);
         }
 
         public void Dispose()

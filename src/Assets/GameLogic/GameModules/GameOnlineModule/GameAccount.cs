@@ -34,6 +34,9 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
         public bool Temp;
         public bool New;
         public int nType;
+        /// <summary>A channel user's id (Taiwan SDK); the server last entered (UC, Thailand SDKs).</summary>
+        public string Uin;
+        public uint RecentServer;
 
         public NetState State;
         public NetResult LastResult;

@@ -9,8 +9,22 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
     /// <summary>The player's game settings, kept in PlayerPrefs.</summary>
     public class GameSettingModule : IDisposable
     {
-        public bool Music { get; set; }
-        public bool Effect { get; set; }
+        private bool _music;
+        private bool _effect;
+
+        /// <summary>Music on; switching it mutes or unmutes the music playing.</summary>
+        public bool Music
+        {
+            get { return _music; }
+            set { _music = value; AudioManager.Instance.MuteMusic(!value); }
+        }
+
+        /// <summary>Sound effects on; switching it mutes or unmutes the effects playing.</summary>
+        public bool Effect
+        {
+            get { return _effect; }
+            set { _effect = value; AudioManager.Instance.MuteEffect(!value); }
+        }
         /// <summary>Ask before gold is spent to speed up an auto battle.</summary>
         public bool WorldMapHint { get; set; }
 

@@ -19,6 +19,12 @@ namespace Assets.GameLogic.GameModules.OperaModule
 
         public ExeState InstrutState = ExeState._end;
 
+        /// <summary>The picture behind the opera screen (Resources/scene/...).</summary>
+        public string StageBackground;
+
+        /// <summary>The opera screen is up.</summary>
+        public bool IsShowing;
+
         private Drama _drama;
 
         public void loadDrama(short id)

@@ -6,6 +6,8 @@ namespace Assets.GameLogic.GameModules.TeachingModule
     public class TeachingManager : IDisposable
     {
         public PromptType Prompt;
+        /// <summary>The opera screen opened (teaching waits for it).</summary>
+        public bool CheckBlackUI;
         private GameObject _horizonTarget;
 
         public static TeachingManager Instance

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+namespace Assets.Core.PAL
+{
+    /// <summary>The Tongbu channel: its sign-in answers a code (none when it failed) that stands for the user and the session.</summary>
+    public class TBSDK : ChannelSDK
+    {
+        public TBSDK() : base("tb", CProto.CONSTANT.ACC_TYPE_TB)
+        {
+        }
+
+        public new void OnLoginRsp(string code)
+        {
+            SignedIn(code, code);
+        }
+
+        public void OnSDKInit(string result)
+        {
+            Debug.Log("TBSDK init " + result);
+        }
+
+        public void OnSDKCheckUpdate(string result)
+        {
+            Debug.Log("TBSDK update " + result);
+        }
+
+        public void OnLeavePlatform(string result)
+        {
+            Debug.Log("TBSDK left the platform " + result);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.GameLogic.GameModules.BattleModule
+{
+    /// <summary>The kind of advice shown after a lost battle (LostInfo).</summary>
+    public enum PromptType
+    {
+    }
+}

@@ -1,0 +1,176 @@
+using System;
+using System.Linq;
+using System.Text.Json.Nodes;
+using System.Threading;
+using Assets.Core;
+using Assets.GameLogic.GameModules.ArmyGroupModule;
+using Assets.GameLogic.GameModules.Worldmap;
+using CProto;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Issue 8: the army group (ArmyGroupManager and its views), against the server stand-in.</summary>
+    public class ArmyGroupTests : IDisposable
+    {
+        const string AG = "MainUI/ArmyGroupUI", Box = "UIMsgCenter/MessageBox", Tip = "UIRelationshipTip";
+
+        public ArmyGroupTests()
+        {
+            Harness.FreshPrefs();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+        }
+
+        public void Dispose()
+        {
+            Player.Quit();
+            GameServer.Stop();
+        }
+
+        /// <summary>Logs in to a level 40 role with a million copper in the given army group and opens the group's screen.</summary>
+        static string Enter(uint gang, uint gold = 0)
+        {
+            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
+            uint[] atts = new uint[51];
+            atts[(int)CONSTANT.Version] = 40;
+            atts[(int)CONSTANT.LIFEATT_COPPER] = 1000000;
+            atts[(int)CONSTANT.LIFEATT_GANG_ID] = gang;
+            atts[(int)CONSTANT.LIFEATT_GOLD] = gold;
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
+            Player.Start("BootScene");
+            return Play("frames 5", "open TyroUI", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
+                "send LoginUI/MainLogin OnStartClick", "frames 10", "open MainUI", "open UIBlock " + AG, "open ArmyGroupUIView " + AG, "open UIRelationshipTip " + Tip,
+                "open AGManagerList Lists/Members", "set " + AG + " ArmyGroupUIView MemberList Lists/Members",
+                "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5");
+        }
+
+        /// <summary>Runs the commands; a frame also takes real time, so that the server's answers come in.</summary>
+        static string Play(params string[] commands)
+        {
+            var (output, err) = Harness.Capture(() =>
+            {
+                foreach (string c in commands)
+                {
+                    for (int i = c.StartsWith("frames ") ? int.Parse(c.Substring(7)) : 0; i > 0; i--)
+                    {
+                        Thread.Sleep(20);
+                        Player.Execute("frames 1");
+                    }
+                    if (!c.StartsWith("frames ")) Player.Execute(c);
+                }
+            });
+            Assert.DoesNotMatch("ArmyGroup|at AG|Relationship", err);
+            return output;
+        }
+
+        [Fact]
+        public void BrowseAsksTheListPageByPageToItsEnd()
+        {
+            string output = Enter(0) + Play("tree " + AG);
+            Assert.Contains("out 16001 CMD_SSID_GANG_LIST_ENDSC", output);
+            Assert.Contains("ListLabel [UILabel] \"1 Saxons Cerdic 12\n2 Round Table Gawain 3\n\"", output);
+        }
+
+        [Fact]
+        public void CreateRefusesAnEmptyOrFilteredNameAndEditsNoticeAndSign()
+        {
+            const string I = "MainUI/ArmyGroupInfo";
+            string[] open = { "open UIBlock " + I, "open AGInfoView " + I, "set " + I + "/NameBox UIInput label " + I + "/NameLabel",
+                "set " + I + "/NoticeBox UIInput label " + I + "/NoticeLabel", "set " + I + " AGInfoView colors 9", "send MainUI ToggleUIBlock ArmyGroupInfo" };
+            string output = Enter(0) + Play(open) + Play("send " + I + " Verify", "input " + I + "/NameBox Camelot", "send " + I + " SwitchColor",
+                "set " + I + " AGInfoView ColorIndex 3", "send " + I + " Verify", "frames 5");
+            Assert.Contains("Warning: You need level 30, 1,000,000 copper and a name to found an army group", output);
+            Assert.Contains("in  16002 CMD_SSID_GANG_CREATECS {\"m_dwFlagId\":1,\"m_dwFlagColor\":3,", output);
+            Assert.Contains("\"m_szGangName\":\"Camelot\"", output);
+            Assert.Contains("Notify: Army group founded", output);
+
+            GameServer.World["CMD_SSID_GANG_CREATESC"]["m_dwResult"] = 1;
+            Assert.Contains("Notify: That name is not allowed", Play("send " + I + " Verify", "frames 5"));
+
+            Player.Quit();
+            output = Enter(7, 500) + Play(open) + Play("input " + I + "/NoticeBox Ride at noon", "send " + I + " Verify", "frames 5",
+                "set " + I + " AGInfoView IconIndex 3", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5");
+            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":2,\"m_dwFlagColor\":3,\"m_dwChangeFlag\":0,", output);
+            Assert.Contains("\"m_szAnnouncement\":\"Ride at noon\"", output);
+            Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
+            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":3,\"m_dwFlagColor\":3,\"m_dwChangeFlag\":1,", output);
+        }
+
+        [Fact]
+        public void JoinAcceptAndInvite()
+        {
+            const string P = "MainUI/ApplyFor", V = "MainUI/AGInviteUI";
+            string output = Enter(7) + Play("open UIBlock " + P, "open ApplyForView " + P, "send " + P + " RefreshList", "tree " + P, "send " + P + " OnAccept 0", "frames 5");
+            Assert.Contains("ListLabel [UILabel] \"Tristan\n\"", output);
+            Assert.Contains("in  16007 CMD_SSID_GANG_JOIN_ACCEPTCS {\"m_dwGangId\":7,\"m_dwRoleId\":10004,\"m_dwAccept\":1", output);
+            Assert.Contains("Notify: Applicant accepted", output);
+
+            output = Play("open SystemMessageView", "open UIBlock " + V, "open AGInviteUIView " + V, "send " + AG + " OnInvite 10005", "frames 5", "tree " + V,
+                "send " + V + " EnJoin", "frames 5");
+            Assert.Contains("in  16012 CMD_SSID_GANG_INVITECS {\"m_dwRoleId\":10001,\"m_dwTargetRoleId\":10005,", output);
+            Assert.Contains("label [UILabel] \"Gawain invites you to join Round Table\"", output);
+            Assert.Contains("in  16013 CMD_SSID_GANG_INVITE_RSPCS {\"m_dwAgree\":0,\"m_dwInviteRoleId\":10001,", output);
+            Assert.Contains("in  16006 CMD_SSID_GANG_JOINCS {\"m_dwGangId\":8,", output);
+            Assert.Contains("Notify: Asked to join Saxons", output);
+            Assert.Contains("Notify: Invitation accepted", output);
+        }
+
+        [Fact]
+        public void LeaderPromotesTransfersExpelsDonatesHandsOutTheBagAndLeaves()
+        {
+            const string M = "Lists/Members/AGManagerItem", B = "MainUI/ArmyGroupBag";
+            string output = Enter(7) + Play("tree Lists/Members", "click " + M, "tree " + Tip, "send " + Tip + " OnChoose 2", "send " + Box + " OnYes",
+                "click " + M, "send " + Tip + " OnChoose 1", "send " + Box + " OnYes", "click " + M, "send " + Tip + " OnChoose 5", "send " + Box + " OnYes", "frames 5");
+            Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Lancelot\"", output);
+            Assert.Contains("PositionLabel [UILabel] \"[FFFFFF]Elite\"", output);
+            Assert.Contains("Label [UILabel] \"1 Make leader\n2 Make elite\n3 Make member\n4 View info\n5 Expel\n6 Add friend\n\"", output);
+            Assert.Contains("in  16005 CMD_SSID_GANG_PROMOTECS {\"m_dwGangId\":7,\"m_dwRoleId\":10002,\"m_dwRoleType\":1", output);
+            Assert.Contains("in  16004 CMD_SSID_GANG_TRANSFERCS {\"m_dwGangId\":7,\"m_dwOldRoleId\":10001,\"m_dwNewRoleId\":10002", output);
+            Assert.Contains("in  16003 CMD_SSID_GANG_LEAVECS {\"m_dwGangId\":7,\"m_dwRoleId\":10002", output);
+            Assert.Contains("Notify: Lancelot has left the army group", output);
+
+            output = Play("open ContributionUIView MainUI/Contribution", "send MainUI/Contribution OnDonate 50", "open UIBlock " + B, "open ArmyGroupBagView " + B,
+                "open AGNameList Lists/Names", "set " + B + " ArmyGroupBagView NameList Lists/Names", "send MainUI ToggleUIBlock ArmyGroupBag",
+                "send Lists/Names/AGNameItem DistributeGoods", "send " + B + " OnDistribute 2", "send " + AG + " OnLeave", "frames 5");
+            Assert.Contains("in  16008 CMD_SSID_GANG_DONATECS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwJulonglin\":50", output);
+            Assert.Contains("Notify: Donation received", output);
+            Assert.Contains("in  16011 CMD_SSID_GANG_DISTRIBUTIONCS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwDstRoleId\":10002,\"m_dwDadi\":2", output);
+            Assert.Contains("Notify: Gave 2 lands to Lancelot", output);
+            Assert.Contains("in  16003 CMD_SSID_GANG_LEAVECS {\"m_dwGangId\":7,\"m_dwRoleId\":10001", output);
+            Assert.Contains("Notify: You have left the army group", output);
+        }
+
+        [Fact]
+        public void APlainMemberIsOfferedOnlyToViewAndBefriend()
+        {
+            GameServer.World["CMD_SSID_GANG_INFOSC"]["m_stGang"]["m_dwRoleList"][1]["m_dwRoleType"] = 0;
+            string output = Enter(7) + Play("click Lists/Members/AGManagerItem", "tree " + Tip, "send " + Tip + " OnChoose 1", "frames 5");
+            Assert.Contains("Label [UILabel] \"1 View info\n2 Add friend\n\"", output);
+            Assert.Contains("in  18904 CMD_RELATIONSHIP_PLAYERINFOCS {\"m_szName\":\"Lancelot\"", output);
+            Assert.DoesNotContain("CMD_SSID_GANG_", output.Substring(output.IndexOf("1 View info")));
+        }
+
+        [Fact]
+        public void ManorListAndImperialBattleNodesAreBuiltFromTheGroups()
+        {
+            Enter(7);
+            var (output, err) = Harness.Capture(() =>
+            {
+                new GameObject("Manors").AddComponent<AGManorList>().InitialList(Module<ArmyGroupManager>.Instance.GetMasterAGInfo().memberList);
+                new GameObject("Node").AddComponent<AGNodeInfo>().SetAGCount(7, 5, 8, 3);
+                new AGImperialBattle().RefreshData();
+                Player.Execute("tree Manors");
+                Player.Execute("tree Node");
+            });
+            Assert.Equal(3, output.Split("[AGManorItem]").Length - 1);
+            Assert.Contains("meName [UILabel] \"Round Table\"", output);
+            Assert.Contains("meCount [UILabel] \"5\"", output);
+            Assert.Contains("cpName [UILabel] \"Saxons\"", output);
+            Assert.Contains("cpCount [UILabel] \"3\"", output);
+            Assert.Contains("nonBattleObject (inactive)", output);
+            Assert.True(WorldmapModule.Instance.InPVPImperial);
+            Assert.Equal("", err);
+        }
+    }
+}

@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using System.Threading;
+using Assets.Core;
+using Assets.Core.PAL;
+using Assets.GameLogic.GameModules.ArmyGroupModule;
+using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.GameModules.GameOnlineModule;
+using Assets.GameLogic.GameModules.GameSettingModule;
+using Assets.GameLogic.GameModules.PackModule;
+using Assets.GameLogic.GameModules.VIPModule;
+using CProto;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Issue 13: the channel SDKs, each chosen by Resources/Settings/SDK: sign-in through its message receiver, payment, logout.</summary>
+    public class ChannelTests : IDisposable
+    {
+        static readonly string Setting = Path.Combine(UnityEngine.Resources.Root, "Settings", "SDK.txt");
+        readonly string _saved = File.ReadAllText(Setting);
+
+        public ChannelTests()
+        {
+            Harness.FreshPrefs();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+        }
+
+        public void Dispose()
+        {
+            UseSdk(null);
+            Module<ArmyGroupManager>.Destroy();
+            Module<VIPManager>.Destroy();
+            Module<PackObjManager>.Destroy();
+            Module<GameSettingModule>.Destroy();
+            Module<CharacterManager>.Destroy();
+            Module<GameOnlineManager>.Destroy();
+            GameServer.Stop();
+        }
+
+        /// <summary>Writes the setting (null: back as it was) and lets PlatformAbstractLayer read it again.</summary>
+        void UseSdk(string name)
+        {
+            File.WriteAllText(Setting, name == null ? _saved : "sdk = " + name);
+            typeof(PlatformAbstractLayer).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        }
+
+        /// <summary>The player on the scene, running commands and C# steps; a frame also takes a few milliseconds, so that the server's answers come in.</summary>
+        static string Play(string scene, params object[] steps)
+        {
+            var (output, err) = Harness.Capture(() =>
+            {
+                Player.Start(scene);
+                foreach (object step in steps.SelectMany(c => c is string t && t.StartsWith("frames ") ? Enumerable.Repeat((object)"frames 1", int.Parse(t.Substring(7))) : new[] { c }))
+                {
+                    if (step is Action act)
+                    {
+                        act();
+                        continue;
+                    }
+                    if ((string)step == "frames 1") Thread.Sleep(20);
+                    Player.Execute((string)step);
+                    if ((string)step == "frames 1" && scene != "BootScene") Module<GameOnlineManager>.Instance.Update();
+                }
+                Player.Quit();
+            });
+            return output + "\nERR " + err;
+        }
+
+        /// <summary>The recharge screen on the main UI with a role in the game (what GameBaseState, the login and the prefabs give), as in the VIP tests.</summary>
+        static string PlayInGame(params string[] commands)
+        {
+            GameServer.World["then"]["CMD_BENEFIT_SALARY_INFOCS"] = new JsonArray("CMD_TRADE_IAP_INFOSC");
+            Action enter = () =>
+            {
+                Module<GameOnlineManager>.Create();
+                Module<CharacterManager>.Create();
+                Module<GameSettingModule>.Create();
+                Module<PackObjManager>.Create();
+                Module<VIPManager>.Create();
+                Module<ArmyGroupManager>.Create();
+                GameOnlineManager.Instance.ServerManager.RequestServerList();
+                uint[] atts = new uint[46];
+                atts[(int)CONSTANT.LIFEATT_GOLD] = 30;
+                Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001, m_szName = "Gawain" }, m_atts_arraylen = 46, m_atts = atts });
+            };
+            Action show = () => MainUI.Instance.ShowUIBlock("Recharge", true);
+            return Play("VipScene", new object[] { "open AudioManager", "open MainUI", "open IAP", enter, "frames 5", "open RechargeView MainUI/Recharge", "open UIBlock MainUI/Recharge", "frames 1", show, "frames 1" }.Concat(commands).ToArray());
+        }
+
+        [Theory]
+        [InlineData("XiaoMiSDK", "XiaoMiMessageReceiver", "xiaomiLogin()", "LOGINSUCCESS uid=mi42&token=tk9", "mi42", "LOGOUTSUCCESS 0")]
+        [InlineData("WandoujiaSDK", "WandoujiaMessageReceiver", "wandoujiaLogin()", "LOGINSUCCESS uid=mi42&token=tk9", "mi42", "LOGOUTSUCCESS 0")]
+        [InlineData("NineoneSDK", "NineoneMessageReceiver", "nineoneLogin()", "LOGINSUCCESS uid=mi42&token=tk9", "mi42", "LOGOUTSUCCESS 0")]
+        [InlineData("TBSDK", "TBMessageReceiver", "tbLogin()", "loginResult redefineRes=tk9", "tk9", "logoutResult 1")]
+        [InlineData("PPSDK", "PPMessageReceiver", "ppLogin()", "PPClientLoginNotificationStr tk9", "tk9", "PPClientLogOffNotification 0")]
+        [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "oppoLogin()", "onNearMeGetUserInfoOKCallback uid=mi42&token=tk9", "mi42", null)]
+        [InlineData("RuigaoSDK", "RuigaoMessageReceiver", null, "LOGINSUCCESS uid=mi42&sid=tk9", "mi42", null)]
+        [InlineData("QH360SDK", "QH360SDKMessageReceiver", "QH360Login(", "QH360SDKsetUserInfo {\"id\":\"mi42\",\"name\":\"Mi\",\"ticket\":\"tk9\"}", "mi42", null)]
+        [InlineData("SINASDK", "SINASDKMessageReceiver", "SINALogin()", "onSinaLoginCallback Mi;mi42;tk9", "mi42", null)]
+        public void SignInThroughTheReceiverLogsTheGameAccountInAndAfterTheChannelsLogoutStartSignsInAgain(string sdk, string receiver, string phoneLogin, string answer, string account, string logout)
+        {
+            UseSdk(sdk);
+            string[] signIn = { "frames 5", "open LoginUI LoginUI", "open " + receiver + " " + receiver, "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
+            string[] signOutAndIn = logout == null ? new string[0] : new[] { "open " + receiver + " " + receiver, "send " + receiver + " " + logout, "frames 5",
+                "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
+            string output = Play("BootScene", signIn.Concat(new[] { "send " + receiver + " " + answer, "frames 10" }).Concat(signOutAndIn).ToArray());
+            Assert.Contains("SDK: " + sdk, output);
+            if (phoneLogin != null) Assert.Contains("java com.unity3d.player.UnityPlayer.currentActivity." + phoneLogin, output);
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk9\",\"m_dwServerID\":1", output);
+            Assert.Contains("CreateRoleState entered.", output);
+            if (logout != null)
+            {
+                Assert.Contains("Notify: You have signed out of the channel account.", output);
+                Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
+                Assert.Equal(2, output.Split("currentActivity." + phoneLogin).Length - 1);
+            }
+        }
+
+        [Fact]
+        public void EveryOtherChannelSdkInitsAndShowsTheLoginScreen()
+        {
+            foreach (string sdk in "AnzhiSDK BaiduSDK CWSDK DJ91SDK DJJSDK DianjinSDK ElmeroSDK KuaiYongSDK MelveRoSDK NGameSDK DownjoySDK DuoKuSDK FacebookSDK GfanSDK HuaweiSDK IPaySDK TaiwanSDK YingYongBaoSDK SDK.ThailandLineSDK".Split(' '))
+            {
+                UseSdk(sdk);
+                string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2");
+                Assert.Contains("SDK: " + sdk, output);
+                Assert.Contains("Account login state entered.", output);
+                Assert.EndsWith("\nERR ", output);
+            }
+        }
+
+        [Fact]
+        public void AFailedOrCancelledSignInShowsTheMessageAndLogsNothingIn()
+        {
+            UseSdk("TBSDK");
+            string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open TBMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
+                "send R loginResult fail", "frames 5");
+            Assert.Contains("Warning: Cannot reach the game service. Tap to try again.", output);
+            UseSdk("XiaoMiSDK");
+            output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open XiaoMiMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
+                "send R LOGINCANCEL 3002", "frames 5");
+            Assert.Contains("LOGINCANCEL 3002", output);
+            Assert.DoesNotContain("CMD_LOGINCS", output);
+        }
+
+        [Theory]
+        [InlineData("XiaoMiSDK", "XiaoMiMessageReceiver", "LOGINSUCCESS uid=mi42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":10,", "call xiaomi sdk")]
+        [InlineData("WandoujiaSDK", "WandoujiaMessageReceiver", "LOGINSUCCESS uid=wd42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":11,", "call wandoujia sdk")]
+        [InlineData("NineoneSDK", "NineoneMessageReceiver", "LOGINSUCCESS uid=n42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":21,", "call Nineone sdk")]
+        [InlineData("TBSDK", "TBMessageReceiver", "loginResult redefineRes=code7", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":14,", "call tongbu sdk")]
+        [InlineData("PPSDK", "PPMessageReceiver", "PPClientLoginNotificationStr pp-tok", "CMD_TRADE_PP_ORDERCS {", "call PP sdk")]
+        [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "onNearMeGetUserInfoOKCallback uid=op42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":22,", "currentActivity.OPPOPay(600, ")]
+        public void ChoosingARechargeProductOrdersForTheSignedInChannelAndCallsItsPayUnpaidCreditsNothing(string sdk, string receiver, string answer, string order, string pay)
+        {
+            UseSdk(sdk);
+            string output = PlayInGame("open " + receiver + " " + receiver, "send " + receiver + " " + answer,
+                "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel");
+            Assert.Contains(order, output);
+            Assert.Contains(pay, output);
+            Assert.Contains("goldLabel [UILabel] \"30\"", output);
+        }
+    }
+}

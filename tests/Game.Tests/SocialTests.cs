@@ -1,0 +1,145 @@
+using System;
+using System.Threading;
+using Assets.Core;
+using Assets.GameLogic.GameModules.OperaModule;
+using Assets.GameLogic.GameModules.TeachingModule;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Issue 12: friends and blacklist (RelationshipUI), the game settings, the feedback form, against the server stand-in.</summary>
+    public class SocialTests : IDisposable
+    {
+        const string R = "MainUI/Relationship", S = "MainUI/Setting", Box = "UIMsgCenter/MessageBox";
+
+        public SocialTests()
+        {
+            Harness.FreshPrefs();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+        }
+
+        public void Dispose()
+        {
+            Player.Quit();
+            GameServer.Stop();
+        }
+
+        static readonly string[] Login = { "frames 5", "open TyroUI", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
+            "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" };
+
+        /// <summary>Logs in to the role, enters the main city and runs the commands there.</summary>
+        static string Enter(params string[] commands)
+        {
+            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
+            Player.Start("BootScene");
+            return Play(Login) + Play("open MainUI", "open UIRelationshipTip") + Play(commands);
+        }
+
+        /// <summary>Runs the commands; a frame also takes real time, so that the server's answers come in.</summary>
+        static string Play(params string[] commands)
+        {
+            var (output, err) = Harness.Capture(() =>
+            {
+                foreach (string c in commands)
+                {
+                    for (int i = c.StartsWith("frames ") ? int.Parse(c.Substring(7)) : 0; i > 0; i--)
+                    {
+                        Thread.Sleep(20);
+                        Player.Execute("frames 1");
+                    }
+                    if (!c.StartsWith("frames ")) Player.Execute(c);
+                }
+            });
+            Assert.DoesNotMatch("Relationship|GameSetting|FeedBack|Chat", err);
+            return output;
+        }
+
+        static readonly string[] OpenFriends = { "open UIBlock " + R, "open RelationshipUI " + R, "open RelationshipList Lists/Friends",
+            "set " + R + " RelationshipUI playerList Lists/Friends", "send MainUI ToggleUIBlock Relationship", "frames 5" };
+
+        [Fact]
+        public void FriendsListedWithOnlineStateAddedFoundAndMoodSet()
+        {
+            string output = Enter(OpenFriends) + Play("tree Lists/Friends");
+            Assert.Contains("in  18901 CMD_RELATIONSHIP_QUERYCS", output);
+            Assert.Contains("NameLabel [UILabel] \"[FFFFFF]Lancelot\"", output);
+            Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Percival\"", output);
+
+            output = Play("send " + R + " OnAdd", "input " + R + "/relationshipBox/Input", "send " + R + "/relationshipBox OnOK",
+                "input " + R + "/relationshipBox/Input Galahad", "send " + R + "/relationshipBox OnOK", "frames 5",
+                "open UIBlock MainUI/PlayersNearby", "send " + R + " OnFind", "send " + R + " OnMoodInput Jolly", "frames 5", "tree Lists/Friends", "tree MainUI/PlayersNearby", "tree " + R + "/moodInput");
+            Assert.Contains("Notify: Please enter something first", output);
+            Assert.Contains("in  18900 CMD_RELATIONSHIP_OPCS {\"m_bOp\":0,\"m_szName\":\"Galahad\",\"m_bType\":0", output);
+            Assert.Contains("Notify: Galahad added", output);
+            Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Galahad\"", output);
+            Assert.DoesNotContain("PlayersNearby (inactive)", output);
+            Assert.Contains("in  18903 CMD_RELATIONSHIP_MOODCS {\"m_szMood\":\"Jolly\"", output);
+            Assert.Contains("\"Jolly\"", output);
+        }
+
+        [Fact]
+        public void BlacklistShownAndAPlayerRemoved()
+        {
+            const string Btn = R + "/BlackListBtn";
+            string output = Enter(OpenFriends) + Play("open UIButtonMessage " + Btn, "set " + Btn + " UIButtonMessage target " + R,
+                "set " + Btn + " UIButtonMessage functionName RefreshBlacklist", "click " + Btn, "tree Lists/Friends",
+                "click Lists/Friends/Grid/Item(Clone)", "send UIRelationshipTip OnChoose 1", "frames 5", "tree Lists/Friends");
+            Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Mordred\"", output);
+            Assert.Contains("in  18900 CMD_RELATIONSHIP_OPCS {\"m_bOp\":1,\"m_szName\":\"Mordred\",\"m_bType\":2", output);
+            Assert.Contains("Notify: Mordred removed", output);
+            string after = output.Substring(output.IndexOf("Notify: Mordred removed"));
+            Assert.DoesNotContain("[7F7F7F]Mordred", after);
+            Assert.Contains("[7F7F7F]Morgana", after);
+        }
+
+        [Fact]
+        public void SettingsSwitchSoundKeepItOpenCodesAndLogOut()
+        {
+            string[] open = { "open UIBlock " + S, "open GameSettingView " + S, "send MainUI ToggleUIBlock Setting" };
+            string output = Enter(open) + Play("click " + S + "/Music", "send " + S + " OnMusic", "click " + S + "/SoundEffect", "send " + S + " OnSoundEffect",
+                "open UIBlock MainUI/GiftCode", "open UIBlock MainUI/InviteCode", "send " + S + " OnGiftCode", "send " + S + " OnInviteCode",
+                "tree MainUI/GiftCode", "tree MainUI/InviteCode", "send " + S + " OnLogOut", "send " + Box + " OnYes", "frames 10");
+            Assert.DoesNotContain("GiftCode (inactive)", output);
+            Assert.DoesNotContain("InviteCode (inactive)", output);
+            Assert.Contains("Preload state entered.", output);
+            Assert.Contains("MsgBox: Log out and go back to the login screen?", output);
+            Assert.Equal(3, output.Split("Login state entered.").Length);
+
+            Player.Quit();
+            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 1;
+            Player.Start("BootScene");
+            output = Play(Login) + Play("open CreateRoleUI CreateRoleUI", "frames 2");
+            Assert.Contains("AudioSource play M10 muted", output);
+        }
+
+        [Fact]
+        public void SwitchAccountGoesBackToTheAccountLogin()
+        {
+            string output = Enter("open UIBlock " + S, "open GameSettingView " + S, "send " + S + " onBindAccount", "frames 10");
+            Assert.Contains("Load scene login", output);
+            Assert.Contains("Account login state entered.", output.Substring(output.IndexOf("In main city state entered.")));
+        }
+
+        [Fact]
+        public void FeedbackSentAndAnEmptyOneRefused()
+        {
+            const string F = "MainUI/FeedBack";
+            string output = Enter("open FeedBack " + F, "frames 1", "send " + F + " OnFeedBack", "input " + F + "/input Lovely game", "send " + F + " OnFeedBack", "frames 5");
+            Assert.Contains("Notify: Please enter something first", output);
+            Assert.Contains("in  18905 CMD_CHAT_SENDCS {\"m_bChannel\":4,\"m_bType\":3,\"m_szSender\":\"Gawain\",\"m_szText\":\"Lovely game\"", output);
+        }
+
+        [Fact]
+        public void OperaScreenRunsTheDramaUntilItsCloseInstruction()
+        {
+            var (output, err) = Harness.Run("BootScene", false, "frames 5", "open MainUI", "open UIBlock MainUI/BlackUI", "open UnityEngine.MeshRenderer MainUI/BlackUI/Stage/Plane", "open BlackUI MainUI/BlackUI");
+            OperaManager opera = Module<OperaModule>.Create().operaMgr;
+            opera.loadDrama(1);
+            (output, err) = Harness.Capture(() => { opera.showDrama(); Player.Execute("frames 3"); Player.Execute("tree MainUI"); });
+            Assert.True(Module<TeachingManager>.Instance.CheckBlackUI);
+            Assert.False(opera.IsShowing);
+            Assert.Equal("", err);
+            Module<OperaModule>.Destroy();
+        }
+    }
+}

@@ -14,6 +14,11 @@ public class MainUIButtonController : MonoBehaviour
         }
     }
 
+    public void ShowButtons(bool show)
+    {
+        gameObject.SetActive(show);
+    }
+
     public void FoldButtons(bool fold)
     {
         Buttons.SetActive(!fold);

@@ -39,6 +39,30 @@ public class Pet : MonoBehaviour
         }
     }
 
+    public void ShowPet(bool show)
+    {
+        gameObject.SetActive(show);
+    }
+
+    public void showAllBar(bool show)
+    {
+        CharacterBarHUD bar = GetComponent<CharacterBarHUD>();
+        if (bar != null)
+        {
+            bar.ShowBar(show);
+        }
+    }
+
+    /// <summary>Stands ready to fight beside its master.</summary>
+    public void DoBattleAction()
+    {
+        Following = false;
+        if (animation != null)
+        {
+            animation.CrossFade("ready");
+        }
+    }
+
     public void RemoveFromScene()
     {
         gameObject.SetActive(false);

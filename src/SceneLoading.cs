@@ -27,6 +27,12 @@ public class SceneLoading : MonoBehaviour
         _instance = this;
     }
 
+    /// <summary>Takes the loading screen away once the battle's stage is set.</summary>
+    public void RealFadein()
+    {
+        LoadingScreen.SetActive(false);
+    }
+
     public bool IsLoading()
     {
         return LoadingScreen.activeSelf;

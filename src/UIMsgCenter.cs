@@ -89,6 +89,11 @@ public class UIMsgCenter : MonoBehaviour
         GameOnlineManager.MainConnection.RegisterMsg(msgId, Instance.OnNetMsg);
     }
 
+    public static bool IsWaitForNetMsg(int msgId)
+    {
+        return Instance.ModuleState.activeSelf && Instance._waitMsgId == msgId;
+    }
+
     void OnNetMsg(ref byte[] data, int msgLen)
     {
         GameOnlineManager.MainConnection.UnregisterMsg(_waitMsgId, OnNetMsg);

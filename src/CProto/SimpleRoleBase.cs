@@ -11,5 +11,6 @@ namespace CProto
         public byte m_cArmyRank;
         public byte m_cGM;
         public uint m_dwVipLevel;
+        public PetRoleBase m_petRoleBase = new PetRoleBase();
     }
 }

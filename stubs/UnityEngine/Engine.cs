@@ -224,6 +224,8 @@ namespace UnityEngine
             foreach (MonoBehaviour b in Live())
                 if (!b.started && Alive(b)) { b.started = true; Call(b, "Start", null); }
             foreach (MonoBehaviour b in Live())
+                if (b.started && Alive(b)) Call(b, "FixedUpdate", null);
+            foreach (MonoBehaviour b in Live())
                 if (b.started && Alive(b)) Call(b, "Update", null);
             foreach (MonoBehaviour b in Objects.ToArray().SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>().ToArray())
             {

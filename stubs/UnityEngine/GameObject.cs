@@ -68,6 +68,18 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
+        /// <summary>Adds the component whose class is named className (null when no such class, as Unity logs it).</summary>
+        public Component AddComponent(string className)
+        {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(className);
+                if (t != null && typeof(Component).IsAssignableFrom(t)) return AddComponent(t);
+            }
+            Debug.LogWarning("AddComponent: no class named " + className);
+            return null;
+        }
+
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))

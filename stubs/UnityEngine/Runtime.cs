@@ -193,3 +193,13 @@ namespace UnityEngine
         public static void SetQualityLevel(int index) { _level = index; }
     }
 }
+
+namespace UnityEngine
+{
+    public static class LayerMask
+    {
+        static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Role" };
+
+        public static int NameToLayer(string layerName) { return System.Array.IndexOf(Names, layerName); }
+    }
+}

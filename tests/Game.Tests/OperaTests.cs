@@ -49,6 +49,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EntityInstructionsPutTheNpcAndTheMasterOnTheBattleStage()
+        {
+            Harness.Run("BootScene", false, "frames 3");
+            Module<Assets.GameLogic.GameModules.DataModule.NPCDataManager>.Create();
+            var battle = Module<Assets.GameLogic.GameModules.BattleModule.BattleModule>.Create();
+            OperaManager opera = Module<OperaModule>.Create().operaMgr;
+            Transform root = new GameObject("BattleRoot").transform;
+            root.parent = new GameObject("Battle").transform;
+            new GameObject("StageRoot").transform.parent = root;
+            foreach (string pos in new[] { "npc1", "hero1" })
+            {
+                Transform t = new GameObject(pos).transform;
+                t.parent = root;
+                t.position = new Vector3(pos.Length, 1, 0);
+            }
+            battle.PlayerMgr.battleSceneRoot = root;
+            opera.loadDrama(2);
+            Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
+            Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
+            Transform npc = root.Find("StageRoot/Guard");
+            Assert.Equal(new Vector3(4, 1, 0), npc.position);
+            Assert.Equal(new Vector3(5, 1, 0), root.Find("StageRoot/" + Module<Assets.GameLogic.GameModules.CharacterModule.CharacterManager>.Instance.Master.name).position);
+            Module<Assets.GameLogic.GameModules.BattleModule.BattleModule>.Destroy();
+            Module<OperaModule>.Destroy();
+            Module<Assets.GameLogic.GameModules.DataModule.NPCDataManager>.Destroy();
+            Harness.Capture(Player.Quit);
+        }
+
+        [Fact]
         public void DramaStopsLoadingAtALineThatIsNoInstructionAndDropsAScriptThatDoesNotParse()
         {
             string dir = Path.Combine(Path.GetTempPath(), "game-tests-drama");

@@ -79,7 +79,7 @@ namespace Assets.Core.Helper
         }
 
         /// <summary>Puts obj and everything below it on the layer.</summary>
-        public static void SetLayer(GameObject obj, int layer)
+        public static void SetLayer(this GameObject obj, int layer)
         {
             obj.layer = layer;
             foreach (Transform child in obj.transform)

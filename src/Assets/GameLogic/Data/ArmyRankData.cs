@@ -2,8 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 
-namespace Assets.GameLogic.Data
-{
+// In the global namespace: CharacterBarManager and BattlePlayerManager both name it without a common `using`.
     /// <summary>A military rank: its name.</summary>
     public class ArmyRankData : Assets.Core.DataManager.DataBase
     {
@@ -59,4 +58,3 @@ namespace Assets.GameLogic.Data
             return _data.GetData(rank) as ArmyRankData;
         }
     }
-}

@@ -9,6 +9,8 @@ namespace Assets.GameLogic.Data
         public short ID;
         public int iconID;
         public int ocupation;       // profession
+        public short attackID;
+        public short skillID;
 
         public short Key()
         {
@@ -26,6 +28,10 @@ namespace Assets.GameLogic.Data
             iconID = BitConverter.ToInt32(dword, 0);
             s.Read(dword, 0, 4);
             ocupation = BitConverter.ToInt32(dword, 0);
+            s.Read(word, 0, 2);
+            attackID = BitConverter.ToInt16(word, 0);
+            s.Read(word, 0, 2);
+            skillID = BitConverter.ToInt16(word, 0);
         }
     }
 }

@@ -6,7 +6,6 @@ using Assets.GameLogic.GameModules.DataModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using CProto;
 using Assets.Core.Network;
-using Assets.GameLogic.Messages;
 
 namespace Assets.GameLogic.GameStates
 {

@@ -110,7 +110,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
                 requestBattleData();
                 SpyBehavior.PostBehavior("RequestBattleData", string.Empty, string.Empty);
                 _operaPostHandle = new OperaManager.operaPostHandle(postOperaHandle);
-                Module<OperaModule>.Instance.operaMgr.postHandle += _operaPostHandle;
+                Module<OperaModule.OperaModule>.Instance.operaMgr.postHandle += _operaPostHandle;
 
                 UIMsgCenter.WaitForNetMsg((int)CProto.BattleMsg.CMD_ADDFIGHTERINBATTLESC, 3.0f, 60.0f);
             }
@@ -119,7 +119,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
         public void Dispose()
         {
             GameOnlineManager.MainConnection.UnregisterMsg((int)MiracleMsg.CMD_ADDFIGHTERINBATTLESC, OnAddFighterInBattle);
-            Module<OperaModule>.Instance.operaMgr.postHandle -= _operaPostHandle;
+            Module<OperaModule.OperaModule>.Instance.operaMgr.postHandle -= _operaPostHandle;
             Clear();
         }
 
@@ -571,8 +571,8 @@ namespace Assets.GameLogic.GameModules.BattleModule
                 if( fighters.m_wDramaID > 0)
                 {
                     Module<BattleModule>.Instance.waitDrama = true;
-                    Module<OperaModule>.Instance.operaMgr.loadDrama((short)fighters.m_wDramaID);
-                    Module<OperaModule>.Instance.operaMgr.showDrama();
+                    Module<OperaModule.OperaModule>.Instance.operaMgr.loadDrama((short)fighters.m_wDramaID);
+                    Module<OperaModule.OperaModule>.Instance.operaMgr.showDrama();
                 }
                 else
                 {

@@ -21,7 +21,8 @@ namespace Assets.GameLogic.GameModules.CharacterModule
             Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg(MSG.CMD_ROLE_ATT_CHANGESC, OnAttChange);
             UnityEngine.Object.DontDestroyOnLoad(_master);
             _wingData.Load("Data/MiracleWingData");
-            CreatePureAppearance(_master.transform, "Prefabs/MasterPlayer", false, 0).name = "Appearance";
+            _master.strAppearance = "Prefabs/MasterPlayer";
+            CreatePureAppearance(_master.transform, _master.strAppearance, false, 0).name = "Appearance";
         }
 
         /// <summary>The sprite of a role's head icon.</summary>
@@ -102,6 +103,51 @@ namespace Assets.GameLogic.GameModules.CharacterModule
             pet.transform.position = master.transform.position;
             pet.SetActive(!invisible);
             return pet;
+        }
+
+        private DataManager<MonsterData> _monsterData;
+        private DataManager<RoleBaseParam> _roleBaseData;
+
+        /// <summary>A fighter's object: named name, holding T, with its model (blank) as child "Appearance".</summary>
+        GameObject CreateFighter<T>(string name, out T c) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            c = go.AddComponent<T>();
+            GameObject appearance = new GameObject("Appearance");
+            appearance.AddComponent<Animation>();
+            appearance.transform.parent = go.transform;
+            return go;
+        }
+
+        /// <summary>A monster of kind baseId (MonsterData), under parent when one is given.</summary>
+        public GameObject CreateMonster(short baseId, Transform parent)
+        {
+            if (_monsterData == null)
+            {
+                _monsterData = new DataManager<MonsterData>();
+                _monsterData.Load("Data/MonsterData");
+            }
+            Monster monster;
+            GameObject go = CreateFighter<Monster>("Monster" + baseId, out monster);
+            monster.Data = _monsterData.GetData(baseId) as MonsterData;
+            go.transform.parent = parent;
+            return go;
+        }
+
+        /// <summary>The role that info describes, as another player (SimplePlayer) with its kind's data (RoleBaseParam).</summary>
+        public GameObject CreatePlayer(SimpleRoleBase info, bool hide, bool showBar)
+        {
+            if (_roleBaseData == null)
+            {
+                _roleBaseData = new DataManager<RoleBaseParam>();
+                _roleBaseData.Load("Data/RoleBaseParam");
+            }
+            SimplePlayer player;
+            GameObject go = CreateFighter<SimplePlayer>(info.m_szName, out player);
+            player.RoleDynamicInfo = info;
+            player.RoleBaseInfo = _roleBaseData.GetData((short)info.m_dwBaseID) as RoleBaseParam;
+            go.SetActive(!hide);
+            return go;
         }
 
         public static CharacterManager Instance

@@ -17,7 +17,9 @@ namespace Assets.GameLogic.GameModules.CharacterModule
         public PackObjContainer WearContainer = new PackObjContainer(6);
         public PackObjContainer TattooContainer = new PackObjContainer(4);
         /// <summary>The miracle wing the role wears (0: none).</summary>
-        public int MiracleWingId;
+        public short MiracleWingId;
+        /// <summary>The prefab of the role's look.</summary>
+        public string strAppearance;
         private uint _roleDBID;
         private Dictionary<CONSTANT, uint> _attributes = new Dictionary<CONSTANT, uint>();
 

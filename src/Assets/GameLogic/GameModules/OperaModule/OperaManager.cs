@@ -61,6 +61,10 @@ namespace Assets.GameLogic.GameModules.OperaModule
             {
                 instruct = new WarpInstruction();
             }
+            else if (order[0].ToLower() == "add")
+            {
+                instruct = new EnityInstruction();
+            }
             else if (order[1].ToLower() == "close")
             {
                 instruct = new CloseInstruction();

@@ -47,8 +47,8 @@ namespace Assets.GameLogic.GameModules.GameSettingModule
 
         private GameSettingModule()
         {
-            Music = PlayerPrefs.GetInt("setting_music", 1) == 1;
-            Effect = PlayerPrefs.GetInt("setting_effect", 1) == 1;
+            _music = PlayerPrefs.GetInt("setting_music", 1) == 1;
+            _effect = PlayerPrefs.GetInt("setting_effect", 1) == 1;
             WorldMapHint = true;
             ConsumeHint = PlayerPrefs.GetInt("setting_consume_hint", 1) == 1;
             PushSet = PlayerPrefs.GetInt("setting_on_push", 1) == 1;

@@ -120,6 +120,24 @@ namespace Game.Tests
             }
         }
 
+        [Theory]
+        [InlineData("UCSDK", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42")]
+        [InlineData("AnzhiSDK", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42")]
+        public void TheAndroidMessageHandlerHandsInitAndSignInToTheActiveSdk(string sdk, string init, string answer, string account)
+        {
+            UseSdk(sdk);
+            string[] start = { "frames 1", "open ForAndroid.UnityMessageHandler UnityMessageHandler" };
+            string[] signIn = { "frames 5", "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send UnityMessageHandler " + answer, "frames 10" };
+            string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send UnityMessageHandler " + init }).Concat(signIn).ToArray());
+            Assert.Contains("Account login state entered.", output);
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk9\"", output);
+            if (init == null) return;
+            UseSdk(sdk);
+            output = Play("BootScene", start.Concat(new[] { "send UnityMessageHandler OnSDKInit 1", "frames 5" }).ToArray());
+            Assert.Contains("MsgBox: Cannot reach the game service. Tap to try again.", output);
+            Assert.DoesNotContain("Account login state entered.", output);
+        }
+
         [Fact]
         public void EveryOtherChannelSdkInitsAndShowsTheLoginScreen()
         {

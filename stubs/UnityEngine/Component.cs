@@ -60,7 +60,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
     }
 
     public class Coroutine : YieldInstruction
@@ -79,8 +78,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -90,22 +87,14 @@ namespace UnityEngine
 
         public bool useGUILayout = true;
 
-        public static void print(object message) { Debug.Log(message); }
 
         public void Invoke(string methodName, float time) { invokes.Add(new Engine.PendingInvoke { method = methodName, at = Time.time + time, repeat = -1 }); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            invokes.Add(new Engine.PendingInvoke { method = methodName, at = Time.time + time, repeat = repeatRate });
-        }
 
         public void CancelInvoke() { invokes.Clear(); }
 
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 
-        public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
-        public bool IsInvoking() { return invokes.Count > 0; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -141,6 +130,5 @@ namespace UnityEngine
 
         public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove(routine); } }
 
-        public void StopAllCoroutines() { foreach (var co in coroutines) co.done = true; coroutines.Clear(); }
     }
 }

@@ -23,13 +23,11 @@ namespace UnityEngine
         public void Play() { isPlaying = true; Debug.Log("AudioSource play " + (clip != null ? clip.name : "") + (loop ? " loop" : "") + (mute ? " muted" : "")); }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { Debug.Log("AudioSource play once " + c?.name); }
     }
 
     public class AudioListener : Behaviour
     {
         public static float volume = 1f;
-        public static bool pause;
     }
 
     public struct Keyframe
@@ -103,7 +101,6 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
     public class ParticleSystem : Component { public void Play() { } public void Stop() { } public void Clear() { } public bool isPlaying { get { return false; } } }
 
     public class Collider : Component { public bool enabled = true; }
@@ -155,8 +152,6 @@ namespace UnityEngine
         public int cullingMask = -1;
         public RenderTexture targetTexture;
         public float aspect = 1f;
-        public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
         public Ray ScreenPointToRay(Vector3 p) { return new Ray(p, Vector3.forward); }
     }
 
@@ -183,7 +178,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int b) { return false; }
         public static bool GetMouseButtonUp(int b) { return false; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static int touchCount { get { return 0; } }
     }
 
     /// <summary>WWW over HttpClient: a coroutine that yields it waits until the answer is in.</summary>
@@ -199,7 +193,6 @@ namespace UnityEngine
         public float progress { get { return isDone ? 1f : 0f; } }
 
         public WWW(string url) : this(url, (byte[])null) { }
-        public WWW(string url, WWWForm form) : this(url, form?.data) { }
 
         /// <summary>The phone's network here is this machine: every request goes to WWW_HOST (127.0.0.1 unless set), its port and path kept.</summary>
         public WWW(string url, byte[] postData)
@@ -220,15 +213,7 @@ namespace UnityEngine
             catch (Exception e) { error = e.Message; }
         }
 
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
         public void Dispose() { }
     }
 
-    public class WWWForm
-    {
-        readonly List<string> _fields = new List<string>();
-        public void AddField(string name, string value) { _fields.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value)); }
-        public void AddField(string name, int value) { AddField(name, value.ToString()); }
-        public byte[] data { get { return System.Text.Encoding.UTF8.GetBytes(string.Join("&", _fields)); } }
-    }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float deltaTime { get { return Step * timeScale; } }
         public static float unscaledDeltaTime { get { return Step; } }
         public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static int frameCount { get; private set; }
         public static float timeScale = 1f;
         internal static void Advance() { frameCount++; time += deltaTime; realtimeSinceStartup += Step; }
@@ -31,9 +30,6 @@ namespace UnityEngine
         public static void LogError(object message) { Console.Error.WriteLine(message); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception e) { Console.Error.WriteLine(e); }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void Break() { }
-        public static bool isDebugBuild { get { return true; } }
     }
 
     /// <summary>Kept in a JSON file: UNITY_PLAYERPREFS names it, else playerprefs.json in the working folder.</summary>
@@ -57,14 +53,9 @@ namespace UnityEngine
 
         static void Set(string key, object v) { Values[key] = JsonSerializer.SerializeToElement(v); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? (int)v.GetDouble() : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0) { return Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? (float)v.GetDouble() : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
-        public static void DeleteAll() { Values.Clear(); }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
     }
 
@@ -115,7 +106,6 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
-    public enum SystemLanguage { Chinese, English, Vietnamese, Thai, Unknown }
 
     public static class Application
     {
@@ -123,12 +113,7 @@ namespace UnityEngine
         public static string loadedLevelName { get; private set; } = "";
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static string persistentDataPath { get { return Path.GetTempPath(); } }
         public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static int targetFrameRate;
-        public static bool runInBackground;
 
         public static void Quit() { Debug.Log("Application.Quit"); Engine.QuitRequested = true; }
 
@@ -151,7 +136,6 @@ namespace UnityEngine
         }
 
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { LoadLevelAdditive(name); return new AsyncOperation { isDone = true }; }
-        public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation { isDone = true }; }
     }
 
     public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = LandscapeLeft }
@@ -172,9 +156,7 @@ namespace UnityEngine
     {
         public static string deviceUniqueIdentifier { get { return "console-device"; } }
         public static string deviceModel { get { return "console"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-        public static int systemMemorySize { get { return 2048; } }
     }
 }
 

@@ -41,9 +41,6 @@ namespace UnityEngine
         }
 
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-        public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 lossyScale { get { return localScale; } }
         public Vector3 forward { get { return Vector3.forward; } set { localRotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return Vector3.right; } }
         public Vector3 up { get { return Vector3.up; } }
@@ -70,18 +67,11 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t._parent) if (t == p) return true; return false; }
 
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
         public void LookAt(Transform target) { }
         public void LookAt(Vector3 worldPosition) { }
-        public void Translate(Vector3 translation) { localPosition += translation; }
-        public void Rotate(Vector3 eulerAngles) { }
-        public void Rotate(float x, float y, float z) { }
 
-        public Vector3 TransformPoint(Vector3 p) { return position + p; }
-        public Vector3 InverseTransformPoint(Vector3 p) { return p - position; }
 
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }

@@ -41,6 +41,23 @@ namespace Game.Tests
             });
         }
 
+        /// <summary>Runs the commands in the running player; a frame also takes a little real time, so that the server's answers come in.</summary>
+        public static (string Out, string Err) Play(params string[] commands)
+        {
+            return Capture(() =>
+            {
+                foreach (string c in commands)
+                {
+                    for (int i = c.StartsWith("frames ") ? int.Parse(c.Substring(7)) : 0; i > 0; i--)
+                    {
+                        System.Threading.Thread.Sleep(20);
+                        Player.Execute("frames 1");
+                    }
+                    if (!c.StartsWith("frames ")) Player.Execute(c);
+                }
+            });
+        }
+
         public static (string Out, string Err) Boot(params string[] commands) { return Run("BootScene", true, commands); }
 
         public static void FreshPrefs()

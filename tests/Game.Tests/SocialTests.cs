@@ -38,18 +38,7 @@ namespace Game.Tests
         /// <summary>Runs the commands; a frame also takes real time, so that the server's answers come in.</summary>
         static string Play(params string[] commands)
         {
-            var (output, err) = Harness.Capture(() =>
-            {
-                foreach (string c in commands)
-                {
-                    for (int i = c.StartsWith("frames ") ? int.Parse(c.Substring(7)) : 0; i > 0; i--)
-                    {
-                        Thread.Sleep(20);
-                        Player.Execute("frames 1");
-                    }
-                    if (!c.StartsWith("frames ")) Player.Execute(c);
-                }
-            });
+            var (output, err) = Harness.Play(commands);
             Assert.DoesNotMatch("Relationship|GameSetting|FeedBack|Chat", err);
             return output;
         }

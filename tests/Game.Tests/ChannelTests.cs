@@ -26,6 +26,7 @@ namespace Game.Tests
         public ChannelTests()
         {
             Harness.FreshPrefs();
+            LoginSub_AccountLogin.isCurrentFB = false;
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
         }
 
@@ -98,6 +99,7 @@ namespace Game.Tests
         [InlineData("TBSDK", "TBMessageReceiver", "tbLogin()", "loginResult redefineRes=tk9", "tk9", "logoutResult 1")]
         [InlineData("PPSDK", "PPMessageReceiver", "ppLogin()", "PPClientLoginNotificationStr tk9", "tk9", "PPClientLogOffNotification 0")]
         [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "oppoLogin()", "onNearMeGetUserInfoOKCallback uid=mi42&token=tk9", "mi42", null)]
+        [InlineData("NGameSDK", "NGameMessageReceiver", null, "LOGINTOKEN tk9\nLOGINUSERINFO {\"id\":\"n7\",\"name\":\"mi42\",\"email\":\"m@x\"}", "mi42", null)]
         [InlineData("RuigaoSDK", "RuigaoMessageReceiver", null, "LOGINSUCCESS uid=mi42&sid=tk9", "mi42", null)]
         [InlineData("QH360SDK", "QH360SDKMessageReceiver", "QH360Login(", "QH360SDKsetUserInfo {\"id\":\"mi42\",\"name\":\"Mi\",\"ticket\":\"tk9\"}", "mi42", null)]
         [InlineData("SINASDK", "SINASDKMessageReceiver", "SINALogin()", "onSinaLoginCallback Mi;mi42;tk9", "mi42", null)]
@@ -107,7 +109,7 @@ namespace Game.Tests
             string[] signIn = { "frames 5", "open LoginUI LoginUI", "open " + receiver + " " + receiver, "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
             string[] signOutAndIn = logout == null ? new string[0] : new[] { "open " + receiver + " " + receiver, "send " + receiver + " " + logout, "frames 5",
                 "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
-            string output = Play("BootScene", signIn.Concat(new[] { "send " + receiver + " " + answer, "frames 10" }).Concat(signOutAndIn).ToArray());
+            string output = Play("BootScene", signIn.Concat(answer.Split('\n').Select(a => "send " + receiver + " " + a)).Concat(new[] { "frames 10" }).Concat(signOutAndIn).ToArray());
             Assert.Contains("SDK: " + sdk, output);
             if (phoneLogin != null) Assert.Contains("java com.unity3d.player.UnityPlayer.currentActivity." + phoneLogin, output);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk9\",\"m_dwServerID\":1", output);
@@ -121,19 +123,20 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("UCSDK", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42")]
-        [InlineData("AnzhiSDK", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42")]
-        public void TheAndroidMessageHandlerHandsInitAndSignInToTheActiveSdk(string sdk, string init, string answer, string account)
+        [InlineData("UCSDK", "ForAndroid.UnityMessageHandler", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42", "tk9")]
+        [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42", "tk9")]
+        [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPInitDidFinishNotification ok", "kNdCPLoginNotification redefineRes=guestOK", "", "")]
+        public void TheNativeInitAndSignInReachTheActiveSdk(string sdk, string receiver, string init, string answer, string account, string ticket)
         {
             UseSdk(sdk);
-            string[] start = { "frames 1", "open ForAndroid.UnityMessageHandler UnityMessageHandler" };
-            string[] signIn = { "frames 5", "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send UnityMessageHandler " + answer, "frames 10" };
-            string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send UnityMessageHandler " + init }).Concat(signIn).ToArray());
+            string[] start = { "frames 1", "open " + receiver + " R" };
+            string[] signIn = { "frames 5", "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send R " + answer, "frames 10" };
+            string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send R " + init }).Concat(signIn).ToArray());
             Assert.Contains("Account login state entered.", output);
-            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk9\"", output);
-            if (init == null) return;
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"" + ticket + "\"", output);
+            if (sdk != "UCSDK") return;
             UseSdk(sdk);
-            output = Play("BootScene", start.Concat(new[] { "send UnityMessageHandler OnSDKInit 1", "frames 5" }).ToArray());
+            output = Play("BootScene", start.Concat(new[] { "send R OnSDKInit 1", "frames 5" }).ToArray());
             Assert.Contains("MsgBox: Cannot reach the game service. Tap to try again.", output);
             Assert.DoesNotContain("Account login state entered.", output);
         }
@@ -172,6 +175,7 @@ namespace Game.Tests
         [InlineData("TBSDK", "TBMessageReceiver", "loginResult redefineRes=code7", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":14,", "call tongbu sdk")]
         [InlineData("PPSDK", "PPMessageReceiver", "PPClientLoginNotificationStr pp-tok", "CMD_TRADE_PP_ORDERCS {", "call PP sdk")]
         [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "onNearMeGetUserInfoOKCallback uid=op42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":22,", "currentActivity.OPPOPay(600, ")]
+        [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp uid^az42&username^Az&token^tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":12,", "call Anzhi sdk")]
         public void ChoosingARechargeProductOrdersForTheSignedInChannelAndCallsItsPayUnpaidCreditsNothing(string sdk, string receiver, string answer, string order, string pay)
         {
             UseSdk(sdk);

@@ -74,6 +74,11 @@ public class ThailandLineMessageReceiver : MonoBehaviour
 			int ret = (int)receiveMsg["ret"];
 			if (ret == 0)
 			{
+				Assets.Core.PAL.SDK.ThailandLineSDK sdk = PlatformAbstractLayer.Instance.SDK as Assets.Core.PAL.SDK.ThailandLineSDK;
+				if (sdk != null)
+				{
+					sdk.OnLonginRsp(id, id, accessTokenMessage, (string)receiveMsg["data"]["ticket"]);
+				}
 			}
 		}
 

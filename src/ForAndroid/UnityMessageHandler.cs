@@ -30,6 +30,10 @@ namespace ForAndroid
             {
                 (sdk as KuaiYongSDK).OnLoginRsp(args[0], args[1], args[2]);
             }
+            else if (sdk is TaiwanSDK)
+            {
+                (sdk as TaiwanSDK).OnLoginRsp(param, new GameAccount());
+            }
             else
             {
                 Call(sdk, "OnLoginRsp", param);

@@ -22,7 +22,7 @@ using CProto;
 
 public static class GameServerProgram
 {
-    /// <summary>GameServer [--port N]: the port otherwise comes from GAME_SERVER_PORT or Resources/Settings/Server.</summary>
+    /// <summary>GameServer [--port N] [--web M]: the port otherwise comes from GAME_SERVER_PORT or Resources/Settings/Server; --web also serves the web services on M.</summary>
     public static int Main(string[] args)
     {
         string host;
@@ -34,6 +34,11 @@ public static class GameServerProgram
             port = int.Parse(args[i + 1]);
         }
         GameServer.Start(port);
+        int w = Array.IndexOf(args, "--web");
+        if (w >= 0 && w + 1 < args.Length)
+        {
+            WebServices.Start(int.Parse(args[w + 1]));
+        }
         Thread.Sleep(Timeout.Infinite);
         return 0;
     }

@@ -24,6 +24,11 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> RootObjects { get { return Objects.Where(g => !g.destroyed && g.transform.parent == null).ToArray(); } }
 
+        static Engine()
+        {
+            System.Net.WebRequest.RegisterPrefix("http://", new PhoneNetwork());
+        }
+
         /// <summary>Forgets every object and restarts the clock, as a new process would.</summary>
         public static void Reset()
         {

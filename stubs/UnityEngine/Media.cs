@@ -194,12 +194,10 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, (byte[])null) { }
 
-        /// <summary>The phone's network here is this machine: every request goes to WWW_HOST (127.0.0.1 unless set), its port and path kept.</summary>
         public WWW(string url, byte[] postData)
         {
             this.url = url;
-            var local = new UriBuilder(url) { Host = Environment.GetEnvironmentVariable("WWW_HOST") ?? "127.0.0.1" };
-            _task = Fetch(local.Uri.ToString(), postData);
+            _task = Fetch(PhoneNetwork.Local(new Uri(url)).ToString(), postData);
         }
 
         async Task Fetch(string url, byte[] postData)
@@ -216,4 +214,21 @@ namespace UnityEngine
         public void Dispose() { }
     }
 
+
+    /// <summary>The phone's network here is this machine: every request (WWW, WebRequest) goes to WWW_HOST ("host[:port]", 127.0.0.1 unless set), its path kept, and its port unless WWW_HOST gives one.</summary>
+    internal class PhoneNetwork : System.Net.IWebRequestCreate
+    {
+        internal static Uri Local(Uri uri)
+        {
+            string[] host = (Environment.GetEnvironmentVariable("WWW_HOST") ?? "127.0.0.1").Split(':');
+            var local = new UriBuilder(uri) { Host = host[0] };
+            if (host.Length > 1) local.Port = int.Parse(host[1]);
+            return local.Uri;
+        }
+
+        public System.Net.WebRequest Create(Uri uri)
+        {
+            return System.Net.WebRequest.CreateHttp(Local(uri));
+        }
+    }
 }

@@ -28,6 +28,7 @@ namespace Game.Tests
             Harness.FreshPrefs();
             LoginSub_AccountLogin.isCurrentFB = false;
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+            Environment.SetEnvironmentVariable("WWW_HOST", "127.0.0.1:" + WebServices.Start(0));
         }
 
         public void Dispose()
@@ -40,6 +41,8 @@ namespace Game.Tests
             Module<CharacterManager>.Destroy();
             Module<GameOnlineManager>.Destroy();
             GameServer.Stop();
+            WebServices.Stop();
+            Environment.SetEnvironmentVariable("WWW_HOST", null);
         }
 
         /// <summary>Writes the setting (null: back as it was) and lets PlatformAbstractLayer read it again.</summary>
@@ -141,6 +144,23 @@ namespace Game.Tests
             Assert.DoesNotContain("Account login state entered.", output);
         }
 
+        [Theory]
+        [InlineData("YingYongBaoSDK", "YingYongBaoMessageReceiver", "OnStartClick", "loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}",
+            "frames 1", "yy42", "web /new/app/access.php?method=YingYongBao&pf=qq&openid=o1&openkey=at&")]
+        [InlineData("SDK.ThailandLineSDK", "ThailandLineMessageReceiver", "OnAccountClick", "loginSuccess {\"uid\":\"line42\",\"accessToken\":\"at\"}",
+            "send LoginUI/MainLogin OnStartClick", "line42", "web /new/access.php?method=line&str=at&uid=line42")]
+        [InlineData("TaiwanSDK", "ForAndroid.UnityMessageHandler", "OnStartClick", "OnLoginRsp username^tw42&password^tk9&email^tw@x&baobaoid^bb",
+            "send LoginUI/AccountLogin OnClose", "tw@x", "web /sid.ashx?u_id=tw42")]
+        public void SignInThroughTheChannelsAccountServiceLogsTheGameAccountIn(string sdk, string receiver, string button, string answer, string then, string account, string request)
+        {
+            UseSdk(sdk);
+            string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open " + receiver + " R", "frames 5", "send LoginUI/MainLogin " + button, "frames 2",
+                "send R " + answer, "frames 100", then, "frames 10");
+            Assert.Contains(request, output);
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk9\"", output);
+            Assert.Contains("CreateRoleState entered.", output);
+        }
+
         [Fact]
         public void EveryOtherChannelSdkInitsAndShowsTheLoginScreen()
         {
@@ -165,6 +185,13 @@ namespace Game.Tests
             output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open XiaoMiMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
                 "send R LOGINCANCEL 3002", "frames 5");
             Assert.Contains("LOGINCANCEL 3002", output);
+            Assert.DoesNotContain("CMD_LOGINCS", output);
+            UseSdk("YingYongBaoSDK");
+            GameServer.World["web"]["/new/app/access.php"]["ret"] = 1;
+            output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open YingYongBaoMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
+                "send R loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 100");
+            Assert.Contains("MsgBox: The channel sign-in has expired. Please sign in again.", output);
+            Assert.Contains("currentActivity.yingyongbaoLogout()", output);
             Assert.DoesNotContain("CMD_LOGINCS", output);
         }
 

@@ -26,6 +26,7 @@ namespace Game.Tests
         public ChannelTests()
         {
             Harness.FreshPrefs();
+            ThreadPool.SetMinThreads(16, 16);
             LoginSub_AccountLogin.isCurrentFB = false;
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
             Environment.SetEnvironmentVariable("WWW_HOST", "127.0.0.1:" + WebServices.Start(0));
@@ -120,22 +121,23 @@ namespace Game.Tests
             if (logout != null)
             {
                 Assert.Contains("Notify: You have signed out of the channel account.", output);
-                Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
+            Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
                 Assert.Equal(2, output.Split("currentActivity." + phoneLogin).Length - 1);
             }
         }
 
         [Theory]
-        [InlineData("UCSDK", "ForAndroid.UnityMessageHandler", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42", "tk9")]
-        [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42", "tk9")]
-        [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPInitDidFinishNotification ok", "kNdCPLoginNotification redefineRes=guestOK", "", "")]
-        public void TheNativeInitAndSignInReachTheActiveSdk(string sdk, string receiver, string init, string answer, string account, string ticket)
+        [InlineData("UCSDK", "ForAndroid.UnityMessageHandler", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42", "tk9", "OnLogout 0")]
+        [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42", "tk9", "OnLogout 0")]
+        [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPInitDidFinishNotification ok", "kNdCPLoginNotification redefineRes=guestOK", "", "", "kNdCPSessionInvalidNotification 0")]
+        public void TheNativeInitSignInAndLogoutReachTheActiveSdk(string sdk, string receiver, string init, string answer, string account, string ticket, string logout)
         {
             UseSdk(sdk);
             string[] start = { "frames 1", "open " + receiver + " R" };
             string[] signIn = { "frames 5", "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send R " + answer, "frames 10" };
-            string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send R " + init }).Concat(signIn).ToArray());
-            Assert.Contains("Account login state entered.", output);
+            string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send R " + init }).Concat(signIn)
+                .Concat(new[] { "open " + receiver + " R", "send R " + logout, "frames 2", "send UIMsgCenter/MessageBox OnYes", "frames 5" }).ToArray());
+            Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"" + ticket + "\"", output);
             if (sdk != "UCSDK") return;
             UseSdk(sdk);
@@ -155,7 +157,7 @@ namespace Game.Tests
         {
             UseSdk(sdk);
             string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open " + receiver + " R", "frames 5", "send LoginUI/MainLogin " + button, "frames 2",
-                "send R " + answer, "frames 100", then, "frames 10");
+                "send R " + answer, "frames 40", then, "frames 10");
             Assert.Contains(request, output);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk9\"", output);
             Assert.Contains("CreateRoleState entered.", output);
@@ -189,10 +191,24 @@ namespace Game.Tests
             UseSdk("YingYongBaoSDK");
             GameServer.World["web"]["/new/app/access.php"]["ret"] = 1;
             output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open YingYongBaoMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
-                "send R loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 100");
+                "send R loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 40");
             Assert.Contains("MsgBox: The channel sign-in has expired. Please sign in again.", output);
             Assert.Contains("currentActivity.yingyongbaoLogout()", output);
             Assert.DoesNotContain("CMD_LOGINCS", output);
+        }
+
+        [Fact]
+        public void YingYongBaoPaysForTheTencentOrderThroughItsPayGateUnpaidCreditsNothing()
+        {
+            UseSdk("YingYongBaoSDK");
+            GameServer.World["then"]["CMD_TRADE_COMMON_ORDERCS"] = new JsonArray("CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC");
+            GameServer.World["CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC"] = JsonNode.Parse("{\"m_dwSDK\":32,\"m_szProductId\":\"crystal60\",\"m_szOrderId\":\"order-7\",\"m_dwZoneId\":1,\"m_dwCrystal\":60}");
+            string output = PlayInGame("open YingYongBaoMessageReceiver R",
+                "send R loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 40",
+                "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 40", "tree MainUI/Recharge/goldLabel");
+            Assert.Contains("CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":32,", output);
+            Assert.Contains("web /YingYongBao/lp_YingYongBao.php?source=YingYongBao_Pay_Pre&extend=orderid:order-7%7Cattazoneid:1%7Croleid:10001&openid=o1&openkey=at&pay_token=pt", output);
+            Assert.Contains("goldLabel [UILabel] \"30\"", output);
         }
 
         [Theory]
@@ -203,6 +219,10 @@ namespace Game.Tests
         [InlineData("PPSDK", "PPMessageReceiver", "PPClientLoginNotificationStr pp-tok", "CMD_TRADE_PP_ORDERCS {", "call PP sdk")]
         [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "onNearMeGetUserInfoOKCallback uid=op42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":22,", "currentActivity.OPPOPay(600, ")]
         [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp uid^az42&username^Az&token^tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":12,", "call Anzhi sdk")]
+        [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPLoginNotification redefineRes=userOK", "CMD_TRADE_91_ORDERCS {", "call 91 sdk")]
+        [InlineData("MelveRoSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp userName=mv42&token=tk9&memberId=7", "CMD_TRADE_MELVERO_ORDERCS {", "call melvero sdk")]
+        [InlineData("IPaySDK", "ForAndroid.UnityMessageHandler", "OnLogout -", "CMD_TRADE_IPAY_ORDERCS {", "call IAppPay sdk")]
+        [InlineData("TaiwanSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp username^tw42&password^tk9&email^tw@x", "currentActivity.GooglePlayBuy(crystal60)", "currentActivity.GooglePlayBuy(crystal60)")]
         public void ChoosingARechargeProductOrdersForTheSignedInChannelAndCallsItsPayUnpaidCreditsNothing(string sdk, string receiver, string answer, string order, string pay)
         {
             UseSdk(sdk);

@@ -129,6 +129,7 @@ namespace Game.Tests
         [Theory]
         [InlineData("UCSDK", "ForAndroid.UnityMessageHandler", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42", "tk9", "OnLogout 0")]
         [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42", "tk9", "OnLogout 0")]
+        [InlineData("KuaiYongSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp ky42;Ky;tk9", "ky42", "23d9d98c638136389a8f0518eeaa2b91", "OnLogout 0")]
         [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPInitDidFinishNotification ok", "kNdCPLoginNotification redefineRes=guestOK", "", "", "kNdCPSessionInvalidNotification 0")]
         public void TheNativeInitSignInAndLogoutReachTheActiveSdk(string sdk, string receiver, string init, string answer, string account, string ticket, string logout)
         {

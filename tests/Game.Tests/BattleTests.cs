@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Threading;
 using Assets.Core;
 using Assets.GameLogic.GameModules.ActivityModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
@@ -33,59 +31,36 @@ namespace Game.Tests
         /// <summary>Boots, gives the master role (temp role: tempRole), makes the world map's modules; then the steps.</summary>
         static (string Out, string Err) Play(uint tempRole, params object[] steps)
         {
-            var outW = new StringWriter();
-            var errW = new StringWriter();
-            TextWriter o = Console.Out, e = Console.Error;
-            Console.SetOut(outW);
-            Console.SetError(errW);
-            try
+            return Harness.Capture(() =>
             {
-                Player.Start("BootScene");
-                Run("frames 5", "open MainUI " + UI, "open TyroUI " + UI + "/TyroUI", "open SceneLoading " + UI + "/SceneLoading");
-                uint[] atts = new uint[51];
-                atts[(int)CONSTANT.LIFEATT_IS_TEMP_ROLE] = tempRole;
-                Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001 }, m_atts_arraylen = 51, m_atts = atts });
-                Module<ArmyGroupManager>.Create();
-                Module<MonsterGroupMgr>.Create();
-                Module<ActivityManager>.Create();
-                StateManager.Instance.PushState("InGameState");
-                Module<WorldmapModule>.Create();
-                foreach (object step in steps)
+                try
                 {
-                    if (step is string c) Run(c);
-                    else ((Action)step)();
+                    Player.Start("BootScene");
+                    Run("frames 5", "open MainUI " + UI, "open TyroUI " + UI + "/TyroUI", "open SceneLoading " + UI + "/SceneLoading");
+                    uint[] atts = new uint[51];
+                    atts[(int)CONSTANT.LIFEATT_IS_TEMP_ROLE] = tempRole;
+                    Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001 }, m_atts_arraylen = 51, m_atts = atts });
+                    Module<ArmyGroupManager>.Create();
+                    Module<MonsterGroupMgr>.Create();
+                    Module<ActivityManager>.Create();
+                    StateManager.Instance.PushState("InGameState");
+                    Module<WorldmapModule>.Create();
+                    foreach (object step in steps) Harness.Step(step);
                 }
-            }
-            finally
-            {
-                Player.Quit();
-                Module<WorldmapModule>.Destroy();
-                Module<ActivityManager>.Destroy();
-                Module<MonsterGroupMgr>.Destroy();
-                Module<ArmyGroupManager>.Destroy();
-                Console.SetOut(o);
-                Console.SetError(e);
-            }
-            return (outW.ToString(), errW.ToString());
+                finally
+                {
+                    Player.Quit();
+                    Module<WorldmapModule>.Destroy();
+                    Module<ActivityManager>.Destroy();
+                    Module<MonsterGroupMgr>.Destroy();
+                    Module<ArmyGroupManager>.Destroy();
+                }
+            });
         }
 
         static void Run(params string[] commands)
         {
-            foreach (string c in commands)
-            {
-                if (c.StartsWith("frames "))
-                {
-                    for (int i = 0; i < int.Parse(c.Substring(7)); i++)
-                    {
-                        Thread.Sleep(20);
-                        Player.Execute("frames 1");
-                    }
-                }
-                else
-                {
-                    Player.Execute(c);
-                }
-            }
+            foreach (string c in commands) Harness.Step(c);
         }
 
         [Fact]

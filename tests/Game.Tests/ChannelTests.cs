@@ -59,17 +59,7 @@ namespace Game.Tests
             var (output, err) = Harness.Capture(() =>
             {
                 Player.Start(scene);
-                foreach (object step in steps.SelectMany(c => c is string t && t.StartsWith("frames ") ? Enumerable.Repeat((object)"frames 1", int.Parse(t.Substring(7))) : new[] { c }))
-                {
-                    if (step is Action act)
-                    {
-                        act();
-                        continue;
-                    }
-                    if ((string)step == "frames 1") Thread.Sleep(20);
-                    Player.Execute((string)step);
-                    if ((string)step == "frames 1" && scene != "BootScene") Module<GameOnlineManager>.Instance.Update();
-                }
+                foreach (object step in steps) Harness.Step(step, scene != "BootScene");
                 Player.Quit();
             });
             return output + "\nERR " + err;

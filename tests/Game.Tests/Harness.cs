@@ -46,16 +46,31 @@ namespace Game.Tests
         {
             return Capture(() =>
             {
-                foreach (string c in commands)
-                {
-                    for (int i = c.StartsWith("frames ") ? int.Parse(c.Substring(7)) : 0; i > 0; i--)
-                    {
-                        System.Threading.Thread.Sleep(20);
-                        Player.Execute("frames 1");
-                    }
-                    if (!c.StartsWith("frames ")) Player.Execute(c);
-                }
+                foreach (string c in commands) Step(c);
             });
+        }
+
+        /// <summary>One step in the running player: a typed command or C# code; "frames N" takes 20 ms of real time a frame and,
+        /// with pump, hands the server's answers out after each frame (as GameBaseState's Update does).</summary>
+        public static void Step(object step, bool pump = false)
+        {
+            string c = step as string;
+            if (c == null)
+            {
+                ((Action)step)();
+                return;
+            }
+            if (!c.StartsWith("frames "))
+            {
+                Player.Execute(c);
+                return;
+            }
+            for (int i = int.Parse(c.Substring(7)); i > 0; i--)
+            {
+                System.Threading.Thread.Sleep(20);
+                Player.Execute("frames 1");
+                if (pump) Assets.Core.Module<Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager>.Instance.Update();
+            }
         }
 
         public static (string Out, string Err) Boot(params string[] commands) { return Run("BootScene", true, commands); }

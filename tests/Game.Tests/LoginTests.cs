@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Text.Json.Nodes;
-using System.Threading;
 using Xunit;
 
 namespace Game.Tests
@@ -26,38 +24,12 @@ namespace Game.Tests
         /// <summary>Harness.Boot, but a frame also takes a few milliseconds of real time, so that the server's answers come in.</summary>
         static (string Out, string Err) Play(params string[] commands)
         {
-            var outW = new StringWriter();
-            var errW = new StringWriter();
-            TextWriter o = Console.Out, e = Console.Error;
-            Console.SetOut(outW);
-            Console.SetError(errW);
-            try
+            return Harness.Capture(() =>
             {
                 Player.Start("BootScene");
-                foreach (string c in commands)
-                {
-                    int n;
-                    if (c.StartsWith("frames ") && int.TryParse(c.Substring(7), out n))
-                    {
-                        for (int i = 0; i < n; i++)
-                        {
-                            Thread.Sleep(20);
-                            Player.Execute("frames 1");
-                        }
-                    }
-                    else
-                    {
-                        Player.Execute(c);
-                    }
-                }
+                foreach (string c in commands) Harness.Step(c);
                 Player.Quit();
-            }
-            finally
-            {
-                Console.SetOut(o);
-                Console.SetError(e);
-            }
-            return (outW.ToString(), errW.ToString());
+            });
         }
 
         static string[] Then(string[] first, params string[] more)

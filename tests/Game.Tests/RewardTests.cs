@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
-using System.Threading;
 using Assets.Core;
 using Assets.GameLogic.GameModules.ActivityBoardModule;
 using Assets.GameLogic.GameModules.ArenaModule;
@@ -91,16 +90,7 @@ namespace Game.Tests
         {
             var (output, err) = Harness.Capture(() =>
             {
-                foreach (string c in commands)
-                {
-                    for (int i = c.StartsWith("frames ") ? int.Parse(c.Substring(7)) : 0; i > 0; i--)
-                    {
-                        Thread.Sleep(20);
-                        Module<GameOnlineManager>.Instance.Update();
-                        Player.Execute("frames 1");
-                    }
-                    if (!c.StartsWith("frames ")) Player.Execute(c);
-                }
+                foreach (string c in commands) Harness.Step(c, true);
             });
             Assert.DoesNotContain("Exception", err);
             return output;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
-using System.Threading;
 using Assets.Core;
 using Assets.Core.PAL;
 using Assets.GameLogic.GameModules.CharacterModule;
@@ -69,25 +68,7 @@ namespace Game.Tests
                 Player.Start("VipScene");
                 foreach (object step in new object[] { "open MainUI", "open IAP" }.Concat(steps.SelectMany(x => x as object[] ?? new[] { x })))
                 {
-                    string c = step as string;
-                    if (c == null) ((Action)step)();
-                    else if (c.StartsWith("frames "))
-                    {
-                        for (int i = int.Parse(c.Substring(7)); i > 0; i--)
-                        {
-                            Thread.Sleep(20);
-                            Player.Execute("frames 1");
-                            try
-                            {
-                                Module<GameOnlineManager>.Instance.Update();
-                            }
-                            catch (Exception e)
-                            {
-                                UnityEngine.Debug.LogException(e);
-                            }
-                        }
-                    }
-                    else Player.Execute(c);
+                    Harness.Step(step, true);
                 }
                 Player.Quit();
             });

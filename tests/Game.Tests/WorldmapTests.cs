@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Text.Json.Nodes;
-using System.Threading;
 using Assets.Core;
 using Assets.GameLogic.GameModules.ActivityModule;
 using Assets.GameLogic.GameModules.ArmyGroupModule;
@@ -43,77 +41,53 @@ namespace Game.Tests
         /// command (a frame takes 20 ms of real time, for the server's answers) or code.</summary>
         static (string Out, string Err) Play(uint gold, params object[] steps)
         {
-            var outW = new StringWriter();
-            var errW = new StringWriter();
-            TextWriter o = Console.Out, e = Console.Error;
-            Console.SetOut(outW);
-            Console.SetError(errW);
-            try
+            return Harness.Capture(() =>
             {
-                Player.Start("BootScene");
-                Run("frames 5", "open MainUI " + UI, "open TyroUI " + UI + "/TyroUI", "open QuickQuestController " + UI + "/QuickQuest", "open SceneLoading " + UI + "/SceneLoading");
-                uint[] atts = new uint[51];
-                atts[(int)CONSTANT.OBJNPC] = 30;
-                atts[(int)CONSTANT.LIFEATT_GOLD] = gold;
-                atts[(int)CONSTANT.LIFEATT_VIP] = 2;
-                atts[(int)CONSTANT.LIFEATT_GANG_ID] = 7;
-                Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001 }, m_atts_arraylen = 51, m_atts = atts });
-                Module<ArmyGroupManager>.Create();
-                Module<MonsterGroupMgr>.Create();
-                Module<ActivityManager>.Create();
-                Module<WorldmapModule>.Create();
-                Run("frames 10");
-                Transform ui = MainUI.Instance.transform;
-                WorldMapView view = Block<WorldMapView>(ui, "WorldMap");
-                view.OldObjt = new GameObject[0];
-                view.NewObjt = new GameObject[0];
-                view.AutoDoAll.AddComponent<AutoBattle>();
-                int i = 0;
-                foreach (int id in new[] { 0, 20001, 20002 })
+                try
                 {
-                    WorldMapTile tile = new GameObject("Tile" + id).AddComponent<WorldMapTile>();
-                    tile.transform.parent = view.transform;
-                    tile.mapID = id;
-                    view.MapTiles[i++] = tile;
+                    Player.Start("BootScene");
+                    Run("frames 5", "open MainUI " + UI, "open TyroUI " + UI + "/TyroUI", "open QuickQuestController " + UI + "/QuickQuest", "open SceneLoading " + UI + "/SceneLoading");
+                    uint[] atts = new uint[51];
+                    atts[(int)CONSTANT.OBJNPC] = 30;
+                    atts[(int)CONSTANT.LIFEATT_GOLD] = gold;
+                    atts[(int)CONSTANT.LIFEATT_VIP] = 2;
+                    atts[(int)CONSTANT.LIFEATT_GANG_ID] = 7;
+                    Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001 }, m_atts_arraylen = 51, m_atts = atts });
+                    Module<ArmyGroupManager>.Create();
+                    Module<MonsterGroupMgr>.Create();
+                    Module<ActivityManager>.Create();
+                    Module<WorldmapModule>.Create();
+                    Run("frames 10");
+                    Transform ui = MainUI.Instance.transform;
+                    WorldMapView view = Block<WorldMapView>(ui, "WorldMap");
+                    view.OldObjt = new GameObject[0];
+                    view.NewObjt = new GameObject[0];
+                    view.AutoDoAll.AddComponent<AutoBattle>();
+                    int i = 0;
+                    foreach (int id in new[] { 0, 20001, 20002 })
+                    {
+                        WorldMapTile tile = new GameObject("Tile" + id).AddComponent<WorldMapTile>();
+                        tile.transform.parent = view.transform;
+                        tile.mapID = id;
+                        view.MapTiles[i++] = tile;
+                    }
+                    Block<EliteDungeonView>(ui, "EliteDungeonUI");
+                    foreach (object step in steps) Harness.Step(step);
                 }
-                Block<EliteDungeonView>(ui, "EliteDungeonUI");
-                foreach (object step in steps)
+                finally
                 {
-                    if (step is string c) Run(c);
-                    else ((Action)step)();
+                    Player.Quit();
+                    Module<WorldmapModule>.Destroy();
+                    Module<ActivityManager>.Destroy();
+                    Module<MonsterGroupMgr>.Destroy();
+                    Module<ArmyGroupManager>.Destroy();
                 }
-            }
-            finally
-            {
-                Player.Quit();
-                Module<WorldmapModule>.Destroy();
-                Module<ActivityManager>.Destroy();
-                Module<MonsterGroupMgr>.Destroy();
-                Module<ArmyGroupManager>.Destroy();
-                Console.SetOut(o);
-                Console.SetError(e);
-            }
-            return (outW.ToString(), errW.ToString());
+            });
         }
 
         static void Run(params string[] commands)
         {
-            foreach (string c in commands)
-            {
-                int n;
-                if (c.StartsWith("frames ") && int.TryParse(c.Substring(7), out n))
-                {
-                    for (int i = 0; i < n; i++)
-                    {
-                        Thread.Sleep(20);
-                        Player.Execute("frames 1");
-                    }
-                }
-                else
-                {
-                    Player.Execute(c);
-                }
-            }
+            foreach (string c in commands) Harness.Step(c);
         }
 
         /// <summary>A closed UI block of the main UI holding view T.</summary>

@@ -33,6 +33,11 @@ public class LoginSub_MainLogin : MonoBehaviour
         LoginUI.Instance.SetUIState(LoginUI.LoginUIState.AccountList);
     }
 
+    void OnServerClick()
+    {
+        LoginUI.Instance.SetUIState(LoginUI.LoginUIState.ServerList);
+    }
+
     public void OnStartClick()
     {
         PlatformAbstractLayer.Instance.SDK.LoginSDKAccount(OnSDKLogin);

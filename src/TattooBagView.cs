@@ -48,7 +48,10 @@ public class TattooBagView : MonoBehaviour
 
     void OnDestroy()
     {
-        Module<ItemBag>.Instance.ContainerChangeEvent -= Refresh;
+        if (Module<ItemBag>.Instance != null)
+        {
+            Module<ItemBag>.Instance.ContainerChangeEvent -= Refresh;
+        }
         Instance = null;
     }
 

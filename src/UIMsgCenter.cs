@@ -11,6 +11,8 @@ public class UIMsgCenter : MonoBehaviour
     public GameObject ModuleState;
 
     int _waitMsgId;
+    float _showAt;
+    float _hideAt;
 
     public static UIMsgCenter Instance
     {
@@ -71,14 +73,35 @@ public class UIMsgCenter : MonoBehaviour
         Instance.NotifyLabel.text = text;
     }
 
+    /// <summary>Shows the waiting sign after delay seconds, until it is hidden or (timeout > 0) timeout seconds have passed.</summary>
     public static void ShowModuleState(float delay, float timeout)
     {
-        Instance.ModuleState.SetActive(true);
+        Instance._showAt = Time.time + delay;
+        Instance._hideAt = timeout > 0f ? Time.time + timeout : float.MaxValue;
+        Instance.ModuleState.SetActive(delay <= 0f);
     }
 
     public static void HideModuleState()
     {
+        Instance._hideAt = 0f;
         Instance.ModuleState.SetActive(false);
+    }
+
+    void Update()
+    {
+        if (_hideAt == 0f)
+        {
+            return;
+        }
+        if (Time.time >= _hideAt)
+        {
+            GameOnlineManager.MainConnection.UnregisterMsg(_waitMsgId, OnNetMsg);
+            HideModuleState();
+        }
+        else if (Time.time >= _showAt)
+        {
+            ModuleState.SetActive(true);
+        }
     }
 
     /// <summary>Shows the waiting sign until message msgId comes in.</summary>
@@ -91,7 +114,7 @@ public class UIMsgCenter : MonoBehaviour
 
     public static bool IsWaitForNetMsg(int msgId)
     {
-        return Instance.ModuleState.activeSelf && Instance._waitMsgId == msgId;
+        return Instance._hideAt > Time.time && Instance._waitMsgId == msgId;
     }
 
     void OnNetMsg(ref byte[] data, int msgLen)

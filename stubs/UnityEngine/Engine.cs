@@ -261,7 +261,7 @@ namespace UnityEngine
                 if (w is float at) { if (Time.time < at) return; }
                 else if (w is int frame) { if (Time.frameCount < frame) return; }
                 else if (w is Coroutine other) { if (!other.done) return; }
-                else if (w is WWW www) { if (!www.isDone) return; }
+                else if (w is WWW www) www.Wait();
                 co.waitingOn = null;
                 IEnumerator top = co.stack.Peek();
                 bool more;

@@ -14,7 +14,8 @@ namespace UnityEngine
         internal bool activeSelfField = true;
         /// <summary>Stands for an object of a scene or prefab that is not written: answers GetComponent and Find.</summary>
         public bool isPlaceholder;
-        internal int placeholderDepth;
+        /// <summary>How far below the screen (the object holding a written component) a placeholder is; fields are filled down to Engine.MaxPlaceholderDepth.</summary>
+        public int placeholderDepth;
         internal bool keptOnLoad;
 
         public int layer;

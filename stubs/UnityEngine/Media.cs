@@ -211,6 +211,9 @@ namespace UnityEngine
             catch (Exception e) { error = e.Message; }
         }
 
+        /// <summary>A frame here takes no real time: a coroutine waiting on the download waits for it within the frame.</summary>
+        internal void Wait() { _task.Wait(); }
+
         public void Dispose() { }
     }
 

@@ -127,12 +127,12 @@ namespace UnityEngine
             loadedLevelName = name;
         }
 
-        /// <summary>A scene that is not written is a root placeholder object of its name.</summary>
+        /// <summary>A scene that is not written is a root placeholder object of its name (the one already there, if any).</summary>
         public static void LoadLevelAdditive(string name)
         {
             Debug.Log("Load scene " + name);
             if (Engine.Scenes.TryGetValue(name, out Action build)) build();
-            else new GameObject(name) { isPlaceholder = true };
+            else if (!Engine.RootObjects.Any(g => g.name == name)) new GameObject(name) { isPlaceholder = true };
         }
 
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { LoadLevelAdditive(name); return new AsyncOperation { isDone = true }; }

@@ -24,6 +24,60 @@ public static class Player
             UnityEngine.Object.DontDestroyOnLoad(boot);
         };
         Engine.Scenes["FirstScene"] = () => new GameObject("FirstScene").AddComponent<FirstScene>();
+        Engine.Scenes["LoginUI"] = () => Holding(SceneRoot("LoginUI"), typeof(LoginUI));
+        Engine.Scenes["CreateRoleUI"] = () =>
+        {
+            GameObject root = SceneRoot("CreateRoleUI");
+            ((CreateRoleUI)Holding(root, typeof(CreateRoleUI))).RoleItems = new[]
+            {
+                RoleItem(root, "Warrior", 1, 4, "left"), RoleItem(root, "Gunman", 2, 5, "middle"), RoleItem(root, "Magician", 3, 6, "right")
+            };
+        };
+        Engine.Scenes["MainUI"] = () =>
+        {
+            GameObject root = SceneRoot("MainUI");
+            Holding(root, typeof(GUIRoot));
+            Holding(root, typeof(MainUI));
+            foreach (Type t in new[] { typeof(TyroUI), typeof(QuickQuestController), typeof(IAP) })
+            {
+                Holding(Screen(root, t.Name), t);
+            }
+        };
+    }
+
+    /// <summary>The root of a scene: the one already there (what was opened under it before it loaded) or a new one.</summary>
+    static GameObject SceneRoot(string name)
+    {
+        return Find(name) ?? new GameObject(name) { isPlaceholder = true };
+    }
+
+    /// <summary>The component of that type that the object holds, added if it holds none (an object of the scene opened before it loaded).</summary>
+    static Component Holding(GameObject g, Type type)
+    {
+        return g.GetComponents<Component>().FirstOrDefault(c => c.GetType() == type) ?? g.AddComponent(type);
+    }
+
+    /// <summary>An object of a scene or prefab that holds a written component: its inspector fields are filled from it down.</summary>
+    static GameObject Screen(GameObject parent, string name)
+    {
+        Transform t = parent.transform.Find(name);
+        GameObject g = t != null ? t.gameObject : new GameObject(name) { isPlaceholder = true };
+        g.transform.parent = parent.transform;
+        g.placeholderDepth = 0;
+        return g;
+    }
+
+    /// <summary>A class of role creation: its male and female role ids, their models in the login scene, the camera's move to it.</summary>
+    static CreateRoleItem RoleItem(GameObject root, string name, int male, int female, string camera)
+    {
+        CreateRoleItem item = (CreateRoleItem)Holding(Screen(root, name), typeof(CreateRoleItem));
+        item.MaleRoleID = male;
+        item.FemaleRoleID = female;
+        item.MaleAppearence = "login/" + name + "Male";
+        item.FemaleAppearence = "login/" + name + "Female";
+        item.CameraAnimName = "denglu-camera-" + camera;
+        item.Description = "ocupation_" + name.ToLowerInvariant();
+        return item;
     }
 
     /// <summary>Starts the player on a start scene, as a new process would.</summary>
@@ -94,7 +148,8 @@ public static class Player
                 }
                 GameObject go = Find(path);
                 if (go == null) { go = new GameObject(parts[parts.Length - 1]); go.transform.parent = parent; }
-                go.AddComponent(type);
+                go.placeholderDepth = 0;
+                Holding(go, type);
                 break;
             case "click":
                 if ((target = Need(rest)) != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

@@ -147,8 +147,10 @@ namespace Game.Tests
         public void SignInThroughTheChannelsAccountServiceLogsTheGameAccountIn(string sdk, string receiver, string button, string answer, string then, string account, string request)
         {
             UseSdk(sdk);
-            string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open " + receiver + " R", "frames 5", "send LoginUI/MainLogin " + button, "frames 2",
-                "send R " + answer, "frames 40", then, "frames 10");
+            // Taiwan's id lookup answers on the phone's network thread, in real time: wait for it
+            Action lookup = () => SpinWait.SpinUntil(() => !(PlatformAbstractLayer.Instance.SDK is TaiwanSDK t) || t.getBaobaoID() == "bb42", 5000);
+            string output = Play("BootScene", "frames 5", "open " + receiver + " R", "frames 5", "send LoginUI/MainLogin " + button, "frames 2",
+                "send R " + answer, "frames 40", lookup, then, "frames 10");
             Assert.Contains(request, output);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk9\"", output);
             Assert.Contains("CreateRoleState entered.", output);

@@ -8,7 +8,7 @@ namespace Game.Tests
     public class LoginTests : IDisposable
     {
         const string UI = "LoginUI";
-        static readonly string[] ToLoginScreen = { "frames 5", "open LoginUI " + UI, "frames 5" };
+        static readonly string[] ToLoginScreen = { "frames 10" };
 
         public LoginTests()
         {
@@ -63,22 +63,21 @@ namespace Game.Tests
 
         static string[] CreateRole(params string[] steps)
         {
-            const string R = "CreateRoleUI", K = R + "/Knight";
-            return Then(Then(Login("ann", "secret"), "open CreateRoleUI " + R, "open CreateRoleItem " + K,
-                "set " + K + " CreateRoleItem MaleRoleID 1", "set " + K + " CreateRoleItem FemaleRoleID 4",
-                "set " + K + " CreateRoleItem MaleAppearence login/KnightMale", "set " + K + " CreateRoleItem FemaleAppearence login/KnightFemale",
-                "set " + K + " CreateRoleItem CameraAnimName denglu-camera-left", "frames 2", "click " + K, "send " + K + " OnFemaleClick"), steps);
+            const string K = "CreateRoleUI/Warrior";
+            return Then(Then(Login("ann", "secret"), "frames 2", "click " + K, "send " + K + " OnFemaleClick"), steps);
         }
 
         [Fact]
         public void CreateRoleAsksANameCreatesTheRoleAndChoosesANation()
         {
-            var (output, _) = Play(CreateRole("send CreateRoleUI RadomName", "frames 5", "send CreateRoleUI OnCreate", "frames 10"));
+            var (output, err) = Play(CreateRole("send CreateRoleUI RadomName", "frames 1", "send CreateRoleUI OnCreate", "frames 60"));
             Assert.Contains("in  12009 CMD_RAND_ROLE_NAMECS {\"m_bSex\":0", output);
             Assert.Contains("request create role: Gawain", output);
             Assert.Contains("in  12004 CMD_NEWROLECS {\"Crypted\":0,\"m_dwRoleBaseID\":4,\"m_szName_arraylen\":6,\"m_szName\":\"Gawain\"", output);
             Assert.Contains("in  12005 CMD_CHOOSE_COUNTRYCS", output);
             Assert.Contains("Master role: Gawain (10001)", output);
+            Assert.Contains("In main city state entered.", output);
+            Assert.Equal("", err);
         }
 
         [Fact]
@@ -114,14 +113,37 @@ namespace Game.Tests
         public void EnteringTheMainCityShowsTheMainUIAndRaisesTheArenaStatue()
         {
             GameServer.World["CMD_LOGINSC"] = JsonNode.Parse("{\"m_bLoginType\":0}");
-            var (output, _) = Play(Then(Login("ann", "secret", "open MainUI MainUI", "open TyroUI MainUI/TyroUI"), "frames 10",
-                "tree MainCityManager", "tree MainUI/ButtonController"));
+            var (output, err) = Play(Then(Login("ann", "secret"), "frames 10", "tree MainCityManager", "tree MainUI/ButtonController"));
             Assert.Contains("in  12104 CMD_ROLE_LISTCS", output);
             Assert.Contains("In main city state entered.", output);
             Assert.Contains("in  12900 CMD_STATUE_INFOCS {\"m_dwRoleId\":10001", output);
             Assert.Contains("Arena statue of Lancelot (role 20002, look 1001)", output);
             Assert.Contains("ArenaStatue [UILabel] \"Lancelot\"", output);
             Assert.Contains("ButtonController [MainUIButtonController]\n  Buttons\n", output);
+            Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void TheServerChosenFromTheListIsTheOneLoggedInTo()
+        {
+            var (output, _) = Play(Then(ToLoginScreen, "send " + UI + "/MainLogin OnServerClick", "tree " + UI + "/ServerList",
+                "click " + UI + "/ServerList/Grid/Item1", "tree " + UI + "/MainLogin/ServerLabel",
+                "input " + UI + "/AccountLogin/NameInput ann", "input " + UI + "/AccountLogin/PasswordInput secret", "send " + UI + "/MainLogin OnStartClick", "frames 10"));
+            Assert.Contains("Item [ServerItem,UILabel] \"Avalon\"", output);
+            Assert.Contains("Item1 [ServerItem,UILabel] \"Camelot\"", output);
+            Assert.Contains("ServerLabel [UILabel] \"Camelot\"", output);
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"ann\",\"m_szTicket\":\"ticket-7\",\"m_dwServerID\":2", output);
+        }
+
+        [Fact]
+        public void WithTheServerDownTheLoginFailsAndTheWaitingSignGoes()
+        {
+            GameServer.Stop();
+            var (output, err) = Play(Then(Login("ann", "secret"), "tree UIMsgCenter"));
+            Assert.Contains("Warning: The game server cannot be reached.", output);
+            Assert.Contains("ModuleState (inactive)", output);
+            Assert.DoesNotContain("CreateRoleState entered.", output);
+            Assert.Contains("cannot connect to game server", err);
         }
 
         [Fact]

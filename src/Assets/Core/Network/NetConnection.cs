@@ -16,7 +16,8 @@ namespace Assets.Core.Network
     /// n = 2 + body length (the bytes after n). Connecting and receiving run on a background thread; received
     /// messages and state changes are queued and handed out by Dispatch on the main thread, to every handler
     /// registered for the message's id. As frames here take no real time, Dispatch waits (up to 1 s) for the answers
-    /// of requests that have handlers, so that the frame after a request sees its answer; frames that arrive together
+    /// of the requests sent and not yet answered (X…SC for a request X…CS, else the next message), whoever registers for
+    /// them and when, so that the frame after a request sees its answer; frames that arrive together
     /// are handed out together. A connection that cannot be made or is lost is logged as an error and shows in State.
     /// </summary>
     public class NetConnection
@@ -34,6 +35,9 @@ namespace Assets.Core.Network
         readonly Queue<Action> _inbox = new Queue<Action>();
         readonly List<byte[]> _pending = new List<byte[]>();
         readonly Dictionary<int, int> _awaiting = new Dictionary<int, int>();
+        static readonly Dictionary<Type, bool> Answered = new Dictionary<Type, bool>();
+        /// <summary>Awaited: a request whose protocol has no answer of its name, answered by the next message of any id.</summary>
+        const int AnyAnswer = -1;
         readonly Dictionary<int, List<PkgMsgEventHandler>> _handlers = new Dictionary<int, List<PkgMsgEventHandler>>();
         TcpClient _client;
         NetworkStream _stream;
@@ -98,13 +102,14 @@ namespace Assets.Core.Network
                         {
                             KeyValuePair<int, byte[]> msg = m;
                             _inbox.Enqueue(() => Deliver(msg.Key, msg.Value));
+                            int key = _awaiting.ContainsKey(msg.Key) ? msg.Key : AnyAnswer;
                             int n;
-                            if (_awaiting.TryGetValue(msg.Key, out n))
+                            if (_awaiting.TryGetValue(key, out n))
                             {
-                                _awaiting[msg.Key] = n - 1;
+                                _awaiting[key] = n - 1;
                                 if (n == 1)
                                 {
-                                    _awaiting.Remove(msg.Key);
+                                    _awaiting.Remove(key);
                                 }
                             }
                         }
@@ -186,6 +191,18 @@ namespace Assets.Core.Network
             }
         }
 
+        /// <summary>Whether the protocol has an answer to this request: CProto's X…SC beside its X…CS.</summary>
+        static bool HasAnswer(CProtoBase msg)
+        {
+            Type t = msg.GetType();
+            bool answered;
+            if (!Answered.TryGetValue(t, out answered))
+            {
+                Answered[t] = answered = t.Name.EndsWith("CS") && t.Assembly.GetType(t.FullName.Substring(0, t.FullName.Length - 2) + "SC") != null;
+            }
+            return answered;
+        }
+
         public void RegisterMsg(int id, PkgMsgEventHandler handler)
         {
             List<PkgMsgEventHandler> list;
@@ -214,13 +231,10 @@ namespace Assets.Core.Network
             body.CopyTo(frame, 4);
             lock (_lock)
             {
-                List<PkgMsgEventHandler> list;
-                if (_handlers.TryGetValue(msg.Cmd, out list) && list.Count > 0)
-                {
-                    int n;
-                    _awaiting.TryGetValue(msg.Cmd, out n);
-                    _awaiting[msg.Cmd] = n + 1;
-                }
+                int key = HasAnswer(msg) ? msg.Cmd : AnyAnswer;
+                int n;
+                _awaiting.TryGetValue(key, out n);
+                _awaiting[key] = n + 1;
                 if (_state == ConnState.Connecting)
                 {
                     _pending.Add(frame);

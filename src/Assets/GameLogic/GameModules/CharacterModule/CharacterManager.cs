@@ -172,6 +172,7 @@ namespace Assets.GameLogic.GameModules.CharacterModule
         public void SetMasterRole(CProto.RoleInfo info)
         {
             _master.SetRoleInfo(info);
+            _master.name = info.m_base.m_szName;
             Debug.Log("Master role: " + info.m_base.m_szName + " (" + info.m_base.m_dwRoleID + ")");
             VIPModule.VIPManager vip = Module<VIPModule.VIPManager>.Instance;
             if (vip != null)

@@ -1,3 +1,4 @@
+using Assets.Core.Network;
 using CProto;
 
 namespace Assets.GameLogic.GameModules.GameOnlineModule
@@ -21,7 +22,8 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
             AuthFailed = 1,
             RegisteDuplicated = 2,
             EmptyAccount = 3,
-            EmptyPassword = 4
+            EmptyPassword = 4,
+            NetFailed = 5
         }
 
         public string AccountName = string.Empty;
@@ -77,11 +79,18 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
             _answer.Decode(ref data, 0, msgLen);
         }
 
-        /// <summary>Called each frame while registering or logging in: takes the server's answer once it is in.</summary>
+        /// <summary>Called each frame while registering or logging in: takes the server's answer once it is in, or fails when the server cannot be reached.</summary>
         public void Update()
         {
             if (_answer == null)
             {
+                NetConnection.ConnState net = GameOnlineManager.MainConnection.State;
+                if (net == NetConnection.ConnState.Failed || net == NetConnection.ConnState.Lost)
+                {
+                    GameOnlineManager.MainConnection.UnregisterMsg(State == NetState.Registering ? MSG.CMD_ACCOUNT_REGISTERSC : MSG.CMD_ACCOUNT_LOGINSC, OnAnswer);
+                    LastResult = NetResult.NetFailed;
+                    State = NetState.Done;
+                }
                 return;
             }
             LastResult = (NetResult)_answer.m_nResult;

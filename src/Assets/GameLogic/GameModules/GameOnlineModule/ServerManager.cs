@@ -13,6 +13,11 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
 
         public GameServer CurrentServer { get; set; }
 
+        public List<GameServer> Servers
+        {
+            get { return _servers; }
+        }
+
         public ServerManager()
         {
             GameOnlineManager.MainConnection.RegisterMsg(MSG.CMD_SERVER_LISTSC, OnServerList);

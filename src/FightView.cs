@@ -1,13 +1,16 @@
-using Assets.GameLogic.GameModules.CharacterModule;
-using CProto;
+using Assets.Core;
+using Assets.GameLogic.GameModules.BattleModule;
 using UnityEngine;
 
-/// <summary>The battle screen's information: the master's life.</summary>
+/// <summary>The battle screen's information: both sides' names and levels.</summary>
 public class FightView : MonoBehaviour
 {
     public static FightView Instance;
 
-    public UILabel LifeLabel;
+    public UILabel LeftNameLabel;
+    public UILabel LeftLevelLabel;
+    public UILabel RightNameLabel;
+    public UILabel RightLevelLabel;
 
     void Awake()
     {
@@ -21,7 +24,10 @@ public class FightView : MonoBehaviour
 
     public void RefreshBattleInfo()
     {
-        Player master = CharacterManager.Instance.MasterPlayer();
-        LifeLabel.text = master.GetAttribute(CONSTANT.LIFEATT_HP) + "/" + master.GetAttribute(CONSTANT.LIFEATT_HPMAX);
+        BattlePlayerManager.BattlePartInfo info = Module<BattleModule>.Instance.PlayerMgr.GetBattlePartInfo();
+        LeftNameLabel.text = info.LeftPartName;
+        LeftLevelLabel.text = info.LeftPartLevel.ToString();
+        RightNameLabel.text = info.RightPartName;
+        RightLevelLabel.text = info.RightPartLevel.ToString();
     }
 }

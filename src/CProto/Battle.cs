@@ -71,6 +71,32 @@ namespace CProto
         public FightObject[] astMemberList = new FightObject[0];
     }
 
+    /// <summary>What an action did to one defender (its place): how it was hit (FIGHT_HIT_RESULT_*), its life and anger after.</summary>
+    public class FightResult : CProtoBase
+    {
+        public byte bDefender;
+        public byte bHitResult;
+        public uint dwHP;
+        public uint dwAnger;
+    }
+
+    /// <summary>One action of the battle report (FIGHT_ACTIONTYPE_*): the attacker's place and anger after, its defenders.</summary>
+    public class FightAction : CProtoBase
+    {
+        public byte bActionType;
+        public byte bAttacker;
+        public uint dwAnger;
+        public byte astResult_arraylen;
+        public FightResult[] astResult = new FightResult[0];
+    }
+
+    /// <summary>The battle report: the actions in the order fought (at most MAX_BATTLE_ACTION_SIZE), sent between the members and the end.</summary>
+    public class CMD_GETBATTLEREPORTSC : CProtoBase
+    {
+        public byte astAction_arraylen;
+        public FightAction[] astAction = new FightAction[0];
+    }
+
     /// <summary>The battle's end: m_bResult > 0 the left side won.</summary>
     public class CMD_FIGHT_FINSC : CProtoBase
     {

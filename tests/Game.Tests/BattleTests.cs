@@ -72,41 +72,65 @@ namespace Game.Tests
             Assert.Equal("BattleState", state);
         }
 
-        [Fact]
-        public void ABattleFromTheWorldMapPutsTheServersFightersOnStageAndPopsBackWhenOver()
+        /// <summary>What the battle shows: the formation grid, each fighter's HP bar, anger bar and hit effects, the battle screen's labels.</summary>
+        static string Stage()
         {
-            string[] seen = new string[5];
-            BattlePlayerManager mgr = null;
-            var (output, err) = Play(1, "frames 75", (Action)(() =>
+            BattleModule battle = Module<BattleModule>.Instance;
+            BattlePlayerManager mgr = battle == null ? null : battle.PlayerMgr;
+            if (mgr == null || mgr.GetGameObjectByID(0) == null) return "";
+            string seen = "formation " + mgr.battleSceneRoot.Find("4").gameObject.activeSelf;
+            foreach (uint id in new uint[] { 0, 9 })
             {
-                seen[0] = StateManager.Instance.CurrentStateName;
-                mgr = Module<BattleModule>.Instance.PlayerMgr;
-                FightBase hero = mgr.GetGameObjectByID(0).GetComponent<FightBase>();
-                FightBase monster = mgr.GetGameObjectByID(1).GetComponent<FightBase>();
-                CharacterBarHUD bar = hero.GetComponent<CharacterBarHUD>();
-                seen[1] = hero.name + " " + bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.sliderValue + " anger " + bar.mpBar.sliderValue
-                    + " " + (hero.transform.Find("power_max(Clone)") != null) + "; " + monster.name + " anger " + monster.Anger;
-                Vector3 barAt = bar.CharacterBar.transform.position;
-                hero.CurrentHP = 300;
-                hero.transform.position += Vector3.right;
-                mgr.updateBar(hero.gameObject);
-                mgr.showBar(hero.gameObject, false);
-                seen[1] += "; hit " + bar.hpBar.sliderValue + " moved " + (bar.CharacterBar.transform.position - barAt) + " " + bar.CharacterBar.activeSelf;
-                hero.transform.position -= Vector3.right;
-                mgr.showFormation(true);
-                Transform grid = mgr.battleSceneRoot.Find("4");
-                seen[2] = grid.gameObject.activeSelf + " " + grid.childCount;
-                mgr.showFormation(false);
-                seen[2] += " " + grid.gameObject.activeSelf;
-                Pet pet = mgr.battleSceneRoot.GetComponentInChildren<Pet>();
-                seen[3] = (hero.GetComponent<Winner>() != null) + " " + pet.DynInfo.m_szName + " " + (pet.transform.localPosition - hero.transform.localPosition);
-            }), "frames 45", (Action)(() => seen[4] = StateManager.Instance.CurrentStateName));
+                GameObject fighter = mgr.GetGameObjectByID(id);
+                CharacterBarHUD bar = fighter.GetComponent<CharacterBarHUD>();
+                seen += "; " + fighter.name + " " + bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.sliderValue + " anger " + bar.mpBar.sliderValue;
+                foreach (Transform t in fighter.GetComponentsInChildren<Transform>(true))
+                    if (t.name.EndsWith("(Clone)")) seen += " " + t.name;
+                if (fighter.GetComponent<Winner>() != null) seen += " wins";
+            }
+            return seen;
+        }
+
+        [Fact]
+        public void ABattleFromTheWorldMapShowsTheFormationPlaysTheReportsActionsAndPopsBackWhenOver()
+        {
+            var stages = new System.Collections.Generic.List<string>();
+            string[] seen = new string[3];
+            const string Fight = UI + "/FightUI";
+            var steps = new System.Collections.Generic.List<object> { "open UIBlock " + Fight, "open FightView " + Fight, "frames 60" };
+            for (int i = 0; i < 80; i++)
+            {
+                steps.Add("frames 1");
+                steps.Add((Action)(() =>
+                {
+                    if (StateManager.Instance.CurrentStateName != "BattleState") return;
+                    string now = Stage();
+                    if (now == "") return;
+                    if (stages.Count == 0 || stages[stages.Count - 1] != now) stages.Add(now);
+                    BattlePlayerManager mgr = Module<BattleModule>.Instance.PlayerMgr;
+                    Pet pet = mgr.battleSceneRoot.GetComponentInChildren<Pet>();
+                    if (pet != null) seen[0] = pet.DynInfo.m_szName + " " + (pet.transform.localPosition - mgr.GetGameObjectByID(0).transform.localPosition);
+                }));
+            }
+            steps.Add("tree " + Fight);
+            steps.Add("frames 40");
+            steps.Add((Action)(() => seen[1] = StateManager.Instance.CurrentStateName));
+            var (output, err) = Play(1, steps.ToArray());
             Assert.Contains("in  17904 CMD_REQUEST_ENTER_BATTLECS", output);
-            Assert.Equal("BattleState", seen[0]);
-            Assert.Equal("Hero 800/1000 0.8 anger 1 True; Monster101 anger 20; hit 0.3 moved " + Vector3.right + " False", seen[1]);
-            Assert.Equal("True 1 False", seen[2]);
-            Assert.Equal("True Pup " + new Vector3(-0.75f, 0.6f, -1.0f), seen[3]);
-            Assert.Equal("InGameState", seen[4]);
+            Assert.Equal(new[] {
+                "formation True; Hero 800/1000 0.8 anger 1 power_max(Clone); Monster101 500/500 1 anger 0.2",
+                "formation False; Hero 800/1000 0.8 anger 0; Monster101 200/500 0.4 anger 0.45 hurt(Clone)",
+                "formation False; Hero 760/1000 0.76 anger 0.25 block(Clone); Monster101 200/500 0.4 anger 0.7",
+                "formation False; Hero 760/1000 0.76 anger 0.5; Monster101 200/500 0.4 anger 0.95",
+                "formation False; Hero 760/1000 0.76 anger 0.75; Monster101 0/500 0 anger 1 hurt(Clone) power_max(Clone)",
+                "formation False; Hero 760/1000 0.76 anger 0.75; Monster101 0/500 0 anger 1 power_max(Clone)",
+                "formation False; Hero 760/1000 0.76 anger 0.75 wins; Monster101 0/500 0 anger 1 power_max(Clone)" }, stages);
+            Assert.Equal("Pup " + new Vector3(-0.75f, 0.6f, -1.0f), seen[0]);
+            Assert.Contains("LeftNameLabel [UILabel] \"Hero\"", output);
+            Assert.Contains("LeftLevelLabel [UILabel] \"10\"", output);
+            Assert.Contains("RightNameLabel [UILabel] \"Bandits\"", output);
+            Assert.Contains("RightLevelLabel [UILabel] \"12\"", output);
+            Assert.Equal("InGameState", seen[1]);
             Assert.Equal("", err);
         }
 
@@ -199,18 +223,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALostBattleLeavesTheLeftSideWithoutWinnersAndADramaHoldsTheFightersBack()
+        public void ALostBattleMakesTheRightSideTheWinnersAndADramaHoldsTheFightersBack()
         {
             string[] seen = new string[2];
             Answer("CMD_FIGHT_FINSC", "{ \"m_bResult\": 0 }");
-            var (output, err) = Play(1, "frames 75", (Action)(() =>
+            var (output, err) = Play(1, "frames 120", (Action)(() =>
             {
                 BattlePlayerManager mgr = Module<BattleModule>.Instance.PlayerMgr;
-                seen[0] = (mgr.GetGameObjectByID(0).GetComponent<Winner>() != null) + " " + mgr.GetBattlePartInfo().LeftPartName + " " + mgr.GetBattlePartInfo().RightPartLevel;
+                seen[0] = (mgr.GetGameObjectByID(0).GetComponent<Winner>() != null) + " " + (mgr.GetGameObjectByID(9).GetComponent<Winner>() != null) + " " + mgr.GetBattlePartInfo().LeftPartName + " " + mgr.GetBattlePartInfo().RightPartLevel;
                 mgr.waitPostDrama = true;
                 seen[1] = mgr.GetGameObjectByID(0).activeSelf + " " + mgr.GetGameObjectByID(0).GetComponent<CharacterBarHUD>().CharacterBar.activeSelf;
             }));
-            Assert.Equal("False Hero 12", seen[0]);
+            Assert.Equal("False True Hero 12", seen[0]);
             Assert.Equal("False False", seen[1]);
             Assert.True(err == "", err);
         }

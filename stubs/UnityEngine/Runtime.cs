@@ -85,12 +85,25 @@ namespace UnityEngine
             string name = Path.GetFileName(path);
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
-                case ".prefab": return Engine.Asset(new GameObject(name) { isPlaceholder = true });
+                case ".prefab": return Engine.Asset(Prefab(name, File.ReadAllText(file)));
                 case ".wav": case ".ogg": case ".mp3": return new AudioClip { name = name };
                 case ".png": case ".jpg": return new Texture2D { name = name };
                 case ".mat": return new Material { name = name };
                 default: return new TextAsset { name = name, bytes = File.ReadAllBytes(file) };
             }
+        }
+
+        /// <summary>A prefab file "components: A B …" is one object holding those components (not awake: only its copies wake);
+        /// any other prefab file is a placeholder.</summary>
+        static GameObject Prefab(string name, string text)
+        {
+            if (!text.StartsWith("components:")) return new GameObject(name) { isPlaceholder = true };
+            var g = new GameObject(name);
+            g.activeSelfField = false;
+            foreach (string type in text.Substring(11).Split((char[])null, StringSplitOptions.RemoveEmptyEntries)) g.AddComponent(type);
+            foreach (Transform t in g.GetComponentsInChildren<Transform>(true)) Engine.Objects.Remove(t.gameObject);
+            g.activeSelfField = true;
+            return g;
         }
 
         public static Object Load(string path, Type type) { return Load(path); }

@@ -39,6 +39,8 @@ namespace Game.Tests
                     Run("frames 5", "open MainUI " + UI, "open TyroUI " + UI + "/TyroUI", "open SceneLoading " + UI + "/SceneLoading");
                     uint[] atts = new uint[51];
                     atts[(int)CONSTANT.LIFEATT_IS_TEMP_ROLE] = tempRole;
+                    atts[(int)CONSTANT.LIFEATT_HP] = 640;
+                    atts[(int)CONSTANT.LIFEATT_HPMAX] = 900;
                     Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001 }, m_atts_arraylen = 51, m_atts = atts });
                     Module<ArmyGroupManager>.Create();
                     Module<MonsterGroupMgr>.Create();
@@ -189,6 +191,22 @@ namespace Game.Tests
             Assert.Contains("Notify: You have no Star Stone to revive with.", output);
             Assert.Contains("This round of the world boss gave you 50 coins.", output);
             Assert.Contains("The battlefield gave you 7 contribution and 90 copper.", output);
+            Assert.True(err == "", err);
+        }
+
+        [Fact]
+        public void ADungeonThatShowsHpShowsTheCheckersTeamHpBar()
+        {
+            string seen = null;
+            Answer("CMD_MAPEVENT_LOADSC", "{ \"m_bType\": 1 }");
+            GameServer.World["then"]["CMD_WORLDMAP_WARPCS"] = new System.Text.Json.Nodes.JsonArray { "CMD_MAPEVENT_LOADSC" };
+            var (output, err) = Play(0, "frames 5", (Action)IntoDungeon, "frames 20", (Action)(() =>
+            {
+                CharacterBarHUD bar = Module<Assets.GameLogic.GameModules.DungeonModule.DungeonModule>.Instance.Checker.GetComponent<CharacterBarHUD>();
+                seen = bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.gameObject.activeSelf + " " + bar.CharacterBar.activeSelf;
+                GameServer.World["then"].AsObject().Remove("CMD_WORLDMAP_WARPCS");
+            }));
+            Assert.Equal("640/900 True True", seen);
             Assert.True(err == "", err);
         }
 

@@ -24,7 +24,7 @@ public class WorldMapTile : MonoBehaviour
     void OnClick()
     {
         WorldMapView view = WorldMapView.Instance;
-        if (view.IsPVP)
+        if (view.IsPVP || view.IsPVPImperial)
         {
             if (_pvpInfo != null)
             {

@@ -223,10 +223,11 @@ namespace Game.Tests
         {
             bool[] box = new bool[2];
             short[] maps = new short[2];
-            string bid = "input " + Map + "/CompeteBox/CountInput 100";
+            string bid = "input " + Map + "/CompeteBox/CountInput 250";
             Answer("CMD_SSID_GANG_INFOSC", "{\"m_stGang\": {\"m_dwLvl\": 2}}");
-            var (output, err) = Play(0, (Action)(() => World.InPVP = true), "send " + UI + " ToggleUIBlock WorldMap", "frames 5",
-                (Action)(() => { maps[0] = World.OwnMaps[0].BaseData.ID; maps[1] = World.NearMaps[0].BaseData.ID; box[0] = World.NearMaps.Count == 1; }),
+            var (output, err) = Play(0, "open UIBlock " + UI + "/TransitionAGImperialUI", "open TransitionAGImperialView " + UI + "/TransitionAGImperialUI",
+                "send " + UI + " ToggleUIBlock TransitionAGImperialUI", "frames 5",
+                (Action)(() => { maps[0] = World.OwnMaps[0].BaseData.ID; maps[1] = World.NearMaps[0].BaseData.ID; box[0] = World.NearMaps.Count == 1 && Active(Map); }),
                 "tree " + Map + "/Tile20001/barLabel", "tree " + Map + "/Tile20002/barLabel", "click " + Map + "/Tile20001", "click " + Map + "/Tile20002",
                 (Action)(() => box[0] &= Active(Map + "/CompeteBox")), bid, "click " + Map + "/CompeteBox", "frames 5", (Action)(() => box[1] = Active(Map + "/CompeteBox")),
                 (Action)(() => Answer("CMD_SSID_GANG_BIDSC", "{\"m_dwResult\": 1}")), "click " + Map + "/Tile20002", bid, "click " + Map + "/CompeteBox", "frames 5");
@@ -234,9 +235,22 @@ namespace Game.Tests
             Assert.Contains("barLabel [UILabel] \"Ours\"", output);
             Assert.Contains("barLabel [UILabel] \"Can bid\"", output);
             Assert.Equal(new[] { true, false }, box);
-            Assert.Contains("CMD_SSID_GANG_BIDCS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwMapID\":30102,\"m_dwBids\":100", output);
+            Assert.Contains("CMD_SSID_GANG_BIDCS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwMapID\":30102,\"m_dwBids\":250", output);
             Assert.Contains("Notify: Bid placed", output);
             Assert.Contains("Notify: Not enough army-group funds for this bid", output);
+            Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void InTheWarAnArmyGroupThatFightsForNoMapIsToldSoAndStaysOffTheMap()
+        {
+            bool[] open = new bool[2];
+            Answer("CMD_SSID_GANG_BID_MAPSC", "{\"m_stBidMap\": {\"m_dwMapStat\": 1, \"m_stMaps\": [{\"m_dwMapID\": 30102, \"m_dwOwnerGangID\": 9}]}}");
+            var (output, err) = Play(0, "open UIBlock " + UI + "/TransitionAGImperialUI", "open TransitionAGImperialView " + UI + "/TransitionAGImperialUI",
+                "send " + UI + " ToggleUIBlock TransitionAGImperialUI", "frames 5", (Action)(() => open[0] = Active(UI + "/TransitionAGImperialUI")),
+                "send " + Box + " OnYes", (Action)(() => open[1] = Active(UI + "/TransitionAGImperialUI") || Active(Map)));
+            Assert.Contains("MsgBox: Your army group fights for no map in this war", output);
+            Assert.Equal(new[] { true, false }, open);
             Assert.Equal("", err);
         }
     }

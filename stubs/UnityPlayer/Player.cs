@@ -24,6 +24,12 @@ public static class Player
             UnityEngine.Object.DontDestroyOnLoad(boot);
         };
         Engine.Scenes["FirstScene"] = () => new GameObject("FirstScene").AddComponent<FirstScene>();
+        // a dungeon map's scene (CheckerMap0001 …): the link nodes the checker stands on, here one, node 0
+        for (int i = 1; i < 1000; i++)
+        {
+            string map = "CheckerMap" + i.ToString("D4");
+            Engine.Scenes[map] = () => new GameObject("0").AddComponent<LinkNode>().transform.parent = new GameObject(map) { isPlaceholder = true }.transform.Find("Link/Node");
+        }
     }
 
     /// <summary>Starts the player on a start scene, as a new process would.</summary>

@@ -141,17 +141,9 @@ namespace Game.Tests
             GameServer.World[message] = System.Text.Json.Nodes.JsonNode.Parse(json);
         }
 
-        /// <summary>Warps to dungeon map 20001, whose unwritten scene holds one link node.</summary>
+        /// <summary>Warps to dungeon map 20001.</summary>
         static void IntoDungeon()
         {
-            string scene = Module<WorldmapModule>.Instance.GetSceneMap(20001).SceneName;
-            Engine.Scenes[scene] = () =>
-            {
-                Engine.Scenes.Remove(scene);
-                GameObject node = new GameObject("0");
-                node.AddComponent<LinkNode>();
-                node.transform.parent = new GameObject(scene) { isPlaceholder = true }.transform.Find("Link/Node");
-            };
             Module<WorldmapModule>.Instance.Warp(20001, 0);
         }
 

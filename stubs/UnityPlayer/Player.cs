@@ -43,6 +43,12 @@ public static class Player
                 Holding(Screen(root, t.Name), t);
             }
         };
+        // a dungeon map's scene (CheckerMap0001 …): the link nodes the checker stands on, here one, node 0
+        for (int i = 1; i < 1000; i++)
+        {
+            string map = "CheckerMap" + i.ToString("D4");
+            Engine.Scenes[map] = () => new GameObject("0").AddComponent<LinkNode>().transform.parent = new GameObject(map) { isPlaceholder = true }.transform.Find("Link/Node");
+        }
     }
 
     /// <summary>The root of a scene: the one already there (what was opened under it before it loaded) or a new one.</summary>

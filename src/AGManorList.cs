@@ -3,10 +3,21 @@ using UnityEngine;
 using System.Collections.Generic;
 using Assets.Core;
 using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.GameModules.ArmyGroupModule;
 
 public class AGManorList : MonoBehaviour 
 {
     public GameObject AGManorItem;
+
+    /// <summary>Shown with the manor screen: the manors of the player's army group.</summary>
+    void OnEnable()
+    {
+        ArmyGroupInfo info = ArmyGroupManager.Instance.GetMasterAGInfo();
+        if (info != null)
+        {
+            InitialList(info.memberList);
+        }
+    }
 
     /// <summary>
     /// 初始化

@@ -18,6 +18,14 @@ public class ApplyForView : MonoBehaviour
         return GetComponent<UIBlock>().Opened;
     }
 
+    public void OnUIToggle(UIBlock ui)
+    {
+        if (ui.Opened)
+        {
+            RefreshList();
+        }
+    }
+
     public void RefreshList()
     {
         ArmyGroupManager mgr = Module<ArmyGroupManager>.Instance;

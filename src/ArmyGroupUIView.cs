@@ -72,6 +72,13 @@ public class ArmyGroupUIView : MonoBehaviour
         Module<ArmyGroupManager>.Instance.InviteRole(int.Parse(roleID));
     }
 
+    /// <summary>Asks to join the group of that place in the list (from 0).</summary>
+    void OnJoin(string index)
+    {
+        ArmyGroupManager mgr = Module<ArmyGroupManager>.Instance;
+        mgr.SendJoinRequest((uint)mgr.AGInfos[int.Parse(index)].ID);
+    }
+
     void OnLeave()
     {
         Module<ArmyGroupManager>.Instance.SendLeaveRequest(Master.GetRoleDBID());

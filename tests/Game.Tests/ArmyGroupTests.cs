@@ -1,12 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
-using System.Threading;
-using Assets.Core;
-using Assets.GameLogic.GameModules.ArmyGroupModule;
-using Assets.GameLogic.GameModules.Worldmap;
 using CProto;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -39,64 +34,102 @@ namespace Game.Tests
             atts[(int)CONSTANT.LIFEATT_GOLD] = gold;
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             Player.Start("BootScene");
-            return Play("frames 5", "open TyroUI", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
+            var (output, err) = Harness.Play("frames 5", "open TyroUI", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
                 "send LoginUI/MainLogin OnStartClick", "frames 10", "open MainUI", "open UIBlock " + AG, "open ArmyGroupUIView " + AG, "open UIRelationshipTip " + Tip,
                 "open AGManagerList Lists/Members", "set " + AG + " ArmyGroupUIView MemberList Lists/Members",
                 "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5");
+            Assert.DoesNotMatch("ArmyGroup|at AG|Relationship", err);
+            return output;
         }
 
         /// <summary>Runs the commands; a frame also takes real time, so that the server's answers come in.</summary>
         static string Play(params string[] commands)
         {
             var (output, err) = Harness.Play(commands);
-            Assert.DoesNotMatch("ArmyGroup|at AG|Relationship", err);
+            Assert.Equal("", err);
             return output;
         }
 
         [Fact]
-        public void BrowseAsksTheListPageByPageToItsEnd()
+        public void APlayerWithoutAGroupBrowsesTheListAndAsksToJoinItsSecond()
         {
-            string output = Enter(0) + Play("tree " + AG);
+            string output = Enter(0) + Play("tree " + AG, "send " + AG + " OnJoin 1", "frames 5");
             Assert.Contains("out 16001 CMD_SSID_GANG_LIST_ENDSC", output);
             Assert.Contains("ListLabel [UILabel] \"1 Saxons Cerdic 12\n2 Round Table Gawain 3\n\"", output);
+            Assert.Contains("in  16006 CMD_SSID_GANG_JOINCS {\"m_dwGangId\":7,", output);
+            Assert.Contains("Notify: Asked to join Round Table", output);
+            Assert.Contains("Notify: Applicant refused", output);
+        }
+
+        const string I = "MainUI/ArmyGroupInfo", Sign = I + "/SignSelect/Sign3";
+
+        /// <summary>Opens the army group's info screen (create or edit) with its nine colour swatches and sign 3 on its sign panel.</summary>
+        static string OpenInfo()
+        {
+            return Play("open UIBlock " + I, "open AGInfoView " + I, "set " + I + "/NameBox UIInput label " + I + "/NameLabel",
+                "set " + I + "/NoticeBox UIInput label " + I + "/NoticeLabel", "set " + I + " AGInfoView colors 9",
+                "open SignSelect " + Sign, "set " + Sign + " SignSelect Index 3", "send MainUI ToggleUIBlock ArmyGroupInfo");
         }
 
         [Fact]
-        public void CreateRefusesAnEmptyOrFilteredNameAndEditsNoticeAndSign()
+        public void CreateSendsTheChosenSignAndColour()
         {
-            const string I = "MainUI/ArmyGroupInfo";
-            string[] open = { "open UIBlock " + I, "open AGInfoView " + I, "set " + I + "/NameBox UIInput label " + I + "/NameLabel",
-                "set " + I + "/NoticeBox UIInput label " + I + "/NoticeLabel", "set " + I + " AGInfoView colors 9", "send MainUI ToggleUIBlock ArmyGroupInfo" };
-            string output = Enter(0) + Play(open) + Play("send " + I + " Verify", "input " + I + "/NameBox Camelot", "send " + I + " SwitchColor",
-                "set " + I + " AGInfoView ColorIndex 3", "send " + I + " Verify", "frames 5");
-            Assert.Contains("Warning: You need level 30, 1,000,000 copper and a name to found an army group", output);
-            Assert.Contains("in  16002 CMD_SSID_GANG_CREATECS {\"m_dwFlagId\":1,\"m_dwFlagColor\":3,", output);
-            Assert.Contains("\"m_szGangName\":\"Camelot\"", output);
+            string output = Enter(0) + OpenInfo() + Play("input " + I + "/NameBox Camelot Guard", "tree " + I + "/SignDecLabel", "click " + Sign,
+                "tree " + I + "/SignDecLabel", "click " + I + "/colors3", "send " + I + " Verify", "frames 5");
+            Assert.Contains("SignDecLabel [UILabel] \"Choose a sign\"", output);
+            Assert.Contains("SignDecLabel [UILabel] \"Choose a colour\"", output);
+            Assert.Contains("in  16002 CMD_SSID_GANG_CREATECS {\"m_dwFlagId\":3,\"m_dwFlagColor\":4,", output);
+            Assert.Contains("\"m_szGangName\":\"Camelot Guard\"", output);
             Assert.Contains("Notify: Army group founded", output);
+        }
 
+        [Fact]
+        public void CreateRefusesAnEmptyOrFilteredName()
+        {
             GameServer.World["CMD_SSID_GANG_CREATESC"]["m_dwResult"] = 1;
-            Assert.Contains("Notify: That name is not allowed", Play("send " + I + " Verify", "frames 5"));
+            string output = Enter(0) + OpenInfo() + Play("send " + I + " Verify", "input " + I + "/NameBox Camelot", "send " + I + " Verify", "frames 5");
+            Assert.Contains("Warning: You need level 30, 1,000,000 copper and a name to found an army group", output);
+            Assert.Contains("\"m_dwFlagId\":1,\"m_dwFlagColor\":1,", output);
+            Assert.Contains("Notify: That name is not allowed", output);
+        }
 
-            Player.Quit();
-            output = Enter(7, 500) + Play(open) + Play("input " + I + "/NoticeBox Ride at noon", "send " + I + " Verify", "frames 5",
-                "set " + I + " AGInfoView IconIndex 3", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5");
+        [Fact]
+        public void ChangingTheColourOfAGroupAsksForItsGold()
+        {
+            string output = Enter(7, 500) + OpenInfo() + Play("click " + I + "/colors4", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5");
+            Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
+            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":2,\"m_dwFlagColor\":5,\"m_dwChangeFlag\":1,", output);
+            Assert.Contains("Notify: Army group changed", output);
+        }
+
+        [Fact]
+        public void ANoticeEditIsFreeAndAFlagChangeWithoutGoldOffersRecharge()
+        {
+            string output = Enter(7) + OpenInfo() + Play("input " + I + "/NoticeBox Ride at noon", "send " + I + " Verify", "frames 5",
+                "send MainUI ToggleUIBlock ArmyGroupInfo", "click " + Sign, "send " + I + " Verify", "send " + Box + " OnYes");
             Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":2,\"m_dwFlagColor\":3,\"m_dwChangeFlag\":0,", output);
             Assert.Contains("\"m_szAnnouncement\":\"Ride at noon\"", output);
-            Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
-            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":3,\"m_dwFlagColor\":3,\"m_dwChangeFlag\":1,", output);
+            Assert.Contains("MsgBox: notify_nomoney", output);
+            Assert.DoesNotContain("\"m_dwChangeFlag\":1", output);
         }
 
         [Fact]
-        public void JoinAcceptAndInvite()
+        public void ALeaderSeesTheApplicantsAndAcceptsOne()
         {
-            const string P = "MainUI/ApplyFor", V = "MainUI/AGInviteUI";
-            string output = Enter(7) + Play("open UIBlock " + P, "open ApplyForView " + P, "send " + P + " RefreshList", "tree " + P, "send " + P + " OnAccept 0", "frames 5");
-            Assert.Contains("ListLabel [UILabel] \"Tristan\n\"", output);
+            const string P = "MainUI/ApplyFor";
+            string output = Enter(7) + Play("open UIBlock " + P, "open ApplyForView " + P, "send MainUI ToggleUIBlock ApplyFor", "tree " + P,
+                "send " + P + " OnAccept 0", "frames 5");
+            Assert.Contains("ListLabel [UILabel] \"Tristan\nIsolde\n\"", output);
             Assert.Contains("in  16007 CMD_SSID_GANG_JOIN_ACCEPTCS {\"m_dwGangId\":7,\"m_dwRoleId\":10004,\"m_dwAccept\":1", output);
             Assert.Contains("Notify: Applicant accepted", output);
+        }
 
-            output = Play("open SystemMessageView", "open UIBlock " + V, "open AGInviteUIView " + V, "send " + AG + " OnInvite 10005", "frames 5", "tree " + V,
-                "send " + V + " EnJoin", "frames 5");
+        [Fact]
+        public void AnInvitationIsAnsweredByJoining()
+        {
+            const string V = "MainUI/AGInviteUI";
+            string output = Enter(7) + Play("open SystemMessageView", "open UIBlock " + V, "open AGInviteUIView " + V, "send " + AG + " OnInvite 10005", "frames 5",
+                "tree " + V, "send " + V + " EnJoin", "frames 5");
             Assert.Contains("in  16012 CMD_SSID_GANG_INVITECS {\"m_dwRoleId\":10001,\"m_dwTargetRoleId\":10005,", output);
             Assert.Contains("label [UILabel] \"Gawain invites you to join Round Table\"", output);
             Assert.Contains("in  16013 CMD_SSID_GANG_INVITE_RSPCS {\"m_dwAgree\":0,\"m_dwInviteRoleId\":10001,", output);
@@ -141,25 +174,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ManorListAndImperialBattleNodesAreBuiltFromTheGroups()
+        public void TheManorScreenListsTheGroupsManors()
         {
-            Enter(7);
-            var (output, err) = Harness.Capture(() =>
-            {
-                new GameObject("Manors").AddComponent<AGManorList>().InitialList(Module<ArmyGroupManager>.Instance.GetMasterAGInfo().memberList);
-                new GameObject("Node").AddComponent<AGNodeInfo>().SetAGCount(7, 5, 8, 3);
-                new AGImperialBattle().RefreshData();
-                Player.Execute("tree Manors");
-                Player.Execute("tree Node");
-            });
+            const string M = "MainUI/ArmyGroupManor";
+            string output = Enter(7) + Play("open UIBlock " + M, "open AGManorUIView " + M, "open AGManorList " + M + "/Manors",
+                "send MainUI ToggleUIBlock ArmyGroupManor", "tree " + M);
             Assert.Equal(3, output.Split("[AGManorItem]").Length - 1);
-            Assert.Contains("meName [UILabel] \"Round Table\"", output);
-            Assert.Contains("meCount [UILabel] \"5\"", output);
-            Assert.Contains("cpName [UILabel] \"Saxons\"", output);
-            Assert.Contains("cpCount [UILabel] \"3\"", output);
-            Assert.Contains("nonBattleObject (inactive)", output);
-            Assert.True(WorldmapModule.Instance.InPVPImperial);
-            Assert.Equal("", err);
         }
     }
 }

@@ -14,6 +14,8 @@ public class CharactorPanel : MonoBehaviour
     public UILabel AttribLabel;
     public UILabel PracticeLabel;
     public CellTable EquipTable;
+    /// <summary>Shown while the hero is placed in the active formation.</summary>
+    public GameObject InBattleSign;
 
     bool _isMaster;
 
@@ -38,6 +40,7 @@ public class CharactorPanel : MonoBehaviour
         Player = player;
         _isMaster = isMaster;
         NameLabel.text = player.Name;
+        InBattleSign.SetActive(inBattle);
         RefreshEquip();
     }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>Pages of a scroll view: tells when the page centred in PageContainer changes.</summary>
+/// <summary>Pages of a scroll view: tells when the page centred in PageContainer changes; the arrows' buttons turn the pages.</summary>
 public class ScrollPageController : MonoBehaviour
 {
     public delegate void PageChangeHandler(int index);
@@ -16,6 +16,27 @@ public class ScrollPageController : MonoBehaviour
     {
         _pageCount = count;
         _page = null;
+    }
+
+    /// <summary>The right arrow's button: centres the next page.</summary>
+    void NextPage()
+    {
+        Turn(1);
+    }
+
+    /// <summary>The left arrow's button: centres the previous page.</summary>
+    void PreviousPage()
+    {
+        Turn(-1);
+    }
+
+    void Turn(int step)
+    {
+        GameObject page = PageContainer.centeredObject;
+        if (page != null)
+        {
+            PageContainer.SetCurrentSel(Mathf.Clamp(page.transform.GetSiblingIndex() + step, 0, _pageCount - 1));
+        }
     }
 
     void Update()

@@ -35,12 +35,13 @@ public class ItemBagCell : IconCell
         UseFitOperation();
     }
 
-    /// <summary>Does what fits the item: an equipment is worn by the master.</summary>
+    /// <summary>Does what fits the item: an equipment is worn by the hero the character screen shows (the master while it is closed).</summary>
     public void UseFitOperation()
     {
         if (CellObject is EquipObj)
         {
-            Module<ItemBag>.Instance.EquipOn(Index, -1, Module<CharacterManager>.Instance.MasterPlayer().GetRoleID());
+            Player role = CharactorView.Instance != null && CharactorView.Instance.isShow ? CharactorView.Instance.GetCurrentRole() : Module<CharacterManager>.Instance.MasterPlayer();
+            Module<ItemBag>.Instance.EquipOn(Index, -1, role.GetRoleID());
         }
     }
 }

@@ -15,7 +15,8 @@ public class WearDragSlot : IconDropSlot
     }
     protected override bool CanDropIn(IconCell cell)
     {
-        return false;
+        ItemBagCell itemCell = cell as ItemBagCell;
+        return itemCell != null && itemCell.CellObject is EquipObj && itemCell.CellObject.Data.type - Assets.GameLogic.Data.ItemData.TypeEquip == _cell.Index;
     }
     /// <summary>
     /// 拖动装备成功的回调

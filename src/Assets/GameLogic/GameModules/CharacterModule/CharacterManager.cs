@@ -69,12 +69,13 @@ namespace Assets.GameLogic.GameModules.CharacterModule
             }
         }
 
-        /// <summary>A character: its model (child "Appearance") from the prefab at path and the wing it wears (0: none), under parent.</summary>
-        public GameObject CreateCharacterAppearance(Transform parent, string path, bool hide, int wingId)
+        /// <summary>A character: its model (child "Appearance") from the prefab at path and the wing it wears (0: none), under parent;
+        /// inUI: shown on a screen (the formation) rather than on a stage.</summary>
+        public GameObject CreateCharacterAppearance(Transform parent, string path, bool inUI, int wingId)
         {
             GameObject character = new GameObject("Character");
             character.transform.parent = parent;
-            CreatePureAppearance(character.transform, path, hide, 0).name = "Appearance";
+            CreatePureAppearance(character.transform, path, inUI, 0).name = "Appearance";
             if (wingId != 0)
             {
                 CreateMiracleWing(character.transform, wingId);
@@ -82,13 +83,12 @@ namespace Assets.GameLogic.GameModules.CharacterModule
             return character;
         }
 
-        /// <summary>A model from the prefab at path, under parent (on its layer when layer is 0), shown or hidden.</summary>
-        public GameObject CreatePureAppearance(Transform parent, string path, bool hide, int layer)
+        /// <summary>A model from the prefab at path, under parent (on its layer when layer is 0); inUI: shown on a screen (nothing differs here).</summary>
+        public GameObject CreatePureAppearance(Transform parent, string path, bool inUI, int layer)
         {
             GameObject go = (GameObject)UnityEngine.Object.Instantiate(ResourceMgr.Load(path));
             go.transform.parent = parent;
             DRAVEVANHelper.SetLayer(go, layer != 0 ? layer : parent.gameObject.layer);
-            go.SetActive(!hide);
             return go;
         }
 

@@ -3,9 +3,15 @@ using UnityEngine;
 
 namespace Assets.GameLogic.GameModules.TeachingModule
 {
+    /// <summary>The teaching (tutorial): its steps run one after another, each until the screen that finishes it calls UpdatePrompt;
+    /// the step a role has reached is kept on the device.</summary>
     public class TeachingManager : IDisposable
     {
+        /// <summary>The steps in the order they run.</summary>
+        static readonly PromptType[] Steps = { PromptType._bag, PromptType._assemble, PromptType._elite, PromptType._miraclepet };
+
         public PromptType Prompt;
+        private int _step = -1;
         /// <summary>The opera screen opened (teaching waits for it).</summary>
         public bool CheckBlackUI;
         private GameObject _horizonTarget;
@@ -40,15 +46,37 @@ namespace Assets.GameLogic.GameModules.TeachingModule
             }
         }
 
-        /// <summary>The current teaching step is done.</summary>
+        string StepKey
+        {
+            get { return "TeachingStep" + Assets.Core.Module<CharacterModule.CharacterManager>.Instance.MasterPlayer().GetRoleID(); }
+        }
+
+        /// <summary>The current teaching step is done: the next one starts in the city.</summary>
         public void UpdatePrompt()
         {
             Prompt = PromptType._null;
+            PlayerPrefs.SetInt(StepKey, ++_step);
         }
 
-        /// <summary>Called each frame in the main city; a prompt follows its target, which needs nothing here.</summary>
+        /// <summary>Called each frame in the main city: with no step running, the role's next step starts and the city's buttons show its prompt.</summary>
         public void Update()
         {
+            if (Prompt != PromptType._null)
+            {
+                return;
+            }
+            if (_step < 0)
+            {
+                _step = PlayerPrefs.GetInt(StepKey);
+            }
+            if (_step < Steps.Length)
+            {
+                Prompt = Steps[_step];
+                foreach (TeachController button in UnityEngine.Object.FindObjectsOfType(typeof(TeachController)))
+                {
+                    button.OnUIPoped(false);
+                }
+            }
         }
 
         public void Dispose()

@@ -1,138 +1,62 @@
 using System;
-using System.IO;
+using System.Linq;
 using System.Text.Json.Nodes;
-using System.Threading;
-using Assets.Core;
-using Assets.Core.DataManager;
-using Assets.GameLogic;
-using Assets.GameLogic.Data;
-using Assets.GameLogic.GameModules.ArmyRankModule;
-using Assets.GameLogic.GameModules.BattleFormation;
-using Assets.GameLogic.GameModules.BuddyModule;
-using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.EquipModule;
-using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.InlayModule;
-using Assets.GameLogic.GameModules.ItemBagModule;
-using Assets.GameLogic.GameModules.MessageModule;
-using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.GameModules.TacticsModule;
-using Assets.GameLogic.GameModules.TattooModule;
-using Assets.GameLogic.GameModules.VIPModule;
-using Assets.GameLogic.GameModules.TeachingModule;
 using CProto;
 using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 10: character, equipment, tattoos, formation, tactics and gem inlay, against the server stand-in.
-    /// GameBaseState is not in the build yet, so the modules it would create are created here and the master role is set
-    /// as the role list sets it; the server's answers come in through the modules' own handlers.</summary>
+    /// <summary>Issues 10 and 22: the hero screens through the player against the server stand-in. A role logs in to the main city, the
+    /// server sends its bags, buddies and formations after the role list, and the main UI's screens (held as their scene holds them) show
+    /// and change them.</summary>
     public class CharacterTests : IDisposable
     {
-        readonly StringWriter _out = new StringWriter();
-        readonly StringWriter _err = new StringWriter();
-        readonly TextWriter _oldOut = Console.Out;
-        readonly TextWriter _oldErr = Console.Error;
+        const string CharUI = "MainUI/CharactorUI", Panel0 = CharUI + "/PanelGrid/Panel0", Equip = Panel0 + "/EquipTable/Equip", Bag = "MainUI/ItemBagUI/BagGrid/Item";
+
+        /// <summary>The character screen: one panel in the page grid (the page container), the right arrow's button turning the page.</summary>
+        static readonly string[] CharacterScreen = { "open UIBlock " + CharUI, "open CharactorView " + CharUI, "open CharactorPanel " + Panel0,
+            "set " + CharUI + "/PageController ScrollPageController PageContainer " + CharUI + "/PanelGrid",
+            "set " + CharUI + "/RightArrow UIButtonMessage target " + CharUI + "/PageController", "set " + CharUI + "/RightArrow UIButtonMessage functionName NextPage" };
 
         public CharacterTests()
         {
-            Console.SetOut(_out);
-            Console.SetError(_err);
-            Engine.Reset();
+            Harness.FreshPrefs();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
-            Fresh<GameOnlineManager>();
-            DataManager<GlobalConfig> config = new DataManager<GlobalConfig>();
-            config.Load("Data/GlobalConf");
-            GameDefines.CSConfig = config.GetData(0) as GlobalConfig;
-            Fresh<CharacterManager>();
-            Fresh<MessageModule>();
-            Fresh<VIPManager>();
-            Fresh<BuddyManager>();
-            Fresh<BattleFormationMgr>();
-            Fresh<ArmyRankMod>();
-            Fresh<EquipManager>();
-            Fresh<PackObjManager>();
-            Fresh<ItemBag>();
-            Fresh<TattooBagModule>();
-            Fresh<TeachingManager>();
-            Fresh<InlayManager>();
-            Fresh<TacticsModule>();
+            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
             uint[] atts = new uint[40];
             atts[(int)CONSTANT.LIFEATT_LEVEL] = 20;
+            atts[(int)CONSTANT.LIFEATT_HP] = atts[(int)CONSTANT.LIFEATT_HPMAX] = 100;
             atts[(int)CONSTANT.LIFEATT_GOLD] = 3;
             atts[(int)CONSTANT.LIFEATT_CONTRIBUTION] = 500;
-            Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001, m_szName = "Gawain" }, m_atts_arraylen = 40, m_atts = atts });
-            // the bags' contents, which the server sends after the role list
-            GameOnlineManager.MainConnection.SendMsg(new CMD_PACK_INFOCS { Cmd = MSG.CMD_PACK_INFOCS });
-            Pump(() => Module<TattooBagModule>.Instance.Container.GetObject(2) != null);
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
         }
 
         public void Dispose()
         {
-            Module<TacticsModule>.Destroy();
-            Module<InlayManager>.Destroy();
-            Module<TeachingManager>.Destroy();
-            Module<TattooBagModule>.Destroy();
-            Module<ItemBag>.Destroy();
-            Module<PackObjManager>.Destroy();
-            Module<EquipManager>.Destroy();
-            Module<ArmyRankMod>.Destroy();
-            Module<BattleFormationMgr>.Destroy();
-            Module<BuddyManager>.Destroy();
-            Module<VIPManager>.Destroy();
-            Module<MessageModule>.Destroy();
-            Module<CharacterManager>.Destroy();
-            Module<GameOnlineManager>.Destroy();
+            Harness.Capture(Player.Quit);
             GameServer.Stop();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
-            Console.SetOut(_oldOut);
-            Console.SetError(_oldErr);
-            Assert.Equal("", _err.ToString());
         }
 
-        /// <summary>A new instance of the module (another test's game may have left one behind).</summary>
-        static void Fresh<T>() where T : class, IDisposable
+        /// <summary>The main UI with the given screens (closed), then the login: the role in the main city; what the server got and the player printed.</summary>
+        static string Enter(params string[] screens)
         {
-            Module<T>.Destroy();
-            Module<T>.Create();
+            Assert.Equal("", Harness.Capture(() => Player.Start("BootScene")).Err);
+            return Play(new[] { "frames 5", "open LoginUI LoginUI", "frames 5", "open MainUI MainUI", "open GUIRoot MainUI", "open TyroUI MainUI/TyroUI" }.Concat(screens)
+                .Concat(new[] { "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }).ToArray());
         }
 
-        static bool Pump(Func<bool> done)
+        static string Play(params string[] commands)
         {
-            for (int i = 0; i < 300 && !done(); i++)
-            {
-                Thread.Sleep(10);
-                Module<GameOnlineManager>.Instance.Update();
-            }
-            return done();
+            var (output, err) = Harness.Play(commands);
+            Assert.Equal("", err);
+            return output;
         }
 
-        static void Play(params string[] commands)
+        static string[] Screen(string view, string name)
         {
-            foreach (string c in commands)
-            {
-                Player.Execute(c);
-            }
-        }
-
-        /// <summary>The buddies and formations, which the server sends after the role list.</summary>
-        static void AskTeam()
-        {
-            GameOnlineManager.MainConnection.SendMsg(new CMD_BUDDY_TEAMCS { Cmd = MSG.CMD_BUDDY_TEAMCS });
-            GameOnlineManager.MainConnection.SendMsg(new CMD_FORMATION_INFOCS { Cmd = MSG.CMD_FORMATION_INFOCS });
-            Pump(() => BattleFormationMgr.Instance.Formations.Count == 2);
-        }
-
-        const string CharUI = "MainUI/CharactorUI";
-
-        /// <summary>The character screen as its scene holds it (one panel in the page grid, which is the page container), opened.</summary>
-        static void OpenCharacterView()
-        {
-            AskTeam();
-            Play("open MainUI", "open UIBlock " + CharUI, "open CharactorView " + CharUI, "open CharactorPanel " + CharUI + "/PanelGrid/Panel0",
-                "set " + CharUI + "/PageController ScrollPageController PageContainer " + CharUI + "/PanelGrid", "send MainUI ToggleUIBlock CharactorUI", "frames 1");
+            return new[] { "open UIBlock MainUI/" + name, "open " + view + " MainUI/" + name };
         }
 
         static string Label(string path)
@@ -140,287 +64,189 @@ namespace Game.Tests
             return Player.Find(path).GetComponent<UILabel>().text;
         }
 
-        bool Shown(string text)
+        static string Icon(string path)
         {
-            return Pump(() => _out.ToString().Contains(text));
-        }
-
-        static Assets.GameLogic.GameModules.CharacterModule.Player Master
-        {
-            get { return Module<CharacterManager>.Instance.MasterPlayer(); }
+            return Player.Find(path + "/IconSprite").GetComponent<UISprite>().spriteName;
         }
 
         [Fact]
-        public void GemsAskedPlacedUpgradedExchangedCombinedAndEquipmentRefined()
+        public void HeroesShownPageFromTheMasterToTheSecondWhoLeavesTheTeam()
         {
-            InlayManager inlay = Module<InlayManager>.Instance;
-            int changes = 0;
-            inlay.OnPieceCntChangeEvent += () => changes++;
-            inlay.RequestDiamondPieceCnt();
-            Assert.True(Pump(() => changes == 1));
-            Assert.Equal(12, inlay.DiamondPieceCount(DiamondType.GreenDiamond));
-            Assert.Equal(3, inlay.DiamondPieceCount(DiamondType.BlueDiamond));
-            Assert.Equal("greenpiece_sm", inlay.GetPieceIcon(DiamondType.GreenDiamond, false));
-            Assert.Equal("Green gem", inlay.GetDiamondName(inlay.GetDataKeyByItemID(4001)));
+            Enter(CharacterScreen);
+            string output = Play("send MainUI ToggleUIBlock CharactorUI", "frames 1", "tree " + CharUI + "/PanelGrid");
+            // the master first, then Percival (placed in the active formation), then Lancelot
+            Assert.Contains("NameLabel [UILabel] \"Gawain\"\n    AttribLabel [UILabel] \"Lv.20  HP 100/100  Str 0  Int 0  Skill 0\"", output.Replace("\r", ""));
+            Assert.Matches("\"Percival\"(.|\n)*InBattleSign\n(.|\n)*\"Lancelot\"(.|\n)*InBattleSign \\(inactive\\)", output.Replace("\r", ""));
+            Assert.Equal("1002", Icon(Equip + "0"));
+            Assert.Equal("Attributes", Label(CharUI + "/BtnLeaveTeam"));
 
-            EquipObj helm = Master.WearContainer.GetObject(0) as EquipObj;
-            inlay.MosaicAvail(10001, true, helm);
-            Assert.True(Pump(() => helm.m_stMosaicItems.Length == 3));
-            inlay.MosaicPlace(10001, 0, 0, 1);
-            inlay.MosaicUpgradeStone(4001);
-            Assert.True(Shown("Notify: Gem combined"));
-            inlay.MosaicExchangeStone(4001, true);
-            inlay.CombineDiamondPiece(DiamondType.GreenDiamond);
-            Assert.True(Shown("Notify: Gem pieces combined"));
-            inlay.EquipRefine(10001, true, helm, false);
-            Assert.True(Pump(() => inlay.RefineProcess > 0));
-            Assert.Equal(5f / (100 + 20), inlay.RefineProcess, 4);
-            string output = _out.ToString();
-            Assert.Contains("in  14103 CMD_MOSAIC_PLACECS {\"m_dwObjectID\":10001,\"m_bWearConPos\":0,\"m_bMosaicPos\":0,\"m_bBagConPos\":1", output);
+            output = Play("click " + CharUI + "/RightArrow", "frames 1", "click " + CharUI + "/BtnLeaveTeam", "send UIMsgCenter/MessageBox OnYes", "frames 3", "tree " + CharUI + "/PanelGrid");
+            Assert.Contains("MsgBox: Let this hero leave the team?", output);
+            Assert.Contains("in  14301 CMD_BUDDY_LEAVECS {\"m_dwRoleID\":10003", output);
+            Assert.Equal(2, output.Split("[CharactorPanel]").Length - 1);
+            Assert.DoesNotContain("Percival", output);
+            // the screen turns back to the master
+            Assert.Equal("Attributes", Label(CharUI + "/BtnLeaveTeam"));
+        }
+
+        [Fact]
+        public void BagHelmWornByDoubleClickSwordByDragARingOnTheHelmSlotRefused()
+        {
+            Enter(CharacterScreen.Concat(Screen("ItemBagView", "ItemBagUI")).ToArray());
+            Play("send MainUI ToggleUIBlock CharactorUI", "send MainUI ToggleUIBlock ItemBagUI", "frames 1");
+            Assert.Equal("Iron Helm", Label(Bag + "4/NameLabel"));
+            string output = Play("send " + Bag + "4 OnDoubleClick", "frames 2", "send " + Bag + "0 OnDragStart", "send " + Equip + "2 OnDrop", "frames 2",
+                "send " + Bag + "5 OnDragStart", "send " + Equip + "0 OnDrop", "frames 2");
+            Assert.Contains("in  14201 CMD_EQUIP_ONCS {\"m_dwRoleID\":10001,\"m_nBagPos\":4,\"m_nWearPos\":-1", output);
+            Assert.Contains("in  14201 CMD_EQUIP_ONCS {\"m_dwRoleID\":10001,\"m_nBagPos\":0,\"m_nWearPos\":-1", output);
+            Assert.Contains("Equip0 refuses Item5", output);
+            Assert.Equal("1003", Icon(Equip + "0"));
+            Assert.Equal("1001", Icon(Equip + "2"));
+            Assert.Equal("Leather Helm", Label(Bag + "4/NameLabel"));
+            Assert.Equal("", Label(Bag + "0/NameLabel"));
+            Assert.Equal("Silver Ring", Label(Bag + "5/NameLabel"));
+        }
+
+        [Fact]
+        public void WornEquipmentTakenOffByItsTipOrImprovedByADrawing()
+        {
+            Enter(CharacterScreen.Concat(Screen("ItemBagView", "ItemBagUI")).Concat(new[] { "open UIBlock MainUI/EquipAssemble" }).ToArray());
+            string output = Play("send MainUI ToggleUIBlock CharactorUI", "send MainUI ToggleUIBlock ItemBagUI", "frames 1",
+                "click " + Equip + "0", "send UITextTip OnButton", "frames 2");
+            Assert.Contains("Tip: Leather Helm", output);
+            Assert.Contains("in  14202 CMD_EQUIP_OFFCS {\"m_dwRoleID\":10001,\"m_nBagPos\":-1,\"m_nWearPos\":0", output);
+            Assert.Equal("equip_iconbg0", Icon(Equip + "0"));
+            Assert.Equal("Leather Helm", Label(Bag + "2/NameLabel"));
+
+            // worn by the bag tip's button, the sword is improved by the sword drawing in the bag: its cell flashes, a double-click opens the assembly
+            Play("click " + Bag + "0", "send UITextTip OnButton", "frames 2");
+            Assert.Equal("1001", Icon(Equip + "2"));
+            Assert.True(Player.Find(Equip + "2").GetComponent<WearEquipCell>().Flash);
+            Play("send " + Equip + "2 OnDoubleClick");
+            Assert.True(MainUI.Instance.GetUIBlock("EquipAssemble").Opened);
+        }
+
+        [Fact]
+        public void FormationElevenShowsItsTwoHeroes()
+        {
+            const string Field = "MainUI/FormationUI/formationField/Field";
+            Enter(Screen("BuddyTeamView", "BuddyTeamUI").Concat(Screen("FormationView", "FormationUI")).ToArray());
+            string output = Play("send MainUI ToggleUIBlock BuddyTeamUI", "send MainUI ToggleUIBlock FormationUI", "frames 1", "tree MainUI/FormationUI/formationField");
+            Assert.True(Player.Find(Field + "0/Character/Appearance").activeInHierarchy);
+            Assert.True(Player.Find(Field + "2/Character/Appearance").activeInHierarchy);
+            Assert.Equal(2, output.Split("Appearance").Length - 1);
+            Assert.Contains("Animation play ready", output);
+            // formation 12 chosen from the list: Lancelot alone, on place 1
+            Play("click MainUI/FormationUI/formationList/Formation12", "frames 1");
+            Assert.True(Player.Find(Field + "1/Character/Appearance").activeInHierarchy);
+            Assert.Null(Player.Find(Field + "0/Character"));
+        }
+
+        [Fact]
+        public void TacticsShownOneUpgradedTooFewFeatsRefusedCoolDownCleared()
+        {
+            const string UI = "MainUI/TacticsUI";
+            Enter(Screen("TacticsView", "TacticsUI"));
+            string output = Play("send MainUI ToggleUIBlock TacticsUI", "frames 2", "tree " + UI + "/TacticsGrid", "send " + UI + " OnUpgrade", "frames 2");
+            Assert.Contains("in  14000 CMD_TACTICS_INFOCS {\"m_dwObjectID\":10001", output);
+            Assert.Contains("Tactics1 [UILabel,TacticsItem] \"Genius 1 Lv.1\"", output);
+            Assert.Contains("Tactics11 [UILabel,TacticsItem] \"Formation 1 Lv.1\"", output);
+            Assert.Contains("in  14001 CMD_TACTICS_UPGRADECS {\"m_dwTacticsID\":1", output);
+            Assert.Contains("Notify: Genius tactic upgraded", output);
+            Assert.Equal("Genius 1 Lv.2", Label(UI + "/InfoLabel"));
+            Assert.Equal("Genius 1 Lv.2", Label(UI + "/TacticsGrid/Tactics1"));
+
+            // tactic 11 asks 600 feats of the master's 500; then the cool-down of the upgrade (600 s) is cleared for 5 gold
+            output = Play("click " + UI + "/TacticsGrid/Tactics11", "send " + UI + " OnUpgrade", "send " + UI + " OnCoolDown", "frames 2");
+            Assert.Contains("Warning: Not enough feats to upgrade this tactic", output);
+            Assert.DoesNotContain("CMD_TACTICS_UPGRADECS", output);
+            Assert.Contains("in  14002 CMD_TACTICS_COOLDOWNCS {\"m_dwCostGold\":5", output);
+            Assert.Contains("Notify: Tactics cool-down cleared", output);
+        }
+
+        [Fact]
+        public void TacticsUpgradeRefusedForGold()
+        {
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"][(int)CONSTANT.LIFEATT_GOLD] = 1;
+            Enter(Screen("TacticsView", "TacticsUI"));
+            string output = Play("send MainUI ToggleUIBlock TacticsUI", "frames 2", "send MainUI/TacticsUI OnUpgrade", "frames 2");
+            Assert.Contains("Warning: Not enough gold to upgrade this tactic", output);
+            Assert.DoesNotContain("CMD_TACTICS_UPGRADECS", output);
+        }
+
+        [Fact]
+        public void GemPlacedAndUpgradedPiecesCombinedEquipmentRefined()
+        {
+            const string UI = "MainUI/InlayUI";
+            Enter(Screen("InlayUI", "InlayUI"));
+            string output = Play("send MainUI ToggleUIBlock InlayUI", "frames 2", "send " + UI + " OnAvail", "frames 2", "send " + UI + " OnSlot 2", "send " + UI + " OnPlace 1",
+                "send " + UI + " OnUpgrade 4001", "send " + UI + " OnExchange 4001", "send " + UI + " OnCombine GreenDiamond", "send " + UI + " OnRefine", "frames 2");
+            Assert.Contains("in  14107 CMD_ROB_GEM_CNTCS", output);
+            Assert.StartsWith("GreenDiamond 12\nBlueDiamond 3\n", Label(UI + "/PieceLabel"));
+            Assert.Equal("Leather Helm: 3 gem slots", Label(UI + "/EquipLabel"));
+            Assert.Contains("in  14103 CMD_MOSAIC_PLACECS {\"m_dwObjectID\":10001,\"m_bWearConPos\":0,\"m_bMosaicPos\":2,\"m_bBagConPos\":1", output);
+            Assert.Contains("in  14104 CMD_MOSAIC_UPGRADESTONECS {\"m_dwBaseID\":4001", output);
+            Assert.Contains("Notify: Gem combined", output);
             Assert.Contains("in  14105 CMD_MOSAIC_EXCHANGESTONECS {\"m_dwBaseID\":4001,\"m_cFullExchange\":1", output);
             Assert.Contains("in  14108 CMD_ROB_GEM_COMBINECS {\"m_dwGemType\":0", output);
+            Assert.Contains("Notify: Gem pieces combined", output);
             Assert.Contains("in  14100 CMD_EQUIP_REFINECS {\"m_dwObjectID\":10001,\"m_bConType\":2,\"m_bConPos\":0,\"m_bUseRefineStone\":0", output);
+            // the perfect-refine count that the server sends after a refine: 5 of 100 + 20 a cycle
+            Assert.Equal(string.Format("{0:P0}", 5f / 120), Label(UI + "/ProcessLabel"));
         }
 
         [Fact]
-        public void GemErrorCodesAreShownAsTheCodeShowsThem()
+        public void GemErrorCodesAreShownAsTheManagerShowsThem()
         {
-            InlayManager inlay = Module<InlayManager>.Instance;
             GameServer.World["CMD_MOSAIC_PLACESC"] = JsonNode.Parse("{\"m_cResult\":1}");
             GameServer.World["CMD_MOSAIC_UPGRADESTONESC"] = JsonNode.Parse("{\"m_cResult\":2}");
             GameServer.World["CMD_ROB_GEM_COMBINESC"] = JsonNode.Parse("{\"m_dwResult\":1}");
             GameServer.World["CMD_EQUIP_REFINESC"] = JsonNode.Parse("{\"m_bResult\":1}");
             GameServer.World["CMD_MOSAIC_AVAILSC"] = JsonNode.Parse("{\"m_cResult\":1,\"m_availCount\":6}");
-            EquipObj helm = Master.WearContainer.GetObject(0) as EquipObj;
-            inlay.MosaicPlace(10001, 0, 0, 1);
-            Assert.True(Shown("Warning: The gem cannot be placed"));
-            inlay.MosaicUpgradeStone(4001);
-            Assert.True(Shown("Warning: No room in the bag for the gem"));
-            inlay.CombineDiamondPiece(DiamondType.RedDiamond);
-            Assert.True(Shown("Warning: Not enough gem pieces"));
-            inlay.EquipRefine(10001, true, helm, true);
-            Assert.True(Shown("Notify: Not enough refine stones"));
-            inlay.MosaicAvail(10001, true, helm);
-            Assert.True(Shown("Notify: The gem slot cannot be opened"));
-            Assert.Empty(helm.m_stMosaicItems);
+            const string UI = "MainUI/InlayUI";
+            Enter(Screen("InlayUI", "InlayUI"));
+            string output = Play("send MainUI ToggleUIBlock InlayUI", "send " + UI + " OnPlace 1", "send " + UI + " OnUpgrade 4001", "send " + UI + " OnCombine RedDiamond",
+                "send " + UI + " OnRefine", "send " + UI + " OnAvail", "frames 3");
+            Assert.Contains("Warning: The gem cannot be placed", output);
+            Assert.Contains("Warning: No room in the bag for the gem", output);
+            Assert.Contains("Warning: Not enough gem pieces", output);
+            Assert.Contains("Notify: Not enough refine stones", output);
+            Assert.Contains("Notify: The gem slot cannot be opened", output);
+            Assert.Equal("Leather Helm: 0 gem slots", Label(UI + "/EquipLabel"));
         }
 
         [Fact]
         public void TattoosWornByDragAndDoubleClickAndTheTableShowsThem()
         {
-            Player.Execute("open TattooBagView TattooBagUI");
-            Player.Execute("frames 2");
-            Player.Execute("send TattooBagUI/BagGrid/Tattoo0 OnDragStart");
-            Player.Execute("send TattooBagUI/WearTable/Slot1 OnDrop");
-            Assert.True(Pump(() => Master.TattooContainer.GetObject(1) != null));
-            Player.Execute("tree TattooBagUI/WearTable/Slot1");
-            Assert.Contains("levelTattoo [UILabel] \"Lv.2\"", _out.ToString());
-            Assert.Contains("LevelLabel [UILabel] \"+20\"", _out.ToString());
+            const string T = "TattooBagUI";
+            Enter();
+            string output = Play("open TattooBagView " + T, "frames 2", "send " + T + "/BagGrid/Tattoo0 OnDragStart", "send " + T + "/WearTable/Slot1 OnDrop", "frames 2",
+                "tree " + T + "/WearTable/Slot1");
+            Assert.Contains("levelTattoo [UILabel] \"Lv.2\"", output);
+            Assert.Contains("LevelLabel [UILabel] \"+20\"", output);
+            Assert.Equal("", Label(T + "/BagGrid/Tattoo0/NameLabel"));
 
-            // a tattoo raising the same attribute as a worn one is refused
-            Player.Execute("send TattooBagUI/BagGrid/Tattoo2 OnDragStart");
-            Player.Execute("send TattooBagUI/WearTable/Slot2 OnDrop");
-            Assert.Contains("Warning: Two tattoos cannot raise the same attribute", _out.ToString());
-            // a worn tattoo dropped back on its own slot: CanDropIn refuses it
-            Player.Execute("send TattooBagUI/WearTable/Slot1 OnDragStart");
-            Player.Execute("send TattooBagUI/WearTable/Slot1 OnDrop");
-            Assert.Contains("Slot1 refuses Slot1", _out.ToString());
-
-            Player.Execute("click TattooBagUI/WearTable/Slot1");
-            Assert.Contains("Tip: Tattoo of Might Lv.2 +20", _out.ToString());
-            Player.Execute("send TattooBagUI/WearTable/Slot1 OnDoubleClick");
-            Assert.True(Pump(() => Master.TattooContainer.GetObject(1) == null));
-            Assert.Equal(6001, Module<TattooBagModule>.Instance.Container.GetObject(0).Data.ID);
+            // a tattoo raising the same attribute as a worn one is refused; a worn tattoo dropped back on its own slot: CanDropIn refuses it
+            output = Play("send " + T + "/BagGrid/Tattoo2 OnDragStart", "send " + T + "/WearTable/Slot2 OnDrop", "send " + T + "/WearTable/Slot1 OnDragStart",
+                "send " + T + "/WearTable/Slot1 OnDrop", "click " + T + "/WearTable/Slot1", "send " + T + "/WearTable/Slot1 OnDoubleClick", "frames 2");
+            Assert.Contains("Warning: Two tattoos cannot raise the same attribute", output);
+            Assert.Contains("Slot1 refuses Slot1", output);
+            Assert.Contains("Tip: Tattoo of Might Lv.2 +20", output);
+            Assert.Equal("Tattoo of Might Lv.2 +20", Label(T + "/BagGrid/Tattoo0/NameLabel"));
         }
 
         [Fact]
-        public void BagAndBarrackControllersAnswerTheTeachingAsScreensPop()
+        public void TeachingPromptsTheBagUntilTheCharacterScreenClosesAndKeepsTheStepReached()
         {
-            Module<TeachingManager>.Instance.Prompt = PromptType._bag;
-            Play("open MainUI", "open UIBlock MainUI/BagUI", "open BagController MainCity/btn_Bag", "open BarrackController MainCity/btn_Barrack", "frames 1",
-                "send MainUI ToggleUIBlock BagUI");
-            Assert.DoesNotContain("Teaching: Open your bag here", _out.ToString());
-            // the screen over the city goes away: the teaching points at the bag button
-            Play("send MainUI ToggleUIBlock BagUI");
-            Assert.Contains("Teaching: Open your bag here", _out.ToString());
-            // while the state machine prompts inside the bag screen, the button keeps quiet
-            Player.Find("MainCity/btn_Bag").GetComponent<BagController>().IsInBagVirePrompted = true;
-            Module<TeachingManager>.Instance.setHorizonText("-");
-            Play("send MainUI ToggleUIBlock BagUI", "send MainUI ToggleUIBlock BagUI");
-            Assert.EndsWith("Teaching: -\n", _out.ToString().Replace("\r", ""));
-        }
+            string[] city = { "open BagController MainUI/btn_Bag", "open BarrackController MainUI/btn_Barrack", "open CharactorController MainUI/btn_Charactor",
+                "open UIButtonMessage " + CharUI + "/btn_Close" };
+            string output = Enter(CharacterScreen.Concat(city).ToArray());
+            Assert.Contains("Teaching: Open your bag here", output);
+            output = Play("send MainUI ToggleUIBlock CharactorUI", "frames 1", "send MainUI ToggleUIBlock CharactorUI", "frames 2");
+            Assert.DoesNotContain("Teaching:", output);
 
-        [Fact]
-        public void FormationViewPlacesTheHeroesOnTheFormationFields()
-        {
-            AskTeam();
-            const string Field = "MainUI/FormationUI/formationField/";
-            Play("open MainUI", "open UIBlock MainUI/BuddyTeamUI", "open BuddyTeamView MainUI/BuddyTeamUI", "open UIBlock MainUI/FormationUI",
-                "open FormationView MainUI/FormationUI", "frames 1", "send MainUI ToggleUIBlock BuddyTeamUI", "send MainUI ToggleUIBlock FormationUI");
-            // the active formation 11: the master on place 0, Percival on place 2
-            Assert.NotNull(Player.Find(Field + "Field0/Character/Appearance"));
-            Assert.Null(Player.Find(Field + "Field1/Character"));
-            Assert.NotNull(Player.Find(Field + "Field2/Character/Appearance"));
-            Assert.Contains("Animation play ready", _out.ToString());
-            Assert.NotNull(Player.Find("MainUI/BuddyTeamUI/TeamTable/Hero10003"));
-            // formation 12 chosen from the list: Lancelot on place 1
-            Play("click MainUI/FormationUI/formationList/Formation12", "frames 1");
-            Assert.NotNull(Player.Find(Field + "Field1/Character"));
-            Assert.Null(Player.Find(Field + "Field0/Character"));
-        }
-
-        [Fact]
-        public void CharacterViewShowsHeroesPagesBetweenThemAndABuddyLeaves()
-        {
-            OpenCharacterView();
-            // the master first, then Percival (placed in the active formation), then Lancelot
-            Assert.Equal("Gawain", Label(CharUI + "/PanelGrid/Panel0/NameLabel"));
-            Assert.Equal("Lv.20  HP 0/0  Str 0  Int 0  Skill 0", Label(CharUI + "/PanelGrid/Panel0/AttribLabel"));
-            Assert.Equal("1002", Player.Find(CharUI + "/PanelGrid/Panel0/EquipTable/Equip0/IconSprite").GetComponent<UISprite>().spriteName);
-            Assert.Equal("Attributes", Label(CharUI + "/BtnLeaveTeam"));
-            Transform grid = Player.Find(CharUI + "/PanelGrid").transform;
-            Assert.Equal(3, grid.childCount);
-            Assert.Equal("Percival", grid.GetChild(1).GetComponent<CharactorPanel>().NameLabel.text);
-
-            CharactorView.Instance.PageController.PageContainer.SetCurrentSel(1);
-            Play("frames 1");
-            Assert.Equal("Lv.9  HP 600/600  Str 25  Int 30  Skill 15", grid.GetChild(1).GetComponent<CharactorPanel>().AttribLabel.text);
-            Assert.Equal("Leave team", Label(CharUI + "/BtnLeaveTeam"));
-            Play("click " + CharUI + "/BtnLeaveTeam");
-            Assert.Contains("MsgBox: Let this hero leave the team?", _out.ToString());
-            Play("send UIMsgCenter/MessageBox OnYes");
-            Assert.True(Pump(() => BuddyManager.Instance.BuddyTeam.GetBuddyCount() == 1));
-            Play("frames 1");
-            Assert.Equal(2, grid.childCount);
-            Assert.Equal("Lancelot", grid.GetChild(1).GetComponent<CharactorPanel>().NameLabel.text);
-        }
-
-        [Fact]
-        public void EquipmentWornByDoubleClickTakenOffAndADragRefusedByCanDropIn()
-        {
-            OpenCharacterView();
-            const string Equip = CharUI + "/PanelGrid/Panel0/EquipTable/Equip";
-            Play("click " + Equip + "0");
-            Assert.Contains("Tip: Leather Helm", _out.ToString());
-            Assert.Equal("Take off", Label("UITextTip/ButtonLabel"));
-            Play("send UITextTip OnButton");
-            Assert.True(Pump(() => Master.WearContainer.GetObject(0) == null));
-            Assert.Equal("equip_iconbg0", Player.Find(Equip + "0/IconSprite").GetComponent<UISprite>().spriteName);
-            Assert.Equal(1002, ItemBag.Instance.Container.GetObject(2).Data.ID);
-
-            // the iron sword in the bag: a drag onto the weapon slot is refused, a double-click wears it
-            Play("open ItemBagCell Bag/Cell0");
-            ItemBagCell bagCell = Player.Find("Bag/Cell0").GetComponent<ItemBagCell>();
-            bagCell.Reset(ItemBag.Instance.Container.GetObject(0));
-            Play("send Bag/Cell0 OnDragStart", "send " + Equip + "2 OnDrop");
-            Assert.Contains("Equip2 refuses Cell0", _out.ToString());
-            Play("send Bag/Cell0 OnDoubleClick");
-            Assert.True(Pump(() => Master.WearContainer.GetObject(2) != null));
-            Assert.Equal("1001", Player.Find(Equip + "2/IconSprite").GetComponent<UISprite>().spriteName);
-
-            // the sword drawing in the bag improves the worn sword: its cell flashes and a double-click opens the assembly
-            Assert.True(Player.Find(Equip + "2").GetComponent<WearEquipCell>().Flash);
-            Play("open UIBlock MainUI/EquipAssemble", "send " + Equip + "2 OnDoubleClick");
-            Assert.Equal(1001, EquipManager.Instance.Equip.Data.ID);
-            Assert.Equal(2001, EquipManager.Instance.CurrentDrawing.Data.ID);
-            Assert.True(MainUI.Instance.GetUIBlock("EquipAssemble").Opened);
-        }
-
-        [Fact]
-        public void TacticsAskedUpgradedCoolDownClearedAndTooLittleGoldRefused()
-        {
-            TacticsModule tactics = Module<TacticsModule>.Instance;
-            Play("open AudioManager AudioHost", "open TacticsView TacticsUI", "frames 1");
-            int refreshed = 0;
-            tactics.TacticsRefreshDictEvent += () => refreshed++;
-            tactics.RequestData();
-            Assert.True(Pump(() => refreshed == 1));
-            Assert.Equal("Genius 1", tactics.Geniuses[0].Name);
-            Assert.Equal("Formation 1", tactics.Formations[0].Name);
-            Assert.Equal(300u, tactics.GetTactics(1).Feats);
-            Assert.True(tactics.JudgeFeats(1));
-            Assert.False(tactics.JudgeFeats(11));
-            // the gold price of a tactic is its feats / 150: 2 of the master's 3 gold for tactic 1, 4 is too much for tactic 11
-            Assert.Equal(2, tactics.JudgeGold(1));
-            Assert.Equal(0, tactics.JudgeGold(11));
-
-            TacticsView.SelectedTacticsItem = new GameObject("Item").AddComponent<TacticsItem>();
-            TacticsView.SelectedTacticsItem.Tactics = tactics.GetTactics(1);
-            tactics.SendRequest(1);
-            Assert.True(Shown("Notify: Genius tactic upgraded"));
-            Assert.Equal("Genius 1 Lv.2", Label("TacticsUI/InfoLabel"));
-            Assert.True(TacticsView.Instance.StarManager.CurrentStarMap.OneKey);
-            Assert.Equal(450u, tactics.GetTactics(1).Feats);
-            Assert.InRange(tactics.TacticsCDTime - Time.realtimeSinceStartup, 599f, 600f);
-            Assert.Equal(5, tactics.CoolDownCost());
-
-            tactics.SendTacticsCoolDown();
-            Assert.True(Shown("Notify: Tactics cool-down cleared"));
-            Assert.Equal(0f, tactics.TacticsCDTime);
-            Assert.Contains("in  14002 CMD_TACTICS_COOLDOWNCS {\"m_dwCostGold\":5", _out.ToString());
-        }
-    }
-}
-
-
-namespace Game.Tests
-{
-    /// <summary>Issue 10 through the whole game: a role logs in, the server sends its bags, buddies and formations after the role list,
-    /// and the character screen of the main UI shows them.</summary>
-    public class CharacterPlayerTests : IDisposable
-    {
-        public CharacterPlayerTests()
-        {
-            Harness.FreshPrefs();
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
-        }
-
-        public void Dispose()
-        {
-            GameServer.Stop();
-            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
-        }
-
-        [Fact]
-        public void LoggedInRoleOpensTheCharacterScreenWithItsHeroesAndEquipment()
-        {
-            GameServer.World["CMD_LOGINSC"] = JsonNode.Parse("{\"m_bLoginType\":0}");
-            const string UI = "LoginUI", CharUI = "MainUI/CharactorUI";
-            var outW = new StringWriter();
-            var errW = new StringWriter();
-            TextWriter o = Console.Out, e = Console.Error;
-            Console.SetOut(outW);
-            Console.SetError(errW);
-            string helm;
-            try
-            {
-                Player.Start("BootScene");
-                // the main UI's character screen, as its scene holds it, closed; then the login
-                foreach (string c in new[] { "frames 5", "open LoginUI " + UI, "frames 5", "open MainUI MainUI", "open TyroUI MainUI/TyroUI",
-                    "open UIBlock " + CharUI, "open CharactorView " + CharUI, "open CharactorPanel " + CharUI + "/PanelGrid/Panel0",
-                    "set " + CharUI + "/PageController ScrollPageController PageContainer " + CharUI + "/PanelGrid", "send " + CharUI + " closeScreen",
-                    "input " + UI + "/AccountLogin/NameInput ann", "input " + UI + "/AccountLogin/PasswordInput secret", "send " + UI + "/MainLogin OnStartClick",
-                    "frames 10", "send MainUI ToggleUIBlock CharactorUI", "frames 2", "tree " + CharUI + "/PanelGrid" })
-                {
-                    Thread.Sleep(c.StartsWith("frames") ? 100 : 0);
-                    Player.Execute(c);
-                }
-                helm = Player.Find(CharUI + "/PanelGrid/Panel0/EquipTable/Equip0/IconSprite").GetComponent<UISprite>().spriteName;
-                Player.Quit();
-            }
-            finally
-            {
-                Console.SetOut(o);
-                Console.SetError(e);
-            }
-            string output = outW.ToString();
-            Assert.Contains("out 14300 CMD_BUDDY_TEAMSC", output);
-            Assert.Contains("NameLabel [UILabel] \"Gawain\"", output);
-            Assert.Contains("NameLabel [UILabel] \"Lancelot\"", output);
-            Assert.Contains("NameLabel [UILabel] \"Percival\"", output);
-            Assert.Equal("1002", helm);
-            // (InGameState, another area's, may still log its own errors here)
-            Assert.DoesNotMatch(@"at (Charactor|WearEquipCell|Assets\.GameLogic\.GameModules\.(ItemBagModule|BuddyModule|BattleFormation))", errW.ToString());
+            Harness.Capture(Player.Quit);
+            Assert.DoesNotContain("Teaching:", Enter(CharacterScreen.Concat(city).ToArray()));
         }
     }
 }

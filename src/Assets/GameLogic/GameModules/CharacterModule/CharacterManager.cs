@@ -83,7 +83,7 @@ namespace Assets.GameLogic.GameModules.CharacterModule
             return character;
         }
 
-        /// <summary>A model from the prefab at path, under parent (on its layer when layer is 0); inUI: shown on a screen (nothing differs here).</summary>
+        /// <summary>A model from the prefab at path, under parent (on its layer when layer is 0); inUI as for CreateCharacterAppearance (either is shown).</summary>
         public GameObject CreatePureAppearance(Transform parent, string path, bool inUI, int layer)
         {
             GameObject go = (GameObject)UnityEngine.Object.Instantiate(ResourceMgr.Load(path));

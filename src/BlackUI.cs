@@ -60,6 +60,7 @@ public class BlackUI : MonoBehaviour
         Transform plane = uiObj.FindChild("Plane");
 
         string iconPath = "scene/" + opmgr.StageBackground;
+        if (opmgr.StageBackground != null)   // no drama names a stage: the plane keeps its own picture
         plane.gameObject.renderer.material.mainTexture = (Texture)ResourceMgr.Load(iconPath);
 
     }
@@ -93,6 +94,11 @@ public class BlackUI : MonoBehaviour
             if (DRAVEVANHelper.LowMemWaring || DRAVEVANHelper.LowMemDevice)
                 DRAVEVANHelper.UnloadUnuseAndGC();
         }
+    }
+    // 点击屏幕，结束等待点击的指令
+    void OnClick()
+    {
+        Module<OperaModule>.Instance.operaMgr.tap();
     }
     // 选择下步剧情发展
     void doNextInstruction()

@@ -12,11 +12,12 @@ public class UIBlock : MonoBehaviour
         Opened = open;
         gameObject.SetActive(true);
         SendMessage("OnUIToggle", this, SendMessageOptions.DontRequireReceiver);
-        gameObject.SetActive(open);
+        // a view may have closed the screen again while it heard the opening (a drama's close instruction)
+        gameObject.SetActive(Opened);
         // the main city's buttons hear that a screen popped up over the city or went away (teaching prompts)
         foreach (TeachController button in FindObjectsOfType(typeof(TeachController)))
         {
-            button.OnUIPoped(open);
+            button.OnUIPoped(Opened);
         }
     }
 

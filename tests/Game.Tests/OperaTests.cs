@@ -1,5 +1,13 @@
+using System;
+using Assets.GameLogic.GameModules.DataModule;
 using System.IO;
 using Assets.Core;
+using Assets.GameLogic.GameModules.ActivityModule;
+using Assets.GameLogic.GameModules.ArmyGroupModule;
+using Assets.GameLogic.GameModules.BattleModule;
+using Assets.GameLogic.GameModules.CharacterModule;
+using Assets.GameLogic.GameModules.Worldmap;
+using CProto;
 using Assets.GameLogic.GameModules.OperaModule;
 using UnityEngine;
 using Xunit;
@@ -8,6 +16,67 @@ namespace Game.Tests
 {
     public class OperaTests
     {
+        const string Opera = "UI/MainUI/BlackUI";
+
+        /// <summary>A temp role's first battle (as in the battle tests) whose fighters come with the drama; the opera screen on the main UI; then the steps.</summary>
+        static (string Out, string Err) BattleWithDrama(int drama, params object[] steps)
+        {
+            Harness.FreshPrefs();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+            GameServer.World["CMD_FIGHT_MEMBERSC"]["m_wDramaID"] = drama;
+            return Harness.Capture(() =>
+            {
+                try
+                {
+                    Player.Start("BootScene");
+                    foreach (string c in new[] { "frames 5", "open MainUI UI/MainUI", "open TyroUI UI/MainUI/TyroUI", "open SceneLoading UI/MainUI/SceneLoading",
+                        "open UIBlock " + Opera, "open UnityEngine.MeshRenderer " + Opera + "/Stage/Plane", "open BlackUI " + Opera })
+                    {
+                        Harness.Step(c);
+                    }
+                    uint[] atts = new uint[51];
+                    atts[(int)CONSTANT.LIFEATT_IS_TEMP_ROLE] = 1;
+                    Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001 }, m_atts_arraylen = 51, m_atts = atts });
+                    Module<ArmyGroupManager>.Create();
+                    Module<MonsterGroupMgr>.Create();
+                    Module<ActivityManager>.Create();
+                    StateManager.Instance.PushState("InGameState");
+                    Module<WorldmapModule>.Create();
+                    foreach (object step in steps) Harness.Step(step);
+                }
+                finally
+                {
+                    Player.Quit();
+                    Module<WorldmapModule>.Destroy();
+                    Module<ActivityManager>.Destroy();
+                    Module<MonsterGroupMgr>.Destroy();
+                    Module<ArmyGroupManager>.Destroy();
+                    GameServer.Stop();
+                }
+            });
+        }
+
+        [Fact]
+        public void ABattleDramaThatClosesItsScreenMidwayPlaysToItsEndAndStartsTheBattle()
+        {
+            var (output, err) = BattleWithDrama(3, "frames 80", "tree " + Opera);
+            Assert.Contains("Animation play idle\nAnimation play stand\ndrama play is over\n", output);
+            Assert.Contains("monster pos is 1", output.Substring(output.IndexOf("drama play is over")));
+            Assert.Contains("BlackUI (inactive)", output);
+            Assert.DoesNotContain("scene/", output);
+            Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void ABattleDramaWhoseEntityWaitsForATapGoesOnAtATapOnTheOperaScreen()
+        {
+            var (output, err) = BattleWithDrama(4, "frames 80", "tree " + Opera, "click " + Opera, "frames 10");
+            Assert.Contains("Animation play idle\nBlackUI [UIBlock,BlackUI]\n", output);
+            Assert.Contains("Animation play stand\ndrama play is over\n", output);
+            Assert.Contains("monster pos is 1", output.Substring(output.IndexOf("drama play is over")));
+            Assert.Equal("", err);
+        }
+
         [Fact]
         public void CutscenePlaysFadesAnimationsSubtitlesAndSoundInOrderToItsEnd()
         {
@@ -114,7 +183,7 @@ namespace Game.Tests
             fighter.CurrentHP = 5;
             alive.In(hero);
             Assert.True(alive.Alive);
-            Object.DestroyImmediate(hero);
+            UnityEngine.Object.DestroyImmediate(hero);
             alive.In(hero);
             Assert.True(alive.Dead);
 

@@ -78,10 +78,23 @@ namespace Assets.GameLogic.GameModules.OperaModule
             return instruct;
         }
 
-        /// <summary>An instruction that goes on by itself is over at the next frame.</summary>
+        /// <summary>An instruction that goes on by itself is over at the next frame; once the drama closed its screen, it plays on here to its end.</summary>
         public void Update()
         {
             if (InstrutState == ExeState._autoContinue)
+            {
+                InstrutState = ExeState._end;
+            }
+            else if (InstrutState == ExeState._end && !IsShowing && _drama != null && exeFirstInstruct() == ExeState._end)
+            {
+                showDrama();
+            }
+        }
+
+        /// <summary>A tap on the opera screen ends the instruction that waits for it.</summary>
+        public void tap()
+        {
+            if (InstrutState == ExeState._waitInput)
             {
                 InstrutState = ExeState._end;
             }

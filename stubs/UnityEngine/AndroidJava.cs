@@ -1,6 +1,9 @@
 // Stand-in for Unity's AndroidJavaObject/AndroidJavaClass (the phone's Java side): each call is logged and
-// answers its type's default; an object asked for (GetStatic/Call<AndroidJavaObject>) is another logged stand-in.
+// answers its type's default; an object asked for (GetStatic/Call<AndroidJavaObject>) is another logged stand-in;
+// a string asked for (Call<string>("GetUIN")) is what the player told the phone: send Phone Answer GetUIN=n42
+// to an object holding AndroidPhone (open UnityEngine.AndroidPhone Phone).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -22,6 +25,10 @@ namespace UnityEngine
         public T Call<T>(string method, params object[] args)
         {
             Call(method, args);
+            if (typeof(T) == typeof(string))
+            {
+                return (T)(object)AndroidPhone.Ask(method);
+            }
             return Answer<T>(_name + "." + method);
         }
 
@@ -49,6 +56,31 @@ namespace UnityEngine
     {
         public AndroidJavaClass(string className) : base(className)
         {
+        }
+    }
+
+    /// <summary>The phone's answers to the game's questions, each given by the player: send Phone Answer METHOD=VALUE; kept across scenes.</summary>
+    public class AndroidPhone : MonoBehaviour
+    {
+        readonly Dictionary<string, string> _answers = new Dictionary<string, string>();
+
+        void Awake()
+        {
+            DontDestroyOnLoad(gameObject);
+        }
+
+        void Answer(string answer)
+        {
+            string[] kv = answer.Split('=', 2);
+            _answers[kv[0]] = kv[1];
+        }
+
+        internal static string Ask(string method)
+        {
+            AndroidPhone phone = (AndroidPhone)FindObjectOfType(typeof(AndroidPhone));
+            string answer = null;
+            phone?._answers.TryGetValue(method, out answer);
+            return answer;
         }
     }
 }

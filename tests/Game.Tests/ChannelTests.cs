@@ -90,8 +90,8 @@ namespace Game.Tests
         [InlineData("XiaoMiSDK", "XiaoMiMessageReceiver", "xiaomiLogin()", "LOGINSUCCESS uid=mi42&token=tk9", "mi42", "LOGOUTSUCCESS 0")]
         [InlineData("WandoujiaSDK", "WandoujiaMessageReceiver", "wandoujiaLogin()", "LOGINSUCCESS uid=mi42&token=tk9", "mi42", "LOGOUTSUCCESS 0")]
         [InlineData("NineoneSDK", "NineoneMessageReceiver", "nineoneLogin()", "LOGINSUCCESS uid=mi42&token=tk9", "mi42", "LOGOUTSUCCESS 0")]
-        [InlineData("TBSDK", "TBMessageReceiver", "tbLogin()", "loginResult redefineRes=tk9", "tk9", "logoutResult 1")]
-        [InlineData("PPSDK", "PPMessageReceiver", "ppLogin()", "PPClientLoginNotificationStr tk9", "tk9", "PPClientLogOffNotification 0")]
+        [InlineData("TBSDK", "TBMessageReceiver", "tbLogin()", "loginResult redefineRes=tk9", "mi42", "logoutResult 1")]
+        [InlineData("PPSDK", "PPMessageReceiver", "ppLogin()", "PPClientLoginNotificationStr tk9", "mi42", "PPClientLogOffNotification 0")]
         [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "oppoLogin()", "onNearMeGetUserInfoOKCallback uid=mi42&token=tk9", "mi42", null)]
         [InlineData("NGameSDK", "NGameMessageReceiver", null, "LOGINTOKEN tk9\nLOGINUSERINFO {\"id\":\"n7\",\"name\":\"mi42\",\"email\":\"m@x\"}", "mi42", null)]
         [InlineData("RuigaoSDK", "RuigaoMessageReceiver", null, "LOGINSUCCESS uid=mi42&sid=tk9", "mi42", null)]
@@ -100,9 +100,11 @@ namespace Game.Tests
         public void SignInThroughTheReceiverLogsTheGameAccountInAndAfterTheChannelsLogoutStartSignsInAgain(string sdk, string receiver, string phoneLogin, string answer, string account, string logout)
         {
             UseSdk(sdk);
-            string[] signIn = { "frames 5", "open LoginUI LoginUI", "open " + receiver + " " + receiver, "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
+            string[] signIn = { "frames 5", "open LoginUI LoginUI", "open " + receiver + " " + receiver, "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=mi42",
+                "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
+            // the same user signs in again with a new session (code, token): the same game account
             string[] signOutAndIn = logout == null ? new string[0] : new[] { "open " + receiver + " " + receiver, "send " + receiver + " " + logout, "frames 5",
-                "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
+                "open LoginUI LoginUI", "open " + receiver + " " + receiver, "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer.Replace("tk9", "tk8"), "frames 10" };
             string output = Play("BootScene", signIn.Concat(answer.Split('\n').Select(a => "send " + receiver + " " + a)).Concat(new[] { "frames 10" }).Concat(signOutAndIn).ToArray());
             Assert.Contains("SDK: " + sdk, output);
             if (phoneLogin != null) Assert.Contains("java com.unity3d.player.UnityPlayer.currentActivity." + phoneLogin, output);
@@ -111,8 +113,9 @@ namespace Game.Tests
             if (logout != null)
             {
                 Assert.Contains("Notify: You have signed out of the channel account.", output);
-            Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
+                Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
                 Assert.Equal(2, output.Split("currentActivity." + phoneLogin).Length - 1);
+                Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk8\"", output);
             }
         }
 
@@ -120,11 +123,11 @@ namespace Game.Tests
         [InlineData("UCSDK", "ForAndroid.UnityMessageHandler", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42", "tk9", "OnLogout 0")]
         [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42", "tk9", "OnLogout 0")]
         [InlineData("KuaiYongSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp ky42;Ky;tk9", "ky42", "23d9d98c638136389a8f0518eeaa2b91", "OnLogout 0")]
-        [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPInitDidFinishNotification ok", "kNdCPLoginNotification redefineRes=guestOK", "", "", "kNdCPSessionInvalidNotification 0")]
+        [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPInitDidFinishNotification ok", "kNdCPLoginNotification redefineRes=userOK", "n42", "sess7", "kNdCPSessionInvalidNotification 0")]
         public void TheNativeInitSignInAndLogoutReachTheActiveSdk(string sdk, string receiver, string init, string answer, string account, string ticket, string logout)
         {
             UseSdk(sdk);
-            string[] start = { "frames 1", "open " + receiver + " R" };
+            string[] start = { "frames 1", "open " + receiver + " R", "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=n42", "send Phone Answer GetSession=sess7" };
             string[] signIn = { "frames 5", "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send R " + answer, "frames 10" };
             string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send R " + init }).Concat(signIn)
                 .Concat(new[] { "open " + receiver + " R", "send R " + logout, "frames 2", "send UIMsgCenter/MessageBox OnYes", "frames 5" }).ToArray());
@@ -135,6 +138,25 @@ namespace Game.Tests
             output = Play("BootScene", start.Concat(new[] { "send R OnSDKInit 1", "frames 5" }).ToArray());
             Assert.Contains("MsgBox: Cannot reach the game service. Tap to try again.", output);
             Assert.DoesNotContain("Account login state entered.", output);
+        }
+
+        [Fact]
+        public void SwitchingAccountOnXiaoMiSignsOutOfTheChannelAndInAsAnotherUser()
+        {
+            UseSdk("XiaoMiSDK");
+            const string R = "XiaoMiMessageReceiver";
+            string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open " + R + " " + R, "frames 5",
+                "send LoginUI/MainLogin OnAccountClick", "send " + R + " LOGINSUCCESS uid=mi42&token=tk9", "frames 2",
+                "send LoginUI/MainLogin OnAccountClick", "frames 2", "tree UIMsgCenter/MessageBox", "send UIMsgCenter/MessageBox OnYes", "frames 2",
+                "send " + R + " LOGOUTSUCCESS 0", "frames 5", "open LoginUI LoginUI", "open " + R + " " + R, "frames 5",
+                "send " + R + " LOGINSUCCESS uid=mi43&token=tk8", "send LoginUI/MainLogin OnStartClick", "frames 10");
+            Assert.Contains("YesLabel [UILabel] \"Switch account\"", output);
+            Assert.Contains("currentActivity.xiaomiLogout()", output.Substring(output.IndexOf("Switch account")));
+            Assert.Contains("currentActivity.xiaomiLogin()", output.Substring(output.IndexOf("xiaomiLogout()")));
+            Assert.Contains("Notify: You have signed out of the channel account.", output);
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"mi43\",\"m_szTicket\":\"tk8\"", output);
+            Assert.DoesNotContain("mi42\",", output);
+            Assert.EndsWith("\nERR ", output);
         }
 
         [Theory]
@@ -217,7 +239,7 @@ namespace Game.Tests
         public void ChoosingARechargeProductOrdersForTheSignedInChannelAndCallsItsPayUnpaidCreditsNothing(string sdk, string receiver, string answer, string order, string pay)
         {
             UseSdk(sdk);
-            string output = PlayInGame("open " + receiver + " " + receiver, "send " + receiver + " " + answer,
+            string output = PlayInGame("open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=tb42", "open " + receiver + " " + receiver, "send " + receiver + " " + answer,
                 "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel");
             Assert.Contains(order, output);
             Assert.Contains(pay, output);

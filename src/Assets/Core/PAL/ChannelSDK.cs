@@ -6,7 +6,7 @@ namespace Assets.Core.PAL
 {
     /// <summary>
     /// A channel whose SDK signs the user in on the phone and answers through its message receiver ("uid=...&amp;token=..."):
-    /// the game account is the channel's user and its ticket the channel's session; the screens are the default ones.
+    /// the game account is the channel's user and its ticket the channel's session; the screens are the default ones, but the account button switches the channel's account.
     /// </summary>
     public class ChannelSDK : DefaultSDK, SDKInterface
     {
@@ -65,6 +65,40 @@ namespace Assets.Core.PAL
             Login();
         }
 
+        /// <summary>The default login screen's panels, but its account button switches the channel's account.</summary>
+        public new void SetUIState(LoginUI.LoginUIState state)
+        {
+            if (state != LoginUI.LoginUIState.AccountList)
+            {
+                base.SetUIState(state);
+                return;
+            }
+            ShowSwitchAccount();
+            LoginUI.Instance.SetUIState(LoginUI.LoginUIState.Login);
+        }
+
+        private void ShowSwitchAccount()
+        {
+            UIMsgCenter.Instance.MessageBox.BoxHideType = UIMsgBox.HideType.Manual;
+            if (!LoginStatus)
+            {
+                Login();
+                return;
+            }
+            UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_account_default"), UIMsgBox.ButtonType.YESNO, OnSwitchAcc, null,
+                Localization.GetString("preload_switchacc"), Localization.GetString("preload_logout"), string.Empty);
+        }
+
+        /// <summary>Yes: sign out of the channel and in again (as another user); no: sign out.</summary>
+        private void OnSwitchAcc(UIMsgBox.Result result)
+        {
+            Logout();
+            if (result.ResultID == UIMsgBox.ResultID.YES)
+            {
+                Login();
+            }
+        }
+
         public void Login()
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -80,6 +114,13 @@ namespace Assets.Core.PAL
         public void OnLoginRsp(string loginRsp)
         {
             SignedIn(DRAVEVANHelper.ParseUrlParaByKey(loginRsp, "uid"), DRAVEVANHelper.ParseUrlParaByKey(loginRsp, "token"));
+        }
+
+        /// <summary>A sign-in that answers only the session (a code or token; none: it failed): the user is the one signed in on the phone.</summary>
+        protected void SignedIn(string session)
+        {
+            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            SignedIn(string.IsNullOrEmpty(session) ? null : jc.GetStatic<AndroidJavaObject>("currentActivity").Call<string>("GetUIN"), session);
         }
 
         /// <summary>The channel's user and session (an empty user: the sign-in failed); logs the game account in when the start button waits for it.</summary>

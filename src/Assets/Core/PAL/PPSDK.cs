@@ -1,6 +1,6 @@
 namespace Assets.Core.PAL
 {
-    /// <summary>The PP channel: its sign-in answers a token that stands for the user and the session; pays with its own order (IAP "pp").</summary>
+    /// <summary>The PP channel: its sign-in answers a token, the session of the user signed in on the phone; pays with its own order (IAP "pp").</summary>
     public class PPSDK : ChannelSDK
     {
         public PPSDK() : base("pp", 0)
@@ -9,7 +9,7 @@ namespace Assets.Core.PAL
 
         public new void OnLoginRsp(string token)
         {
-            SignedIn(token, token);
+            SignedIn(token);
         }
 
         public void OnUpdatePass()

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Assets.Core.PAL
 {
-    /// <summary>The Tongbu channel: its sign-in answers a code (none when it failed) that stands for the user and the session.</summary>
+    /// <summary>The Tongbu channel: its sign-in answers a code (none when it failed), the session of the user signed in on the phone.</summary>
     public class TBSDK : ChannelSDK
     {
         public TBSDK() : base("tb", CProto.CONSTANT.ACC_TYPE_TB)
@@ -11,7 +11,7 @@ namespace Assets.Core.PAL
 
         public new void OnLoginRsp(string code)
         {
-            SignedIn(code, code);
+            SignedIn(code);
         }
 
         public void OnSDKInit(string result)

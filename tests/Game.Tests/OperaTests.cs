@@ -1,12 +1,8 @@
 using System;
-using Assets.GameLogic.GameModules.DataModule;
 using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
 using Assets.Core;
-using Assets.GameLogic.GameModules.ActivityModule;
-using Assets.GameLogic.GameModules.ArmyGroupModule;
-using Assets.GameLogic.GameModules.BattleModule;
-using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.Worldmap;
 using CProto;
 using Assets.GameLogic.GameModules.OperaModule;
 using UnityEngine;
@@ -18,42 +14,33 @@ namespace Game.Tests
     {
         const string Opera = "UI/MainUI/BlackUI";
 
-        /// <summary>A temp role's first battle (as in the battle tests) whose fighters come with the drama; the opera screen on the main UI; then the steps.</summary>
-        static (string Out, string Err) BattleWithDrama(int drama, params object[] steps)
+        /// <summary>Logs a temp role in (its first battle starts at once) whose battle fighters come with the drama; the main UI with the opera screen,
+        /// closed, as the scene holds it; then the commands.</summary>
+        static (string Out, string Err) BattleWithDrama(int drama, params string[] commands)
         {
             Harness.FreshPrefs();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+            GameServer.World["CMD_LOGINSC"] = JsonNode.Parse("{\"m_bLoginType\":0}");
+            var atts = new JsonArray();
+            for (int i = 0; i < 50; i++) atts.Add(i == (int)CONSTANT.LIFEATT_IS_TEMP_ROLE ? 1 : 0);
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = atts;
             GameServer.World["CMD_FIGHT_MEMBERSC"]["m_wDramaID"] = drama;
-            return Harness.Capture(() =>
+            try
             {
-                try
+                return Harness.Capture(() =>
                 {
                     Player.Start("BootScene");
-                    foreach (string c in new[] { "frames 5", "open MainUI UI/MainUI", "open TyroUI UI/MainUI/TyroUI", "open SceneLoading UI/MainUI/SceneLoading",
-                        "open UIBlock " + Opera, "open UnityEngine.MeshRenderer " + Opera + "/Stage/Plane", "open BlackUI " + Opera })
-                    {
-                        Harness.Step(c);
-                    }
-                    uint[] atts = new uint[51];
-                    atts[(int)CONSTANT.LIFEATT_IS_TEMP_ROLE] = 1;
-                    Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001 }, m_atts_arraylen = 51, m_atts = atts });
-                    Module<ArmyGroupManager>.Create();
-                    Module<MonsterGroupMgr>.Create();
-                    Module<ActivityManager>.Create();
-                    StateManager.Instance.PushState("InGameState");
-                    Module<WorldmapModule>.Create();
-                    foreach (object step in steps) Harness.Step(step);
-                }
-                finally
-                {
+                    foreach (string c in new[] { "frames 5", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
+                        "input LoginUI/AccountLogin/PasswordInput secret", "open MainUI UI/MainUI", "open TyroUI UI/MainUI/TyroUI", "open SceneLoading UI/MainUI/SceneLoading",
+                        "send LoginUI/MainLogin OnStartClick", "frames 5", "open UIBlock " + Opera, "open UnityEngine.MeshRenderer " + Opera + "/Stage/Plane",
+                        "open BlackUI " + Opera, "send " + Opera + " closeScreen" }.Concat(commands)) Harness.Step(c);
                     Player.Quit();
-                    Module<WorldmapModule>.Destroy();
-                    Module<ActivityManager>.Destroy();
-                    Module<MonsterGroupMgr>.Destroy();
-                    Module<ArmyGroupManager>.Destroy();
-                    GameServer.Stop();
-                }
-            });
+                });
+            }
+            finally
+            {
+                GameServer.Stop();
+            }
         }
 
         [Fact]
@@ -75,6 +62,27 @@ namespace Game.Tests
             Assert.Contains("Animation play stand\ndrama play is over\n", output);
             Assert.Contains("monster pos is 1", output.Substring(output.IndexOf("drama play is over")));
             Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void ACloseOnTheDramasFirstLineLeavesTheScreenClosedAsItOpens()
+        {
+            Harness.Run("BootScene", false, "frames 5", "open MainUI");
+            OperaManager opera = Module<OperaModule>.Create().operaMgr;
+            Harness.Play("open UIBlock MainUI/BlackUI", "open UnityEngine.MeshRenderer MainUI/BlackUI/Stage/Plane", "open BlackUI MainUI/BlackUI");
+            try
+            {
+                opera.loadDrama(1);
+                var (_, err) = Harness.Capture(opera.showDrama);
+                Assert.False(MainUI.Instance.GetUIBlock("BlackUI").gameObject.activeSelf);
+                Assert.False(opera.IsShowing);
+                Assert.Equal("", err);
+            }
+            finally
+            {
+                Module<OperaModule>.Destroy();
+                Harness.Capture(Player.Quit);
+            }
         }
 
         [Fact]

@@ -1,5 +1,9 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
 using Assets.Core;
+using CProto;
 using Assets.GameLogic.GameModules.OperaModule;
 using UnityEngine;
 using Xunit;
@@ -8,6 +12,79 @@ namespace Game.Tests
 {
     public class OperaTests
     {
+        const string Opera = "UI/MainUI/BlackUI";
+
+        /// <summary>Logs a temp role in (its first battle starts at once) whose battle fighters come with the drama; the main UI with the opera screen,
+        /// closed, as the scene holds it; then the commands.</summary>
+        static (string Out, string Err) BattleWithDrama(int drama, params string[] commands)
+        {
+            Harness.FreshPrefs();
+            Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
+            GameServer.World["CMD_LOGINSC"] = JsonNode.Parse("{\"m_bLoginType\":0}");
+            var atts = new JsonArray();
+            for (int i = 0; i < 50; i++) atts.Add(i == (int)CONSTANT.LIFEATT_IS_TEMP_ROLE ? 1 : 0);
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = atts;
+            GameServer.World["CMD_FIGHT_MEMBERSC"]["m_wDramaID"] = drama;
+            try
+            {
+                return Harness.Capture(() =>
+                {
+                    Player.Start("BootScene");
+                    foreach (string c in new[] { "frames 5", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
+                        "input LoginUI/AccountLogin/PasswordInput secret", "open MainUI UI/MainUI", "open TyroUI UI/MainUI/TyroUI", "open SceneLoading UI/MainUI/SceneLoading",
+                        "send LoginUI/MainLogin OnStartClick", "frames 5", "open UIBlock " + Opera, "open UnityEngine.MeshRenderer " + Opera + "/Stage/Plane",
+                        "open BlackUI " + Opera, "send " + Opera + " closeScreen" }.Concat(commands)) Harness.Step(c);
+                    Player.Quit();
+                });
+            }
+            finally
+            {
+                GameServer.Stop();
+            }
+        }
+
+        [Fact]
+        public void ABattleDramaThatClosesItsScreenMidwayPlaysToItsEndAndStartsTheBattle()
+        {
+            var (output, err) = BattleWithDrama(3, "frames 80", "tree " + Opera);
+            Assert.Contains("Animation play idle\nAnimation play stand\ndrama play is over\n", output);
+            Assert.Contains("monster pos is 1", output.Substring(output.IndexOf("drama play is over")));
+            Assert.Contains("BlackUI (inactive)", output);
+            Assert.DoesNotContain("scene/", output);
+            Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void ABattleDramaWhoseEntityWaitsForATapGoesOnAtATapOnTheOperaScreen()
+        {
+            var (output, err) = BattleWithDrama(4, "frames 80", "tree " + Opera, "click " + Opera, "frames 10");
+            Assert.Contains("Animation play idle\nBlackUI [UIBlock,BlackUI]\n", output);
+            Assert.Contains("Animation play stand\ndrama play is over\n", output);
+            Assert.Contains("monster pos is 1", output.Substring(output.IndexOf("drama play is over")));
+            Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void ACloseOnTheDramasFirstLineLeavesTheScreenClosedAsItOpens()
+        {
+            Harness.Run("BootScene", false, "frames 5", "open MainUI");
+            OperaManager opera = Module<OperaModule>.Create().operaMgr;
+            Harness.Play("open UIBlock MainUI/BlackUI", "open UnityEngine.MeshRenderer MainUI/BlackUI/Stage/Plane", "open BlackUI MainUI/BlackUI");
+            try
+            {
+                opera.loadDrama(1);
+                var (_, err) = Harness.Capture(opera.showDrama);
+                Assert.False(MainUI.Instance.GetUIBlock("BlackUI").gameObject.activeSelf);
+                Assert.False(opera.IsShowing);
+                Assert.Equal("", err);
+            }
+            finally
+            {
+                Module<OperaModule>.Destroy();
+                Harness.Capture(Player.Quit);
+            }
+        }
+
         [Fact]
         public void CutscenePlaysFadesAnimationsSubtitlesAndSoundInOrderToItsEnd()
         {
@@ -114,7 +191,7 @@ namespace Game.Tests
             fighter.CurrentHP = 5;
             alive.In(hero);
             Assert.True(alive.Alive);
-            Object.DestroyImmediate(hero);
+            UnityEngine.Object.DestroyImmediate(hero);
             alive.In(hero);
             Assert.True(alive.Dead);
 

@@ -42,6 +42,12 @@ public static class Player
             {
                 Holding(Screen(root, t.Name), t);
             }
+            // the opera screen (OperaManager.OperaName), closed, with the stage its drama's background goes on
+            GameObject opera = Screen(root, "BlackUI");
+            opera.SetActive(false);
+            Holding(opera, typeof(UIBlock));
+            Holding(opera, typeof(BlackUI));
+            opera.transform.Find("Stage/Plane").GetComponent<MeshRenderer>();
         };
         // a dungeon map's scene (CheckerMap0001 …): the link nodes the checker stands on, here one, node 0
         for (int i = 1; i < 1000; i++)

@@ -34,15 +34,15 @@ namespace Game.Tests
             atts[(int)CONSTANT.LIFEATT_GOLD] = gold;
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             Player.Start("BootScene");
-            var (output, err) = Harness.Play("frames 5", "open TyroUI", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
-                "send LoginUI/MainLogin OnStartClick", "frames 10", "open MainUI", "open UIBlock " + AG, "open ArmyGroupUIView " + AG, "open UIRelationshipTip " + Tip,
+            var (output, err) = Harness.Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
+                "send LoginUI/MainLogin OnStartClick", "frames 10", "open UIBlock " + AG, "open ArmyGroupUIView " + AG, "open UIRelationshipTip " + Tip,
                 "open AGManagerList Lists/Members", "set " + AG + " ArmyGroupUIView MemberList Lists/Members",
                 "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5");
-            Assert.DoesNotMatch("ArmyGroup|at AG|Relationship", err);
+            Assert.Equal("", err);
             return output;
         }
 
-        /// <summary>Runs the commands; a frame also takes real time, so that the server's answers come in.</summary>
+        /// <summary>Runs the commands; nothing on stderr.</summary>
         static string Play(params string[] commands)
         {
             var (output, err) = Harness.Play(commands);

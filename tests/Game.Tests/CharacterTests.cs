@@ -43,7 +43,7 @@ namespace Game.Tests
         static string Enter(params string[] screens)
         {
             Assert.Equal("", Harness.Capture(() => Player.Start("BootScene")).Err);
-            return Play(new[] { "frames 5", "open LoginUI LoginUI", "frames 5", "open MainUI MainUI", "open GUIRoot MainUI", "open TyroUI MainUI/TyroUI" }.Concat(screens)
+            return Play(new[] { "frames 10" }.Concat(screens)
                 .Concat(new[] { "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }).ToArray());
         }
 

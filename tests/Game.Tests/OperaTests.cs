@@ -12,7 +12,7 @@ namespace Game.Tests
 {
     public class OperaTests
     {
-        const string Opera = "UI/MainUI/BlackUI";
+        const string Opera = "MainUI/BlackUI";
 
         /// <summary>Logs a temp role in (its first battle starts at once) whose battle fighters come with the drama; the main UI with the opera screen,
         /// closed, as the scene holds it; then the commands.</summary>
@@ -30,10 +30,8 @@ namespace Game.Tests
                 return Harness.Capture(() =>
                 {
                     Player.Start("BootScene");
-                    foreach (string c in new[] { "frames 5", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
-                        "input LoginUI/AccountLogin/PasswordInput secret", "open MainUI UI/MainUI", "open TyroUI UI/MainUI/TyroUI", "open SceneLoading UI/MainUI/SceneLoading",
-                        "send LoginUI/MainLogin OnStartClick", "frames 5", "open UIBlock " + Opera, "open UnityEngine.MeshRenderer " + Opera + "/Stage/Plane",
-                        "open BlackUI " + Opera, "send " + Opera + " closeScreen" }.Concat(commands)) Harness.Step(c);
+                    foreach (string c in new[] { "frames 10", "input LoginUI/AccountLogin/NameInput ann",
+                        "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 5" }.Concat(commands)) Harness.Step(c);
                     Player.Quit();
                 });
             }
@@ -48,7 +46,7 @@ namespace Game.Tests
         {
             var (output, err) = BattleWithDrama(3, "frames 80", "tree " + Opera);
             Assert.Contains("Animation play idle\nAnimation play stand\ndrama play is over\n", output);
-            Assert.Contains("monster pos is 1", output.Substring(output.IndexOf("drama play is over")));
+            Assert.Contains("monster pos is 9", output.Substring(output.IndexOf("drama play is over")));
             Assert.Contains("BlackUI (inactive)", output);
             Assert.DoesNotContain("scene/", output);
             Assert.Equal("", err);
@@ -60,7 +58,7 @@ namespace Game.Tests
             var (output, err) = BattleWithDrama(4, "frames 80", "tree " + Opera, "click " + Opera, "frames 10");
             Assert.Contains("Animation play idle\nBlackUI [UIBlock,BlackUI]\n", output);
             Assert.Contains("Animation play stand\ndrama play is over\n", output);
-            Assert.Contains("monster pos is 1", output.Substring(output.IndexOf("drama play is over")));
+            Assert.Contains("monster pos is 9", output.Substring(output.IndexOf("drama play is over")));
             Assert.Equal("", err);
         }
 

@@ -5,7 +5,7 @@ public class MasterInfoView : MonoBehaviour
 {
     public static MasterInfoView Instance;
 
-    public GameObject BuySPBox;
+    public BuySPBox BuySPBox;
 
     void Awake()
     {
@@ -15,6 +15,6 @@ public class MasterInfoView : MonoBehaviour
     /// <summary>Opens the box where strength (SP) is bought.</summary>
     public void AddSP()
     {
-        BuySPBox.SetActive(true);
+        BuySPBox.Show();
     }
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Assets.Core;
 using Assets.GameLogic.GameModules.BenefitModule;
 
 /// <summary>The box of the sign-in screen that shows one reward (the welfare draw) before it is taken.</summary>
@@ -15,6 +16,12 @@ public class SignInBox : MonoBehaviour
     public void Show(bool show)
     {
         gameObject.SetActive(show);
+    }
+
+    /// <summary>The box's take button.</summary>
+    void OnGet()
+    {
+        Module<BenefitModule>.Instance.BenefitGet();
     }
 
     public bool Shown()

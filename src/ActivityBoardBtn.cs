@@ -19,6 +19,11 @@ public class ActivityBoardBtn : MonoBehaviour
         Instance = null;
     }
 
+    void OnClick()
+    {
+        MainUI.Instance.ToggleUIBlock("TransitionActivityBoardUI");
+    }
+
     public void ResetBtn()
     {
         Flash.SetActive(Module<ActivityBoardManager>.Instance.IsFlash);

@@ -17,6 +17,11 @@ public class DailyGoalBtn : MonoBehaviour
         Instance = null;
     }
 
+    void OnClick()
+    {
+        MainUI.Instance.ToggleUIBlock("DailyGoalUI");
+    }
+
     public void HighLight(bool on)
     {
         Light.SetActive(on);

@@ -15,6 +15,11 @@ public class NewRewardBtn : MonoBehaviour
         Instance = this;
     }
 
+    void Start()
+    {
+        Module<NewRewardManager>.Instance.Initialize();
+    }
+
     void OnDestroy()
     {
         Instance = null;

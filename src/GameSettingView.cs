@@ -364,6 +364,11 @@ public class GameSettingView : MonoBehaviour
 		_isLogOut = true;
 	}
 
+	void OnExitGame()
+	{
+		UIMsgCenter.MsgBox(Localization.GetString("setting_exithint"), UIMsgBox.ButtonType.YESNO, OnGameExit);
+	}
+
 	private void OnGameExit(UIMsgBox.Result result)
 	{
 		if (result.ResultID != UIMsgBox.ResultID.NO)

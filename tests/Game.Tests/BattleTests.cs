@@ -64,15 +64,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ASnatchingFightEntersTheBattle()
-        {
-            string state = null;
-            Play(0, "frames 10", (Action)(() => Module<Assets.GameLogic.GameModules.SnatchingModule.SnatchingManager>.Instance.RequestFighting(false, 20002, false, Assets.GameLogic.GameModules.InlayModule.DiamondType.BlueDiamond)),
-                "frames 5", (Action)(() => state = StateManager.Instance.CurrentStateName));
-            Assert.Equal("BattleState", state);
-        }
-
-        [Fact]
         public void ABattleFromTheWorldMapPutsTheServersFightersOnStageAndPopsBackWhenOver()
         {
             string[] seen = new string[5];

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Assets.Core;
 using Assets.GameLogic.GameModules.ActivityBoardModule;
 using Assets.GameLogic.GameModules.ArenaModule;
@@ -26,7 +27,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 11: rewards and activities, against the server stand-in.</summary>
+    /// <summary>Issues 11 and 23: rewards and activities, against the server stand-in.</summary>
     public class RewardTests : IDisposable
     {
         public RewardTests()
@@ -96,142 +97,191 @@ namespace Game.Tests
             return output;
         }
 
-        [Fact]
-        public void BenefitsListedDetailedTakenStaminaBoughtWithArmyGroupSalaryAndSevenDaysGift()
+        /// <summary>Logs in through the login screen to the role (level 20, 60 gold, a new reward waiting, salary and welfare open, two seven-days gifts had)
+        /// and reaches the main city, with the settings screen that the MainUI scene holds; returns what was printed.</summary>
+        static string EnterCity()
         {
-            Enter();
-            Module<SevenDaysGiftManager>.Create();
-            GameServer.World["CMD_ROLE_SETTINGSC"] = new JsonObject { ["m_arrOpenFunction"] = new JsonArray(0, 0, 1, 1, 1) };
-            GameServer.World["CMD_BENEFIT_INFOSC"] = new JsonObject { ["m_bDailyStatus"] = 1, ["m_bLoginStatus"] = 1, ["m_bSevendaysStatus"] = 1, ["m_dwBuySPCount"] = 2 };
-            GameServer.World["CMD_BENEFIT_GANG_SALARYSC"] = new JsonObject { ["m_bSalaryStatus"] = 1, ["m_dwSalary"] = 200 };
-            GameServer.World["CMD_BENEFIT_DETAILSC"] = new JsonObject { ["m_bLoginDays"] = 3 };
-            GameServer.World["then"]["CMD_BENEFIT_INFOCS"] = new JsonArray("CMD_BENEFIT_GANG_SALARYSC");
-            Module<GameSettingModule>.Instance.LoadFromServer();
-            Play("open MainUI", "open UIBlock MainUI/SignIn", "open SignInView MainUI/SignIn", "frames 3");
-            Module<BenefitModule>.Create();
-            BenefitModule benefit = Module<BenefitModule>.Instance;
-            Play("frames 5");
-            Assert.Equal(new[] { BenefitModule.RewardType.Salary, BenefitModule.RewardType.LogIn, BenefitModule.RewardType.Welfare, BenefitModule.RewardType.SevenDaysGift,
-                BenefitModule.RewardType.InviteGift, BenefitModule.RewardType.Gift, BenefitModule.RewardType.GangSalary }, benefit.List.Select(r => r.Type));
-            Assert.Equal(200, benefit.List.Last().Count);
-            Assert.False(benefit.LogIned);
+            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
+            uint[] atts = new uint[57];
+            atts[(int)CONSTANT.Version] = 20;
+            atts[(int)CONSTANT.LIFEATT_GOLD] = 60;
+            atts[(int)CONSTANT.LIFEATT_NEW_REWARD_STEP] = 1;
+            atts[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = 1u << 18 | 1u << 19;
+            atts[(int)CONSTANT.LIFEATT_SEVENDAY_COUNT] = 2;
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
+            Player.Start("BootScene");
+            string output = City("frames 5", "open TyroUI", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
+                "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick");
+            for (int i = 0; i < 50 && Player.Find("MainUI") == null; i++) output += City("frames 1");
+            return output + City("open MainUI", "open GameSettingView MainUI/Setting", "frames 10");
+        }
 
-            benefit.BenefitDetail();
-            Play("frames 5");
-            Assert.Equal(3, benefit.ToDay);
-            Assert.Equal(7, benefit.LogInList.Count);
+        /// <summary>Runs the commands in the running player; nothing may go to stderr.</summary>
+        static string City(params string[] commands)
+        {
+            var (output, err) = Harness.Play(commands);
+            Assert.Equal("", err);
+            return output;
+        }
 
-            SignInView.Instance.CurrentReward = benefit.List[0];
-            benefit.BenefitGet();
-            string output = Play("frames 5");
+        [Fact]
+        public void BenefitsListedSalaryAndLoginRewardTakenStaminaBoughtAndTheSevenDaysGiftTaken()
+        {
+            const string S = "MainUI/SignIn";
+            EnterCity();
+            string output = City("open UIBlock " + S, "open SignInView " + S, "open MasterInfoView MainUI/MasterInfo", "send MainUI ToggleUIBlock SignIn", "frames 3", "tree " + S);
+            Assert.Contains("ListLabel [UILabel] \"Salary: to take\nLogin reward: to take\nWelfare: taken\nSeven-days gift: to take\nInvite gift: to take\nGift: to take\n"
+                + "Army group salary 200: to take\n\"", output);
+
+            output = City("send " + S + " OnChoose 0", "frames 3", "send " + S + " OnChoose 1", "frames 3", "tree " + S, "send " + S + " OnLogInGet", "frames 3",
+                "send " + S + " OnChoose 6", "frames 3");
+            Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":1", output);
             Assert.Contains("Notify: Salary taken", output);
-            benefit.BuySP(3);
-            Assert.Contains("Notify: You got 40 stamina", Play("frames 5"));
-            Assert.Equal(3u, benefit.BuySPCount);
+            Assert.Contains("LogInLabel [UILabel] \"Day 3 of 7\"", output);
+            Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":2", output);
+            Assert.Contains("Notify: Army group salary taken", output);
 
-            benefit.OnSevenDaysGiftGet(false);
-            Assert.Equal(2, benefit.List.First(r => r.Type == BenefitModule.RewardType.SevenDaysGift).state);
-            GameServer.World["CMD_BENEFIT_GETSC"] = new JsonObject { ["m_bResult"] = 1 };
-            benefit.BenefitGet();
-            Assert.Contains("Notify: The bag is full", Play("frames 5"));
+            output = City("send MainUI/MasterInfo AddSP", "tree MainUI/MasterInfo", "send MainUI/MasterInfo/BuySPBox OnBuy", "frames 3");
+            Assert.Contains("CountLabel [UILabel] \"Stamina bought today: 2\"", output);
+            Assert.Contains("in  12303 CMD_BENEFIT_BUYSPCS {\"m_dwCount\":2", output);
+            Assert.Contains("Notify: You got 40 stamina", output);
+
+            GameServer.World["CMD_BENEFIT_INFOSC"]["m_bSevendaysStatus"] = 2;
+            output = City("send " + S + " OnChoose 3", "frames 3", "tree " + S);
+            Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":6", output);
+            Assert.Contains("Seven-days gift: taken", output);
         }
 
         [Fact]
-        public void ActivityBoardListTextDetailAndRewardWithTheFlashNotice()
+        public void TheLoginRewardPopsUpAtEntryOnlyOnceTodaysSevenDaysGiftIsTaken()
         {
-            Enter();
-            GameServer.World["CMD_ACTIVITYBOARD_LISTSC"] = new JsonObject { ["m_activityInfo"] = new JsonArray(new JsonObject { ["m_dwActivityID"] = 1 }, new JsonObject { ["m_dwActivityID"] = 2 }) };
-            GameServer.World["CMD_ACTIVITYBOARD_DETAILSC"] = new JsonObject { ["m_blocks"] = new JsonArray(new JsonObject { ["m_dwBlockId"] = 5 }) };
-            GameServer.World["CMD_ACTIVITYBOARD_TEXTSC"] = new JsonObject { ["m_strText"] = "Double drops this weekend" };
-            GameServer.World["then"]["CMD_ACTIVITYBOARD_LISTCS"] = new JsonArray("CMD_ACTIVITYBOARD_AWARD_SPLASHSC");
-            Play("open MainUI", "open ActivityBoardBtn MainUI/ActivityBoardBtn", "open UIDisableButton MainUI/ActivityBoard/BtnGet");
-            Module<ActivityBoardManager>.Create();
-            ActivityBoardManager board = Module<ActivityBoardManager>.Instance;
-            board.BtnDis = Player.Find("MainUI/ActivityBoard/BtnGet").GetComponent<UIDisableButton>();
-            string text = null;
-            board.RefreshTextEvent += info => text = info.m_strText;
-            board.RequestList();
-            board.RequestText();
-            board.RequestInfoDetail(1);
-            Play("frames 5");
-            Assert.Equal(new uint[] { 1, 2 }, board.ABList.Select(a => a.m_dwActivityID));
-            Assert.Equal(5u, board.ABDetail.Single().m_dwBlockId);
-            Assert.Equal("Double drops this weekend", text);
-            Assert.True(board.IsFlash);
-
-            board.RequestReward(1, 5, 0);
-            Assert.Contains("Notify: Activity reward taken", Play("frames 5"));
-            Assert.False(board.IsFlash);
-            Assert.False(board.BtnDis.Enabled);
-            GameServer.World["CMD_ACTIVITYBOARD_GET_AWARDSC"] = new JsonObject { ["m_dwResult"] = (int)ActivityBoardCode.FULL };
-            board.RequestReward(1, 5, 0);
-            Assert.Contains("Notify: The bag is full", Play("frames 5"));
+            Assert.DoesNotContain("LogInRewardUI", EnterCity() + City("tree MainUI"));
+            Player.Quit();
+            GameServer.World["CMD_BENEFIT_INFOSC"]["m_bSevendaysStatus"] = 2;
+            Assert.Contains("LogInRewardUI [UIBlock]", EnterCity() + City("tree MainUI"));
         }
 
         [Fact]
-        public void InviteCodeShownAndUsedAndTheInviterGiftTaken()
+        public void InviteCodeShownAGiftTakenAFriendsCodeUsedAndAnEmptyOneRefused()
         {
-            Enter();
-            Module<InviteCodeModule>.Create();
-            InviteCodeModule invite = Module<InviteCodeModule>.Instance;
-            GameServer.World["CMD_BENEFIT_GET_INVITE_CODESC"] = new JsonObject { ["m_szCode"] = "K7Q2ZX", ["m_arrGifts"] = new JsonArray(301, 302),
-                ["m_arrGiftCnt"] = new JsonArray(1, 2), ["m_dwInviteCnt"] = 2 };
-            GameServer.World["CMD_BENEFIT_INVITE_LOGINSC"] = new JsonObject { ["m_dwGiftId"] = 7 };
-            int refreshed = 0;
-            invite.refreInviteCodeEvent += () => refreshed++;
-            string output = Harness.Capture(() => invite.GetInviteInfo()).Out + Play("frames 5");
-            Assert.Contains("Code:K7Q2ZX", output);
-            Assert.Equal(new[] { 301, 302 }, invite.InviteGiftInfo.Objt);
-            Assert.Equal(2, invite.InviteGiftInfo.InviteCount);
+            const string I = "MainUI/InviteCode";
+            EnterCity();
+            string output = City("open UIBlock " + I, "open InviteCodeView " + I, "send MainUI/Setting OnInviteCode", "frames 3", "tree " + I, "send " + I + " OnGetGift 1", "frames 3");
+            Assert.Contains("CodeLabel [UILabel] \"Your invite code: K7Q2ZX (friends invited: 2)\"", output);
+            Assert.Contains("GiftLabel [UILabel] \"Star Stone x1\nPhoenix Feather x2\n\"", output);
+            Assert.Contains("in  15002 CMD_BENEFIT_INVITER_GIFTCS {\"m_dwGiftIndex\":1", output);
+            Assert.Contains("Notify: Invite gift taken", output);
 
-            output = Harness.Capture(() => invite.GetInvitedGift("AB12CD")).Out + Play("frames 5");
-            Assert.Contains("CMD_BENEFIT_INVITE_LOGINCS {\"m_szCode_arraylen\":6,\"m_szCode\":\"AB12CD\"", output);
-            Assert.True(invite.InviteOpen);
-            Assert.Equal(7, invite.Invitegiftid);
-
-            Assert.Contains("Notify: Invite gift taken", Harness.Capture(() => invite.GetInviteGift(1)).Out + Play("frames 5"));
-            Assert.Equal(2, refreshed);
+            output = City("input " + I + "/CodeInput  ", "send " + I + " OnSubmitCode", "input " + I + "/CodeInput AB12CD", "send " + I + " OnSubmitCode", "frames 3");
+            Assert.Contains("Notify: Please enter something first", output);
+            Assert.Single(Regex.Matches(output, "CMD_BENEFIT_INVITE_LOGINCS"));
+            Assert.Contains("in  15001 CMD_BENEFIT_INVITE_LOGINCS {\"m_szCode_arraylen\":6,\"m_szCode\":\"AB12CD\"", output);
 
             GameServer.World["CMD_BENEFIT_INVITE_LOGINSC"]["m_dwResult"] = (int)Carrier_Invite_Login_ERROR.Result_Invited;
-            invite.GetInvitedGift("AB12CD");
-            Play("frames 5");
-            Assert.False(invite.InviteOpen);
-            Assert.False(invite.isActiveInviteCode);
+            Assert.Contains("InviteCode (inactive)", City("send " + I + " OnSubmitCode", "frames 3", "tree MainUI"));
         }
 
         [Fact]
-        public void SnatchingCompetitorsRecordsAFightResultAndAGemCombined()
+        public void ACompletedDailyGoalsAwardTaken()
         {
-            Enter();
-            Module<MonsterGroupMgr>.Create();
-            Module<InlayManager>.Create();
-            Module<SnatchingManager>.Create();
-            SnatchingManager snatch = Module<SnatchingManager>.Instance;
-            GameServer.World["CMD_ROB_REFRESH_LISTSC"] = new JsonObject { ["m_arrList"] = new JsonArray(
-                new JsonObject { ["m_RoleID"] = 20002, ["m_szName"] = "Lancelot", ["m_bLevel"] = 30, ["m_dwCombat"] = 5000, ["m_nSuRate"] = 40 },
-                new JsonObject { ["m_RoleID"] = 999, ["m_szName"] = "Nobody", ["m_bFakePlayer"] = 1 }) };
-            GameServer.World["CMD_ROB_INFOSC"] = new JsonObject { ["m_dwRobCnt"] = 5, ["m_dwRobMaxCnt"] = 5, ["m_dwAddMinite"] = 30, ["m_dwGemBlueCombine"] = 2 };
-            GameServer.World["CMD_ROB_FIGHT_LISTSC"] = new JsonObject { ["m_arrList"] = new JsonArray(new JsonObject { ["m_dwRoleId"] = 20002, ["m_szRoleName"] = "Lancelot", ["m_dwGemType"] = 1 }) };
-            GameServer.World["CMD_ROB_FIGHT_RESULTSC"] = new JsonObject { ["m_dwResult"] = 1, ["m_dwGemType"] = 1 };
-            GameServer.World["then"]["CMD_ROB_REFRESH_LISTCS"] = new JsonArray("CMD_ROB_INFOSC");
-            GameServer.World["then"]["CMD_ROB_FIGHT_LISTCS"] = new JsonArray("CMD_ROB_FIGHT_RESULTSC");
-            var reasons = new System.Collections.Generic.List<SnatchingRefreshReason>();
-            snatch.RefreshEvent += r => reasons.Add(r);
-            snatch.RequestCompetitorList(DiamondType.BlueDiamond);
-            snatch.RequestRecordList();
-            Play("frames 5");
-            Assert.Equal(new[] { SnatchingRefreshReason.CompetitorList, SnatchingRefreshReason.SnatchingInfo, SnatchingRefreshReason.RecordList }, reasons);
-            Assert.Equal("Lancelot", snatch.CompetitorInfoList.Single().Name);
-            Assert.Equal(5000u, snatch.CompetitorInfoList.Single().CombatAbility);
-            Assert.Equal(DiamondType.BlueDiamond, snatch.RecordInfoList.Single().PieceType);
-            Assert.Equal(2u, snatch.PieceComCntList[1]);
-            Assert.True(snatch.ShowFightResult);
-            Assert.Equal(1u, snatch.FightResult.m_dwResult);
-            Assert.Contains("Warning: No snatches left today", Harness.Capture(() => snatch.CanSnatch()).Out);
+            const string D = "MainUI/DailyGoalUI";
+            Assert.Contains("Notify: Dungeon: +10liveness", EnterCity());
+            string output = City("open DailyGoalBtn MainUI/DailyGoalBtn", "open UIBlock " + D, "open DailyGoalView " + D, "click MainUI/DailyGoalBtn", "tree " + D,
+                "send " + D + " OnGetAward 0", "frames 3", "tree " + D);
+            Assert.Contains("QuestLabel [UILabel] \"Dungeon 2/2\nArena 1/3\n\"", output);
+            Assert.Contains("AwardLabel [UILabel] \"20: to take\n40: not yet\n\"", output);
+            Assert.Contains("in  19012 CMD_ENLIVEN_GET_AWARDCS {\"m_uiAwardID\":1", output);
+            Assert.Contains("Notify: Daily goal award taken", output);
+            Assert.Contains("AwardLabel [UILabel] \"20: taken\n40: not yet\n\"", output);
+        }
 
-            string output = Harness.Capture(() => Module<InlayManager>.Instance.CombineDiamondPiece(DiamondType.GreenDiamond)).Out + Play("frames 5");
-            Assert.Contains("CMD_ROB_GEM_COMBINECS {\"m_dwGemType\":0,", output);
+        [Fact]
+        public void ActivityBoardListsTwoActivitiesShowsTextAndDetailAndTakesOnesRewardOnce()
+        {
+            const string A = "MainUI/TransitionActivityBoardUI";
+            EnterCity();
+            string output = City("open ActivityBoardBtn MainUI/ActivityBoardBtn", "open UIBlock " + A, "open ActivityBoardView " + A, "click MainUI/ActivityBoardBtn", "frames 3",
+                "send " + A + " OnChoose 0", "frames 3", "tree " + A, "tree MainUI/ActivityBoardBtn", "send " + A + " OnGetReward 0", "frames 3", "send " + A + " OnGetReward 0", "frames 3",
+                "tree MainUI/ActivityBoardBtn");
+            Assert.Contains("ListLabel [UILabel] \"Activity 1\nActivity 2\n\"", output);
+            Assert.Contains("TextLabel [UILabel] \"Double drops this weekend\"", output);
+            Assert.Contains("in  19014 CMD_ACTIVITYBOARD_DETAILCS {\"m_dwActivityID\":1", output);
+            Assert.Contains("DetailLabel [UILabel] \"Reward 5\n\"", output);
+            Assert.Contains("ActivityBoardBtn [ActivityBoardBtn]\n  Flash\n", output);
+            Assert.Single(Regex.Matches(output, "in  19015 CMD_ACTIVITYBOARD_GET_AWARDCS {\"m_dwActivityID\":1,\"m_dwBlockId\":5,"));
+            Assert.Contains("Notify: Activity reward taken", output);
+            Assert.EndsWith("Flash (inactive)\n", output);
+        }
+
+        [Fact]
+        public void ABagFullRefusesTheBenefitAndTheActivityReward()
+        {
+            const string S = "MainUI/SignIn", A = "MainUI/TransitionActivityBoardUI";
+            EnterCity();
+            GameServer.World["CMD_BENEFIT_GETSC"] = new JsonObject { ["m_bResult"] = 1 };
+            GameServer.World["CMD_ACTIVITYBOARD_GET_AWARDSC"] = new JsonObject { ["m_dwResult"] = (int)ActivityBoardCode.FULL };
+            string output = City("open UIBlock " + S, "open SignInView " + S, "send MainUI ToggleUIBlock SignIn", "frames 3", "send " + S + " OnChoose 0", "frames 3",
+                "open UIBlock " + A, "open ActivityBoardView " + A, "send MainUI ToggleUIBlock TransitionActivityBoardUI", "frames 3", "send " + A + " OnChoose 0", "frames 3",
+                "send " + A + " OnGetReward 0", "frames 3");
+            Assert.Equal(2, Regex.Matches(output, "Notify: The bag is full").Count);
+            Assert.DoesNotContain("taken", output);
+        }
+
+        [Fact]
+        public void NewRewardsCoolDownShownAtEntryThenTakenAndAFullBagRefused()
+        {
+            const string ui = "MainUI/NewRewardUI";
+            EnterCity();
+            string output = City("open NewRewardBtn MainUI/NewRewardBtn", "open UIBlock " + ui, "open NewRewardUI " + ui, "frames 3", "tree MainUI/NewRewardBtn");
+            Assert.Contains("in  15020 CMD_NEW_REWARD_INFOCS {\"m_dwLevel\":20", output);
+            Assert.Contains("TimeLabel [UILabel] \"5:00\"", output);
+
+            for (int i = 0; i < NewRewardManager.BagCapacity; i++) City("open SimpleItemCell Cells/c" + i);
+            output = City("open CellTable Cells", "set " + ui + " NewRewardUI Table Cells", "send MainUI ToggleUIBlock NewRewardUI", "frames 1", "tree Cells");
+            Assert.Matches("c0 \\[SimpleItemCell\\]\\n.*\\n *NameLabel \\[UILabel\\] \"Iron Sword\"", output);
+
+            output = City("send " + ui + " OnGetClick", "frames 5", "tree MainUI");
+            Assert.Contains("in  15021 CMD_NEW_REWARD_GETCS {\"m_dwLevel\":20,", output);
+            Assert.Contains("NewRewardUI (inactive)", output);
+
+            GameServer.World["CMD_NEW_REWARD_GETSC"]["m_bResult"] = (int)resultType.Full;
+            Assert.Contains("Notify: The bag is full", City("send " + ui + " OnGetClick", "frames 5"));
+        }
+
+        [Fact]
+        public void SnatchingListsCompetitorsAndRecordsCombinesAGemFightsOneInTheBattleAndShowsTheResult()
+        {
+            const string S = "MainUI/SnatchingUI";
+            EnterCity();
+            string output = City("open UIBlock " + S, "open SnatchingUI " + S, "send MainUI ToggleUIBlock SnatchingUI", "frames 3", "tree " + S, "send " + S + " OnCombine", "frames 3");
+            Assert.Contains("CompetitorLabel [UILabel] \"Lancelot 30 5000 40%\n\"", output);
+            Assert.Contains("InfoLabel [UILabel] \"Snatches left: 4/5, one more every 30 minutes\"", output);
+            Assert.Contains("RecordLabel [UILabel] \"Mordred BlueDiamond\n\"", output);
+            Assert.Contains("in  14108 CMD_ROB_GEM_COMBINECS {\"m_dwGemType\":0", output);
             Assert.Contains("Notify: Gem pieces combined", output);
+
+            output = City("send " + S + " OnSnatch 0", "frames 2");
+            Assert.Contains("Warning: Wait a moment before the next snatch", output);
+            Assert.DoesNotContain("CMD_ROB_FIGHTCS", output);
+
+            output = City("frames 200", "send " + S + " OnSnatch 0", "frames 2");
+            Assert.Contains("in  15011 CMD_ROB_FIGHTCS {\"m_dwRoleID\":20002,\"m_dwFakeRole\":0,\"m_dwRevenge\":0,\"m_dwGemType\":0", output);
+            Assert.Contains("Battle state entered.", output);
+            output = City("frames 100", "tree " + S);
+            Assert.Contains("In main city state entered.", output);
+            Assert.Contains("ResultLabel [UILabel] \"You snatched a BlueDiamond piece\"", output);
+        }
+
+        [Fact]
+        public void ExitGameAsksAndOnYesLeavesForTheLoginScreen()
+        {
+            EnterCity();
+            string output = City("send MainUI/Setting OnExitGame", "send UIMsgCenter/MessageBox OnNo", "frames 3");
+            Assert.Contains("MsgBox: Leave the game?", output);
+            Assert.DoesNotContain("exited", output);
+            output = City("send MainUI/Setting OnExitGame", "send UIMsgCenter/MessageBox OnYes", "frames 3");
+            Assert.Contains("In-game state exited.", output);
+            Assert.Contains("Scene loaded: LoginUI", output);
         }
 
         [Fact]
@@ -249,46 +299,6 @@ namespace Game.Tests
                 "send VietnamLANVANIAMessageReceiver OnShareWithFacebookSucceed ok", "frames 5");
             Assert.Contains("in  12318 CMD_BENEFIT_SHARECS {\"m_bType\":2,\"m_bResult\":1,", output);
             Assert.Empty(ShareInfoClass.typeList);
-        }
-
-        [Fact]
-        public void DailyGoalsQueriedAQuestCompletedAndAnAwardTaken()
-        {
-            Enter();
-            Play("open MainUI", "open DailyGoalBtn MainUI/DailyGoalBtn");
-            Module<DailyGoalManager>.Create();
-            string output = Play("frames 5");
-            Assert.Contains("Notify: Dungeon: +10liveness", output);
-            DailyGoalManager goals = Module<DailyGoalManager>.Instance;
-            Assert.Equal(25u, goals.EnlivenValue);
-            Assert.Equal(new uint[] { 1, 2 }, Array.ConvertAll(goals.Quests, q => q.m_uiID));
-
-            output = Harness.Capture(() => goals.EnlivenGetAward(250)).Out + Play("frames 5");
-            Assert.Contains("CMD_ENLIVEN_GET_AWARDCS {\"m_uiAwardID\":1,", output);
-            Assert.Contains("Notify: Daily goal award taken", output);
-            Assert.Equal(1u, goals.Awards[0].m_uiAcceptFlag);
-        }
-
-        [Fact]
-        public void NewRewardShownWithItsCoolDownTakenAndAFullBagRefused()
-        {
-            Enter();
-            const string ui = "MainUI/NewRewardUI";
-            Play("open MainUI", "open NewRewardBtn MainUI/NewRewardBtn", "open UIBlock " + ui, "open NewRewardUI " + ui);
-            for (int i = 0; i < NewRewardManager.BagCapacity; i++) Play("open SimpleItemCell " + ui + "/Table/c" + i);
-            Module<NewRewardManager>.Create();
-            Module<NewRewardManager>.Instance.Initialize();
-            string output = Play("frames 5", "send MainUI ToggleUIBlock NewRewardUI", "frames 1", "tree MainUI");
-            Assert.Contains("TimeLabel [UILabel] \"5:00\"", output);
-            Assert.Matches("c0 \\[SimpleItemCell\\]\\n.*\\n *NameLabel \\[UILabel\\] \"Iron Sword\"", output);
-
-            output = Play("send " + ui + " OnGetClick", "frames 5", "tree MainUI");
-            Assert.Contains("in  15021 CMD_NEW_REWARD_GETCS {\"m_dwLevel\":20,", output);
-            Assert.Contains("NewRewardUI (inactive)", output);
-            Assert.Equal(4001u, Module<NewRewardManager>.Instance.Reward[0].m_nID);
-
-            GameServer.World["CMD_NEW_REWARD_GETSC"]["m_bResult"] = (int)resultType.Full;
-            Assert.Contains("Notify: The bag is full", Play("send " + ui + " OnGetClick", "frames 5"));
         }
 
         [Fact]

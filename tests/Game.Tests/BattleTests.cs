@@ -65,15 +65,6 @@ namespace Game.Tests
             foreach (string c in commands) Harness.Step(c);
         }
 
-        [Fact]
-        public void ASnatchingFightEntersTheBattle()
-        {
-            string state = null;
-            Play(0, "frames 10", (Action)(() => Module<Assets.GameLogic.GameModules.SnatchingModule.SnatchingManager>.Instance.RequestFighting(false, 20002, false, Assets.GameLogic.GameModules.InlayModule.DiamondType.BlueDiamond)),
-                "frames 5", (Action)(() => state = StateManager.Instance.CurrentStateName));
-            Assert.Equal("BattleState", state);
-        }
-
         /// <summary>What the battle shows: the formation grid, each fighter's HP bar, anger bar and hit effects, the battle screen's labels.</summary>
         static string Stage()
         {

@@ -5,7 +5,8 @@
 // as JSON arrays with their _arraylen set, byte[] also as a UTF-8 string). world.json's
 // {"then": {"CMD_XCS": ["CMD_YSC", ...]}} lists the messages sent unasked after the answer to CMD_XCS
 // (in the same write as the answer); "CMD_YSC#x" sends CMD_YSC with the content under that key.
-// One line is printed per message in and out. No game rules.
+// One line is printed per message in and out. No game rules. The state kept (for the process's life): the role that an account
+// created (CMD_NEWROLECS), so that its later logins have a role and list it; per-message hooks in Hook.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,6 +56,13 @@ public static class GameServer
     static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true, Converters = { new BytesConverter() } };
     static TcpListener _listener;
 
+    /// <summary>Roles created with CMD_NEWROLECS, by account.</summary>
+    static readonly Dictionary<string, CMD_NEWROLECS> Roles = new Dictionary<string, CMD_NEWROLECS>();
+
+    /// <summary>The account that this thread's client logged in with (CMD_LOGINCS); one thread serves one client.</summary>
+    [ThreadStatic]
+    static string _account;
+
     /// <summary>Starts listening on 127.0.0.1:port (0: a free port); returns the port.</summary>
     public static int Start(int port)
     {
@@ -70,6 +78,7 @@ public static class GameServer
             }
         }
         World = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "world.json"))).AsObject();
+        Roles.Clear();
         _listener = new TcpListener(IPAddress.Loopback, port);
         _listener.Start();
         port = ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -171,9 +180,9 @@ public static class GameServer
         Console.WriteLine("in  " + id + " " + cs.Name + " " + JsonSerializer.Serialize(req, cs, Options));
         MemoryStream outgoing = new MemoryStream();
         string sc = cs.Name.Substring(0, cs.Name.Length - 2) + "SC";
-        if (cs.Assembly.GetType("CProto." + sc) != null)
+        if (cs.Assembly.GetType("CProto." + sc) != null && !(req is CMD_BENEFIT_SHARECS))
         {
-            Send(outgoing, id, Make(sc, req));
+            Send(outgoing, id, Hook(Make(sc, req), req));
         }
         JsonArray then = World["then"]?[cs.Name] as JsonArray;
         if (then != null)
@@ -181,7 +190,7 @@ public static class GameServer
             foreach (JsonNode n in then)
             {
                 string name = (string)n;
-                Send(outgoing, Ids[name.Split('#')[0]], Make(name, null));
+                Send(outgoing, Ids[name.Split('#')[0]], Hook(Make(name, null), req));
             }
         }
         s.Write(outgoing.ToArray());
@@ -204,6 +213,48 @@ public static class GameServer
             }
         }
         SetLengths(msg);
+        return msg;
+    }
+
+    /// <summary>What an answer takes from the state: the account's created role (the login finds it, the role list shows it), the asked
+    /// product's price in the order (whole units of the product list's cents). A share's report (CMD_BENEFIT_SHARECS) has no answer: its
+    /// id is the server's share request.</summary>
+    static CProtoBase Hook(CProtoBase msg, CProtoBase req)
+    {
+        CMD_NEWROLECS role = null;
+        lock (Roles)
+        {
+            if (req is CMD_LOGINCS)
+            {
+                _account = ((CMD_LOGINCS)req).m_szAccount;
+            }
+            if (req is CMD_NEWROLECS && msg is CMD_NEWROLESC && ((CMD_NEWROLESC)msg).m_nResult == 0)
+            {
+                Roles[_account ?? ""] = (CMD_NEWROLECS)req;
+            }
+            Roles.TryGetValue(_account ?? "", out role);
+        }
+        if (role != null && msg is CMD_LOGINSC)
+        {
+            ((CMD_LOGINSC)msg).m_bLoginType = (byte)CONSTANT.SC_EXIST_ROLE;
+        }
+        if (role != null && msg is CMD_ROLE_LISTSC && ((CMD_ROLE_LISTSC)msg).m_roles_arraylen > 0)
+        {
+            SimpleRoleBase b = ((CMD_ROLE_LISTSC)msg).m_roles[0].m_base;
+            b.m_dwBaseID = role.m_dwRoleBaseID;
+            b.m_szName = Encoding.UTF8.GetString(role.m_szName);
+        }
+        if (msg is CMD_TRADE_COMMON_ORDERSC)
+        {
+            CMD_TRADE_COMMON_ORDERSC order = (CMD_TRADE_COMMON_ORDERSC)msg;
+            foreach (IAPItem item in ((CMD_TRADE_IAP_INFOSC)Make("CMD_TRADE_IAP_INFOSC", null)).m_oItems)
+            {
+                if (order.m_szProductId != null && Encoding.UTF8.GetString(item.m_szIAPId) == Encoding.UTF8.GetString(order.m_szProductId))
+                {
+                    order.m_dwAmount = item.m_dwPrice / 100;
+                }
+            }
+        }
         return msg;
     }
 

@@ -64,7 +64,7 @@ namespace Game.Tests
                     view.NewObjt = new GameObject[0];
                     view.AutoDoAll.AddComponent<AutoBattle>();
                     int i = 0;
-                    foreach (int id in new[] { 0, 20001, 20002 })
+                    foreach (int id in System.Linq.Enumerable.Concat(new[] { 0 }, System.Linq.Enumerable.Range(20001, 54)))
                     {
                         WorldMapTile tile = new GameObject("Tile" + id).AddComponent<WorldMapTile>();
                         tile.transform.parent = view.transform;

@@ -109,7 +109,7 @@ namespace Game.Tests
                 "send MainUI ToggleUIBlock ArmyGroupInfo", "click " + Sign, "send " + I + " Verify", "send " + Box + " OnYes");
             Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":2,\"m_dwFlagColor\":3,\"m_dwChangeFlag\":0,", output);
             Assert.Contains("\"m_szAnnouncement\":\"Ride at noon\"", output);
-            Assert.Contains("MsgBox: notify_nomoney", output);
+            Assert.Contains("MsgBox: Not enough gold. Recharge now?", output);
             Assert.DoesNotContain("\"m_dwChangeFlag\":1", output);
         }
 

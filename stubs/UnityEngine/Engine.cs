@@ -183,6 +183,9 @@ namespace UnityEngine
 
         internal static void DestroyLater(Object obj, float at) { _destroyQueue.Add(new KeyValuePair<Object, float>(obj, at)); }
 
+        /// <summary>Whether the object is to be destroyed at the end of a frame (Object.Destroy).</summary>
+        public static bool Doomed(Object obj) { return _destroyQueue.Any(d => d.Key == obj); }
+
         internal static void DestroyNow(Object obj)
         {
             if (!obj) return;

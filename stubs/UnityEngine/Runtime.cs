@@ -145,7 +145,7 @@ namespace UnityEngine
         {
             Debug.Log("Load scene " + name);
             if (Engine.Scenes.TryGetValue(name, out Action build)) build();
-            else if (!Engine.RootObjects.Any(g => g.name == name)) new GameObject(name) { isPlaceholder = true };
+            else if (!Engine.RootObjects.Any(g => g.name == name && !Engine.Doomed(g))) new GameObject(name) { isPlaceholder = true };
         }
 
         public static AsyncOperation LoadLevelAdditiveAsync(string name) { LoadLevelAdditive(name); return new AsyncOperation { isDone = true }; }

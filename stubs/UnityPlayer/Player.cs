@@ -60,7 +60,8 @@ public static class Player
     /// <summary>The root of a scene: the one already there (what was opened under it before it loaded) or a new one.</summary>
     static GameObject SceneRoot(string name)
     {
-        return Find(name) ?? new GameObject(name) { isPlaceholder = true };
+        GameObject root = Find(name);
+        return root != null && !Engine.Doomed(root) ? root : new GameObject(name) { isPlaceholder = true };
     }
 
     /// <summary>The component of that type that the object holds, added if it holds none (an object of the scene opened before it loaded).</summary>

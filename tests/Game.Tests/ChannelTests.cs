@@ -100,11 +100,11 @@ namespace Game.Tests
         public void SignInThroughTheReceiverLogsTheGameAccountInAndAfterTheChannelsLogoutStartSignsInAgain(string sdk, string receiver, string phoneLogin, string answer, string account, string logout)
         {
             UseSdk(sdk);
-            string[] signIn = { "frames 5", "open LoginUI LoginUI", "open " + receiver + " " + receiver, "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=mi42",
+            string[] signIn = { "frames 5", "open " + receiver + " " + receiver, "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=mi42",
                 "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
             // the same user signs in again with a new session (code, token): the same game account
             string[] signOutAndIn = logout == null ? new string[0] : new[] { "open " + receiver + " " + receiver, "send " + receiver + " " + logout, "frames 5",
-                "open LoginUI LoginUI", "open " + receiver + " " + receiver, "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer.Replace("tk9", "tk8"), "frames 10" };
+                "open " + receiver + " " + receiver, "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer.Replace("tk9", "tk8"), "frames 10" };
             string output = Play("BootScene", signIn.Concat(answer.Split('\n').Select(a => "send " + receiver + " " + a)).Concat(new[] { "frames 10" }).Concat(signOutAndIn).ToArray());
             Assert.Contains("SDK: " + sdk, output);
             if (phoneLogin != null) Assert.Contains("java com.unity3d.player.UnityPlayer.currentActivity." + phoneLogin, output);
@@ -128,7 +128,7 @@ namespace Game.Tests
         {
             UseSdk(sdk);
             string[] start = { "frames 1", "open " + receiver + " R", "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=n42", "send Phone Answer GetSession=sess7" };
-            string[] signIn = { "frames 5", "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send R " + answer, "frames 10" };
+            string[] signIn = { "frames 5", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send R " + answer, "frames 10" };
             string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send R " + init }).Concat(signIn)
                 .Concat(new[] { "open " + receiver + " R", "send R " + logout, "frames 2", "send UIMsgCenter/MessageBox OnYes", "frames 5" }).ToArray());
             Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
@@ -145,10 +145,10 @@ namespace Game.Tests
         {
             UseSdk("XiaoMiSDK");
             const string R = "XiaoMiMessageReceiver";
-            string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open " + R + " " + R, "frames 5",
+            string output = Play("BootScene", "frames 5", "open " + R + " " + R, "frames 5",
                 "send LoginUI/MainLogin OnAccountClick", "send " + R + " LOGINSUCCESS uid=mi42&token=tk9", "frames 2",
                 "send LoginUI/MainLogin OnAccountClick", "frames 2", "tree UIMsgCenter/MessageBox", "send UIMsgCenter/MessageBox OnYes", "frames 2",
-                "send " + R + " LOGOUTSUCCESS 0", "frames 5", "open LoginUI LoginUI", "open " + R + " " + R, "frames 5",
+                "send " + R + " LOGOUTSUCCESS 0", "frames 5", "open " + R + " " + R, "frames 5",
                 "send " + R + " LOGINSUCCESS uid=mi43&token=tk8", "send LoginUI/MainLogin OnStartClick", "frames 10");
             Assert.Contains("YesLabel [UILabel] \"Switch account\"", output);
             Assert.Contains("currentActivity.xiaomiLogout()", output.Substring(output.IndexOf("Switch account")));
@@ -184,7 +184,7 @@ namespace Game.Tests
             foreach (string sdk in "AnzhiSDK BaiduSDK CWSDK DJ91SDK DJJSDK DianjinSDK ElmeroSDK KuaiYongSDK MelveRoSDK NGameSDK DownjoySDK DuoKuSDK FacebookSDK GfanSDK HuaweiSDK IPaySDK TaiwanSDK YingYongBaoSDK SDK.ThailandLineSDK".Split(' '))
             {
                 UseSdk(sdk);
-                string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2");
+                string output = Play("BootScene", "frames 5", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2");
                 Assert.Contains("SDK: " + sdk, output);
                 Assert.Contains("Account login state entered.", output);
                 Assert.EndsWith("\nERR ", output);
@@ -195,17 +195,17 @@ namespace Game.Tests
         public void AFailedOrCancelledSignInShowsTheMessageAndLogsNothingIn()
         {
             UseSdk("TBSDK");
-            string output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open TBMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
+            string output = Play("BootScene", "frames 5", "open TBMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
                 "send R loginResult fail", "frames 5");
             Assert.Contains("Warning: Cannot reach the game service. Tap to try again.", output);
             UseSdk("XiaoMiSDK");
-            output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open XiaoMiMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
+            output = Play("BootScene", "frames 5", "open XiaoMiMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
                 "send R LOGINCANCEL 3002", "frames 5");
             Assert.Contains("LOGINCANCEL 3002", output);
             Assert.DoesNotContain("CMD_LOGINCS", output);
             UseSdk("YingYongBaoSDK");
             GameServer.World["web"]["/new/app/access.php"]["ret"] = 1;
-            output = Play("BootScene", "frames 5", "open LoginUI LoginUI", "open YingYongBaoMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
+            output = Play("BootScene", "frames 5", "open YingYongBaoMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
                 "send R loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 40");
             Assert.Contains("MsgBox: The channel sign-in has expired. Please sign in again.", output);
             Assert.Contains("currentActivity.yingyongbaoLogout()", output);

@@ -13,7 +13,7 @@ namespace Game.Tests
         const string View = "MainUI/MiracleUI", Box = "UIMsgCenter/MessageBox", Tab = View + "/PageTabs/Miraclepet";
         const string Wing = "MainUI/WingUpgradeUI", Pet = "MainUI/PetUpgradeUI", Name = View + "/petrenamebox";
         /// <summary>The main UI's miracle screens (what its prefab holds) and the miracle view opened from it.</summary>
-        static readonly string[] Screens = { "open MainUI MainUI", "open TyroUI MainUI/TyroUI", "open UIBlock " + View, "open MiracleView " + View,
+        static readonly string[] Screens = { "open UIBlock " + View, "open MiracleView " + View,
             "set " + View + " MiracleView stars 5", "open UIButtonMessage " + Tab, "set " + Tab + " UIButtonMessage target " + View,
             "set " + Tab + " UIButtonMessage functionName OnPetPage", "open UIBlock " + Wing, "open WingUpgradeView " + Wing, "open UIBlock " + Pet,
             "open PetUpgradeView " + Pet, "set " + Pet + " PetUpgradeView nowdesc 7", "set " + Pet + " PetUpgradeView nextdesc 7" };
@@ -45,7 +45,7 @@ namespace Game.Tests
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             GameServer.World["CMD_PACK_INFOSC"] = new JsonObject { ["m_items"] = new JsonArray(items.Select((id, i) => (JsonNode)new JsonObject { ["m_bConType"] = 1, ["m_bPos"] = i, ["m_wBaseID"] = id }).ToArray()) };
             Player.Start("BootScene");
-            Play("frames 5", "open LoginUI LoginUI");
+            Play("frames 5");
             Play(Screens);
             return Play("frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10");
         }

@@ -110,7 +110,7 @@ namespace Game.Tests
             atts[(int)CONSTANT.LIFEATT_SEVENDAY_COUNT] = 2;
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             Player.Start("BootScene");
-            string output = City("frames 5", "open TyroUI", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
+            string output = City("frames 5", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
                 "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick");
             for (int i = 0; i < 50 && Player.Find("MainUI") == null; i++) output += City("frames 1");
             return output + City("open MainUI", "open GameSettingView MainUI/Setting", "frames 10");

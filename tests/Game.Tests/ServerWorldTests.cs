@@ -14,7 +14,7 @@ namespace Game.Tests
     /// role sees first (recharge products, arena cool-down, texts), against the server stand-in.</summary>
     public class ServerWorldTests : IDisposable
     {
-        const string UI = "LoginUI", R = "CreateRoleUI", K = R + "/Mage";
+        const string UI = "LoginUI", R = "CreateRoleUI", K = R + "/Magician";
         static readonly string Setting = Path.Combine(UnityEngine.Resources.Root, "Settings", "SDK.txt");
         readonly string _saved = File.ReadAllText(Setting);
 
@@ -49,16 +49,10 @@ namespace Game.Tests
             });
         }
 
-        /// <summary>What the main UI scene holds (the game's objects that it looks up, and the given screens), opened before the game loads it.</summary>
-        static string[] MainScene(string[] screens)
-        {
-            return new[] { "open MainUI MainUI", "open GUIRoot MainUI", "open TyroUI MainUI/TyroUI", "open SceneLoading MainUI/SceneLoading", "open IAP MainUI/IAP" }.Concat(screens).ToArray();
-        }
-
-        /// <summary>The login screen and the main UI scene, then the given sign-in.</summary>
+        /// <summary>The login screen, the given screens of the main UI (opened before the game loads it), then the given sign-in.</summary>
         static string[] Start(string[] screens, params string[] signIn)
         {
-            return new[] { "frames 5", "open LoginUI " + UI }.Concat(MainScene(screens)).Concat(new[] { "frames 5" }).Concat(signIn).Concat(new[] { "frames 10" }).ToArray();
+            return new[] { "frames 10" }.Concat(screens).Concat(signIn).Concat(new[] { "frames 10" }).ToArray();
         }
 
         static string[] Login(string account, params string[] screens)
@@ -67,15 +61,12 @@ namespace Game.Tests
                 "send " + UI + "/MainLogin OnStartClick");
         }
 
-        /// <summary>After the sign-in: a male mage named name is created (the creation scene replaces the scene, so the main UI scene is opened
-        /// again) and the game goes in with it; then the steps.</summary>
+        /// <summary>After the sign-in: a male mage named name is created (the creation scene replaces the scene, so the main UI's screens are
+        /// opened again) and the game goes in with it; then the steps.</summary>
         static string[] CreateMage(string[] signIn, string name, string[] screens, params string[] steps)
         {
-            return signIn.Concat(new[] { "open CreateRoleUI " + R, "open CreateRoleItem " + K, "set " + K + " CreateRoleItem MaleRoleID 3",
-                "set " + K + " CreateRoleItem FemaleRoleID 6", "set " + K + " CreateRoleItem MaleAppearence login/MageMale",
-                "set " + K + " CreateRoleItem FemaleAppearence login/MageFemale", "set " + K + " CreateRoleItem CameraAnimName denglu-camera-left", "frames 2" })
-                .Concat(MainScene(screens)).Concat(new[] { "click " + K, "send " + K + " OnMaleClick", "input " + R + "/NameInput " + name, "send " + R + " OnCreate",
-                "frames 100" }).Concat(steps).ToArray();
+            return signIn.Concat(new[] { "frames 2" }).Concat(screens).Concat(new[] { "click " + K, "send " + K + " OnMaleClick", "input " + R + "/NameInput " + name,
+                "send " + R + " OnCreate", "frames 100" }).Concat(steps).ToArray();
         }
 
         static readonly string[] None = { }, Recharge = { "open RechargeView MainUI/Recharge", "open UIBlock MainUI/Recharge" };

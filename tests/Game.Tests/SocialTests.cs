@@ -24,7 +24,7 @@ namespace Game.Tests
             GameServer.Stop();
         }
 
-        static readonly string[] Login = { "frames 5", "open TyroUI", "open LoginUI LoginUI", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
+        static readonly string[] Login = { "frames 5", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
             "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" };
 
         /// <summary>Logs in to the role, enters the main city and runs the commands there.</summary>

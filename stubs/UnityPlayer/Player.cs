@@ -48,6 +48,23 @@ public static class Player
             Holding(opera, typeof(UIBlock));
             Holding(opera, typeof(BlackUI));
             opera.transform.Find("Stage/Plane").GetComponent<MeshRenderer>();
+            // the world map, closed: a tile for each map (tile 0, the army group's, and the dungeon maps 20001 …)
+            GameObject worldMap = Screen(root, "WorldMap");
+            worldMap.SetActive(false);
+            Holding(worldMap, typeof(UIBlock));
+            WorldMapView view = (WorldMapView)Holding(worldMap, typeof(WorldMapView));
+            view.OldObjt = new GameObject[0];
+            view.NewObjt = new GameObject[0];
+            Holding(view.AutoDoAll, typeof(AutoBattle));
+            for (int i = 0; i < view.MapTiles.Length; i++)
+            {
+                view.MapTiles[i] = (WorldMapTile)Holding(Screen(worldMap, "MapTiles" + i), typeof(WorldMapTile));
+                view.MapTiles[i].mapID = i == 0 ? 0 : 20000 + i;
+            }
+            GameObject elite = Screen(root, "EliteDungeonUI");
+            elite.SetActive(false);
+            Holding(elite, typeof(UIBlock));
+            Holding(elite, typeof(EliteDungeonView));
         };
         // a dungeon map's scene (CheckerMap0001 …): the link nodes the checker stands on, here one, node 0
         for (int i = 1; i < 1000; i++)

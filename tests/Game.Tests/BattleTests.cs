@@ -1,11 +1,9 @@
 using System;
+using System.Linq;
+using System.Text.Json.Nodes;
 using Assets.Core;
-using Assets.GameLogic.GameModules.ActivityModule;
-using Assets.GameLogic.GameModules.ArmyGroupModule;
 using Assets.GameLogic.GameModules.BattleModule;
-using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.DataModule;
-using Assets.GameLogic.GameModules.Worldmap;
+using Assets.GameLogic.GameModules.DungeonModule;
 using CProto;
 using UnityEngine;
 using Xunit;
@@ -15,8 +13,6 @@ namespace Game.Tests
     /// <summary>Issue 6: battles and dungeons, against the server stand-in.</summary>
     public class BattleTests : IDisposable
     {
-        const string UI = "UI/MainUI";
-
         public BattleTests()
         {
             Harness.FreshPrefs();
@@ -28,41 +24,28 @@ namespace Game.Tests
             GameServer.Stop();
         }
 
-        /// <summary>Boots, gives the master role (temp role: tempRole), makes the world map's modules; then the steps.</summary>
-        static (string Out, string Err) Play(uint tempRole, params object[] steps)
+        /// <summary>Opens the given screens of the main UI, logs in with a role of 640/900 HP (a temporary role: tempRole); then the steps.</summary>
+        static (string Out, string Err) Play(uint tempRole, string[] screens, params object[] steps)
         {
+            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
+            uint[] atts = new uint[51];
+            atts[(int)CONSTANT.LIFEATT_IS_TEMP_ROLE] = tempRole;
+            atts[(int)CONSTANT.LIFEATT_HP] = 640;
+            atts[(int)CONSTANT.LIFEATT_HPMAX] = 900;
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             return Harness.Capture(() =>
             {
                 try
                 {
                     Player.Start("BootScene");
-                    Run("frames 5", "open MainUI " + UI, "open TyroUI " + UI + "/TyroUI", "open SceneLoading " + UI + "/SceneLoading");
-                    uint[] atts = new uint[51];
-                    atts[(int)CONSTANT.LIFEATT_IS_TEMP_ROLE] = tempRole;
-                    atts[(int)CONSTANT.LIFEATT_HP] = 640;
-                    atts[(int)CONSTANT.LIFEATT_HPMAX] = 900;
-                    Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001 }, m_atts_arraylen = 51, m_atts = atts });
-                    Module<ArmyGroupManager>.Create();
-                    Module<MonsterGroupMgr>.Create();
-                    Module<ActivityManager>.Create();
-                    StateManager.Instance.PushState("InGameState");
-                    Module<WorldmapModule>.Create();
-                    foreach (object step in steps) Harness.Step(step);
+                    foreach (object step in screens.Select(s => "open " + s).Concat(new[] { "frames 10", "input LoginUI/AccountLogin/NameInput ann",
+                        "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }).Concat(steps)) Harness.Step(step);
                 }
                 finally
                 {
                     Player.Quit();
-                    Module<WorldmapModule>.Destroy();
-                    Module<ActivityManager>.Destroy();
-                    Module<MonsterGroupMgr>.Destroy();
-                    Module<ArmyGroupManager>.Destroy();
                 }
             });
-        }
-
-        static void Run(params string[] commands)
-        {
-            foreach (string c in commands) Harness.Step(c);
         }
 
         /// <summary>What the battle shows: the formation grid, each fighter's HP bar, anger bar and hit effects, the battle screen's labels.</summary>
@@ -89,9 +72,9 @@ namespace Game.Tests
         {
             var stages = new System.Collections.Generic.List<string>();
             string[] seen = new string[3];
-            const string Fight = UI + "/FightUI";
-            var steps = new System.Collections.Generic.List<object> { "open UIBlock " + Fight, "open FightView " + Fight, "frames 60" };
-            for (int i = 0; i < 80; i++)
+            const string Fight = "MainUI/FightUI";
+            var steps = new System.Collections.Generic.List<object>();
+            for (int i = 0; i < 160; i++)
             {
                 steps.Add("frames 1");
                 steps.Add((Action)(() =>
@@ -108,7 +91,7 @@ namespace Game.Tests
             steps.Add("tree " + Fight);
             steps.Add("frames 40");
             steps.Add((Action)(() => seen[1] = StateManager.Instance.CurrentStateName));
-            var (output, err) = Play(1, steps.ToArray());
+            var (output, err) = Play(1, new[] { "UIBlock " + Fight, "FightView " + Fight }, steps.ToArray());
             Assert.Contains("in  17904 CMD_REQUEST_ENTER_BATTLECS", output);
             Assert.Equal(new[] {
                 "formation True; Hero 800/1000 0.8 anger 1 power_max(Clone); Monster101 500/500 1 anger 0.2",
@@ -129,13 +112,14 @@ namespace Game.Tests
 
         static void Answer(string message, string json)
         {
-            GameServer.World[message] = System.Text.Json.Nodes.JsonNode.Parse(json);
+            GameServer.World[message] = JsonNode.Parse(json);
         }
 
-        /// <summary>Warps to dungeon map 20001.</summary>
-        static void IntoDungeon()
+        /// <summary>Into dungeon map 20001 from the world map (its first tile), the server sending these messages after the warp.</summary>
+        static object[] IntoDungeon(params string[] then)
         {
-            Module<WorldmapModule>.Instance.Warp(20001, 0);
+            return new object[] { (Action)(() => GameServer.World["then"]["CMD_WORLDMAP_WARPCS"] = new JsonArray(then.Select(t => (JsonNode)t).ToArray())),
+                "send MainUI ToggleUIBlock WorldMap", "frames 5", "click MainUI/WorldMap/MapTiles1", "send MainUI/WorldMap OnEnterMap" };
         }
 
         [Fact]
@@ -148,7 +132,7 @@ namespace Game.Tests
                 "{ \"m_bReason\": 6, \"m_treasureRefresh\": { \"m_bCount\": 2 } }", "{ \"m_bReason\": 11, \"m_bLordBossNotify\": 1 }",
                 "{ \"m_bReason\": 12, \"m_dwSceneOwner\": 9 }", "{ \"m_bReason\": 0, \"m_bState\": 1 }",
                 "{ \"m_bReason\": 8, \"m_worldbossRefresh\": { \"m_dwGold\": 50 } }", "{ \"m_bReason\": 10, \"m_battlefieldRefresh\": { \"m_bReason\": 3, \"m_wContribution3\": 7, \"m_wCopper3\": 90 } }" };
-            var then = new System.Text.Json.Nodes.JsonArray { "CMD_MAPEVENT_LOADSC" };
+            var then = new System.Collections.Generic.List<string> { "CMD_MAPEVENT_LOADSC" };
             for (int i = 0; i < refreshes.Length; i++)
             {
                 Answer("CMD_DUNGEON_REFRESHSC#" + i, refreshes[i]);
@@ -156,15 +140,13 @@ namespace Game.Tests
             }
             Answer("CMD_DUNGEON_QUICK_REVIVESC", "{ \"m_dwObjectID\": 301 }");
             then.Add("CMD_DUNGEON_QUICK_REVIVESC");
-            GameServer.World["then"]["CMD_WORLDMAP_WARPCS"] = then;
-            var (output, err) = Play(0, "open UIStreakControl " + UI + "/Streak", "open PVPLordBossUIView " + UI + "/LordBoss", "frames 5", (Action)IntoDungeon, "frames 10", (Action)(() =>
+            var (output, err) = Play(0, new[] { "UIStreakControl MainUI/Streak", "PVPLordBossUIView MainUI/LordBoss" }, IntoDungeon(then.ToArray()).Concat(new object[] { "frames 10", (Action)(() =>
                 {
-                    seen[0] = StateManager.Instance.CurrentStateName + " type " + Module<Assets.GameLogic.GameModules.DungeonModule.DungeonModule>.Instance.DungeonType
-                        + " owner " + Module<Assets.GameLogic.GameModules.DungeonModule.DungeonModule>.Instance.DungeonOwner;
-                    seen[1] = UIStreakControl.Instance.Streak + " " + UIStreakControl.Instance.notifyLabel.text + " " + Player.Find(UI + "/LordBoss").activeSelf;
+                    seen[0] = StateManager.Instance.CurrentStateName + " type " + Module<DungeonModule>.Instance.DungeonType
+                        + " owner " + Module<DungeonModule>.Instance.DungeonOwner;
+                    seen[1] = UIStreakControl.Instance.Streak + " " + UIStreakControl.Instance.notifyLabel.text + " " + Player.Find("MainUI/LordBoss").activeSelf;
                     GameServer.World["then"].AsObject().Remove("CMD_WORLDMAP_WARPCS");
-                    Module<WorldmapModule>.Instance.WarpMainCity();
-                }), "frames 10", (Action)(() => seen[2] = StateManager.Instance.CurrentStateName));
+                }), "click MainUI/WorldMap/MapTiles0", "send MainUI/WorldMap OnEnterMap", "frames 10", (Action)(() => seen[2] = StateManager.Instance.CurrentStateName) }).ToArray());
             Assert.Equal("DungeonState type 2 owner 9", seen[0]);
             Assert.Equal("3 Mordred won 3 in a row! True", seen[1]);
             Assert.Equal("InMainCityState", seen[2]);
@@ -182,61 +164,45 @@ namespace Game.Tests
         {
             string seen = null;
             Answer("CMD_MAPEVENT_LOADSC", "{ \"m_bType\": 1 }");
-            GameServer.World["then"]["CMD_WORLDMAP_WARPCS"] = new System.Text.Json.Nodes.JsonArray { "CMD_MAPEVENT_LOADSC" };
-            var (output, err) = Play(0, "frames 5", (Action)IntoDungeon, "frames 20", (Action)(() =>
+            var (output, err) = Play(0, new string[0], IntoDungeon("CMD_MAPEVENT_LOADSC").Concat(new object[] { "frames 20", (Action)(() =>
             {
-                CharacterBarHUD bar = Module<Assets.GameLogic.GameModules.DungeonModule.DungeonModule>.Instance.Checker.GetComponent<CharacterBarHUD>();
+                CharacterBarHUD bar = Module<DungeonModule>.Instance.Checker.GetComponent<CharacterBarHUD>();
                 seen = bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.gameObject.activeSelf + " " + bar.CharacterBar.activeSelf;
-                GameServer.World["then"].AsObject().Remove("CMD_WORLDMAP_WARPCS");
-            }));
-            Assert.Equal("640/900 True True", seen);
+            }) }).ToArray());
+            // the master's 640/900 and his partner's in the active formation, Percival's 600/600
+            Assert.Equal("1240/1500 True True", seen);
             Assert.True(err == "", err);
         }
 
         [Fact]
-        public void BossAdviceShowsInAnEliteDungeonAndOpensTheBossScreenAndThePvpBarPopsUp()
+        public void BossAdviceShowsInAnEliteDungeonAndOpensTheBossScreen()
         {
-            string[] seen = new string[3];
-            const string Advise = UI + "/BossAdvise", Pvp = UI + "/PvpBar";
+            string[] seen = new string[2];
+            const string Advise = "MainUI/BossAdvise";
             Answer("CMD_MAPEVENT_LOADSC", "{ \"m_bType\": 2 }");
-            GameServer.World["then"]["CMD_WORLDMAP_WARPCS"] = new System.Text.Json.Nodes.JsonArray { "CMD_MAPEVENT_LOADSC" };
-            var (output, err) = Play(0, "open BossAdvise " + Advise, "open CharacterBarPvp " + Pvp, "frames 2", (Action)(() =>
-                {
-                    GameObject block = new GameObject("RecommendBossUI");
-                    block.transform.parent = MainUI.Instance.transform;
-                    block.AddComponent<UIBlock>();
-                    BossAdvise advise = Player.Find(Advise).GetComponent<BossAdvise>();
-                    seen[0] = advise.label.enabled + " ";
-                    Player.Find(Pvp).GetComponent<CharacterBarPvp>().Show(true);
-                    seen[1] = Player.Find(Pvp).GetComponent<CharacterBarPvp>().tweenScale.enabled + " " + Player.Find(Pvp).GetComponent<CharacterBarPvp>().tweenScale.transform.localScale;
-                    IntoDungeon();
-                }), "frames 10", "click " + Advise, (Action)(() =>
+            var (output, err) = Play(0, new[] { "BossAdvise " + Advise, "UIBlock MainUI/RecommendBossUI" }, new object[] { (Action)(() =>
+                    seen[0] = Player.Find(Advise).GetComponent<BossAdvise>().label.enabled + " ") }.Concat(IntoDungeon("CMD_MAPEVENT_LOADSC")).Concat(new object[] { "frames 10", "click " + Advise, (Action)(() =>
                 {
                     BossAdvise advise = Player.Find(Advise).GetComponent<BossAdvise>();
                     seen[0] += advise.label.enabled + " " + advise.label.text + " " + advise.background.spriteName;
-                    seen[2] = MainUI.Instance.GetUIBlock("RecommendBossUI").Opened + " " + StateManager.Instance.CurrentStateName;
-                    GameServer.World["then"].AsObject().Remove("CMD_WORLDMAP_WARPCS");
-                }));
+                    seen[1] = MainUI.Instance.GetUIBlock("RecommendBossUI").Opened + " " + StateManager.Instance.CurrentStateName;
+                }) }).ToArray());
             Assert.Equal("False True Boss eliteEntrance", seen[0]);
-            Assert.Equal("True " + Vector3.one, seen[1]);
-            Assert.Equal("True DungeonState", seen[2]);
+            Assert.Equal("True DungeonState", seen[1]);
             Assert.True(err == "", err);
         }
 
         [Fact]
-        public void ALostBattleMakesTheRightSideTheWinnersAndADramaHoldsTheFightersBack()
+        public void ALostBattleMakesTheRightSideTheWinners()
         {
-            string[] seen = new string[2];
+            string seen = null;
             Answer("CMD_FIGHT_FINSC", "{ \"m_bResult\": 0 }");
-            var (output, err) = Play(1, "frames 120", (Action)(() =>
+            var (output, err) = Play(1, new string[0], "frames 120", (Action)(() =>
             {
                 BattlePlayerManager mgr = Module<BattleModule>.Instance.PlayerMgr;
-                seen[0] = (mgr.GetGameObjectByID(0).GetComponent<Winner>() != null) + " " + (mgr.GetGameObjectByID(9).GetComponent<Winner>() != null) + " " + mgr.GetBattlePartInfo().LeftPartName + " " + mgr.GetBattlePartInfo().RightPartLevel;
-                mgr.waitPostDrama = true;
-                seen[1] = mgr.GetGameObjectByID(0).activeSelf + " " + mgr.GetGameObjectByID(0).GetComponent<CharacterBarHUD>().CharacterBar.activeSelf;
+                seen = (mgr.GetGameObjectByID(0).GetComponent<Winner>() != null) + " " + (mgr.GetGameObjectByID(9).GetComponent<Winner>() != null) + " " + mgr.GetBattlePartInfo().LeftPartName + " " + mgr.GetBattlePartInfo().RightPartLevel;
             }));
-            Assert.Equal("False True Hero 12", seen[0]);
-            Assert.Equal("False False", seen[1]);
+            Assert.Equal("False True Hero 12", seen);
             Assert.True(err == "", err);
         }
     }

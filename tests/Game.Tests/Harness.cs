@@ -41,7 +41,7 @@ namespace Game.Tests
             });
         }
 
-        /// <summary>Runs the commands in the running player; a frame also takes a little real time, so that the server's answers come in.</summary>
+        /// <summary>Runs the commands in the running player.</summary>
         public static (string Out, string Err) Play(params string[] commands)
         {
             return Capture(() =>
@@ -50,7 +50,7 @@ namespace Game.Tests
             });
         }
 
-        /// <summary>One step in the running player: a typed command or C# code; "frames N" takes 20 ms of real time a frame and,
+        /// <summary>One step in the running player: a typed command or C# code; "frames N" runs N frames and,
         /// with pump, hands the server's answers out after each frame (as GameBaseState's Update does).</summary>
         public static void Step(object step, bool pump = false)
         {
@@ -67,7 +67,6 @@ namespace Game.Tests
             }
             for (int i = int.Parse(c.Substring(7)); i > 0; i--)
             {
-                System.Threading.Thread.Sleep(20);
                 Player.Execute("frames 1");
                 if (pump) Assets.Core.Module<Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager>.Instance.Update();
             }

@@ -61,6 +61,11 @@ public static class Player
                 view.MapTiles[i] = (WorldMapTile)Holding(Screen(worldMap, "MapTiles" + i), typeof(WorldMapTile));
                 view.MapTiles[i].mapID = i == 0 ? 0 : 20000 + i;
             }
+            // the settings screen, closed once its view has asked the server for the role's settings (what the city's screens read)
+            GameObject setting = Screen(root, "Setting");
+            Holding(setting, typeof(UIBlock));
+            Holding(setting, typeof(GameSettingView));
+            setting.SetActive(false);
             GameObject elite = Screen(root, "EliteDungeonUI");
             elite.SetActive(false);
             Holding(elite, typeof(UIBlock));

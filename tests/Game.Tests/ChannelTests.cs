@@ -6,12 +6,6 @@ using System.Text.Json.Nodes;
 using System.Threading;
 using Assets.Core;
 using Assets.Core.PAL;
-using Assets.GameLogic.GameModules.ArmyGroupModule;
-using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.GameSettingModule;
-using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.GameModules.VIPModule;
 using CProto;
 using Xunit;
 
@@ -35,12 +29,6 @@ namespace Game.Tests
         public void Dispose()
         {
             UseSdk(null);
-            Module<ArmyGroupManager>.Destroy();
-            Module<VIPManager>.Destroy();
-            Module<PackObjManager>.Destroy();
-            Module<GameSettingModule>.Destroy();
-            Module<CharacterManager>.Destroy();
-            Module<GameOnlineManager>.Destroy();
             GameServer.Stop();
             WebServices.Stop();
             Environment.SetEnvironmentVariable("WWW_HOST", null);
@@ -53,37 +41,33 @@ namespace Game.Tests
             typeof(PlatformAbstractLayer).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
-        /// <summary>The player on the scene, running commands and C# steps; a frame also takes a few milliseconds, so that the server's answers come in.</summary>
+        /// <summary>The player on the scene, running commands and C# steps that read state; returns what it printed, stderr after "ERR".</summary>
         static string Play(string scene, params object[] steps)
         {
             var (output, err) = Harness.Capture(() =>
             {
                 Player.Start(scene);
-                foreach (object step in steps) Harness.Step(step, scene != "BootScene");
+                foreach (object step in steps) Harness.Step(step);
                 Player.Quit();
             });
             return output + "\nERR " + err;
         }
 
-        /// <summary>The recharge screen on the main UI with a role in the game (what GameBaseState, the login and the prefabs give), as in the VIP tests.</summary>
-        static string PlayInGame(params string[] commands)
+        /// <summary>Signs in through the channel as the sign-in tests do (91 tells first that its init is done, Taiwan's account screen is closed after
+        /// its answer; with no receiver, the account typed in), enters the main city with the account's role (30 crystals) and opens the recharge
+        /// screen that the main UI's prefab holds; then the commands.</summary>
+        static string PlayInGame(string sdk, string receiver, string answer, params string[] commands)
         {
-            GameServer.World["then"]["CMD_BENEFIT_SALARY_INFOCS"] = new JsonArray("CMD_TRADE_IAP_INFOSC");
-            Action enter = () =>
-            {
-                Module<GameOnlineManager>.Create();
-                Module<CharacterManager>.Create();
-                Module<GameSettingModule>.Create();
-                Module<PackObjManager>.Create();
-                Module<VIPManager>.Create();
-                Module<ArmyGroupManager>.Create();
-                GameOnlineManager.Instance.ServerManager.RequestServerList();
-                uint[] atts = new uint[46];
-                atts[(int)CONSTANT.LIFEATT_GOLD] = 30;
-                Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_dwRoleID = 10001, m_szName = "Gawain" }, m_atts_arraylen = 46, m_atts = atts });
-            };
-            Action show = () => MainUI.Instance.ShowUIBlock("Recharge", true);
-            return Play("VipScene", new object[] { "open AudioManager", "open MainUI", "open IAP", enter, "frames 5", "open RechargeView MainUI/Recharge", "open UIBlock MainUI/Recharge", "frames 1", show, "frames 1" }.Concat(commands).ToArray());
+            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
+            uint[] atts = new uint[46];
+            atts[(int)CONSTANT.LIFEATT_GOLD] = 30;
+            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
+            string[] signIn = receiver == null
+                ? new[] { "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick" }
+                : new[] { "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=tb42", "open " + receiver + " R", sdk == "Nd91SDK" ? "send R kNdCPInitDidFinishNotification ok" : "",
+                    "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send R " + answer, "frames 2", sdk == "TaiwanSDK" ? "send LoginUI/AccountLogin OnClose" : "" };
+            return Play("BootScene", new[] { "frames 5" }.Concat(signIn).Concat(new[] { "frames 10", "open RechargeView MainUI/Recharge", "open UIBlock MainUI/Recharge",
+                "frames 1", "send MainUI ToggleUIBlock Recharge", "frames 1" }).Concat(commands).ToArray());
         }
 
         [Theory]
@@ -218,12 +202,13 @@ namespace Game.Tests
             UseSdk("YingYongBaoSDK");
             GameServer.World["then"]["CMD_TRADE_COMMON_ORDERCS"] = new JsonArray("CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC");
             GameServer.World["CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC"] = JsonNode.Parse("{\"m_dwSDK\":32,\"m_szProductId\":\"crystal60\",\"m_szOrderId\":\"order-7\",\"m_dwZoneId\":1,\"m_dwCrystal\":60}");
-            string output = PlayInGame("open YingYongBaoMessageReceiver R",
-                "send R loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 40",
-                "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 40", "tree MainUI/Recharge/goldLabel");
+            string output = PlayInGame("YingYongBaoSDK", "YingYongBaoMessageReceiver",
+                "loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}",
+                "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel");
             Assert.Contains("CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":32,", output);
             Assert.Contains("web /YingYongBao/lp_YingYongBao.php?source=YingYongBao_Pay_Pre&extend=orderid:order-7%7Cattazoneid:1%7Croleid:10001&openid=o1&openkey=at&pay_token=pt", output);
             Assert.Contains("goldLabel [UILabel] \"30\"", output);
+            Assert.EndsWith("\nERR ", output);
         }
 
         [Theory]
@@ -232,20 +217,22 @@ namespace Game.Tests
         [InlineData("NineoneSDK", "NineoneMessageReceiver", "LOGINSUCCESS uid=n42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":21,", "call Nineone sdk")]
         [InlineData("TBSDK", "TBMessageReceiver", "loginResult redefineRes=code7", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":14,", "call tongbu sdk")]
         [InlineData("PPSDK", "PPMessageReceiver", "PPClientLoginNotificationStr pp-tok", "CMD_TRADE_PP_ORDERCS {", "call PP sdk")]
-        [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "onNearMeGetUserInfoOKCallback uid=op42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":22,", "currentActivity.OPPOPay(600, ")]
+        [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "onNearMeGetUserInfoOKCallback uid=op42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":22,",
+            "currentActivity.OPPOPay(600, http://interface.game-portal.example/oppo/lp_oppo.php, , zoneid:1|roleid:10001, First charge doubles the crystals, 60 crystals, 1, 1)")]
         [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp uid^az42&username^Az&token^tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":12,", "call Anzhi sdk")]
         [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPLoginNotification redefineRes=userOK", "CMD_TRADE_91_ORDERCS {", "call 91 sdk")]
         [InlineData("MelveRoSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp userName=mv42&token=tk9&memberId=7", "CMD_TRADE_MELVERO_ORDERCS {", "call melvero sdk")]
-        [InlineData("IPaySDK", "ForAndroid.UnityMessageHandler", "OnLogout -", "CMD_TRADE_IPAY_ORDERCS {", "call IAppPay sdk")]
+        [InlineData("IPaySDK", null, null, "CMD_TRADE_IPAY_ORDERCS {", "call IAppPay sdk")]
         [InlineData("TaiwanSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp username^tw42&password^tk9&email^tw@x", "currentActivity.GooglePlayBuy(crystal60)", "currentActivity.GooglePlayBuy(crystal60)")]
         public void ChoosingARechargeProductOrdersForTheSignedInChannelAndCallsItsPayUnpaidCreditsNothing(string sdk, string receiver, string answer, string order, string pay)
         {
             UseSdk(sdk);
-            string output = PlayInGame("open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=tb42", "open " + receiver + " " + receiver, "send " + receiver + " " + answer,
-                "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel");
+            string output = PlayInGame(sdk, receiver, answer, "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel");
+            Assert.Contains("In main city state entered.", output);
             Assert.Contains(order, output);
             Assert.Contains(pay, output);
             Assert.Contains("goldLabel [UILabel] \"30\"", output);
+            Assert.EndsWith("\nERR ", output);
         }
     }
 }

@@ -45,16 +45,15 @@ namespace Game.Tests
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             GameServer.World["CMD_PACK_INFOSC"] = new JsonObject { ["m_items"] = new JsonArray(items.Select((id, i) => (JsonNode)new JsonObject { ["m_bConType"] = 1, ["m_bPos"] = i, ["m_wBaseID"] = id }).ToArray()) };
             Player.Start("BootScene");
-            Play("frames 5");
-            Play(Screens);
-            return Play("frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10");
+            return Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10")
+                + Play(Screens);
         }
 
-        /// <summary>Runs the commands (a frame also takes real time, so that the server's answers come in); no error of this area.</summary>
+        /// <summary>Runs the commands; nothing on stderr.</summary>
         static string Play(params string[] commands)
         {
             var (output, err) = Harness.Play(commands);
-            Assert.DoesNotMatch("Miracle|Pet|Wing", err);
+            Assert.Equal("", err);
             return output;
         }
 

@@ -91,12 +91,7 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
             Harness.FreshPrefs();
-            Assert.Equal("", Harness.Run("BootScene", false, "frames 3").Err);
-            for (int i = 0; i < 300 && GameOnlineManager.MainConnection.State != NetConnection.ConnState.Connected; i++)
-            {
-                Thread.Sleep(10);
-                Player.Execute("frames 1");
-            }
+            Assert.Equal("", Harness.Run("BootScene", false, "frames 10").Err);
             Assert.Equal(NetConnection.ConnState.Connected, GameOnlineManager.MainConnection.State);
             Player.Quit();
             Assert.Equal(NetConnection.ConnState.Closed, GameOnlineManager.MainConnection.State);

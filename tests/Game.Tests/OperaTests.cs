@@ -16,7 +16,7 @@ namespace Game.Tests
 
         /// <summary>Logs a temp role in (its first battle starts at once) whose battle fighters come with the drama; the main UI with the opera screen,
         /// closed, as the scene holds it; then the commands.</summary>
-        static (string Out, string Err) BattleWithDrama(int drama, params string[] commands)
+        static (string Out, string Err) BattleWithDrama(int drama, params object[] commands)
         {
             Harness.FreshPrefs();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
@@ -30,7 +30,7 @@ namespace Game.Tests
                 return Harness.Capture(() =>
                 {
                     Player.Start("BootScene");
-                    foreach (string c in new[] { "frames 10", "input LoginUI/AccountLogin/NameInput ann",
+                    foreach (object c in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput ann",
                         "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 5" }.Concat(commands)) Harness.Step(c);
                     Player.Quit();
                 });
@@ -63,24 +63,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ACloseOnTheDramasFirstLineLeavesTheScreenClosedAsItOpens()
+        public void ABattleDramaThatClosesItsScreenOnItsFirstLinePlaysToItsWarpAndTellsItIsOver()
         {
-            Harness.Run("BootScene", false, "frames 5", "open MainUI");
-            OperaManager opera = Module<OperaModule>.Create().operaMgr;
-            Harness.Play("open UIBlock MainUI/BlackUI", "open UnityEngine.MeshRenderer MainUI/BlackUI/Stage/Plane", "open BlackUI MainUI/BlackUI");
-            try
+            // the screen, opened and closed again within the frame the battle starts its drama, is seen closed after every frame
+            bool seen = false, showing = true, opened = false;
+            object[] frames = Enumerable.Range(0, 80).SelectMany(i => new object[] { "frames 1", (Action)(() => seen |= Player.Find(Opera)?.activeSelf == true) }).ToArray();
+            var (output, err) = BattleWithDrama(1, frames.Append((Action)(() =>
             {
-                opera.loadDrama(1);
-                var (_, err) = Harness.Capture(opera.showDrama);
-                Assert.False(MainUI.Instance.GetUIBlock("BlackUI").gameObject.activeSelf);
-                Assert.False(opera.IsShowing);
-                Assert.Equal("", err);
-            }
-            finally
-            {
-                Module<OperaModule>.Destroy();
-                Harness.Capture(Player.Quit);
-            }
+                showing = Module<OperaModule>.Instance.operaMgr.IsShowing;
+                opened = Module<Assets.GameLogic.GameModules.TeachingModule.TeachingManager>.Instance.CheckBlackUI;
+            })).ToArray());
+            Assert.False(seen);
+            Assert.False(showing);
+            Assert.True(opened);
+            Assert.Contains("drama play is over", output.Substring(output.IndexOf("Load scene MainCity")));
+            Assert.Equal("", err);
         }
 
         [Fact]
@@ -98,29 +95,6 @@ namespace Game.Tests
             }
             Assert.DoesNotContain("_uScript", output.Substring(at));
             Assert.Equal("", err);
-        }
-
-        [Fact]
-        public void DramaPlaysItsInstructionsOneByOneThenTellsItIsOver()
-        {
-            Harness.Run("BootScene", false, "open MainUI", "open UIBlock MainUI/BlackUI");
-            OperaManager opera = Module<OperaModule>.Create().operaMgr;
-            bool over = false;
-            opera.postHandle += () => over = true;
-            opera.loadDrama(1);
-            opera.showDrama();
-            UIBlock screen = MainUI.Instance.GetUIBlock("BlackUI");
-            Assert.True(screen.Opened);
-            Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
-            Assert.False(screen.Opened);
-            opera.Update();
-            Assert.Equal(ExeState._end, opera.InstrutState);
-            Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
-            Assert.Equal("MainCity", SceneManager.Instance.CurrentLevelScene());
-            Assert.Equal(ExeState._end, opera.exeFirstInstruct());
-            opera.showDrama();
-            Assert.True(over);
-            Module<OperaModule>.Destroy();
         }
 
         [Fact]

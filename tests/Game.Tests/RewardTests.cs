@@ -4,24 +4,8 @@ using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Assets.Core;
 using Assets.GameLogic.GameModules.ActivityBoardModule;
-using Assets.GameLogic.GameModules.ArenaModule;
-using Assets.GameLogic.GameModules.BenefitModule;
 using Assets.GameLogic.GameModules.BibleModule;
-using Assets.GameLogic.GameModules.CharacterModule;
-using Assets.GameLogic.GameModules.DailyGoalModule;
-using Assets.GameLogic.GameModules.GameOnlineModule;
-using Assets.GameLogic.GameModules.DataModule;
-using Assets.GameLogic.GameModules.GameSettingModule;
-using Assets.GameLogic.GameModules.InlayModule;
-using Assets.GameLogic.GameModules.InviteCodeModule;
-using Assets.GameLogic.GameModules.ItemBagModule;
-using Assets.GameLogic.GameModules.LotteryManager;
 using Assets.GameLogic.GameModules.NewRewardModule;
-using Assets.GameLogic.GameModules.PackModule;
-using Assets.GameLogic.GameModules.SevenDaysGiftModule;
-using Assets.GameLogic.GameModules.SnatchingModule;
-using Assets.GameLogic.GameModules.VIPModule;
-using Assets.GameLogic.GameModules.Worldmap;
 using CProto;
 using Xunit;
 
@@ -39,66 +23,11 @@ namespace Game.Tests
         public void Dispose()
         {
             Player.Quit();
-            Leave();
             GameServer.Stop();
         }
 
-        static void Leave()
-        {
-            Module<InviteCodeModule>.Destroy();
-            Module<SnatchingManager>.Destroy();
-            Module<InlayManager>.Destroy();
-            Module<MonsterGroupMgr>.Destroy();
-            Module<WorldmapModule>.Destroy();
-            Module<ActivityBoardManager>.Destroy();
-            Module<BenefitModule>.Destroy();
-            Module<SevenDaysGiftManager>.Destroy();
-            Module<ShareManager>.Destroy();
-            Module<DailyGoalManager>.Destroy();
-            Module<NewRewardManager>.Destroy();
-            Module<LotteryManager>.Destroy();
-            Module<ArenaManager>.Destroy();
-            Module<BibleModule>.Destroy();
-            Module<GameSettingModule>.Destroy();
-            Module<ItemBag>.Destroy();
-            Module<PackObjManager>.Destroy();
-            Module<VIPManager>.Destroy();
-            Module<CharacterManager>.Destroy();
-            Module<GameOnlineManager>.Destroy();
-        }
-
-        /// <summary>Fresh modules on a fresh connection (as GameBaseState and InGameState make them) and the role: level 20, 60 crystal, a new reward waiting, salary and welfare open.</summary>
-        static void Enter()
-        {
-            Harness.Run("BootScene", false, "frames 2");
-            Leave();
-            Module<GameOnlineManager>.Create();
-            Module<CharacterManager>.Create();
-            Module<PackObjManager>.Create();
-            Module<ItemBag>.Create();
-            Module<GameSettingModule>.Create();
-            Module<VIPManager>.Create();
-            uint[] atts = new uint[48];
-            atts[(int)CONSTANT.Version] = 20;
-            atts[(int)CONSTANT.LIFEATT_GOLD] = 60;
-            atts[(int)CONSTANT.LIFEATT_NEW_REWARD_STEP] = 1;
-            atts[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = 1u << 18 | 1u << 19;
-            Module<CharacterManager>.Instance.SetMasterRole(new RoleInfo { m_base = new SimpleRoleBase { m_szName = "Gawain" }, m_atts_arraylen = 48, m_atts = atts });
-        }
-
-        /// <summary>Runs the commands; a frame also takes real time and hands the server's answers out (as GameBaseState's Update does).</summary>
-        static string Play(params string[] commands)
-        {
-            var (output, err) = Harness.Capture(() =>
-            {
-                foreach (string c in commands) Harness.Step(c, true);
-            });
-            Assert.DoesNotContain("Exception", err);
-            return output;
-        }
-
         /// <summary>Logs in through the login screen to the role (level 20, 60 gold, a new reward waiting, salary and welfare open, two seven-days gifts had)
-        /// and reaches the main city, with the settings screen that the MainUI scene holds; returns what was printed.</summary>
+        /// and reaches the main city; returns what was printed.</summary>
         static string EnterCity()
         {
             GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
@@ -110,10 +39,8 @@ namespace Game.Tests
             atts[(int)CONSTANT.LIFEATT_SEVENDAY_COUNT] = 2;
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             Player.Start("BootScene");
-            string output = City("frames 5", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
-                "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick");
-            for (int i = 0; i < 50 && Player.Find("MainUI") == null; i++) output += City("frames 1");
-            return output + City("open MainUI", "open GameSettingView MainUI/Setting", "frames 10");
+            return City("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
+                "send LoginUI/MainLogin OnStartClick", "frames 20");
         }
 
         /// <summary>Runs the commands in the running player; nothing may go to stderr.</summary>
@@ -166,7 +93,7 @@ namespace Game.Tests
         {
             const string I = "MainUI/InviteCode";
             EnterCity();
-            string output = City("open UIBlock " + I, "open InviteCodeView " + I, "send MainUI/Setting OnInviteCode", "frames 3", "tree " + I, "send " + I + " OnGetGift 1", "frames 3");
+            string output = City("open UIBlock " + I, "open InviteCodeView " + I, "send MainUI ToggleUIBlock Setting", "send MainUI/Setting OnInviteCode", "frames 3", "tree " + I, "send " + I + " OnGetGift 1", "frames 3");
             Assert.Contains("CodeLabel [UILabel] \"Your invite code: K7Q2ZX (friends invited: 2)\"", output);
             Assert.Contains("GiftLabel [UILabel] \"Star Stone x1\nPhoenix Feather x2\n\"", output);
             Assert.Contains("in  15002 CMD_BENEFIT_INVITER_GIFTCS {\"m_dwGiftIndex\":1", output);
@@ -276,7 +203,7 @@ namespace Game.Tests
         public void ExitGameAsksAndOnYesLeavesForTheLoginScreen()
         {
             EnterCity();
-            string output = City("send MainUI/Setting OnExitGame", "send UIMsgCenter/MessageBox OnNo", "frames 3");
+            string output = City("send MainUI ToggleUIBlock Setting", "send MainUI/Setting OnExitGame", "send UIMsgCenter/MessageBox OnNo", "frames 3");
             Assert.Contains("MsgBox: Leave the game?", output);
             Assert.DoesNotContain("exited", output);
             output = City("send MainUI/Setting OnExitGame", "send UIMsgCenter/MessageBox OnYes", "frames 3");
@@ -287,16 +214,18 @@ namespace Game.Tests
         [Fact]
         public void ShareAskedByTheServerMadeThroughTheSdkAndReported()
         {
-            Enter();
-            Module<ShareManager>.Create();
+            const string S = "MainUI/SignIn";
+            EnterCity();
             GameServer.World["CMD_BENEFIT_SHARESC"] = new JsonObject { ["m_bType"] = 2, ["m_szName"] = "Heroes", ["m_szOfficialURL"] = "http://game.example/",
                 ["m_szPictureURL"] = "http://game.example/a.png", ["m_szDesc"] = "Share your victory?" };
             GameServer.World["then"]["CMD_BENEFIT_GETCS"] = new JsonArray("CMD_BENEFIT_SHARESC");
-            GameOnlineManager.MainConnection.SendMsg(new CMD_BENEFIT_GETCS { Cmd = MSG.CMD_BENEFIT_GETCS, m_bType = 1 });
-            Assert.Contains("MsgBox: Share your victory?", Play("frames 5"));
+            Assert.Contains("MsgBox: Share your victory?", City("open UIBlock " + S, "open SignInView " + S, "send MainUI ToggleUIBlock SignIn", "frames 3",
+                "send " + S + " OnChoose 0", "frames 5"));
 
-            string output = Play("send UIMsgCenter/MessageBox OnYes", "open VietnamLANVANIAMessageReceiver",
+            // the receiver logs each report it sends as an error
+            var (output, err) = Harness.Play("send UIMsgCenter/MessageBox OnYes", "open VietnamLANVANIAMessageReceiver",
                 "send VietnamLANVANIAMessageReceiver OnShareWithFacebookSucceed ok", "frames 5");
+            Assert.DoesNotContain("Exception", err);
             Assert.Contains("in  12318 CMD_BENEFIT_SHARECS {\"m_bType\":2,\"m_bResult\":1,", output);
             Assert.Empty(ShareInfoClass.typeList);
         }
@@ -304,60 +233,62 @@ namespace Game.Tests
         [Fact]
         public void GiftCodeSubmittedAndAnEmptyOneRefused()
         {
-            Enter();
-            Play("open MainUI", "open UIBlock MainUI/GiftCode", "open GiftCode MainUI/GiftCode", "frames 1");
-            string output = Play("input MainUI/GiftCode/inputCode  ", "send MainUI/GiftCode OnSubmitCode", "frames 3");
+            EnterCity();
+            City("open UIBlock MainUI/GiftCode", "open GiftCode MainUI/GiftCode", "send MainUI ToggleUIBlock Setting", "send MainUI/Setting OnGiftCode", "frames 1");
+            string output = City("input MainUI/GiftCode/inputCode  ", "send MainUI/GiftCode OnSubmitCode", "frames 3");
             Assert.Contains("Notify: Please enter something first", output);
             Assert.DoesNotContain("CMD_BENEFIT_GIFT_CODECS", output);
 
-            output = Play("input MainUI/GiftCode/inputCode  GIFT-42 ", "send MainUI/GiftCode OnSubmitCode", "frames 5");
+            output = City("input MainUI/GiftCode/inputCode  GIFT-42 ", "send MainUI/GiftCode OnSubmitCode", "frames 5");
             Assert.Contains("in  15004 CMD_BENEFIT_GIFT_CODECS {\"m_szCode_arraylen\":7,\"m_szCode\":\"GIFT-42\",", output);
             Assert.Contains("Notify: Gift code accepted", output);
 
             GameServer.World["CMD_BENEFIT_GIFT_CODESC"] = new JsonObject { ["m_dwResult"] = 1 };
-            output = Play("input MainUI/GiftCode/inputCode nope", "send MainUI/GiftCode OnSubmitCode", "frames 5");
+            output = City("input MainUI/GiftCode/inputCode nope", "send MainUI/GiftCode OnSubmitCode", "frames 5");
             Assert.Contains("Warning: That gift code is not valid", output);
         }
 
         [Fact]
         public void LotteryDrawWithCrystalShowsThePrizeAndTooFewCrystalsShowTheLackBox()
         {
-            Enter();
             const string content = "MainUI/LotteryUI_Content";
-            Module<LotteryManager>.Create();
-            Play("open MainUI", "open UIBlock MainUI/LotteryUI_Main", "open LotteryUI_Main MainUI/LotteryUI_Main",
-                "open UIBlock " + content, "open LotteryUI_Content " + content, "frames 5", "send MainUI/LotteryUI_Main goToPlaceHero", "frames 1");
-            string output = Play("send " + content + " OnOneTime", "frames 1");
+            EnterCity();
+            City("open UIBlock MainUI/LotteryUI_Main", "open LotteryUI_Main MainUI/LotteryUI_Main", "open UIBlock " + content, "open LotteryUI_Content " + content,
+                "send MainUI ToggleUIBlock LotteryUI_Main", "frames 5", "send MainUI/LotteryUI_Main goToPlaceHero", "frames 1");
+            string output = City("send " + content + " OnOneTime", "frames 1");
             Assert.Contains("MsgBox: Spend crystal on a draw?", output);
 
-            output = Play("send UIMsgCenter/MessageBox OnYes", "frames 5", "send " + content + " OnOneTime", "frames 2",
+            output = City("send UIMsgCenter/MessageBox OnYes", "frames 5", "send " + content + " OnOneTime", "frames 2",
                 "send " + content + " LotteryStopedListener", "tree " + content);
             Assert.Contains("in  15031 CMD_LOTTERY_HUNTCS {\"m_bPlace\":1,\"m_bType\":0,", output);
             Assert.Contains("DialogResult_Name [UILabel] \"Green Gem\"", output);
             Assert.Contains("LabelOne [UILabel] \"Draw once\"", output);
 
-            LotteryUI_Content.CurrentUI = 3;
-            output = Play("send MainUI ToggleUIBlock LotteryUI_Content", "send MainUI ToggleUIBlock LotteryUI_Content", "send " + content + " OnOneTime", "frames 1");
+            output = City("send MainUI ToggleUIBlock LotteryUI_Content", "send MainUI/LotteryUI_Main goToPlaceGod", "send " + content + " OnOneTime", "frames 1");
             Assert.Contains("MsgBox: Not enough crystal", output);
         }
 
         [Fact]
-        public void ArenaCoolDownCountsDownAndTheBibleReadsItsLevels()
+        public void ArenaCoolDownCountsDownTheArenaIsClosedInAType3MapAndTheBibleReadsItsLevels()
         {
-            Enter();
-            Module<ArenaManager>.Create();
-            GameServer.World["CMD_ARENA_CDSC"] = new JsonObject { ["m_dwLeftTime"] = 90 };
-            GameServer.World["then"]["CMD_LOTTERY_INFOCS"] = new JsonArray("CMD_ARENA_CDSC");
-            Module<LotteryManager>.Create();
-            string output = Play("frames 5", "open ArenaCD MainUI/ArenaBtn", "open ArenaController MainUI/ArenaBtn", "frames 1", "tree MainUI/ArenaBtn");
+            const string A = "MainUI/ArenaBtn";
+            string output = EnterCity() + City("open ArenaCD " + A, "open ArenaController " + A, "frames 1", "tree " + A);
+            Assert.Contains("out 15040 CMD_ARENA_CDSC {\"m_dwLeftTime\":90", output);
             Assert.Contains("Label [UILabel] \"1:29\"", output);
-            Assert.Contains("label [UILabel] \"No arena here\"", output);
-            Assert.False(Player.Find("MainUI/ArenaBtn/collider").GetComponent<UnityEngine.Collider>().enabled);
+            Assert.Contains("label [UILabel] \"Arena\"", output);
+            Assert.True(Player.Find(A + "/collider").GetComponent<UnityEngine.Collider>().enabled);
 
-            Module<BibleModule>.Create();
             Assert.Equal(2, Module<BibleModule>.Instance.DataDict.Count);
             Assert.Equal(3, Module<BibleModule>.Instance.GetLevelData(3).ID);
             Assert.Null(Module<BibleModule>.Instance.GetLevelData(4));
+
+            // the role is in a map of type 3 (a dungeon with no arena)
+            Player.Quit();
+            GameServer.World["CMD_WORLDMAP_INFOSC"]["m_dwCurrentMapID"] = 20001;
+            GameServer.World["CMD_WORLDMAP_INFOSC"]["m_maps"][1]["m_bType"] = 3;
+            output = EnterCity() + City("open ArenaCD " + A, "open ArenaController " + A, "frames 1", "tree " + A);
+            Assert.Contains("label [UILabel] \"No arena here\"", output);
+            Assert.False(Player.Find(A + "/collider").GetComponent<UnityEngine.Collider>().enabled);
         }
     }
 }

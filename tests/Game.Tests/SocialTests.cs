@@ -1,8 +1,4 @@
 using System;
-using System.Threading;
-using Assets.Core;
-using Assets.GameLogic.GameModules.OperaModule;
-using Assets.GameLogic.GameModules.TeachingModule;
 using Xunit;
 
 namespace Game.Tests
@@ -32,14 +28,14 @@ namespace Game.Tests
         {
             GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
             Player.Start("BootScene");
-            return Play(Login) + Play("open MainUI", "open UIRelationshipTip") + Play(commands);
+            return Play(Login) + Play("open UIRelationshipTip") + Play(commands);
         }
 
-        /// <summary>Runs the commands; a frame also takes real time, so that the server's answers come in.</summary>
+        /// <summary>Runs the commands; nothing on stderr.</summary>
         static string Play(params string[] commands)
         {
             var (output, err) = Harness.Play(commands);
-            Assert.DoesNotMatch("Relationship|GameSetting|FeedBack|Chat", err);
+            Assert.Equal("", err);
             return output;
         }
 
@@ -84,8 +80,7 @@ namespace Game.Tests
         [Fact]
         public void SettingsSwitchSoundKeepItOpenCodesAndLogOut()
         {
-            string[] open = { "open UIBlock " + S, "open GameSettingView " + S, "send MainUI ToggleUIBlock Setting" };
-            string output = Enter(open) + Play("click " + S + "/Music", "send " + S + " OnMusic", "click " + S + "/SoundEffect", "send " + S + " OnSoundEffect",
+            string output = Enter("send MainUI ToggleUIBlock Setting") + Play("click " + S + "/Music", "send " + S + " OnMusic", "click " + S + "/SoundEffect", "send " + S + " OnSoundEffect",
                 "open UIBlock MainUI/GiftCode", "open UIBlock MainUI/InviteCode", "send " + S + " OnGiftCode", "send " + S + " OnInviteCode",
                 "tree MainUI/GiftCode", "tree MainUI/InviteCode", "send " + S + " OnLogOut", "send " + Box + " OnYes", "frames 10");
             Assert.DoesNotContain("GiftCode (inactive)", output);
@@ -97,14 +92,14 @@ namespace Game.Tests
             Player.Quit();
             GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 1;
             Player.Start("BootScene");
-            output = Play(Login) + Play("open CreateRoleUI CreateRoleUI", "frames 2");
+            output = Play(Login) + Play("frames 2");
             Assert.Contains("AudioSource play M10 muted", output);
         }
 
         [Fact]
         public void SwitchAccountGoesBackToTheAccountLogin()
         {
-            string output = Enter("open UIBlock " + S, "open GameSettingView " + S, "send " + S + " onBindAccount", "frames 10");
+            string output = Enter("send MainUI ToggleUIBlock Setting", "send " + S + " onBindAccount", "frames 10");
             Assert.Contains("Load scene login", output);
             Assert.Contains("Account login state entered.", output.Substring(output.IndexOf("In main city state entered.")));
         }
@@ -116,19 +111,6 @@ namespace Game.Tests
             string output = Enter("open FeedBack " + F, "frames 1", "send " + F + " OnFeedBack", "input " + F + "/input Lovely game", "send " + F + " OnFeedBack", "frames 5");
             Assert.Contains("Notify: Please enter something first", output);
             Assert.Contains("in  18905 CMD_CHAT_SENDCS {\"m_bChannel\":4,\"m_bType\":3,\"m_szSender\":\"Gawain\",\"m_szText\":\"Lovely game\"", output);
-        }
-
-        [Fact]
-        public void OperaScreenRunsTheDramaUntilItsCloseInstruction()
-        {
-            var (output, err) = Harness.Run("BootScene", false, "frames 5", "open MainUI", "open UIBlock MainUI/BlackUI", "open UnityEngine.MeshRenderer MainUI/BlackUI/Stage/Plane", "open BlackUI MainUI/BlackUI");
-            OperaManager opera = Module<OperaModule>.Create().operaMgr;
-            opera.loadDrama(1);
-            (output, err) = Harness.Capture(() => { opera.showDrama(); Player.Execute("frames 3"); Player.Execute("tree MainUI"); });
-            Assert.True(Module<TeachingManager>.Instance.CheckBlackUI);
-            Assert.False(opera.IsShowing);
-            Assert.Equal("", err);
-            Module<OperaModule>.Destroy();
         }
     }
 }

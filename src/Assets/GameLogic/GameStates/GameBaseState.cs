@@ -109,6 +109,7 @@ namespace Assets.GameLogic.GameStates
 			Debug.Log("Game base state exited.");
 			
 			Module<CommentManager>.Destroy();
+			Module<ShareManager>.Destroy();
 			Module<LotteryManager>.Destroy();
 			Module<InlayManager>.Destroy();
 			Module<GiftBagModule>.Destroy();

@@ -112,6 +112,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
         {
             waitDrama = false;
             _overTime = OVER_TIME;
+            _report = null;
             _action = -1;
             _actionTime = 0;
         }

@@ -102,6 +102,25 @@ public static class Player
         return g;
     }
 
+    /// <summary>A screen of the main scene, closed: a UIBlock named as the code opens it, holding its view (none: a blank block, missing art).</summary>
+    static GameObject Block(GameObject root, string name, Type view = null)
+    {
+        GameObject block = Screen(root, name);
+        block.SetActive(false);
+        Holding(block, typeof(UIBlock));
+        if (view != null) Holding(block, view);
+        return block;
+    }
+
+    /// <summary>A button of a screen (PATH under it) that the scene wires to call FUNCTION on TARGET when clicked (NGUI's UIButtonMessage).</summary>
+    static UIButtonMessage Button(GameObject screen, string path, GameObject target, string function)
+    {
+        UIButtonMessage button = (UIButtonMessage)Holding(screen.transform.Find(path).gameObject, typeof(UIButtonMessage));
+        button.target = target;
+        button.functionName = function;
+        return button;
+    }
+
     /// <summary>A class of role creation: its male and female role ids, their models in the login scene, the camera's move to it.</summary>
     static CreateRoleItem RoleItem(GameObject root, string name, int male, int female, string camera)
     {

@@ -69,6 +69,8 @@ public class LoginSub_MainLogin : MonoBehaviour
 
     void Update()
     {
+        GameServer server = Module<GameOnlineManager>.Instance.ServerManager.CurrentServer;
+        ServerLabel.text = server != null ? server.Name : string.Empty;
         if (_account == null)
         {
             return;

@@ -81,6 +81,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EachClassChosenShowsItsDescription()
+        {
+            var (output, err) = Play(CreateRole("click CreateRoleUI/Gunman", "click CreateRoleUI/Magician", "tree CreateRoleUI"));
+            Assert.Contains("\"Warrior: heavy armour and a blade, first into the fight\"", output);
+            Assert.Contains("\"Gunman: strikes from afar with guns\"", output);
+            Assert.Contains("\"Magician: spells that strike many foes at once\"", output);
+            Assert.Equal("", err);
+        }
+
+        [Fact]
         public void EmptyOrRefusedRoleNameShowsTheMessage()
         {
             var (output, _) = Play(CreateRole("send CreateRoleUI OnCreate", "frames 2"));
@@ -133,6 +143,14 @@ namespace Game.Tests
             Assert.Contains("Item1 [ServerItem,UILabel] \"Camelot\"", output);
             Assert.Contains("ServerLabel [UILabel] \"Camelot\"", output);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"ann\",\"m_szTicket\":\"ticket-7\",\"m_dwServerID\":2", output);
+        }
+
+        [Fact]
+        public void TheLoginPanelNamesTheCurrentServerOnceTheListArrives()
+        {
+            var (output, err) = Play(Then(ToLoginScreen, "tree " + UI + "/MainLogin/ServerLabel"));
+            Assert.Contains("ServerLabel [UILabel] \"Avalon\"", output);
+            Assert.Equal("", err);
         }
 
         [Fact]

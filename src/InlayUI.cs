@@ -71,7 +71,10 @@ public class InlayUI : MonoBehaviour
     /// <summary>Opens one more gem slot of the equipment.</summary>
     void OnAvail()
     {
-        Module<InlayManager>.Instance.MosaicAvail(Master.GetRoleID(), true, Equip);
+        if (Equip != null)
+        {
+            Module<InlayManager>.Instance.MosaicAvail(Master.GetRoleID(), true, Equip);
+        }
     }
 
     /// <summary>Places the gem at that place of the bag in the chosen slot.</summary>
@@ -100,7 +103,10 @@ public class InlayUI : MonoBehaviour
 
     void OnRefine()
     {
-        Module<InlayManager>.Instance.EquipRefine(Master.GetRoleID(), true, Equip, false);
+        if (Equip != null)
+        {
+            Module<InlayManager>.Instance.EquipRefine(Master.GetRoleID(), true, Equip, false);
+        }
     }
 
     public void RefreshProcessBar(float process, float leftTime)

@@ -196,6 +196,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithNoEquipmentAtThePlaceTheInlayAsksNothingAndTheHelmStillGetsItsRequests()
+        {
+            const string UI = "MainUI/InlayUI";
+            Enter(Screen("InlayUI", "InlayUI"));
+            string output = Play("send MainUI ToggleUIBlock InlayUI", "send " + UI + " OnEquip 2", "send " + UI + " OnAvail", "send " + UI + " OnRefine", "frames 2");
+            Assert.DoesNotContain("CMD_MOSAIC_AVAILCS", output);
+            Assert.DoesNotContain("CMD_EQUIP_REFINECS", output);
+            output = Play("send " + UI + " OnEquip 0", "send " + UI + " OnAvail", "send " + UI + " OnRefine", "frames 2");
+            Assert.Contains("in  14102 CMD_MOSAIC_AVAILCS {\"m_dwObjectID\":10001,\"m_bConType\":2,\"m_bConPos\":0", output);
+            Assert.Contains("in  14100 CMD_EQUIP_REFINECS {\"m_dwObjectID\":10001,\"m_bConType\":2,\"m_bConPos\":0", output);
+        }
+
+        [Fact]
         public void GemErrorCodesAreShownAsTheManagerShowsThem()
         {
             GameServer.World["CMD_MOSAIC_PLACESC"] = JsonNode.Parse("{\"m_cResult\":1}");

@@ -106,4 +106,18 @@ public class EliteDungeonView : MonoBehaviour
     {
         WorldMapView.Instance.OnAutoDoElite(_chapterId);
     }
+
+    /// <summary>Enters the chapter's first copy still to fight, marked as fought.</summary>
+    void OnBattle()
+    {
+        foreach (SMonGrpIdAndMapId copy in Elite.GetMonGrpMapByChapterId(_chapterId))
+        {
+            if (copy.bAvail)
+            {
+                Elite.OnClickElite(copy.MapId, _chapterId);
+                Module<WorldmapModule>.Instance.Warp((uint)copy.MapId, 0);
+                return;
+            }
+        }
+    }
 }

@@ -171,6 +171,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBattleButtonEntersTheChaptersFirstCopyToFight()
+        {
+            string at = null;
+            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackHole", "frames 3",
+                "send MainUI/EliteDungeonUI OnBattle", "frames 5", (Action)(() => at = Where()));
+            Assert.Contains("CMD_WORLDMAP_WARPCS {\"m_dwMapID\":20101", output);
+            Assert.Equal("DungeonState 20101", at);
+            Assert.Equal("", err);
+        }
+
+        [Fact]
         public void ArmyGroupMapShowsOwnAndNearMapsAndABidIsAnswered()
         {
             bool[] box = new bool[2];

@@ -16,8 +16,9 @@ public class AGManorItem : MonoBehaviour
 
     private CProto.GangRole _roleData;
 
-    private void ResetItem(CProto.GangRole role, bool isLeader)
+    public void ResetItem(CProto.GangRole role, bool isLeader)
     {
+        NameLabel.text = ConvertToString(role.m_szRoleName);
     }
 
     private void GetTax()

@@ -31,6 +31,7 @@ public class AGManorList : MonoBehaviour
             if (role != null)
             {
                 AGManorItem script = transform.GetChild(m).GetComponent<AGManorItem>();
+                script.ResetItem(role, role.m_dwRoleType == 2);
                 m++;
             }
         }

@@ -174,20 +174,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheManorScreenListsTheGroupsManors()
+        public void TheManorScreenListsTheGroupsManorsByMember()
         {
             const string M = "MainUI/ArmyGroupManor";
             string output = Enter(7) + Play("open UIBlock " + M, "open AGManorUIView " + M, "open AGManorList " + M + "/Manors",
                 "send MainUI ToggleUIBlock ArmyGroupManor", "tree " + M);
             Assert.Equal(3, output.Split("[AGManorItem]").Length - 1);
-        }
-
-        [Fact]
-        public void EachManorRowNamesItsMember()
-        {
-            const string M = "MainUI/ArmyGroupManor";
-            string output = Enter(7) + Play("open UIBlock " + M, "open AGManorUIView " + M, "open AGManorList " + M + "/Manors",
-                "send MainUI ToggleUIBlock ArmyGroupManor", "tree " + M);
             Assert.Contains("NameLabel [UILabel] \"Lancelot\"", output);
             Assert.Contains("NameLabel [UILabel] \"Gawain\"", output);
             Assert.Contains("NameLabel [UILabel] \"Percival\"", output);

@@ -65,19 +65,30 @@ public class UIMsgBox : MonoBehaviour
     public UILabel YesLabel;
     public UILabel NoLabel;
     public UICheckbox CheckBox;
+    public UIButtonMessage Yes;
+    public UIButtonMessage No;
 
     public HideType BoxHideType;
 
     OnMsgBoxResult _callback;
+
+    /// <summary>The box is made in code: its Yes and No buttons (No holding its label) answer a click.</summary>
+    void Awake()
+    {
+        Yes.target = No.target = gameObject;
+        Yes.functionName = "OnYes";
+        No.functionName = "OnNo";
+        NoLabel.transform.parent = No.transform;
+    }
 
     public void Show(string text, ButtonType buttons, OnMsgBoxResult callback, object param, params object[] labels)
     {
         Debug.Log("MsgBox: " + text);
         _callback = callback;
         Text.text = text;
-        YesLabel.text = labels.Length > 0 ? labels[0] as string : string.Empty;
-        NoLabel.text = labels.Length > 1 ? labels[1] as string : string.Empty;
-        NoLabel.gameObject.SetActive(buttons != ButtonType.OK);
+        YesLabel.text = (labels.Length > 0 ? labels[0] as string : null) ?? Localization.GetString("yes");
+        NoLabel.text = (labels.Length > 1 ? labels[1] as string : null) ?? Localization.GetString("no");
+        No.gameObject.SetActive(buttons != ButtonType.OK);
         CheckBox.isChecked = false;
         CheckBox.gameObject.SetActive(buttons == ButtonType.YESNO_CHECK);
         gameObject.SetActive(true);

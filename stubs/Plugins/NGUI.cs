@@ -85,14 +85,18 @@ public class UIButtonMessage : MonoBehaviour
     }
 }
 
-/// <summary>A click flips it; it starts checked, as NGUI's startsChecked does.</summary>
+/// <summary>A click flips it and sends functionName(isChecked) to eventReceiver; it starts checked, as NGUI's startsChecked does.</summary>
 public class UICheckbox : MonoBehaviour
 {
     public bool isChecked = true;
+    public GameObject eventReceiver;
+    public string functionName = "OnActivate";
 
     void OnClick()
     {
-        if (enabled) isChecked = !isChecked;
+        if (!enabled) return;
+        isChecked = !isChecked;
+        if (eventReceiver != null) eventReceiver.SendMessage(functionName, isChecked, SendMessageOptions.DontRequireReceiver);
     }
 }
 

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Assets.Core;
+using Assets.Core.PAL;
 using UnityEngine;
 
 public static class Player
@@ -22,6 +23,14 @@ public static class Player
             boot.AddComponent<BootScript>();
             boot.SetActive(true);
             UnityEngine.Object.DontDestroyOnLoad(boot);
+            // the message receivers that the phone's native sides address by name, kept across scenes: the chosen channel's (the class named
+            // after its SDK class, 91's NdMessageReceiver; the Android side's UnityMessageHandler for the others) and the Facebook share's
+            string sdk = PlatformAbstractLayer.Instance.SDK.GetType().Name;
+            Type receiver = new[] { sdk, sdk.Replace("SDK", ""), sdk.Replace("91SDK", "") }.Select(n => FindType(n + "MessageReceiver")).FirstOrDefault(t => t != null);
+            foreach (Type t in new[] { receiver ?? typeof(ForAndroid.UnityMessageHandler), typeof(VietnamLANVANIAMessageReceiver) })
+            {
+                UnityEngine.Object.DontDestroyOnLoad(new GameObject(t.Name).AddComponent(t));
+            }
         };
         Engine.Scenes["FirstScene"] = () => new GameObject("FirstScene").AddComponent<FirstScene>();
         Engine.Scenes["LoginUI"] = () => Holding(SceneRoot("LoginUI"), typeof(LoginUI));
@@ -61,10 +70,16 @@ public static class Player
                 view.MapTiles[i] = (WorldMapTile)Holding(Screen(worldMap, "MapTiles" + i), typeof(WorldMapTile));
                 view.MapTiles[i].mapID = i == 0 ? 0 : 20000 + i;
             }
-            // the settings screen, closed once its view has asked the server for the role's settings (what the city's screens read)
+            // the settings screen, closed once its view has asked the server for the role's settings (what the city's screens read);
+            // its checkboxes tell the view when a click flips them
             GameObject setting = Screen(root, "Setting");
             Holding(setting, typeof(UIBlock));
-            Holding(setting, typeof(GameSettingView));
+            GameSettingView settings = (GameSettingView)Holding(setting, typeof(GameSettingView));
+            foreach (var (box, function) in new[] { (settings.Music, "OnMusic"), (settings.SoundEffect, "OnSoundEffect"), (settings.ConsumeHint, "OnConsumeHint"), (settings.PushSet, "onPushSet") })
+            {
+                box.eventReceiver = setting;
+                box.functionName = function;
+            }
             setting.SetActive(false);
             GameObject elite = Screen(root, "EliteDungeonUI");
             elite.SetActive(false);

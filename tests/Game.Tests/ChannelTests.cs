@@ -64,8 +64,8 @@ namespace Game.Tests
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             string[] signIn = receiver == null
                 ? new[] { "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick" }
-                : new[] { "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=tb42", "open " + receiver + " R", sdk == "Nd91SDK" ? "send R kNdCPInitDidFinishNotification ok" : "",
-                    "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send R " + answer, "frames 2", sdk == "TaiwanSDK" ? "send LoginUI/AccountLogin OnClose" : "" };
+                : new[] { "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=tb42", sdk == "Nd91SDK" ? "send NdMessageReceiver kNdCPInitDidFinishNotification ok" : "",
+                    "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer, "frames 2", sdk == "TaiwanSDK" ? "send LoginUI/AccountLogin OnClose" : "" };
             return Play("BootScene", new[] { "frames 5" }.Concat(signIn).Concat(new[] { "frames 10", "open RechargeView MainUI/Recharge", "open UIBlock MainUI/Recharge",
                 "frames 1", "send MainUI ToggleUIBlock Recharge", "frames 1" }).Concat(commands).ToArray());
         }
@@ -84,11 +84,11 @@ namespace Game.Tests
         public void SignInThroughTheReceiverLogsTheGameAccountInAndAfterTheChannelsLogoutStartSignsInAgain(string sdk, string receiver, string phoneLogin, string answer, string account, string logout)
         {
             UseSdk(sdk);
-            string[] signIn = { "frames 5", "open " + receiver + " " + receiver, "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=mi42",
+            string[] signIn = { "frames 5", "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=mi42",
                 "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2" };
             // the same user signs in again with a new session (code, token): the same game account
-            string[] signOutAndIn = logout == null ? new string[0] : new[] { "open " + receiver + " " + receiver, "send " + receiver + " " + logout, "frames 5",
-                "open " + receiver + " " + receiver, "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer.Replace("tk9", "tk8"), "frames 10" };
+            string[] signOutAndIn = logout == null ? new string[0] : new[] { "send " + receiver + " " + logout, "frames 10",
+                "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer.Replace("tk9", "tk8"), "frames 10" };
             string output = Play("BootScene", signIn.Concat(answer.Split('\n').Select(a => "send " + receiver + " " + a)).Concat(new[] { "frames 10" }).Concat(signOutAndIn).ToArray());
             Assert.Contains("SDK: " + sdk, output);
             if (phoneLogin != null) Assert.Contains("java com.unity3d.player.UnityPlayer.currentActivity." + phoneLogin, output);
@@ -104,22 +104,22 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("UCSDK", "ForAndroid.UnityMessageHandler", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42", "tk9", "OnLogout 0")]
-        [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42", "tk9", "OnLogout 0")]
-        [InlineData("KuaiYongSDK", "ForAndroid.UnityMessageHandler", null, "OnLoginRsp ky42;Ky;tk9", "ky42", "23d9d98c638136389a8f0518eeaa2b91", "OnLogout 0")]
+        [InlineData("UCSDK", "UnityMessageHandler", "OnSDKInit 0", "OnLoginRsp uc42;tk9", "uc42", "tk9", "OnLogout 0")]
+        [InlineData("AnzhiSDK", "UnityMessageHandler", null, "OnLoginRsp uid^az42&username^Az&token^tk9", "az42", "tk9", "OnLogout 0")]
+        [InlineData("KuaiYongSDK", "UnityMessageHandler", null, "OnLoginRsp ky42;Ky;tk9", "ky42", "23d9d98c638136389a8f0518eeaa2b91", "OnLogout 0")]
         [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPInitDidFinishNotification ok", "kNdCPLoginNotification redefineRes=userOK", "n42", "sess7", "kNdCPSessionInvalidNotification 0")]
         public void TheNativeInitSignInAndLogoutReachTheActiveSdk(string sdk, string receiver, string init, string answer, string account, string ticket, string logout)
         {
             UseSdk(sdk);
-            string[] start = { "frames 1", "open " + receiver + " R", "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=n42", "send Phone Answer GetSession=sess7" };
-            string[] signIn = { "frames 5", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send R " + answer, "frames 10" };
-            string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send R " + init }).Concat(signIn)
-                .Concat(new[] { "open " + receiver + " R", "send R " + logout, "frames 2", "send UIMsgCenter/MessageBox OnYes", "frames 5" }).ToArray());
+            string[] start = { "frames 1", "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=n42", "send Phone Answer GetSession=sess7" };
+            string[] signIn = { "frames 5", "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer, "frames 10" };
+            string output = Play("BootScene", start.Concat(init == null ? new string[0] : new[] { "send " + receiver + " " + init }).Concat(signIn)
+                .Concat(new[] { "send " + receiver + " " + logout, "frames 2", "send UIMsgCenter/MessageBox OnYes", "frames 5" }).ToArray());
             Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"" + ticket + "\"", output);
             if (sdk != "UCSDK") return;
             UseSdk(sdk);
-            output = Play("BootScene", start.Concat(new[] { "send R OnSDKInit 1", "frames 5" }).ToArray());
+            output = Play("BootScene", start.Concat(new[] { "send " + receiver + " OnSDKInit 1", "frames 5" }).ToArray());
             Assert.Contains("MsgBox: Cannot reach the game service. Tap to try again.", output);
             Assert.DoesNotContain("Account login state entered.", output);
         }
@@ -129,10 +129,10 @@ namespace Game.Tests
         {
             UseSdk("XiaoMiSDK");
             const string R = "XiaoMiMessageReceiver";
-            string output = Play("BootScene", "frames 5", "open " + R + " " + R, "frames 5",
+            string output = Play("BootScene", "frames 10",
                 "send LoginUI/MainLogin OnAccountClick", "send " + R + " LOGINSUCCESS uid=mi42&token=tk9", "frames 2",
                 "send LoginUI/MainLogin OnAccountClick", "frames 2", "tree UIMsgCenter/MessageBox", "send UIMsgCenter/MessageBox OnYes", "frames 2",
-                "send " + R + " LOGOUTSUCCESS 0", "frames 5", "open " + R + " " + R, "frames 5",
+                "send " + R + " LOGOUTSUCCESS 0", "frames 10",
                 "send " + R + " LOGINSUCCESS uid=mi43&token=tk8", "send LoginUI/MainLogin OnStartClick", "frames 10");
             Assert.Contains("YesLabel [UILabel] \"Switch account\"", output);
             Assert.Contains("currentActivity.xiaomiLogout()", output.Substring(output.IndexOf("Switch account")));
@@ -148,15 +148,15 @@ namespace Game.Tests
             "frames 1", "yy42", "web /new/app/access.php?method=YingYongBao&pf=qq&openid=o1&openkey=at&")]
         [InlineData("SDK.ThailandLineSDK", "ThailandLineMessageReceiver", "OnAccountClick", "loginSuccess {\"uid\":\"line42\",\"accessToken\":\"at\"}",
             "send LoginUI/MainLogin OnStartClick", "line42", "web /new/access.php?method=line&str=at&uid=line42")]
-        [InlineData("TaiwanSDK", "ForAndroid.UnityMessageHandler", "OnStartClick", "OnLoginRsp username^tw42&password^tk9&email^tw@x&baobaoid^bb",
+        [InlineData("TaiwanSDK", "UnityMessageHandler", "OnStartClick", "OnLoginRsp username^tw42&password^tk9&email^tw@x&baobaoid^bb",
             "send LoginUI/AccountLogin OnClose", "tw@x", "web /sid.ashx?u_id=tw42")]
         public void SignInThroughTheChannelsAccountServiceLogsTheGameAccountIn(string sdk, string receiver, string button, string answer, string then, string account, string request)
         {
             UseSdk(sdk);
             // Taiwan's id lookup answers on the phone's network thread, in real time: wait for it
             Action lookup = () => SpinWait.SpinUntil(() => !(PlatformAbstractLayer.Instance.SDK is TaiwanSDK t) || t.getBaobaoID() == "bb42", 5000);
-            string output = Play("BootScene", "frames 5", "open " + receiver + " R", "frames 5", "send LoginUI/MainLogin " + button, "frames 2",
-                "send R " + answer, "frames 40", lookup, then, "frames 10");
+            string output = Play("BootScene", "frames 10", "send LoginUI/MainLogin " + button, "frames 2",
+                "send " + receiver + " " + answer, "frames 40", lookup, then, "frames 10");
             Assert.Contains(request, output);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"tk9\"", output);
             Assert.Contains("CreateRoleState entered.", output);
@@ -179,18 +179,18 @@ namespace Game.Tests
         public void AFailedOrCancelledSignInShowsTheMessageAndLogsNothingIn()
         {
             UseSdk("TBSDK");
-            string output = Play("BootScene", "frames 5", "open TBMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
-                "send R loginResult fail", "frames 5");
+            string output = Play("BootScene", "frames 10", "send LoginUI/MainLogin OnStartClick",
+                "send TBMessageReceiver loginResult fail", "frames 5");
             Assert.Contains("Warning: Cannot reach the game service. Tap to try again.", output);
             UseSdk("XiaoMiSDK");
-            output = Play("BootScene", "frames 5", "open XiaoMiMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
-                "send R LOGINCANCEL 3002", "frames 5");
+            output = Play("BootScene", "frames 10", "send LoginUI/MainLogin OnStartClick",
+                "send XiaoMiMessageReceiver LOGINCANCEL 3002", "frames 5");
             Assert.Contains("LOGINCANCEL 3002", output);
             Assert.DoesNotContain("CMD_LOGINCS", output);
             UseSdk("YingYongBaoSDK");
             GameServer.World["web"]["/new/app/access.php"]["ret"] = 1;
-            output = Play("BootScene", "frames 5", "open YingYongBaoMessageReceiver R", "frames 5", "send LoginUI/MainLogin OnStartClick",
-                "send R loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 40");
+            output = Play("BootScene", "frames 10", "send LoginUI/MainLogin OnStartClick",
+                "send YingYongBaoMessageReceiver loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 40");
             Assert.Contains("MsgBox: The channel sign-in has expired. Please sign in again.", output);
             Assert.Contains("currentActivity.yingyongbaoLogout()", output);
             Assert.DoesNotContain("CMD_LOGINCS", output);
@@ -219,11 +219,11 @@ namespace Game.Tests
         [InlineData("PPSDK", "PPMessageReceiver", "PPClientLoginNotificationStr pp-tok", "CMD_TRADE_PP_ORDERCS {", "call PP sdk")]
         [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "onNearMeGetUserInfoOKCallback uid=op42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":22,",
             "currentActivity.OPPOPay(600, http://interface.game-portal.example/oppo/lp_oppo.php, , zoneid:1|roleid:10001, First charge doubles the crystals, 60 crystals, 1, 1)")]
-        [InlineData("AnzhiSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp uid^az42&username^Az&token^tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":12,", "call Anzhi sdk")]
+        [InlineData("AnzhiSDK", "UnityMessageHandler", "OnLoginRsp uid^az42&username^Az&token^tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":12,", "call Anzhi sdk")]
         [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPLoginNotification redefineRes=userOK", "CMD_TRADE_91_ORDERCS {", "call 91 sdk")]
-        [InlineData("MelveRoSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp userName=mv42&token=tk9&memberId=7", "CMD_TRADE_MELVERO_ORDERCS {", "call melvero sdk")]
+        [InlineData("MelveRoSDK", "UnityMessageHandler", "OnLoginRsp userName=mv42&token=tk9&memberId=7", "CMD_TRADE_MELVERO_ORDERCS {", "call melvero sdk")]
         [InlineData("IPaySDK", null, null, "CMD_TRADE_IPAY_ORDERCS {", "call IAppPay sdk")]
-        [InlineData("TaiwanSDK", "ForAndroid.UnityMessageHandler", "OnLoginRsp username^tw42&password^tk9&email^tw@x", "currentActivity.GooglePlayBuy(crystal60)", "currentActivity.GooglePlayBuy(crystal60)")]
+        [InlineData("TaiwanSDK", "UnityMessageHandler", "OnLoginRsp username^tw42&password^tk9&email^tw@x", "currentActivity.GooglePlayBuy(crystal60)", "currentActivity.GooglePlayBuy(crystal60)")]
         public void ChoosingARechargeProductOrdersForTheSignedInChannelAndCallsItsPayUnpaidCreditsNothing(string sdk, string receiver, string answer, string order, string pay)
         {
             UseSdk(sdk);

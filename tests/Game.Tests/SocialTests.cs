@@ -80,9 +80,9 @@ namespace Game.Tests
         [Fact]
         public void SettingsSwitchSoundKeepItOpenCodesAndLogOut()
         {
-            string output = Enter("send MainUI ToggleUIBlock Setting") + Play("click " + S + "/Music", "send " + S + " OnMusic", "click " + S + "/SoundEffect", "send " + S + " OnSoundEffect",
+            string output = Enter("send MainUI ToggleUIBlock Setting") + Play("click " + S + "/Music", "click " + S + "/SoundEffect",
                 "open UIBlock MainUI/GiftCode", "open UIBlock MainUI/InviteCode", "send " + S + " OnGiftCode", "send " + S + " OnInviteCode",
-                "tree MainUI/GiftCode", "tree MainUI/InviteCode", "send " + S + " OnLogOut", "send " + Box + " OnYes", "frames 10");
+                "tree MainUI/GiftCode", "tree MainUI/InviteCode", "send " + S + " OnLogOut", "click " + Box + "/Yes", "frames 10");
             Assert.DoesNotContain("GiftCode (inactive)", output);
             Assert.DoesNotContain("InviteCode (inactive)", output);
             Assert.Contains("Preload state entered.", output);
@@ -94,6 +94,16 @@ namespace Game.Tests
             Player.Start("BootScene");
             output = Play(Login) + Play("frames 2");
             Assert.Contains("AudioSource play M10 muted", output);
+        }
+
+        [Fact]
+        public void LogOutAnsweredNoByAClickStaysInTheCity()
+        {
+            string output = Enter("send MainUI ToggleUIBlock Setting", "send " + S + " OnLogOut", "tree " + Box, "click " + Box + "/No", "frames 5", "tree " + Box);
+            Assert.Contains("YesLabel [UILabel] \"Yes\"", output);
+            Assert.Contains("NoLabel [UILabel] \"No\"", output);
+            Assert.Contains("MessageBox (inactive)", output);
+            Assert.DoesNotContain("In-game state exited.", output);
         }
 
         [Fact]

@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Assets.Core;
-using Assets.Core.PAL;
 using UnityEngine;
 
 public static class Player
@@ -25,7 +24,7 @@ public static class Player
             UnityEngine.Object.DontDestroyOnLoad(boot);
             // the message receivers that the phone's native sides address by name, kept across scenes: the chosen channel's (the class named
             // after its SDK class, 91's NdMessageReceiver; the Android side's UnityMessageHandler for the others) and the Facebook share's
-            string sdk = PlatformAbstractLayer.Instance.SDK.GetType().Name;
+            string sdk = Assets.Core.PAL.PlatformAbstractLayer.Instance.SDK.GetType().Name;
             Type receiver = new[] { sdk, sdk.Replace("SDK", ""), sdk.Replace("91SDK", "") }.Select(n => FindType(n + "MessageReceiver")).FirstOrDefault(t => t != null);
             foreach (Type t in new[] { receiver ?? typeof(ForAndroid.UnityMessageHandler), typeof(VietnamLANVANIAMessageReceiver) })
             {

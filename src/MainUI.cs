@@ -41,4 +41,10 @@ public class MainUI : MonoBehaviour
             block.Show(!block.Opened);
         }
     }
+
+    /// <summary>A city button's click (its UIButtonMessage sends the button): opens or closes the block named as the button.</summary>
+    public void ToggleUIBlock(GameObject button)
+    {
+        ToggleUIBlock(button.name);
+    }
 }

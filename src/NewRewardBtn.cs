@@ -15,11 +15,6 @@ public class NewRewardBtn : MonoBehaviour
         Instance = this;
     }
 
-    void Start()
-    {
-        Module<NewRewardManager>.Instance.Initialize();
-    }
-
     void OnDestroy()
     {
         Instance = null;

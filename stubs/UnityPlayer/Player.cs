@@ -70,6 +70,7 @@ public static class Player
             elite.SetActive(false);
             Holding(elite, typeof(UIBlock));
             Holding(elite, typeof(EliteDungeonView));
+            CityScreens(root);
         };
         // a dungeon map's scene (CheckerMap0001 …): the link nodes the checker stands on, here one, node 0
         for (int i = 1; i < 1000; i++)
@@ -100,6 +101,69 @@ public static class Player
         g.transform.parent = parent.transform;
         g.placeholderDepth = 0;
         return g;
+    }
+
+    /// <summary>The city's army-group, friends and rewards screens, closed and wired as the inspector would, its blank blocks, the city
+    /// objects whose Instance the code reads, and under ButtonController/Buttons a button for each screen the city opens (the daily goals'
+    /// and the activity board's are DailyGoalBtn and ActivityBoardBtn).</summary>
+    static void CityScreens(GameObject root)
+    {
+        foreach (string name in new[] { "MallUI", "RegPhone", "RechargeActivityUI", "CharactorValueUI", "LogInRewardUI", "PlayersNearby", "RecommendBossUI", "BiddingUI" })
+        {
+            Block(root, name);
+        }
+        foreach (Type t in new[] { typeof(UIRelationshipTip), typeof(SystemMessageView), typeof(NewRewardBtn), typeof(DailyGoalBtn), typeof(ActivityBoardBtn) })
+        {
+            Holding(Screen(root, t.Name), t);
+        }
+        Holding(Screen(root, "MasterInfo"), typeof(MasterInfoView));
+        Holding(Screen(root, "MoneyInfo"), typeof(MoneyInfo));
+        GameObject arena = Screen(root, "ArenaBtn");
+        Holding(arena, typeof(ArenaCD));
+        Holding(arena, typeof(ArenaController));
+        Block(root, "ArmyGroupUI", typeof(ArmyGroupUIView));
+        Block(root, "ApplyFor", typeof(ApplyForView));
+        Block(root, "AGInviteUI", typeof(AGInviteUIView));
+        Block(root, "ArmyGroupBag", typeof(ArmyGroupBagView));
+        Holding(Screen(Block(root, "ArmyGroupManor", typeof(AGManorUIView)), "Manors"), typeof(AGManorList));
+        Block(root, "Contribution", typeof(ContributionUIView));
+        Block(root, "TransitionAGImperialUI", typeof(TransitionAGImperialView));
+        AGInfoView info = Block(root, "ArmyGroupInfo", typeof(AGInfoView)).GetComponent<AGInfoView>();
+        ((UIInput)Holding(info.NameBox.gameObject, typeof(UIInput))).label = info.NameLabel;
+        ((UIInput)Holding(info.NoticeBox.gameObject, typeof(UIInput))).label = info.NoticeLabel;
+        for (int i = 1; i <= info.colors.Length; i++)
+        {
+            info.colors[i - 1] = (ColorSelect)Holding(Screen(info.ColorSelect, "Color" + i), typeof(ColorSelect));
+            ((SignSelect)Holding(Screen(info.SignSelect, "Sign" + i), typeof(SignSelect))).Index = i;
+        }
+        GameObject relationship = Block(root, "Relationship", typeof(RelationshipUI));
+        Button(relationship, "BlackListBtn", relationship, "RefreshBlacklist");
+        Block(root, "FeedBack", typeof(FeedBack));
+        Block(root, "GiftCode", typeof(GiftCode));
+        Block(root, "InviteCode", typeof(InviteCodeView));
+        Block(root, "SignIn", typeof(SignInView));
+        Block(root, "DailyGoalUI", typeof(DailyGoalView));
+        Block(root, "TransitionActivityBoardUI", typeof(ActivityBoardView));
+        Block(root, "SnatchingUI", typeof(SnatchingUI));
+        GameObject lottery = Block(root, "LotteryUI_Main", typeof(LotteryUI_Main));
+        foreach (string place in new[] { "Hero", "Dragon", "God" })
+        {
+            Button(lottery, "BtnPlace_" + place, lottery, "goToPlace" + place);
+        }
+        Block(root, "LotteryUI_Content", typeof(LotteryUI_Content));
+        GameObject table = Block(root, "NewRewardUI", typeof(NewRewardUI)).GetComponent<NewRewardUI>().Table.gameObject;
+        for (int i = 0; i < Assets.GameLogic.GameModules.NewRewardModule.NewRewardManager.BagCapacity; i++)
+        {
+            Holding(Screen(table, "Cell" + i), typeof(SimpleItemCell));
+        }
+        GameObject buttons = root.GetComponent<MainUI>().ButtonController.Buttons;
+        foreach (string name in new[] { "ArmyGroupUI", "ArmyGroupInfo", "ApplyFor", "AGInviteUI", "ArmyGroupBag", "ArmyGroupManor", "Contribution", "TransitionAGImperialUI",
+            "Relationship", "FeedBack", "GiftCode", "InviteCode", "SignIn", "NewRewardUI", "SnatchingUI", "LotteryUI_Main",
+            "LotteryUI_Content", "CharactorUI", "BuddyTeamUI", "EquipAssemble", "FightUI", "FormationUI", "InlayUI", "ItemBagUI", "MiracleUI", "PetUpgradeUI", "WingUpgradeUI",
+            "TacticsUI", "TattooBagUI", "Recharge", "VIPShow", "CrystalShop", "WorldMap", "EliteDungeonUI", "Setting" })
+        {
+            Button(buttons, name, root, "ToggleUIBlock");
+        }
     }
 
     /// <summary>A screen of the main scene, closed: a UIBlock named as the code opens it, holding its view (none: a blank block, missing art).</summary>

@@ -9,7 +9,7 @@ namespace Game.Tests
     /// <summary>Issue 8: the army group (ArmyGroupManager and its views), against the server stand-in.</summary>
     public class ArmyGroupTests : IDisposable
     {
-        const string AG = "MainUI/ArmyGroupUI", Box = "UIMsgCenter/MessageBox", Tip = "UIRelationshipTip";
+        const string AG = "MainUI/ArmyGroupUI", Box = "UIMsgCenter/MessageBox", Tip = "MainUI/UIRelationshipTip", Tap = "click MainUI/ButtonController/Buttons/";
 
         public ArmyGroupTests()
         {
@@ -35,9 +35,7 @@ namespace Game.Tests
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             Player.Start("BootScene");
             var (output, err) = Harness.Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
-                "send LoginUI/MainLogin OnStartClick", "frames 10", "open UIBlock " + AG, "open ArmyGroupUIView " + AG, "open UIRelationshipTip " + Tip,
-                "open AGManagerList Lists/Members", "set " + AG + " ArmyGroupUIView MemberList Lists/Members",
-                "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5");
+                "send LoginUI/MainLogin OnStartClick", "frames 10", Tap + "ArmyGroupUI", "frames 5");
             Assert.Equal("", err);
             return output;
         }
@@ -61,21 +59,19 @@ namespace Game.Tests
             Assert.Contains("Notify: Applicant refused", output);
         }
 
-        const string I = "MainUI/ArmyGroupInfo", Sign = I + "/SignSelect/Sign3";
+        const string I = "MainUI/ArmyGroupInfo", Sign = I + "/SignSelect/Sign3", Color = I + "/ColorSelect/Color";
 
-        /// <summary>Opens the army group's info screen (create or edit) with its nine colour swatches and sign 3 on its sign panel.</summary>
+        /// <summary>Opens the army group's info screen (create or edit) with its nine colour swatches and nine signs.</summary>
         static string OpenInfo()
         {
-            return Play("open UIBlock " + I, "open AGInfoView " + I, "set " + I + "/NameBox UIInput label " + I + "/NameLabel",
-                "set " + I + "/NoticeBox UIInput label " + I + "/NoticeLabel", "set " + I + " AGInfoView colors 9",
-                "open SignSelect " + Sign, "set " + Sign + " SignSelect Index 3", "send MainUI ToggleUIBlock ArmyGroupInfo");
+            return Play(Tap + "ArmyGroupInfo");
         }
 
         [Fact]
         public void CreateSendsTheChosenSignAndColour()
         {
             string output = Enter(0) + OpenInfo() + Play("input " + I + "/NameBox Camelot Guard", "tree " + I + "/SignDecLabel", "click " + Sign,
-                "tree " + I + "/SignDecLabel", "click " + I + "/colors3", "send " + I + " Verify", "frames 5");
+                "tree " + I + "/SignDecLabel", "click " + Color + "4", "send " + I + " Verify", "frames 5");
             Assert.Contains("SignDecLabel [UILabel] \"Choose a sign\"", output);
             Assert.Contains("SignDecLabel [UILabel] \"Choose a colour\"", output);
             Assert.Contains("in  16002 CMD_SSID_GANG_CREATECS {\"m_dwFlagId\":3,\"m_dwFlagColor\":4,", output);
@@ -96,7 +92,7 @@ namespace Game.Tests
         [Fact]
         public void ChangingTheColourOfAGroupAsksForItsGold()
         {
-            string output = Enter(7, 500) + OpenInfo() + Play("click " + I + "/colors4", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5");
+            string output = Enter(7, 500) + OpenInfo() + Play("click " + Color + "5", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
             Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":2,\"m_dwFlagColor\":5,\"m_dwChangeFlag\":1,", output);
             Assert.Contains("Notify: Army group changed", output);
@@ -106,7 +102,7 @@ namespace Game.Tests
         public void ANoticeEditIsFreeAndAFlagChangeWithoutGoldOffersRecharge()
         {
             string output = Enter(7) + OpenInfo() + Play("input " + I + "/NoticeBox Ride at noon", "send " + I + " Verify", "frames 5",
-                "send MainUI ToggleUIBlock ArmyGroupInfo", "click " + Sign, "send " + I + " Verify", "send " + Box + " OnYes");
+                Tap + "ArmyGroupInfo", "click " + Sign, "send " + I + " Verify", "send " + Box + " OnYes");
             Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":2,\"m_dwFlagColor\":3,\"m_dwChangeFlag\":0,", output);
             Assert.Contains("\"m_szAnnouncement\":\"Ride at noon\"", output);
             Assert.Contains("MsgBox: Not enough gold. Recharge now?", output);
@@ -117,7 +113,7 @@ namespace Game.Tests
         public void ALeaderSeesTheApplicantsAndAcceptsOne()
         {
             const string P = "MainUI/ApplyFor";
-            string output = Enter(7) + Play("open UIBlock " + P, "open ApplyForView " + P, "send MainUI ToggleUIBlock ApplyFor", "tree " + P,
+            string output = Enter(7) + Play(Tap + "ApplyFor", "tree " + P,
                 "send " + P + " OnAccept 0", "frames 5");
             Assert.Contains("ListLabel [UILabel] \"Tristan\nIsolde\n\"", output);
             Assert.Contains("in  16007 CMD_SSID_GANG_JOIN_ACCEPTCS {\"m_dwGangId\":7,\"m_dwRoleId\":10004,\"m_dwAccept\":1", output);
@@ -128,7 +124,7 @@ namespace Game.Tests
         public void AnInvitationIsAnsweredByJoining()
         {
             const string V = "MainUI/AGInviteUI";
-            string output = Enter(7) + Play("open SystemMessageView", "open UIBlock " + V, "open AGInviteUIView " + V, "send " + AG + " OnInvite 10005", "frames 5",
+            string output = Enter(7) + Play("send " + AG + " OnInvite 10005", "frames 5",
                 "tree " + V, "send " + V + " EnJoin", "frames 5");
             Assert.Contains("in  16012 CMD_SSID_GANG_INVITECS {\"m_dwRoleId\":10001,\"m_dwTargetRoleId\":10005,", output);
             Assert.Contains("label [UILabel] \"Gawain invites you to join Round Table\"", output);
@@ -141,8 +137,8 @@ namespace Game.Tests
         [Fact]
         public void LeaderPromotesTransfersExpelsDonatesHandsOutTheBagAndLeaves()
         {
-            const string M = "Lists/Members/AGManagerItem", B = "MainUI/ArmyGroupBag";
-            string output = Enter(7) + Play("tree Lists/Members", "click " + M, "tree " + Tip, "send " + Tip + " OnChoose 2", "send " + Box + " OnYes",
+            const string M = AG + "/MemberList/AGManagerItem", B = "MainUI/ArmyGroupBag";
+            string output = Enter(7) + Play("tree " + AG + "/MemberList", "click " + M, "tree " + Tip, "send " + Tip + " OnChoose 2", "send " + Box + " OnYes",
                 "click " + M, "send " + Tip + " OnChoose 1", "send " + Box + " OnYes", "click " + M, "send " + Tip + " OnChoose 5", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Lancelot\"", output);
             Assert.Contains("PositionLabel [UILabel] \"[FFFFFF]Elite\"", output);
@@ -152,9 +148,7 @@ namespace Game.Tests
             Assert.Contains("in  16003 CMD_SSID_GANG_LEAVECS {\"m_dwGangId\":7,\"m_dwRoleId\":10002", output);
             Assert.Contains("Notify: Lancelot has left the army group", output);
 
-            output = Play("open ContributionUIView MainUI/Contribution", "send MainUI/Contribution OnDonate 50", "open UIBlock " + B, "open ArmyGroupBagView " + B,
-                "open AGNameList Lists/Names", "set " + B + " ArmyGroupBagView NameList Lists/Names", "send MainUI ToggleUIBlock ArmyGroupBag",
-                "send Lists/Names/AGNameItem DistributeGoods", "send " + B + " OnDistribute 2", "send " + AG + " OnLeave", "frames 5");
+            output = Play(Tap + "Contribution", "send MainUI/Contribution OnDonate 50", Tap + "ArmyGroupBag", "send " + B + "/NameList/AGNameItem DistributeGoods", "send " + B + " OnDistribute 2", "send " + AG + " OnLeave", "frames 5");
             Assert.Contains("in  16008 CMD_SSID_GANG_DONATECS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwJulonglin\":50", output);
             Assert.Contains("Notify: Donation received", output);
             Assert.Contains("in  16011 CMD_SSID_GANG_DISTRIBUTIONCS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwDstRoleId\":10002,\"m_dwDadi\":2", output);
@@ -167,7 +161,7 @@ namespace Game.Tests
         public void APlainMemberIsOfferedOnlyToViewAndBefriend()
         {
             GameServer.World["CMD_SSID_GANG_INFOSC"]["m_stGang"]["m_dwRoleList"][1]["m_dwRoleType"] = 0;
-            string output = Enter(7) + Play("click Lists/Members/AGManagerItem", "tree " + Tip, "send " + Tip + " OnChoose 1", "frames 5");
+            string output = Enter(7) + Play("click " + AG + "/MemberList/AGManagerItem", "tree " + Tip, "send " + Tip + " OnChoose 1", "frames 5");
             Assert.Contains("Label [UILabel] \"1 View info\n2 Add friend\n\"", output);
             Assert.Contains("in  18904 CMD_RELATIONSHIP_PLAYERINFOCS {\"m_szName\":\"Lancelot\"", output);
             Assert.DoesNotContain("CMD_SSID_GANG_", output.Substring(output.IndexOf("1 View info")));
@@ -177,8 +171,7 @@ namespace Game.Tests
         public void TheManorScreenListsTheGroupsManors()
         {
             const string M = "MainUI/ArmyGroupManor";
-            string output = Enter(7) + Play("open UIBlock " + M, "open AGManorUIView " + M, "open AGManorList " + M + "/Manors",
-                "send MainUI ToggleUIBlock ArmyGroupManor", "tree " + M);
+            string output = Enter(7) + Play(Tap + "ArmyGroupManor", "tree " + M);
             Assert.Equal(3, output.Split("[AGManorItem]").Length - 1);
         }
     }

@@ -14,6 +14,8 @@ namespace Game.Tests
     /// <summary>Issues 11 and 23: rewards and activities, against the server stand-in.</summary>
     public class RewardTests : IDisposable
     {
+        const string Tap = "click MainUI/ButtonController/Buttons/";
+
         public RewardTests()
         {
             Harness.FreshPrefs();
@@ -56,7 +58,7 @@ namespace Game.Tests
         {
             const string S = "MainUI/SignIn";
             EnterCity();
-            string output = City("open UIBlock " + S, "open SignInView " + S, "open MasterInfoView MainUI/MasterInfo", "send MainUI ToggleUIBlock SignIn", "frames 3", "tree " + S);
+            string output = City(Tap + "SignIn", "frames 3", "tree " + S);
             Assert.Contains("ListLabel [UILabel] \"Salary: to take\nLogin reward: to take\nWelfare: taken\nSeven-days gift: to take\nInvite gift: to take\nGift: to take\n"
                 + "Army group salary 200: to take\n\"", output);
 
@@ -82,7 +84,7 @@ namespace Game.Tests
         [Fact]
         public void TheLoginRewardPopsUpAtEntryOnlyOnceTodaysSevenDaysGiftIsTaken()
         {
-            Assert.DoesNotContain("LogInRewardUI", EnterCity() + City("tree MainUI"));
+            Assert.DoesNotContain("LogInRewardUI [UIBlock]", EnterCity() + City("tree MainUI"));
             Player.Quit();
             GameServer.World["CMD_BENEFIT_INFOSC"]["m_bSevendaysStatus"] = 2;
             Assert.Contains("LogInRewardUI [UIBlock]", EnterCity() + City("tree MainUI"));
@@ -93,7 +95,7 @@ namespace Game.Tests
         {
             const string I = "MainUI/InviteCode";
             EnterCity();
-            string output = City("open UIBlock " + I, "open InviteCodeView " + I, "send MainUI ToggleUIBlock Setting", "send MainUI/Setting OnInviteCode", "frames 3", "tree " + I, "send " + I + " OnGetGift 1", "frames 3");
+            string output = City(Tap + "Setting", "send MainUI/Setting OnInviteCode", "frames 3", "tree " + I, "send " + I + " OnGetGift 1", "frames 3");
             Assert.Contains("CodeLabel [UILabel] \"Your invite code: K7Q2ZX (friends invited: 2)\"", output);
             Assert.Contains("GiftLabel [UILabel] \"Star Stone x1\nPhoenix Feather x2\n\"", output);
             Assert.Contains("in  15002 CMD_BENEFIT_INVITER_GIFTCS {\"m_dwGiftIndex\":1", output);
@@ -113,7 +115,7 @@ namespace Game.Tests
         {
             const string D = "MainUI/DailyGoalUI";
             Assert.Contains("Notify: Dungeon: +10liveness", EnterCity());
-            string output = City("open DailyGoalBtn MainUI/DailyGoalBtn", "open UIBlock " + D, "open DailyGoalView " + D, "click MainUI/DailyGoalBtn", "tree " + D,
+            string output = City("click MainUI/DailyGoalBtn", "tree " + D,
                 "send " + D + " OnGetAward 0", "frames 3", "tree " + D);
             Assert.Contains("QuestLabel [UILabel] \"Dungeon 2/2\nArena 1/3\n\"", output);
             Assert.Contains("AwardLabel [UILabel] \"20: to take\n40: not yet\n\"", output);
@@ -127,7 +129,7 @@ namespace Game.Tests
         {
             const string A = "MainUI/TransitionActivityBoardUI";
             EnterCity();
-            string output = City("open ActivityBoardBtn MainUI/ActivityBoardBtn", "open UIBlock " + A, "open ActivityBoardView " + A, "click MainUI/ActivityBoardBtn", "frames 3",
+            string output = City("click MainUI/ActivityBoardBtn", "frames 3",
                 "send " + A + " OnChoose 0", "frames 3", "tree " + A, "tree MainUI/ActivityBoardBtn", "send " + A + " OnGetReward 0", "frames 3", "send " + A + " OnGetReward 0", "frames 3",
                 "tree MainUI/ActivityBoardBtn");
             Assert.Contains("ListLabel [UILabel] \"Activity 1\nActivity 2\n\"", output);
@@ -147,8 +149,7 @@ namespace Game.Tests
             EnterCity();
             GameServer.World["CMD_BENEFIT_GETSC"] = new JsonObject { ["m_bResult"] = 1 };
             GameServer.World["CMD_ACTIVITYBOARD_GET_AWARDSC"] = new JsonObject { ["m_dwResult"] = (int)ActivityBoardCode.FULL };
-            string output = City("open UIBlock " + S, "open SignInView " + S, "send MainUI ToggleUIBlock SignIn", "frames 3", "send " + S + " OnChoose 0", "frames 3",
-                "open UIBlock " + A, "open ActivityBoardView " + A, "send MainUI ToggleUIBlock TransitionActivityBoardUI", "frames 3", "send " + A + " OnChoose 0", "frames 3",
+            string output = City(Tap + "SignIn", "frames 3", "send " + S + " OnChoose 0", "frames 3", "click MainUI/ActivityBoardBtn", "frames 3", "send " + A + " OnChoose 0", "frames 3",
                 "send " + A + " OnGetReward 0", "frames 3");
             Assert.Equal(2, Regex.Matches(output, "Notify: The bag is full").Count);
             Assert.DoesNotContain("taken", output);
@@ -158,14 +159,12 @@ namespace Game.Tests
         public void NewRewardsCoolDownShownAtEntryThenTakenAndAFullBagRefused()
         {
             const string ui = "MainUI/NewRewardUI";
-            EnterCity();
-            string output = City("open NewRewardBtn MainUI/NewRewardBtn", "open UIBlock " + ui, "open NewRewardUI " + ui, "frames 3", "tree MainUI/NewRewardBtn");
+            string output = EnterCity() + City("tree MainUI/NewRewardBtn");
             Assert.Contains("in  15020 CMD_NEW_REWARD_INFOCS {\"m_dwLevel\":20", output);
             Assert.Contains("TimeLabel [UILabel] \"5:00\"", output);
 
-            for (int i = 0; i < NewRewardManager.BagCapacity; i++) City("open SimpleItemCell Cells/c" + i);
-            output = City("open CellTable Cells", "set " + ui + " NewRewardUI Table Cells", "send MainUI ToggleUIBlock NewRewardUI", "frames 1", "tree Cells");
-            Assert.Matches("c0 \\[SimpleItemCell\\]\\n.*\\n *NameLabel \\[UILabel\\] \"Iron Sword\"", output);
+            output = City(Tap + "NewRewardUI", "frames 1", "tree " + ui + "/Table");
+            Assert.Matches("Cell0 \\[SimpleItemCell\\]\\n.*\\n *NameLabel \\[UILabel\\] \"Iron Sword\"", output);
 
             output = City("send " + ui + " OnGetClick", "frames 5", "tree MainUI");
             Assert.Contains("in  15021 CMD_NEW_REWARD_GETCS {\"m_dwLevel\":20,", output);
@@ -180,7 +179,7 @@ namespace Game.Tests
         {
             const string S = "MainUI/SnatchingUI";
             EnterCity();
-            string output = City("open UIBlock " + S, "open SnatchingUI " + S, "send MainUI ToggleUIBlock SnatchingUI", "frames 3", "tree " + S, "send " + S + " OnCombine", "frames 3");
+            string output = City(Tap + "SnatchingUI", "frames 3", "tree " + S, "send " + S + " OnCombine", "frames 3");
             Assert.Contains("CompetitorLabel [UILabel] \"Lancelot 30 5000 40%\n\"", output);
             Assert.Contains("InfoLabel [UILabel] \"Snatches left: 4/5, one more every 30 minutes\"", output);
             Assert.Contains("RecordLabel [UILabel] \"Mordred BlueDiamond\n\"", output);
@@ -203,7 +202,7 @@ namespace Game.Tests
         public void ExitGameAsksAndOnYesLeavesForTheLoginScreen()
         {
             EnterCity();
-            string output = City("send MainUI ToggleUIBlock Setting", "send MainUI/Setting OnExitGame", "send UIMsgCenter/MessageBox OnNo", "frames 3");
+            string output = City(Tap + "Setting", "send MainUI/Setting OnExitGame", "send UIMsgCenter/MessageBox OnNo", "frames 3");
             Assert.Contains("MsgBox: Leave the game?", output);
             Assert.DoesNotContain("exited", output);
             output = City("send MainUI/Setting OnExitGame", "send UIMsgCenter/MessageBox OnYes", "frames 3");
@@ -219,8 +218,7 @@ namespace Game.Tests
             GameServer.World["CMD_BENEFIT_SHARESC"] = new JsonObject { ["m_bType"] = 2, ["m_szName"] = "Heroes", ["m_szOfficialURL"] = "http://game.example/",
                 ["m_szPictureURL"] = "http://game.example/a.png", ["m_szDesc"] = "Share your victory?" };
             GameServer.World["then"]["CMD_BENEFIT_GETCS"] = new JsonArray("CMD_BENEFIT_SHARESC");
-            Assert.Contains("MsgBox: Share your victory?", City("open UIBlock " + S, "open SignInView " + S, "send MainUI ToggleUIBlock SignIn", "frames 3",
-                "send " + S + " OnChoose 0", "frames 5"));
+            Assert.Contains("MsgBox: Share your victory?", City(Tap + "SignIn", "frames 3", "send " + S + " OnChoose 0", "frames 5"));
 
             // the receiver logs each report it sends as an error
             var (output, err) = Harness.Play("send UIMsgCenter/MessageBox OnYes", "open VietnamLANVANIAMessageReceiver",
@@ -234,7 +232,7 @@ namespace Game.Tests
         public void GiftCodeSubmittedAndAnEmptyOneRefused()
         {
             EnterCity();
-            City("open UIBlock MainUI/GiftCode", "open GiftCode MainUI/GiftCode", "send MainUI ToggleUIBlock Setting", "send MainUI/Setting OnGiftCode", "frames 1");
+            City(Tap + "Setting", "send MainUI/Setting OnGiftCode", "frames 1");
             string output = City("input MainUI/GiftCode/inputCode  ", "send MainUI/GiftCode OnSubmitCode", "frames 3");
             Assert.Contains("Notify: Please enter something first", output);
             Assert.DoesNotContain("CMD_BENEFIT_GIFT_CODECS", output);
@@ -253,8 +251,7 @@ namespace Game.Tests
         {
             const string content = "MainUI/LotteryUI_Content";
             EnterCity();
-            City("open UIBlock MainUI/LotteryUI_Main", "open LotteryUI_Main MainUI/LotteryUI_Main", "open UIBlock " + content, "open LotteryUI_Content " + content,
-                "send MainUI ToggleUIBlock LotteryUI_Main", "frames 5", "send MainUI/LotteryUI_Main goToPlaceHero", "frames 1");
+            City(Tap + "LotteryUI_Main", "frames 5", "click MainUI/LotteryUI_Main/BtnPlace_Hero", "frames 1");
             string output = City("send " + content + " OnOneTime", "frames 1");
             Assert.Contains("MsgBox: Spend crystal on a draw?", output);
 
@@ -264,7 +261,7 @@ namespace Game.Tests
             Assert.Contains("DialogResult_Name [UILabel] \"Green Gem\"", output);
             Assert.Contains("LabelOne [UILabel] \"Draw once\"", output);
 
-            output = City("send MainUI ToggleUIBlock LotteryUI_Content", "send MainUI/LotteryUI_Main goToPlaceGod", "send " + content + " OnOneTime", "frames 1");
+            output = City(Tap + "LotteryUI_Content", "click MainUI/LotteryUI_Main/BtnPlace_God", "send " + content + " OnOneTime", "frames 1");
             Assert.Contains("MsgBox: Not enough crystal", output);
         }
 
@@ -272,7 +269,7 @@ namespace Game.Tests
         public void ArenaCoolDownCountsDownTheArenaIsClosedInAType3MapAndTheBibleReadsItsLevels()
         {
             const string A = "MainUI/ArenaBtn";
-            string output = EnterCity() + City("open ArenaCD " + A, "open ArenaController " + A, "frames 1", "tree " + A);
+            string output = EnterCity() + City("frames 1", "tree " + A);
             Assert.Contains("out 15040 CMD_ARENA_CDSC {\"m_dwLeftTime\":90", output);
             Assert.Contains("Label [UILabel] \"1:29\"", output);
             Assert.Contains("label [UILabel] \"Arena\"", output);
@@ -286,7 +283,7 @@ namespace Game.Tests
             Player.Quit();
             GameServer.World["CMD_WORLDMAP_INFOSC"]["m_dwCurrentMapID"] = 20001;
             GameServer.World["CMD_WORLDMAP_INFOSC"]["m_maps"][1]["m_bType"] = 3;
-            output = EnterCity() + City("open ArenaCD " + A, "open ArenaController " + A, "frames 1", "tree " + A);
+            output = EnterCity() + City("frames 1", "tree " + A);
             Assert.Contains("label [UILabel] \"No arena here\"", output);
             Assert.False(Player.Find(A + "/collider").GetComponent<UnityEngine.Collider>().enabled);
         }

@@ -6,7 +6,7 @@ namespace Game.Tests
     /// <summary>Issue 12: friends and blacklist (RelationshipUI), the game settings, the feedback form, against the server stand-in.</summary>
     public class SocialTests : IDisposable
     {
-        const string R = "MainUI/Relationship", S = "MainUI/Setting", Box = "UIMsgCenter/MessageBox";
+        const string R = "MainUI/Relationship", S = "MainUI/Setting", Box = "UIMsgCenter/MessageBox", Tap = "click MainUI/ButtonController/Buttons/", List = R + "/playerList";
 
         public SocialTests()
         {
@@ -28,7 +28,7 @@ namespace Game.Tests
         {
             GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
             Player.Start("BootScene");
-            return Play(Login) + Play("open UIRelationshipTip") + Play(commands);
+            return Play(Login) + Play(commands);
         }
 
         /// <summary>Runs the commands; nothing on stderr.</summary>
@@ -39,20 +39,19 @@ namespace Game.Tests
             return output;
         }
 
-        static readonly string[] OpenFriends = { "open UIBlock " + R, "open RelationshipUI " + R, "open RelationshipList Lists/Friends",
-            "set " + R + " RelationshipUI playerList Lists/Friends", "send MainUI ToggleUIBlock Relationship", "frames 5" };
+        static readonly string[] OpenFriends = { Tap + "Relationship", "frames 5" };
 
         [Fact]
         public void FriendsListedWithOnlineStateAddedFoundAndMoodSet()
         {
-            string output = Enter(OpenFriends) + Play("tree Lists/Friends");
+            string output = Enter(OpenFriends) + Play("tree " + List);
             Assert.Contains("in  18901 CMD_RELATIONSHIP_QUERYCS", output);
             Assert.Contains("NameLabel [UILabel] \"[FFFFFF]Lancelot\"", output);
             Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Percival\"", output);
 
             output = Play("send " + R + " OnAdd", "input " + R + "/relationshipBox/Input", "send " + R + "/relationshipBox OnOK",
                 "input " + R + "/relationshipBox/Input Galahad", "send " + R + "/relationshipBox OnOK", "frames 5",
-                "open UIBlock MainUI/PlayersNearby", "send " + R + " OnFind", "send " + R + " OnMoodInput Jolly", "frames 5", "tree Lists/Friends", "tree MainUI/PlayersNearby", "tree " + R + "/moodInput");
+                "send " + R + " OnFind", "send " + R + " OnMoodInput Jolly", "frames 5", "tree " + List, "tree MainUI/PlayersNearby", "tree " + R + "/moodInput");
             Assert.Contains("Notify: Please enter something first", output);
             Assert.Contains("in  18900 CMD_RELATIONSHIP_OPCS {\"m_bOp\":0,\"m_szName\":\"Galahad\",\"m_bType\":0", output);
             Assert.Contains("Notify: Galahad added", output);
@@ -65,10 +64,8 @@ namespace Game.Tests
         [Fact]
         public void BlacklistShownAndAPlayerRemoved()
         {
-            const string Btn = R + "/BlackListBtn";
-            string output = Enter(OpenFriends) + Play("open UIButtonMessage " + Btn, "set " + Btn + " UIButtonMessage target " + R,
-                "set " + Btn + " UIButtonMessage functionName RefreshBlacklist", "click " + Btn, "tree Lists/Friends",
-                "click Lists/Friends/Grid/Item(Clone)", "send UIRelationshipTip OnChoose 1", "frames 5", "tree Lists/Friends");
+            string output = Enter(OpenFriends) + Play("click " + R + "/BlackListBtn", "tree " + List,
+                "click " + List + "/Grid/Item(Clone)", "send MainUI/UIRelationshipTip OnChoose 1", "frames 5", "tree " + List);
             Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Mordred\"", output);
             Assert.Contains("in  18900 CMD_RELATIONSHIP_OPCS {\"m_bOp\":1,\"m_szName\":\"Mordred\",\"m_bType\":2", output);
             Assert.Contains("Notify: Mordred removed", output);
@@ -80,8 +77,8 @@ namespace Game.Tests
         [Fact]
         public void SettingsSwitchSoundKeepItOpenCodesAndLogOut()
         {
-            string output = Enter("send MainUI ToggleUIBlock Setting") + Play("click " + S + "/Music", "send " + S + " OnMusic", "click " + S + "/SoundEffect", "send " + S + " OnSoundEffect",
-                "open UIBlock MainUI/GiftCode", "open UIBlock MainUI/InviteCode", "send " + S + " OnGiftCode", "send " + S + " OnInviteCode",
+            string output = Enter(Tap + "Setting") + Play("click " + S + "/Music", "send " + S + " OnMusic", "click " + S + "/SoundEffect", "send " + S + " OnSoundEffect",
+                "send " + S + " OnGiftCode", "send " + S + " OnInviteCode",
                 "tree MainUI/GiftCode", "tree MainUI/InviteCode", "send " + S + " OnLogOut", "send " + Box + " OnYes", "frames 10");
             Assert.DoesNotContain("GiftCode (inactive)", output);
             Assert.DoesNotContain("InviteCode (inactive)", output);
@@ -99,7 +96,7 @@ namespace Game.Tests
         [Fact]
         public void SwitchAccountGoesBackToTheAccountLogin()
         {
-            string output = Enter("send MainUI ToggleUIBlock Setting", "send " + S + " onBindAccount", "frames 10");
+            string output = Enter(Tap + "Setting", "send " + S + " onBindAccount", "frames 10");
             Assert.Contains("Load scene login", output);
             Assert.Contains("Account login state entered.", output.Substring(output.IndexOf("In main city state entered.")));
         }
@@ -108,7 +105,7 @@ namespace Game.Tests
         public void FeedbackSentAndAnEmptyOneRefused()
         {
             const string F = "MainUI/FeedBack";
-            string output = Enter("open FeedBack " + F, "frames 1", "send " + F + " OnFeedBack", "input " + F + "/input Lovely game", "send " + F + " OnFeedBack", "frames 5");
+            string output = Enter(Tap + "FeedBack", "frames 1", "send " + F + " OnFeedBack", "input " + F + "/input Lovely game", "send " + F + " OnFeedBack", "frames 5");
             Assert.Contains("Notify: Please enter something first", output);
             Assert.Contains("in  18905 CMD_CHAT_SENDCS {\"m_bChannel\":4,\"m_bType\":3,\"m_szSender\":\"Gawain\",\"m_szText\":\"Lovely game\"", output);
         }

@@ -74,6 +74,7 @@ namespace Assets.GameLogic.GameStates
 				Module<TattooModule>.Create();
 				Module<ActivityManager>.Create();
 				Module<NewRewardManager>.Create();
+				Module<NewRewardManager>.Instance.Initialize();
 				Module<BenefitModule>.Create();
 				Module<BulletinModule>.Create();
 				Module<DailyGoalManager>.Create();

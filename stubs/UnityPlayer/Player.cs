@@ -112,12 +112,11 @@ public static class Player
         {
             Block(root, name);
         }
-        foreach (Type t in new[] { typeof(UIRelationshipTip), typeof(SystemMessageView), typeof(NewRewardBtn), typeof(DailyGoalBtn), typeof(ActivityBoardBtn) })
+        foreach (Type t in new[] { typeof(UIRelationshipTip), typeof(SystemMessageView), typeof(NewRewardBtn), typeof(DailyGoalBtn), typeof(ActivityBoardBtn), typeof(MoneyInfo) })
         {
             Holding(Screen(root, t.Name), t);
         }
         Holding(Screen(root, "MasterInfo"), typeof(MasterInfoView));
-        Holding(Screen(root, "MoneyInfo"), typeof(MoneyInfo));
         GameObject arena = Screen(root, "ArenaBtn");
         Holding(arena, typeof(ArenaCD));
         Holding(arena, typeof(ArenaController));

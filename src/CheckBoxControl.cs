@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>Three check boxes of which one is chosen (the auto battle's 1, 6 or 12 rounds).</summary>
@@ -11,4 +12,10 @@ public class CheckBoxControl : MonoBehaviour
     }
 
     public SelectResult Selected;
+
+    /// <summary>A box's button: the box named as its result is chosen.</summary>
+    void OnSelect(GameObject box)
+    {
+        Selected = (SelectResult)Enum.Parse(typeof(SelectResult), box.name);
+    }
 }

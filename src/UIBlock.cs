@@ -21,6 +21,15 @@ public class UIBlock : MonoBehaviour
         }
     }
 
+    /// <summary>A screen that the scene holds open until its views have started closes at its first frame unless something opened it.</summary>
+    void Update()
+    {
+        if (!Opened)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
     /// <summary>A drama's close instruction closes the screen.</summary>
     void closeScreen(string arg)
     {

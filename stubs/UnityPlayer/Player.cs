@@ -38,6 +38,7 @@ public static class Player
             GameObject root = SceneRoot("MainUI");
             Holding(root, typeof(GUIRoot));
             Holding(root, typeof(MainUI));
+            HeroScreens(root);
             foreach (Type t in new[] { typeof(TyroUI), typeof(QuickQuestController), typeof(IAP) })
             {
                 Holding(Screen(root, t.Name), t);
@@ -61,6 +62,15 @@ public static class Player
                 view.MapTiles[i] = (WorldMapTile)Holding(Screen(worldMap, "MapTiles" + i), typeof(WorldMapTile));
                 view.MapTiles[i].mapID = i == 0 ? 0 : 20000 + i;
             }
+            // the elite copies' entrance, named as the code finds it; the buttons; the auto battle's round boxes Result1..3 (1, 6, 12 rounds)
+            view.blackHole.name = "blackhole";
+            Button(worldMap, "EnterBtn", worldMap, "OnEnterMap");
+            Button(worldMap, "MsgBtnClose", worldMap, "CloseWorldMap");
+            Button(worldMap, "AutoDoAllUpBtn", worldMap, "OnAutoDoAll");
+            for (int i = 1; i <= 3; i++)
+            {
+                Button(view.checkBoxControl.gameObject, "Result" + i, view.checkBoxControl.gameObject, "OnSelect");
+            }
             // the settings screen, closed once its view has asked the server for the role's settings (what the city's screens read)
             GameObject setting = Screen(root, "Setting");
             Holding(setting, typeof(UIBlock));
@@ -70,6 +80,11 @@ public static class Player
             elite.SetActive(false);
             Holding(elite, typeof(UIBlock));
             Holding(elite, typeof(EliteDungeonView));
+            Button(elite, "ResetBtn", elite, "OnReset");
+            Button(elite, "SweepBtn", elite, "OnSweep");
+            Button(elite, "BattleBtn", elite, "OnBattle");
+            Button(elite, "NextChapterBtn", elite, "OnNextChapter");
+            Button(elite, "PreChapterBtn", elite, "OnPreChapter");
         };
         // a dungeon map's scene (CheckerMap0001 …): the link nodes the checker stands on, here one, node 0
         for (int i = 1; i < 1000; i++)
@@ -132,6 +147,48 @@ public static class Player
         item.CameraAnimName = "denglu-camera-" + camera;
         item.Description = "ocupation_" + name.ToLowerInvariant();
         return item;
+    }
+
+    /// <summary>The main scene's hero, miracle, VIP and shop screens, closed and wired as the inspector would, and the city buttons that the teaching points at.</summary>
+    static void HeroScreens(GameObject root)
+    {
+        // each screen is held open until its views have started (its UIBlock closes it at the first frame): their opening uses what Start prepared
+        Func<string, Type, GameObject> ready = (name, view) => { GameObject block = Block(root, name, view); block.SetActive(true); return block; };
+        // the character screen: the master's panel in the page grid that the page controller centres, the arrows turning the pages
+        CharactorView hero = ready("CharactorUI", typeof(CharactorView)).GetComponent<CharactorView>();
+        Holding(Screen(hero.PanelGrid, "Panel0"), typeof(CharactorPanel));
+        hero.PageController.PageContainer = hero.PanelGrid.GetComponent<UICenterOnChild>();
+        Button(hero.gameObject, "LeftArrow", hero.PageController.gameObject, "PreviousPage");
+        Button(hero.gameObject, "RightArrow", hero.PageController.gameObject, "NextPage");
+        Button(hero.gameObject, hero.CloseBtn.name = "btn_Close", hero.gameObject, "CloseView");
+        ready("BuddyTeamUI", typeof(BuddyTeamView));
+        ready("FormationUI", typeof(FormationView));
+        ready("FightUI", typeof(FightView));
+        ready("ItemBagUI", typeof(ItemBagView));
+        ready("EquipAssemble", typeof(EquipAssemble));
+        ready("TacticsUI", typeof(TacticsView));
+        ready("InlayUI", typeof(InlayUI));
+        ready("TattooBagUI", typeof(TattooBagView));
+        foreach (Type t in new[] { typeof(BagController), typeof(BarrackController), typeof(CharactorController) })
+        {
+            Holding(Screen(root, "btn_" + t.Name.Replace("Controller", "")), t);
+        }
+        // the miracle screen: its stars, its tabs; the upgrade screens, the pet's with its seven attributes now and next
+        MiracleView miracle = ready("MiracleUI", typeof(MiracleView)).GetComponent<MiracleView>();
+        miracle.stars = (Transform[])Placeholders(miracle.gameObject, "stars", typeof(Transform), 3);
+        Button(miracle.PageTabs, "Miraclepet", miracle.gameObject, "OnPetPage");
+        Button(miracle.PageTabs, "Miraclewing", miracle.gameObject, "Onwing");
+        ready("WingUpgradeUI", typeof(WingUpgradeView));
+        PetUpgradeView pet = ready("PetUpgradeUI", typeof(PetUpgradeView)).GetComponent<PetUpgradeView>();
+        pet.nowdesc = (UILabel[])Placeholders(pet.gameObject, "nowdesc", typeof(UILabel), 7);
+        pet.nextdesc = (UILabel[])Placeholders(pet.gameObject, "nextdesc", typeof(UILabel), 7);
+        // VIP (its pages centred by the page controller, the arrows), recharge, the crystal shop
+        VIPShowView vip = ready("VIPShow", typeof(VIPShowView)).GetComponent<VIPShowView>();
+        vip.PageController.PageContainer = vip.PanelGrid.GetComponent<UICenterOnChild>();
+        Button(vip.gameObject, "LeftBtn", vip.gameObject, "OnLeft");
+        Button(vip.gameObject, "RightBtn", vip.gameObject, "OnRight");
+        ready("Recharge", typeof(RechargeView));
+        ready("CrystalShop", typeof(CrystalShopView));
     }
 
     /// <summary>Starts the player on a start scene, as a new process would.</summary>

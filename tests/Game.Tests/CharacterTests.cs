@@ -14,11 +14,6 @@ namespace Game.Tests
     {
         const string CharUI = "MainUI/CharactorUI", Panel0 = CharUI + "/PanelGrid/Panel0", Equip = Panel0 + "/EquipTable/Equip", Bag = "MainUI/ItemBagUI/BagGrid/Item";
 
-        /// <summary>The character screen: one panel in the page grid (the page container), the right arrow's button turning the page.</summary>
-        static readonly string[] CharacterScreen = { "open UIBlock " + CharUI, "open CharactorView " + CharUI, "open CharactorPanel " + Panel0,
-            "set " + CharUI + "/PageController ScrollPageController PageContainer " + CharUI + "/PanelGrid",
-            "set " + CharUI + "/RightArrow UIButtonMessage target " + CharUI + "/PageController", "set " + CharUI + "/RightArrow UIButtonMessage functionName NextPage" };
-
         public CharacterTests()
         {
             Harness.FreshPrefs();
@@ -39,12 +34,11 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
         }
 
-        /// <summary>The main UI with the given screens (closed), then the login: the role in the main city; what the server got and the player printed.</summary>
-        static string Enter(params string[] screens)
+        /// <summary>The login: the role in the main city; what the server got and the player printed.</summary>
+        static string Enter()
         {
             Assert.Equal("", Harness.Capture(() => Player.Start("BootScene")).Err);
-            return Play(new[] { "frames 10" }.Concat(screens)
-                .Concat(new[] { "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }).ToArray());
+            return Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10");
         }
 
         static string Play(params string[] commands)
@@ -52,11 +46,6 @@ namespace Game.Tests
             var (output, err) = Harness.Play(commands);
             Assert.Equal("", err);
             return output;
-        }
-
-        static string[] Screen(string view, string name)
-        {
-            return new[] { "open UIBlock MainUI/" + name, "open " + view + " MainUI/" + name };
         }
 
         static string Label(string path)
@@ -72,7 +61,7 @@ namespace Game.Tests
         [Fact]
         public void HeroesShownPageFromTheMasterToTheSecondWhoLeavesTheTeam()
         {
-            Enter(CharacterScreen);
+            Enter();
             string output = Play("send MainUI ToggleUIBlock CharactorUI", "frames 1", "tree " + CharUI + "/PanelGrid");
             // the master first, then Percival (placed in the active formation), then Lancelot
             Assert.Contains("NameLabel [UILabel] \"Gawain\"\n    AttribLabel [UILabel] \"Lv.20  HP 100/100  Str 0  Int 0  Skill 0\"", output.Replace("\r", ""));
@@ -92,7 +81,7 @@ namespace Game.Tests
         [Fact]
         public void BagHelmWornByDoubleClickSwordByDragARingOnTheHelmSlotRefused()
         {
-            Enter(CharacterScreen.Concat(Screen("ItemBagView", "ItemBagUI")).ToArray());
+            Enter();
             Play("send MainUI ToggleUIBlock CharactorUI", "send MainUI ToggleUIBlock ItemBagUI", "frames 1");
             Assert.Equal("Iron Helm", Label(Bag + "4/NameLabel"));
             string output = Play("send " + Bag + "4 OnDoubleClick", "frames 2", "send " + Bag + "0 OnDragStart", "send " + Equip + "2 OnDrop", "frames 2",
@@ -110,7 +99,7 @@ namespace Game.Tests
         [Fact]
         public void WornEquipmentTakenOffByItsTipOrImprovedByADrawing()
         {
-            Enter(CharacterScreen.Concat(Screen("ItemBagView", "ItemBagUI")).Concat(new[] { "open UIBlock MainUI/EquipAssemble" }).ToArray());
+            Enter();
             string output = Play("send MainUI ToggleUIBlock CharactorUI", "send MainUI ToggleUIBlock ItemBagUI", "frames 1",
                 "click " + Equip + "0", "send UITextTip OnButton", "frames 2");
             Assert.Contains("Tip: Leather Helm", output);
@@ -130,7 +119,7 @@ namespace Game.Tests
         public void FormationElevenShowsItsTwoHeroes()
         {
             const string Field = "MainUI/FormationUI/formationField/Field";
-            Enter(Screen("BuddyTeamView", "BuddyTeamUI").Concat(Screen("FormationView", "FormationUI")).ToArray());
+            Enter();
             string output = Play("send MainUI ToggleUIBlock BuddyTeamUI", "send MainUI ToggleUIBlock FormationUI", "frames 1", "tree MainUI/FormationUI/formationField");
             Assert.True(Player.Find(Field + "0/Character/Appearance").activeInHierarchy);
             Assert.True(Player.Find(Field + "2/Character/Appearance").activeInHierarchy);
@@ -146,7 +135,7 @@ namespace Game.Tests
         public void TacticsShownOneUpgradedTooFewFeatsRefusedCoolDownCleared()
         {
             const string UI = "MainUI/TacticsUI";
-            Enter(Screen("TacticsView", "TacticsUI"));
+            Enter();
             string output = Play("send MainUI ToggleUIBlock TacticsUI", "frames 2", "tree " + UI + "/TacticsGrid", "send " + UI + " OnUpgrade", "frames 2");
             Assert.Contains("in  14000 CMD_TACTICS_INFOCS {\"m_dwObjectID\":10001", output);
             Assert.Contains("Tactics1 [UILabel,TacticsItem] \"Genius 1 Lv.1\"", output);
@@ -168,7 +157,7 @@ namespace Game.Tests
         public void TacticsUpgradeRefusedForGold()
         {
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"][(int)CONSTANT.LIFEATT_GOLD] = 1;
-            Enter(Screen("TacticsView", "TacticsUI"));
+            Enter();
             string output = Play("send MainUI ToggleUIBlock TacticsUI", "frames 2", "send MainUI/TacticsUI OnUpgrade", "frames 2");
             Assert.Contains("Warning: Not enough gold to upgrade this tactic", output);
             Assert.DoesNotContain("CMD_TACTICS_UPGRADECS", output);
@@ -178,7 +167,7 @@ namespace Game.Tests
         public void GemPlacedAndUpgradedPiecesCombinedEquipmentRefined()
         {
             const string UI = "MainUI/InlayUI";
-            Enter(Screen("InlayUI", "InlayUI"));
+            Enter();
             string output = Play("send MainUI ToggleUIBlock InlayUI", "frames 2", "send " + UI + " OnAvail", "frames 2", "send " + UI + " OnSlot 2", "send " + UI + " OnPlace 1",
                 "send " + UI + " OnUpgrade 4001", "send " + UI + " OnExchange 4001", "send " + UI + " OnCombine GreenDiamond", "send " + UI + " OnRefine", "frames 2");
             Assert.Contains("in  14107 CMD_ROB_GEM_CNTCS", output);
@@ -204,7 +193,7 @@ namespace Game.Tests
             GameServer.World["CMD_EQUIP_REFINESC"] = JsonNode.Parse("{\"m_bResult\":1}");
             GameServer.World["CMD_MOSAIC_AVAILSC"] = JsonNode.Parse("{\"m_cResult\":1,\"m_availCount\":6}");
             const string UI = "MainUI/InlayUI";
-            Enter(Screen("InlayUI", "InlayUI"));
+            Enter();
             string output = Play("send MainUI ToggleUIBlock InlayUI", "send " + UI + " OnPlace 1", "send " + UI + " OnUpgrade 4001", "send " + UI + " OnCombine RedDiamond",
                 "send " + UI + " OnRefine", "send " + UI + " OnAvail", "frames 3");
             Assert.Contains("Warning: The gem cannot be placed", output);
@@ -218,9 +207,9 @@ namespace Game.Tests
         [Fact]
         public void TattoosWornByDragAndDoubleClickAndTheTableShowsThem()
         {
-            const string T = "TattooBagUI";
+            const string T = "MainUI/TattooBagUI";
             Enter();
-            string output = Play("open TattooBagView " + T, "frames 2", "send " + T + "/BagGrid/Tattoo0 OnDragStart", "send " + T + "/WearTable/Slot1 OnDrop", "frames 2",
+            string output = Play("send MainUI ToggleUIBlock TattooBagUI", "frames 2", "send " + T + "/BagGrid/Tattoo0 OnDragStart", "send " + T + "/WearTable/Slot1 OnDrop", "frames 2",
                 "tree " + T + "/WearTable/Slot1");
             Assert.Contains("levelTattoo [UILabel] \"Lv.2\"", output);
             Assert.Contains("LevelLabel [UILabel] \"+20\"", output);
@@ -238,15 +227,13 @@ namespace Game.Tests
         [Fact]
         public void TeachingPromptsTheBagUntilTheCharacterScreenClosesAndKeepsTheStepReached()
         {
-            string[] city = { "open BagController MainUI/btn_Bag", "open BarrackController MainUI/btn_Barrack", "open CharactorController MainUI/btn_Charactor",
-                "open UIButtonMessage " + CharUI + "/btn_Close" };
-            string output = Enter(CharacterScreen.Concat(city).ToArray());
+            string output = Enter();
             Assert.Contains("Teaching: Open your bag here", output);
-            output = Play("send MainUI ToggleUIBlock CharactorUI", "frames 1", "send MainUI ToggleUIBlock CharactorUI", "frames 2");
+            output = Play("send MainUI ToggleUIBlock CharactorUI", "frames 1", "click " + CharUI + "/btn_Close", "frames 2");
             Assert.DoesNotContain("Teaching:", output);
 
             Harness.Capture(Player.Quit);
-            Assert.DoesNotContain("Teaching:", Enter(CharacterScreen.Concat(city).ToArray()));
+            Assert.DoesNotContain("Teaching:", Enter());
         }
     }
 }

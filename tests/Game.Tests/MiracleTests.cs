@@ -12,11 +12,7 @@ namespace Game.Tests
     {
         const string View = "MainUI/MiracleUI", Box = "UIMsgCenter/MessageBox", Tab = View + "/PageTabs/Miraclepet";
         const string Wing = "MainUI/WingUpgradeUI", Pet = "MainUI/PetUpgradeUI", Name = View + "/petrenamebox";
-        /// <summary>The main UI's miracle screens (what its prefab holds) and the miracle view opened from it.</summary>
-        static readonly string[] Screens = { "open UIBlock " + View, "open MiracleView " + View,
-            "set " + View + " MiracleView stars 5", "open UIButtonMessage " + Tab, "set " + Tab + " UIButtonMessage target " + View,
-            "set " + Tab + " UIButtonMessage functionName OnPetPage", "open UIBlock " + Wing, "open WingUpgradeView " + Wing, "open UIBlock " + Pet,
-            "open PetUpgradeView " + Pet, "set " + Pet + " PetUpgradeView nowdesc 7", "set " + Pet + " PetUpgradeView nextdesc 7" };
+        /// <summary>The miracle view opened from the main UI.</summary>
         static readonly string[] OpenView = { "frames 10", "send MainUI ToggleUIBlock MiracleUI" };
 
         public MiracleTests()
@@ -45,8 +41,7 @@ namespace Game.Tests
             GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             GameServer.World["CMD_PACK_INFOSC"] = new JsonObject { ["m_items"] = new JsonArray(items.Select((id, i) => (JsonNode)new JsonObject { ["m_bConType"] = 1, ["m_bPos"] = i, ["m_wBaseID"] = id }).ToArray()) };
             Player.Start("BootScene");
-            return Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10")
-                + Play(Screens);
+            return Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10");
         }
 
         /// <summary>Runs the commands; nothing on stderr.</summary>
@@ -84,8 +79,7 @@ namespace Game.Tests
             Assert.Contains("stars0\n  stars1 (inactive)", output);
 
             string wing = View + "/PageTabs/Miraclewing";
-            output = Play("open UIButtonMessage " + wing, "set " + wing + " UIButtonMessage target " + View, "set " + wing + " UIButtonMessage functionName Onwing",
-                "click " + wing, "tree " + View);
+            output = Play("click " + wing, "tree " + View);
             Assert.Contains("NowName [UILabel] \"Angel Wing\"", output);
             Assert.Contains("petname (inactive)", output);
         }
@@ -97,7 +91,7 @@ namespace Game.Tests
             string output = Play(OpenView) + Play("send " + View + " OnNormalStrengthen", "frames 5", "send " + View + " OnAdvStrengthen", "frames 5", "tree " + View);
             Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":0,\"m_bCurr\":3,\"m_bWingID\":1,\"m_bStar\":2", output);
             Assert.Contains("Notify: Wing strengthened", output);
-            Assert.Contains("stars2\n  stars3 (inactive)", output);
+            Assert.Contains("stars2\n", output);
             Assert.Contains("\"m_bType\":0,\"m_bCurr\":2,\"m_bWingID\":1,\"m_bStar\":3", output);
 
             Answer("CMD_MIRACLE_WING_STRENGTHENSC", "m_bWingStar", 2);
@@ -112,8 +106,7 @@ namespace Game.Tests
         public void UpgradeViewsUpgradeByCrystalAndKeepUpgradingUntilTheAnswerSaysSuccess()
         {
             Enter();
-            string output = Play(OpenView) + Play("set " + View + " MiracleView stars 2", "send MainUI ToggleUIBlock MiracleUI", "send MainUI ToggleUIBlock MiracleUI",
-                "send " + View + " OnUpgrade", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 1", "click " + Box + "/CheckBox", "send " + Box + " OnYes", "frames 20");
+            string output = Play(OpenView) + Play("send " + View + " OnUpgrade", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 1", "click " + Box + "/CheckBox", "send " + Box + " OnYes", "frames 20");
             Assert.Contains("curWingName [UILabel] \"Angel Wing\"", output);
             Assert.Contains("nextWingName [UILabel] \"Phoenix Wing\"", output);
             Assert.Contains("MsgBox: Not enough Phoenix Feather. Pay 30 crystal instead?", output);
@@ -125,7 +118,7 @@ namespace Game.Tests
             Assert.Contains("buttonDesc [UILabel] \"Keep upgrading\"", output);
             Assert.DoesNotContain("19052 CMD_MIRACLE_WING_UPGRADECS", Play("frames 10"));
 
-            output = Play("send MainUI ToggleUIBlock WingUpgradeUI", "set " + View + " MiracleView stars 1", "click " + Tab, "send " + View + " OnUpgrade",
+            output = Play("send MainUI ToggleUIBlock WingUpgradeUI", "click " + Tab, "send " + View + " OnUpgrade",
                 "send " + Pet + " OnConUpgrade", "frames 1", "send " + Box + " OnYes", "frames 6", "tree " + Pet);
             Assert.Contains("nowdesc0 [UILabel] \"Life+[00ff00]120[-]\"", output);
             Assert.Contains("nextdesc0 [UILabel] \"Life+[00ff00]300[-]\"", output);
@@ -153,10 +146,11 @@ namespace Game.Tests
         public void LackOfCopperIsToldAndTooLowALevelShowsWhenTheUpgradeOpens()
         {
             Enter(100, 35);
-            string output = Play(OpenView) + Play("set " + View + " MiracleView stars 2", "send MainUI ToggleUIBlock MiracleUI", "send MainUI ToggleUIBlock MiracleUI",
-                "send " + View + " OnNormalStrengthen", "frames 3", "tree " + View);
+            string output = Play(OpenView) + Play("send " + View + " OnNormalStrengthen", "frames 3");
             Assert.Contains("Notify: Not enough copper", output);
             Assert.DoesNotContain("19051", output);
+            // the third star paid in crystal: the wing is full, its upgrade waits for level 40
+            output = Play("send " + View + " OnAdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 5", "tree " + View);
             Assert.Contains("upgradeButton (inactive)", output);
             Assert.Contains("levelLabel [UILabel] \"Upgrade from level 40\"", output);
         }

@@ -48,12 +48,6 @@ namespace Game.Tests
             return output;
         }
 
-        /// <summary>A screen of the main UI holding its view, as its prefab would, opened from the main UI.</summary>
-        static object[] Screen(string view, string name, params string[] fill)
-        {
-            return new object[] { "open " + view + " MainUI/" + name, "open UIBlock MainUI/" + name }.Concat(fill).Concat(new[] { "frames 1", "send MainUI ToggleUIBlock " + name }).ToArray();
-        }
-
         const string Vip = "MainUI/VIPShow";
 
         static int Centred()
@@ -65,8 +59,8 @@ namespace Game.Tests
         public void VipViewShowsEachLevelAndPagesLeftAndRight()
         {
             int right = 0, left = 0;
-            string output = Enter(1, 0, 0) + Play(Screen("VIPShowView", "VIPShow", "set " + Vip + "/PageController ScrollPageController PageContainer " + Vip + "/PanelGrid"),
-                "frames 2", "tree " + Vip, "send " + Vip + " OnRight", (Action)(() => right = Centred()), "send " + Vip + " OnLeft", "send " + Vip + " OnLeft", (Action)(() => left = Centred()));
+            string output = Enter(1, 0, 0) + Play("send MainUI ToggleUIBlock VIPShow",
+                "frames 2", "tree " + Vip, "click " + Vip + "/RightBtn", (Action)(() => right = Centred()), "click " + Vip + "/LeftBtn", "click " + Vip + "/LeftBtn", (Action)(() => left = Centred()));
             Assert.Equal(11, output.Split("MainInfoPanel(Clone) [VipPanel]").Length - 1);
             Assert.Contains("\"VIP1 privileges: 1 welfare doubles, 6 arena fights a day\"", output);
             Assert.Contains("\"VIP11 privileges: 11 welfare doubles, 16 arena fights a day\"", output);
@@ -80,8 +74,7 @@ namespace Game.Tests
         public void VipSalaryAndGiftAreTakenAndARefusedGiftShowsTheMessage()
         {
             string panel = Vip + "/PanelGrid/MainInfoPanel(Clone)";
-            string output = Enter(1, 1, 0) + Play(Screen("VIPShowView", "VIPShow", "set " + Vip + "/PageController ScrollPageController PageContainer " + Vip + "/PanelGrid"),
-                "frames 2", "tree " + panel, "click " + panel + "/SalaryBtn", "click " + panel + "/GiftBtn", "frames 5");
+            string output = Enter(1, 1, 0) + Play("send MainUI ToggleUIBlock VIPShow", "frames 2", "tree " + panel, "click " + panel + "/SalaryBtn", "click " + panel + "/GiftBtn", "frames 5");
             Assert.Contains("in  13012 CMD_BENEFIT_SALARY_INFOCS {\"m_dwVipLvl\":1,", output);
             Assert.Contains("GiftBtn [UIButtonMessage]", output);
             Assert.Contains("in  13011 CMD_BENEFIT_VIP_DAILYCS {\"m_dwVipLvl\":1,", output);
@@ -98,7 +91,7 @@ namespace Game.Tests
         {
             int raisedTo = 0;
             string item = "MainUI/Recharge/List/Grid/Item0";
-            string output = Enter(0, 0, 30) + Play(Screen("RechargeView", "Recharge"), "frames 1",
+            string output = Enter(0, 0, 30) + Play("send MainUI ToggleUIBlock Recharge", "frames 1",
                 "tree MainUI/Recharge/List/Grid", "click " + item, "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel");
             Assert.Contains("Item0 [RechargeShopItem,UIButtonMessage]", output);
             Assert.Contains("\"60 crystals\"", output);
@@ -121,7 +114,7 @@ namespace Game.Tests
         [Fact]
         public void CrystalShopListsGoodsAndTooFewCrystalsAskToRecharge()
         {
-            string output = Enter(0, 0, 30) + Play("open MoneyInfo MainUI/MoneyInfo", Screen("CrystalShopView", "CrystalShop"),
+            string output = Enter(0, 0, 30) + Play("open MoneyInfo MainUI/MoneyInfo", "send MainUI ToggleUIBlock CrystalShop",
                 "frames 3", "tree MainUI/CrystalShop/List", "click MainUI/CrystalShop/List/Grid/Item1", "tree MainUI/CrystalShop/Info",
                 "click MainUI/CrystalShop/Info/BuyBtn", "send UIMsgCenter/MessageBox OnNo", "click MainUI/CrystalShop/List/Grid/Item0", "click MainUI/CrystalShop/Info/BuyBtn",
                 "send UIMsgCenter/MessageBox OnYes", "frames 5");

@@ -91,7 +91,7 @@ namespace Game.Tests
         public void WarpToAMapAndBackChangesTheStateAndARefusedWarpGoesBackToTheCity()
         {
             string[] at = new string[3];
-            const string Enter = "send " + Map + " OnEnterMap";
+            const string Enter = "click " + Map + "/EnterBtn";
             var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles2", Enter, "click " + Map + "/MapTiles1", Enter, "frames 5",
                 (Action)(() => at[0] = Where()), "click " + Map + "/MapTiles0", Enter, "frames 5",
                 (Action)(() => { at[1] = Where(); Answer("CMD_WORLDMAP_WARPSC", "{\"m_bResult\": 1}"); }), "click " + Map + "/MapTiles1", Enter, "frames 3",
@@ -108,7 +108,7 @@ namespace Game.Tests
         public void AutoBattleStartsAcceleratesStopsAndCountsTheGains()
         {
             int[] counts = new int[4];
-            var (output, err) = Play(100, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", "send " + Map + " OnAutoDoAll", "frames 3",
+            var (output, err) = Play(100, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
                 "send " + Map + " AutoBattleStart", "frames 3", "tree " + Map + "/AutoDoAll",
                 (Action)(() => GameServer.World["CMD_WORLDMAP_AUTOBATTLESC"]["m_dwCostTime"] = 0), "send " + Map + " AutoBattleAccelerate", "send " + Box + " OnYes", "frames 3",
                 "send " + Map + " AutoBattleEnd", "frames 6", "tree " + Map + "/AutoDoAll/GainLabel",
@@ -139,7 +139,7 @@ namespace Game.Tests
         public void UnsweepableMapTooLittleStrengthAndAFullBagAreRefused()
         {
             var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles2", "send " + Map + " OnAutoDoAll", "frames 3",
-                "send " + Map + " AutoBattleStart", "click " + Map + "/MapTiles1", "set " + Map + "/checkBoxControl CheckBoxControl Selected Result3",
+                "send " + Map + " AutoBattleStart", "click " + Map + "/MapTiles1", "click " + Map + "/checkBoxControl/Result3",
                 "send " + Map + " AutoBattleStart", (Action)(() => GameServer.World["CMD_WORLDMAP_AUTOBATTLESC"]["m_bResult"] = 1), "send " + Map + " AutoBattleFinish", "frames 3");
             Assert.Contains("Notify: This map cannot be swept yet", output);
             Assert.Contains("MsgBox: Not enough strength. Buy some?", output);
@@ -154,10 +154,10 @@ namespace Game.Tests
             bool[] btn = new bool[9];
             string ui = "MainUI/EliteDungeonUI";
             Action buttons(int at) => () => { btn[at] = Active(ui + "/ResetBtn"); btn[at + 1] = Active(ui + "/SweepBtn"); btn[at + 2] = Active(ui + "/BattleBtn"); };
-            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackHole", "frames 3", "tree " + ui, buttons(0),
-                "send " + ui + " OnNextChapter", "tree " + ui, buttons(3), "send " + ui + " OnReset",
+            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackhole", "frames 3", "tree " + ui, buttons(0),
+                "click " + ui + "/NextChapterBtn", "tree " + ui, buttons(3), "click " + ui + "/ResetBtn",
                 (Action)(() => GameServer.World["CMD_WORLDMAP_ELITEINFOSC"]["m_dwStat"] = new JsonArray(1, 1)), "send " + Box + " OnYes", "frames 5", buttons(6),
-                "send " + ui + " OnPreChapter", "send " + ui + " OnSweep", "frames 3", "send " + Map + " AutoBattleStart", "frames 3");
+                "click " + ui + "/PreChapterBtn", "click " + ui + "/SweepBtn", "frames 3", "send " + Map + " AutoBattleStart", "frames 3");
             Assert.Contains("ChapterLabel [UILabel] \"Chapter One 1/2\"", output);
             Assert.Contains("\"Bandits to fight\n\"", output);
             Assert.Contains("ChapterLabel [UILabel] \"Chapter Two 2/2\"", output);
@@ -167,6 +167,17 @@ namespace Game.Tests
             Assert.Contains("CMD_WORLDMAP_ELITE_RESETCS {\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20102]", output);
             Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":3,\"m_bIsElite\":1,\"m_dwRounds\":0,\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20101", output);
             Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":0,\"m_bIsElite\":1", output);
+            Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void TheEliteTeachingStepPointsAtTheBlackHoleAndEndsAsTheMapCloses()
+        {
+            const string Hero = "send MainUI ToggleUIBlock CharactorUI", Close = "click MainUI/CharactorUI/btn_Close";
+            var (output, err) = Play(0, Hero, Close, "frames 1", Hero, Close, "frames 1", "send MainUI ToggleUIBlock WorldMap", "frames 5",
+                "click " + Map + "/MsgBtnClose", "frames 1", "send MainUI ToggleUIBlock MiracleUI");
+            Assert.Contains("Teaching: Tap here to enter the elite dungeon.", output);
+            Assert.Contains("Teaching: Your pet lives here", output);
             Assert.Equal("", err);
         }
 

@@ -66,8 +66,7 @@ namespace Game.Tests
                 ? new[] { "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick" }
                 : new[] { "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=tb42", sdk == "Nd91SDK" ? "send NdMessageReceiver kNdCPInitDidFinishNotification ok" : "",
                     "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer, "frames 2", sdk == "TaiwanSDK" ? "send LoginUI/AccountLogin OnClose" : "" };
-            return Play("BootScene", new[] { "frames 5" }.Concat(signIn).Concat(new[] { "frames 10", "open RechargeView MainUI/Recharge", "open UIBlock MainUI/Recharge",
-                "frames 1", "send MainUI ToggleUIBlock Recharge", "frames 1" }).Concat(commands).ToArray());
+            return Play("BootScene", new[] { "frames 5" }.Concat(signIn).Concat(new[] { "frames 10", "click MainUI/ButtonController/Buttons/Recharge", "frames 1" }).Concat(commands).ToArray());
         }
 
         [Theory]

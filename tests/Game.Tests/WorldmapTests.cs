@@ -91,7 +91,7 @@ namespace Game.Tests
         public void WarpToAMapAndBackChangesTheStateAndARefusedWarpGoesBackToTheCity()
         {
             string[] at = new string[3];
-            const string Enter = "send " + Map + " OnEnterMap";
+            const string Enter = "click " + Map + "/EnterBtn";
             var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles2", Enter, "click " + Map + "/MapTiles1", Enter, "frames 5",
                 (Action)(() => at[0] = Where()), "click " + Map + "/MapTiles0", Enter, "frames 5",
                 (Action)(() => { at[1] = Where(); Answer("CMD_WORLDMAP_WARPSC", "{\"m_bResult\": 1}"); }), "click " + Map + "/MapTiles1", Enter, "frames 3",
@@ -108,7 +108,7 @@ namespace Game.Tests
         public void AutoBattleStartsAcceleratesStopsAndCountsTheGains()
         {
             int[] counts = new int[4];
-            var (output, err) = Play(100, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", "send " + Map + " OnAutoDoAll", "frames 3",
+            var (output, err) = Play(100, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
                 "send " + Map + " AutoBattleStart", "frames 3", "tree " + Map + "/AutoDoAll",
                 (Action)(() => GameServer.World["CMD_WORLDMAP_AUTOBATTLESC"]["m_dwCostTime"] = 0), "send " + Map + " AutoBattleAccelerate", "send " + Box + " OnYes", "frames 3",
                 "send " + Map + " AutoBattleEnd", "frames 6", "tree " + Map + "/AutoDoAll/GainLabel",
@@ -139,7 +139,7 @@ namespace Game.Tests
         public void UnsweepableMapTooLittleStrengthAndAFullBagAreRefused()
         {
             var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles2", "send " + Map + " OnAutoDoAll", "frames 3",
-                "send " + Map + " AutoBattleStart", "click " + Map + "/MapTiles1", "set " + Map + "/checkBoxControl CheckBoxControl Selected Result3",
+                "send " + Map + " AutoBattleStart", "click " + Map + "/MapTiles1", "click " + Map + "/checkBoxControl/Result3",
                 "send " + Map + " AutoBattleStart", (Action)(() => GameServer.World["CMD_WORLDMAP_AUTOBATTLESC"]["m_bResult"] = 1), "send " + Map + " AutoBattleFinish", "frames 3");
             Assert.Contains("Notify: This map cannot be swept yet", output);
             Assert.Contains("MsgBox: Not enough strength. Buy some?", output);
@@ -154,10 +154,10 @@ namespace Game.Tests
             bool[] btn = new bool[9];
             string ui = "MainUI/EliteDungeonUI";
             Action buttons(int at) => () => { btn[at] = Active(ui + "/ResetBtn"); btn[at + 1] = Active(ui + "/SweepBtn"); btn[at + 2] = Active(ui + "/BattleBtn"); };
-            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackHole", "frames 3", "tree " + ui, buttons(0),
-                "send " + ui + " OnNextChapter", "tree " + ui, buttons(3), "send " + ui + " OnReset",
+            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackhole", "frames 3", "tree " + ui, buttons(0),
+                "click " + ui + "/NextChapterBtn", "tree " + ui, buttons(3), "click " + ui + "/ResetBtn",
                 (Action)(() => GameServer.World["CMD_WORLDMAP_ELITEINFOSC"]["m_dwStat"] = new JsonArray(1, 1)), "send " + Box + " OnYes", "frames 5", buttons(6),
-                "send " + ui + " OnPreChapter", "send " + ui + " OnSweep", "frames 3", "send " + Map + " AutoBattleStart", "frames 3");
+                "click " + ui + "/PreChapterBtn", "click " + ui + "/SweepBtn", "frames 3", "send " + Map + " AutoBattleStart", "frames 3");
             Assert.Contains("ChapterLabel [UILabel] \"Chapter One 1/2\"", output);
             Assert.Contains("\"Bandits to fight\n\"", output);
             Assert.Contains("ChapterLabel [UILabel] \"Chapter Two 2/2\"", output);
@@ -174,10 +174,21 @@ namespace Game.Tests
         public void TheBattleButtonEntersTheChaptersFirstCopyToFight()
         {
             string at = null;
-            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackHole", "frames 3",
-                "send MainUI/EliteDungeonUI OnBattle", "frames 5", (Action)(() => at = Where()));
+            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackhole", "frames 3",
+                "click MainUI/EliteDungeonUI/BattleBtn", "frames 5", (Action)(() => at = Where()));
             Assert.Contains("CMD_WORLDMAP_WARPCS {\"m_dwMapID\":20101", output);
             Assert.Equal("DungeonState 20101", at);
+            Assert.Equal("", err);
+        }
+
+        [Fact]
+        public void TheEliteTeachingStepPointsAtTheBlackHoleAndEndsAsTheMapCloses()
+        {
+            const string Hero = "send MainUI ToggleUIBlock CharactorUI", Close = "click MainUI/CharactorUI/btn_Close";
+            var (output, err) = Play(0, Hero, Close, "frames 1", Hero, Close, "frames 1", "send MainUI ToggleUIBlock WorldMap", "frames 5",
+                "click " + Map + "/MsgBtnClose", "frames 1", "send MainUI ToggleUIBlock MiracleUI");
+            Assert.Contains("Teaching: Tap here to enter the elite dungeon.", output);
+            Assert.Contains("Teaching: Your pet lives here", output);
             Assert.Equal("", err);
         }
 
@@ -187,8 +198,7 @@ namespace Game.Tests
             bool[] box = new bool[2];
             short[] maps = new short[2];
             string bid = "input " + Map + "/CompeteBox/CountInput 250";
-            var (output, err) = Play(0, "open UIBlock " + AG, "open TransitionAGImperialView " + AG,
-                "send MainUI ToggleUIBlock TransitionAGImperialUI", "frames 5",
+            var (output, err) = Play(0, "click MainUI/ButtonController/Buttons/TransitionAGImperialUI", "frames 5",
                 (Action)(() => { maps[0] = World.OwnMaps[0].BaseData.ID; maps[1] = World.NearMaps[0].BaseData.ID; box[0] = World.NearMaps.Count == 1 && Active(Map); }),
                 "tree " + Map + "/MapTiles1/barLabel", "tree " + Map + "/MapTiles2/barLabel", "click " + Map + "/MapTiles1", "click " + Map + "/MapTiles2",
                 (Action)(() => box[0] &= Active(Map + "/CompeteBox")), bid, "click " + Map + "/CompeteBox", "frames 5", (Action)(() => box[1] = Active(Map + "/CompeteBox")),
@@ -208,8 +218,7 @@ namespace Game.Tests
         {
             bool[] open = new bool[2];
             Answer("CMD_SSID_GANG_BID_MAPSC", "{\"m_stBidMap\": {\"m_dwMapStat\": 1, \"m_stMaps\": [{\"m_dwMapID\": 30102, \"m_dwOwnerGangID\": 9}]}}");
-            var (output, err) = Play(0, "open UIBlock " + AG, "open TransitionAGImperialView " + AG,
-                "send MainUI ToggleUIBlock TransitionAGImperialUI", "frames 5", (Action)(() => open[0] = Active(AG)),
+            var (output, err) = Play(0, "click MainUI/ButtonController/Buttons/TransitionAGImperialUI", "frames 5", (Action)(() => open[0] = Active(AG)),
                 "send " + Box + " OnYes", (Action)(() => open[1] = Active(AG) || Active(Map)));
             Assert.Contains("MsgBox: Your army group fights for no map in this war", output);
             Assert.Equal(new[] { true, false }, open);

@@ -4,9 +4,11 @@
 // a name with the request copied from it, the rest from world.json under the key "CMD_XSC" (field values, arrays
 // as JSON arrays with their _arraylen set, byte[] also as a UTF-8 string). world.json's
 // {"then": {"CMD_XCS": ["CMD_YSC", ...]}} lists the messages sent unasked after the answer to CMD_XCS
-// (in the same write as the answer); "CMD_YSC#x" sends CMD_YSC with the content under that key.
+// (in the same write as the answer; "CMD_XCS#v" first: the list for a request whose first field is v); "CMD_YSC#x" sends CMD_YSC
+// with the content under that key. {"accounts": {"name": {"CMD_YSC": {...}}}} gives the fields that differ for that account's client.
 // One line is printed per message in and out. No game rules. The state kept (for the process's life): the role that an account
-// created (CMD_NEWROLECS), so that its later logins have a role and list it; per-message hooks in Hook.
+// created (CMD_NEWROLECS), so that its later logins have a role and list it, and the army group it founded (CMD_SSID_GANG_CREATECS),
+// so that its role is in it and the group's info names it; per-message hooks in Hook.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -59,6 +61,9 @@ public static class GameServer
     /// <summary>Roles created with CMD_NEWROLECS, by account.</summary>
     static readonly Dictionary<string, CMD_NEWROLECS> Roles = new Dictionary<string, CMD_NEWROLECS>();
 
+    /// <summary>Army groups founded with CMD_SSID_GANG_CREATECS, by account, with the id that the answer gave them.</summary>
+    static readonly Dictionary<string, (CMD_SSID_GANG_CREATECS Founding, int Id)> Gangs = new Dictionary<string, (CMD_SSID_GANG_CREATECS, int)>();
+
     /// <summary>The account that this thread's client logged in with (CMD_LOGINCS); one thread serves one client.</summary>
     [ThreadStatic]
     static string _account;
@@ -79,6 +84,7 @@ public static class GameServer
         }
         World = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "world.json"))).AsObject();
         Roles.Clear();
+        Gangs.Clear();
         _listener = new TcpListener(IPAddress.Loopback, port);
         _listener.Start();
         port = ((IPEndPoint)_listener.LocalEndpoint).Port;
@@ -178,13 +184,18 @@ public static class GameServer
             Console.WriteLine("in  " + id + " " + cs.Name + " cannot be read: " + e.Message);
         }
         Console.WriteLine("in  " + id + " " + cs.Name + " " + JsonSerializer.Serialize(req, cs, Options));
+        if (req is CMD_LOGINCS)
+        {
+            _account = ((CMD_LOGINCS)req).m_szAccount;
+        }
         MemoryStream outgoing = new MemoryStream();
         string sc = cs.Name.Substring(0, cs.Name.Length - 2) + "SC";
         if (cs.Assembly.GetType("CProto." + sc) != null && !(req is CMD_BENEFIT_SHARECS))
         {
             Send(outgoing, id, Hook(Make(sc, req), req));
         }
-        JsonArray then = World["then"]?[cs.Name] as JsonArray;
+        FieldInfo[] fields = cs.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+        JsonArray then = (fields.Length > 0 ? World["then"]?[cs.Name + "#" + fields[0].GetValue(req)] : null) as JsonArray ?? World["then"]?[cs.Name] as JsonArray;
         if (then != null)
         {
             foreach (JsonNode n in then)
@@ -200,6 +211,15 @@ public static class GameServer
     {
         Type t = typeof(CProtoBase).Assembly.GetType("CProto." + name.Split('#')[0]);
         JsonNode content = World[name];
+        JsonObject own = World["accounts"]?[_account ?? ""]?[name] as JsonObject;
+        if (own != null)
+        {
+            content = content?.DeepClone() ?? new JsonObject();
+            foreach (KeyValuePair<string, JsonNode> f in own)
+            {
+                content[f.Key] = f.Value?.DeepClone();
+            }
+        }
         CProtoBase msg = (CProtoBase)(content == null ? Activator.CreateInstance(t) : content.Deserialize(t, Options));
         if (req != null)
         {
@@ -212,27 +232,55 @@ public static class GameServer
                 }
             }
         }
-        SetLengths(msg);
         return msg;
     }
 
-    /// <summary>What an answer takes from the state: the account's created role (the login finds it, the role list shows it), the asked
-    /// product's price in the order (whole units of the product list's cents). A share's report (CMD_BENEFIT_SHARECS) has no answer: its
-    /// id is the server's share request.</summary>
+    /// <summary>What an answer takes from the state: the account's created role (the login finds it, the role list shows it), its founded
+    /// army group (the role's gang attribute in the role list and in an attribute change, the group's info), the asked product's price in
+    /// the order (whole units of the product list's cents). A share's report (CMD_BENEFIT_SHARECS) has no answer: its id is the server's
+    /// share request.</summary>
     static CProtoBase Hook(CProtoBase msg, CProtoBase req)
     {
         CMD_NEWROLECS role = null;
+        (CMD_SSID_GANG_CREATECS Founding, int Id) gang;
         lock (Roles)
         {
-            if (req is CMD_LOGINCS)
-            {
-                _account = ((CMD_LOGINCS)req).m_szAccount;
-            }
             if (req is CMD_NEWROLECS && msg is CMD_NEWROLESC && ((CMD_NEWROLESC)msg).m_nResult == 0)
             {
                 Roles[_account ?? ""] = (CMD_NEWROLECS)req;
             }
+            if (req is CMD_SSID_GANG_CREATECS && msg is CMD_SSID_GANG_CREATESC && ((CMD_SSID_GANG_CREATESC)msg).m_dwResult == 0)
+            {
+                Gangs[_account ?? ""] = ((CMD_SSID_GANG_CREATECS)req, ((CMD_SSID_GANG_CREATESC)msg).m_stGang.m_dwFounderId);
+            }
             Roles.TryGetValue(_account ?? "", out role);
+            Gangs.TryGetValue(_account ?? "", out gang);
+        }
+        if (gang.Founding != null && msg is CMD_ROLE_LISTSC && ((CMD_ROLE_LISTSC)msg).m_roles_arraylen > 0)
+        {
+            RoleInfo r = ((CMD_ROLE_LISTSC)msg).m_roles[0];
+            Array.Resize(ref r.m_atts, Math.Max(r.m_atts.Length, (int)CONSTANT.LIFEATT_GANG_ID + 1));
+            r.m_atts[(int)CONSTANT.LIFEATT_GANG_ID] = (uint)gang.Id;
+        }
+        if (msg is CMD_ROLE_ATT_CHANGESC)
+        {
+            foreach (RoleAtt a in ((CMD_ROLE_ATT_CHANGESC)msg).m_atts)
+            {
+                if (a.m_bIndex == (int)CONSTANT.LIFEATT_GANG_ID)
+                {
+                    a.m_dwValue = (uint)gang.Id;
+                }
+            }
+        }
+        if (gang.Founding != null && msg is CMD_SSID_GANG_INFOSC)
+        {
+            GangBriefData g = ((CMD_SSID_GANG_INFOSC)msg).m_stGang;
+            g.m_dwFounderId = gang.Id;
+            g.m_dwFlagId = gang.Founding.m_dwFlagId;
+            g.m_dwFlagColor = gang.Founding.m_dwFlagColor;
+            g.m_szGangName = gang.Founding.m_szGangName;
+            g.m_szLeaderName = gang.Founding.m_dwFounder.m_szRoleName;
+            g.m_szDeclaration = gang.Founding.m_szDeclaration;
         }
         if (role != null && msg is CMD_LOGINSC)
         {
@@ -287,6 +335,7 @@ public static class GameServer
 
     static void Send(MemoryStream s, int id, CProtoBase msg)
     {
+        SetLengths(msg);
         msg.Cmd = (ushort)id;
         byte[] body = msg.Encode();
         byte[] frame = new byte[4 + body.Length];

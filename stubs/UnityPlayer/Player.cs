@@ -24,6 +24,8 @@ public static class Player
             UnityEngine.Object.DontDestroyOnLoad(boot);
         };
         Engine.Scenes["FirstScene"] = () => new GameObject("FirstScene").AddComponent<FirstScene>();
+        // the opening cutscene: the battle waits while its CGController is there; its uScript graph plays it and destroys the scene at its end
+        Engine.Scenes["CG"] = () => Holding(Screen(Holding(SceneRoot("CG"), typeof(CGController)).gameObject, "_uScript"), typeof(cg));
         Engine.Scenes["LoginUI"] = () => Holding(SceneRoot("LoginUI"), typeof(LoginUI));
         Engine.Scenes["CreateRoleUI"] = () =>
         {

@@ -9,7 +9,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
 {
     /// <summary>The battle: its stage (the loaded battle scene's BattleRoot), its fighters (PlayerMgr), its report, its result.
     /// Once the fighters are on the stage the formation shows, then the report's actions are played one by one; once the
-    /// result is in, the winners stay up a while and the state pops back.</summary>
+    /// result is in, the winners stay up a while and the state pops back. Nothing is played while the opening cutscene plays.</summary>
     public class BattleModule : IDisposable
     {
         public const float OVER_TIME = 2f;
@@ -129,7 +129,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
         public void Update()
         {
             PlayerMgr.Update();
-            if (PlayerMgr.Fighters != null && !waitDrama && PlayRounds() && ResultManager.Result != null)
+            if (PlayerMgr.Fighters != null && !waitDrama && CGController.Instance == null && PlayRounds() && ResultManager.Result != null)
             {
                 PlayerMgr.FightOver();
                 _overTime -= Time.deltaTime;

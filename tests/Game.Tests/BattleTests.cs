@@ -24,21 +24,16 @@ namespace Game.Tests
             GameServer.Stop();
         }
 
-        /// <summary>Opens the given screens of the main UI, logs in with a role of 640/900 HP (a temporary role: tempRole); then the steps.</summary>
-        static (string Out, string Err) Play(uint tempRole, string[] screens, params object[] steps)
+        /// <summary>Opens the given screens of the main UI, logs in with the stock account (squire: a temporary role whose first battle starts at once
+        /// after the cutscene; arthur: a role of 640/900 HP); then the steps.</summary>
+        static (string Out, string Err) Play(string account, string[] screens, params object[] steps)
         {
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
-            uint[] atts = new uint[51];
-            atts[(int)CONSTANT.LIFEATT_IS_TEMP_ROLE] = tempRole;
-            atts[(int)CONSTANT.LIFEATT_HP] = 640;
-            atts[(int)CONSTANT.LIFEATT_HPMAX] = 900;
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             return Harness.Capture(() =>
             {
                 try
                 {
                     Player.Start("BootScene");
-                    foreach (object step in screens.Select(s => "open " + s).Concat(new[] { "frames 10", "input LoginUI/AccountLogin/NameInput ann",
+                    foreach (object step in screens.Select(s => "open " + s).Concat(new[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account,
                         "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }).Concat(steps)) Harness.Step(step);
                 }
                 finally
@@ -68,13 +63,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ABattleFromTheWorldMapShowsTheFormationPlaysTheReportsActionsAndPopsBackWhenOver()
+        public void TheTempRolesCutsceneThenItsDramaThenItsBattleShowTheFormationPlayTheReportsActionsAndPopBackWhenOver()
         {
             var stages = new System.Collections.Generic.List<string>();
             string[] seen = new string[3];
             const string Fight = "MainUI/FightUI";
-            var steps = new System.Collections.Generic.List<object>();
-            for (int i = 0; i < 160; i++)
+            var steps = new System.Collections.Generic.List<object> { "tree CG" };
+            for (int i = 0; i < 1400; i++)
             {
                 steps.Add("frames 1");
                 steps.Add((Action)(() =>
@@ -91,15 +86,19 @@ namespace Game.Tests
             steps.Add("tree " + Fight);
             steps.Add("frames 40");
             steps.Add((Action)(() => seen[1] = StateManager.Instance.CurrentStateName));
-            var (output, err) = Play(1, new[] { "UIBlock " + Fight, "FightView " + Fight }, steps.ToArray());
-            Assert.Contains("in  17904 CMD_REQUEST_ENTER_BATTLECS", output);
+            var (output, err) = Play("squire", new[] { "UIBlock " + Fight, "FightView " + Fight }, steps.ToArray());
+            Assert.Contains("CG [CGController]\n  _uScript [cg,uScript_Global]", output);
+            int cutscene = output.IndexOf("Subtitle: Lead them."), drama = output.IndexOf("drama play is over");
+            Assert.True(cutscene > 0 && drama > cutscene && output.IndexOf("monster pos is 9") > drama);
+                        Assert.Contains("in  17904 CMD_REQUEST_ENTER_BATTLECS", output);
             Assert.Equal(new[] {
                 "formation True; Hero 800/1000 0.8 anger 1 power_max(Clone); Monster101 500/500 1 anger 0.2",
                 "formation False; Hero 800/1000 0.8 anger 0; Monster101 200/500 0.4 anger 0.45 hurt(Clone)",
+                "formation False; Hero 760/1000 0.76 anger 0.25 block(Clone); Monster101 200/500 0.4 anger 0.7 hurt(Clone)",
                 "formation False; Hero 760/1000 0.76 anger 0.25 block(Clone); Monster101 200/500 0.4 anger 0.7",
+                "formation False; Hero 760/1000 0.76 anger 0.5 block(Clone); Monster101 200/500 0.4 anger 0.95",
                 "formation False; Hero 760/1000 0.76 anger 0.5; Monster101 200/500 0.4 anger 0.95",
                 "formation False; Hero 760/1000 0.76 anger 0.75; Monster101 0/500 0 anger 1 hurt(Clone) power_max(Clone)",
-                "formation False; Hero 760/1000 0.76 anger 0.75; Monster101 0/500 0 anger 1 power_max(Clone)",
                 "formation False; Hero 760/1000 0.76 anger 0.75 wins; Monster101 0/500 0 anger 1 power_max(Clone)" }, stages);
             Assert.Equal("Pup " + new Vector3(-0.75f, 0.6f, -1.0f), seen[0]);
             Assert.Contains("LeftNameLabel [UILabel] \"Hero\"", output);
@@ -115,19 +114,32 @@ namespace Game.Tests
             GameServer.World[message] = JsonNode.Parse(json);
         }
 
-        /// <summary>Into dungeon map 20001 from the world map (its first tile), the server sending these messages after the warp.</summary>
-        static object[] IntoDungeon(params string[] then)
+        /// <summary>Into the dungeon map 200NN from the world map (its tile NN).</summary>
+        static object[] IntoDungeon(int tile)
         {
-            return new object[] { (Action)(() => GameServer.World["then"]["CMD_WORLDMAP_WARPCS"] = new JsonArray(then.Select(t => (JsonNode)t).ToArray())),
-                "send MainUI ToggleUIBlock WorldMap", "frames 5", "click MainUI/WorldMap/MapTiles1", "send MainUI/WorldMap OnEnterMap" };
+            return new object[] { "send MainUI ToggleUIBlock WorldMap", "frames 5", "click MainUI/WorldMap/MapTiles" + tile, "send MainUI/WorldMap OnEnterMap", "frames 10" };
+        }
+
+        static string Dungeon()
+        {
+            return StateManager.Instance.CurrentStateName + " type " + Module<DungeonModule>.Instance.DungeonType + " owner " + Module<DungeonModule>.Instance.DungeonOwner;
         }
 
         [Fact]
-        public void ADungeonLoadsItsEventsHandlesEachRefreshAndIsLeftForTheCity()
+        public void ATypeTwoDungeonLoadsItsEventsAndRefreshes()
+        {
+            string seen = null;
+            var (output, err) = Play("arthur", new string[0], IntoDungeon(3).Append((Action)(() => seen = Dungeon())).ToArray());
+            Assert.Equal("DungeonState type 2 owner 5", seen);
+            Assert.Contains("Notify: The gate opens", output);
+            Assert.True(err == "", err);
+        }
+
+        [Fact]
+        public void EachDungeonRefreshIsHandledAndTheDungeonIsLeftForTheCity()
         {
             string[] seen = new string[3];
-            Answer("CMD_MAPEVENT_LOADSC", "{ \"m_bType\": 2, \"m_dwOwner\": 5, \"m_events\": [ { \"m_bNode\": 0, \"m_wEventID\": 1 } ] }");
-            string[] refreshes = { "{ \"m_bReason\": 1, \"m_szInfo\": \"The gate opens\" }", "{ \"m_bReason\": 2, \"m_dwCoundown\": 30 }",
+            string[] refreshes = { "{ \"m_bReason\": 2, \"m_dwCoundown\": 30 }",
                 "{ \"m_bReason\": 4, \"m_wStreak\": 3, \"m_bNotify\": 1, \"m_szGodName\": \"Mordred\" }", "{ \"m_bReason\": 5 }",
                 "{ \"m_bReason\": 6, \"m_treasureRefresh\": { \"m_bCount\": 2 } }", "{ \"m_bReason\": 11, \"m_bLordBossNotify\": 1 }",
                 "{ \"m_bReason\": 12, \"m_dwSceneOwner\": 9 }", "{ \"m_bReason\": 0, \"m_bState\": 1 }",
@@ -140,17 +152,16 @@ namespace Game.Tests
             }
             Answer("CMD_DUNGEON_QUICK_REVIVESC", "{ \"m_dwObjectID\": 301 }");
             then.Add("CMD_DUNGEON_QUICK_REVIVESC");
-            var (output, err) = Play(0, new[] { "UIStreakControl MainUI/Streak", "PVPLordBossUIView MainUI/LordBoss" }, IntoDungeon(then.ToArray()).Concat(new object[] { "frames 10", (Action)(() =>
+            // the refreshes that the dungeon's play sends, each of another reason
+            GameServer.World["then"]["CMD_WORLDMAP_WARPCS#20003"] = new JsonArray(then.Select(t => (JsonNode)t).ToArray());
+            var (output, err) = Play("arthur", new[] { "UIStreakControl MainUI/Streak", "PVPLordBossUIView MainUI/LordBoss" }, IntoDungeon(3).Concat(new object[] { (Action)(() =>
                 {
-                    seen[0] = StateManager.Instance.CurrentStateName + " type " + Module<DungeonModule>.Instance.DungeonType
-                        + " owner " + Module<DungeonModule>.Instance.DungeonOwner;
+                    seen[0] = Dungeon();
                     seen[1] = UIStreakControl.Instance.Streak + " " + UIStreakControl.Instance.notifyLabel.text + " " + Player.Find("MainUI/LordBoss").activeSelf;
-                    GameServer.World["then"].AsObject().Remove("CMD_WORLDMAP_WARPCS");
                 }), "click MainUI/WorldMap/MapTiles0", "send MainUI/WorldMap OnEnterMap", "frames 10", (Action)(() => seen[2] = StateManager.Instance.CurrentStateName) }).ToArray());
             Assert.Equal("DungeonState type 2 owner 9", seen[0]);
             Assert.Equal("3 Mordred won 3 in a row! True", seen[1]);
             Assert.Equal("InMainCityState", seen[2]);
-            Assert.Contains("Notify: The gate opens", output);
             Assert.Contains("Notify: No HP potions to recover with.", output);
             Assert.Contains("Notify: New treasures appeared in the dungeon.", output);
             Assert.Contains("Notify: You have no Star Stone to revive with.", output);
@@ -160,17 +171,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ADungeonThatShowsHpShowsTheCheckersTeamHpBar()
+        public void ACheckerDungeonShowsTheCheckersTeamHpBar()
         {
             string seen = null;
-            Answer("CMD_MAPEVENT_LOADSC", "{ \"m_bType\": 1 }");
-            var (output, err) = Play(0, new string[0], IntoDungeon("CMD_MAPEVENT_LOADSC").Concat(new object[] { "frames 20", (Action)(() =>
+            var (output, err) = Play("arthur", new string[0], IntoDungeon(1).Append((Action)(() =>
             {
                 CharacterBarHUD bar = Module<DungeonModule>.Instance.Checker.GetComponent<CharacterBarHUD>();
-                seen = bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.gameObject.activeSelf + " " + bar.CharacterBar.activeSelf;
-            }) }).ToArray());
+                seen = Dungeon() + " " + bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.gameObject.activeSelf + " " + bar.CharacterBar.activeSelf;
+            })).ToArray());
             // the master's 640/900 and his partner's in the active formation, Percival's 600/600
-            Assert.Equal("1240/1500 True True", seen);
+            Assert.Equal("DungeonState type 1 owner 0 1240/1500 True True", seen);
             Assert.True(err == "", err);
         }
 
@@ -179,9 +189,8 @@ namespace Game.Tests
         {
             string[] seen = new string[2];
             const string Advise = "MainUI/BossAdvise";
-            Answer("CMD_MAPEVENT_LOADSC", "{ \"m_bType\": 2 }");
-            var (output, err) = Play(0, new[] { "BossAdvise " + Advise, "UIBlock MainUI/RecommendBossUI" }, new object[] { (Action)(() =>
-                    seen[0] = Player.Find(Advise).GetComponent<BossAdvise>().label.enabled + " ") }.Concat(IntoDungeon("CMD_MAPEVENT_LOADSC")).Concat(new object[] { "frames 10", "click " + Advise, (Action)(() =>
+            var (output, err) = Play("arthur", new[] { "BossAdvise " + Advise, "UIBlock MainUI/RecommendBossUI" }, new object[] { (Action)(() =>
+                    seen[0] = Player.Find(Advise).GetComponent<BossAdvise>().label.enabled + " ") }.Concat(IntoDungeon(3)).Concat(new object[] { "click " + Advise, (Action)(() =>
                 {
                     BossAdvise advise = Player.Find(Advise).GetComponent<BossAdvise>();
                     seen[0] += advise.label.enabled + " " + advise.label.text + " " + advise.background.spriteName;
@@ -197,12 +206,13 @@ namespace Game.Tests
         {
             string seen = null;
             Answer("CMD_FIGHT_FINSC", "{ \"m_bResult\": 0 }");
-            var (output, err) = Play(1, new string[0], "frames 120", (Action)(() =>
+            var (output, err) = Play("squire", new string[0], Enumerable.Range(0, 1400).SelectMany(i => new object[] { "frames 1", (Action)(() =>
             {
-                BattlePlayerManager mgr = Module<BattleModule>.Instance.PlayerMgr;
-                seen = (mgr.GetGameObjectByID(0).GetComponent<Winner>() != null) + " " + (mgr.GetGameObjectByID(9).GetComponent<Winner>() != null) + " " + mgr.GetBattlePartInfo().LeftPartName + " " + mgr.GetBattlePartInfo().RightPartLevel;
-            }));
-            Assert.Equal("False True Hero 12", seen);
+                BattlePlayerManager mgr = Module<BattleModule>.Instance?.PlayerMgr;
+                if (mgr?.GetGameObjectByID(9)?.GetComponent<Winner>() != null)
+                    seen = (mgr.GetGameObjectByID(0).GetComponent<Winner>() != null) + " " + mgr.GetBattlePartInfo().LeftPartName + " " + mgr.GetBattlePartInfo().RightPartLevel;
+            }) }).ToArray());
+            Assert.Equal("False Hero 12", seen);
             Assert.True(err == "", err);
         }
     }

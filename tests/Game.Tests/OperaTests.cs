@@ -14,24 +14,20 @@ namespace Game.Tests
     {
         const string Opera = "MainUI/BlackUI";
 
-        /// <summary>Logs a temp role in (its first battle starts at once) whose battle fighters come with the drama; the main UI with the opera screen,
-        /// closed, as the scene holds it; then the commands.</summary>
+        /// <summary>Logs the stock temp role in (squire: its first battle starts at once, after the cutscene) whose battle fighters come with the drama
+        /// (its own, 3, or another a test gives); the main UI with the opera screen, closed, as the scene holds it; then the commands.</summary>
         static (string Out, string Err) BattleWithDrama(int drama, params object[] commands)
         {
             Harness.FreshPrefs();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
-            GameServer.World["CMD_LOGINSC"] = JsonNode.Parse("{\"m_bLoginType\":0}");
-            var atts = new JsonArray();
-            for (int i = 0; i < 50; i++) atts.Add(i == (int)CONSTANT.LIFEATT_IS_TEMP_ROLE ? 1 : 0);
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = atts;
-            GameServer.World["CMD_FIGHT_MEMBERSC"]["m_wDramaID"] = drama;
+            GameServer.World["accounts"]["squire"]["CMD_FIGHT_MEMBERSC"]["m_wDramaID"] = drama;
             try
             {
                 return Harness.Capture(() =>
                 {
                     Player.Start("BootScene");
-                    foreach (object c in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput ann",
-                        "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 5" }.Concat(commands)) Harness.Step(c);
+                    foreach (object c in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput squire", "input LoginUI/AccountLogin/PasswordInput secret",
+                        "send LoginUI/MainLogin OnStartClick", "frames 5", (Action)(() => { while (CGController.Instance != null) Player.Execute("frames 1"); }) }.Concat(commands)) Harness.Step(c);
                     Player.Quit();
                 });
             }
@@ -83,7 +79,7 @@ namespace Game.Tests
         [Fact]
         public void CutscenePlaysFadesAnimationsSubtitlesAndSoundInOrderToItsEnd()
         {
-            var (output, err) = Harness.Run("CG", true, "open cg CG/_uScript", "frames 400", "tree CG/Camera/Subtitle", "frames 800", "tree");
+            var (output, err) = Harness.Run("CG", true, "frames 400", "tree CG/Camera/Subtitle", "frames 800", "tree");
             string[] steps = { "UIFadeInOut out Black", "UIFadeInOut in Title", "Animation play sleep", "Animation play ride",
                 "Subtitle [UILabel] \"The border village, on the third night of the war.\"", "Subtitle: He held it until dawn.",
                 "Animation play kneel", "Subtitle: Lead them.", "AudioSource play M7", "Animation play salute", "UIFadeInOut in Black" };

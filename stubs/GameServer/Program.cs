@@ -337,6 +337,7 @@ public static class GameServer
 
     static void Send(MemoryStream s, int id, CProtoBase msg)
     {
+        SetLengths(msg);
         msg.Cmd = (ushort)id;
         byte[] body = msg.Encode();
         byte[] frame = new byte[4 + body.Length];

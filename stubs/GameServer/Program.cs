@@ -262,7 +262,6 @@ public static class GameServer
             RoleInfo r = ((CMD_ROLE_LISTSC)msg).m_roles[0];
             Array.Resize(ref r.m_atts, Math.Max(r.m_atts.Length, (int)CONSTANT.LIFEATT_GANG_ID + 1));
             r.m_atts[(int)CONSTANT.LIFEATT_GANG_ID] = (uint)gang.Id;
-            r.m_atts_arraylen = (byte)r.m_atts.Length;
         }
         if (msg is CMD_ROLE_ATT_CHANGESC)
         {

@@ -23,6 +23,7 @@ namespace Game.Tests
         {
             Harness.FreshPrefs();
             Module<ShareManager>.Destroy(); // GameBaseState leaves it when the game ends; a game started anew makes it on its connection
+            ShareManager.ShareInfo.Clear(); // the shares asked in an earlier test's game (a new process starts with none)
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
         }
 

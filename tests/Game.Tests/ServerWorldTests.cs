@@ -174,11 +174,9 @@ namespace Game.Tests
         }
 
         const string I = "MainUI/ArmyGroupInfo", AG = "MainUI/ArmyGroupUI", Map = "MainUI/WorldMap", Box = "UIMsgCenter/MessageBox";
-        static readonly string[] Group = { "open UIBlock " + AG, "open ArmyGroupUIView " + AG, "open AGManagerList Lists/Members", "set " + AG + " ArmyGroupUIView MemberList Lists/Members",
-            "open UIBlock " + I, "open AGInfoView " + I, "set " + I + "/NameBox UIInput label " + I + "/NameLabel", "set " + I + " AGInfoView colors 9",
-            "open SignSelect " + I + "/SignSelect/Sign3", "set " + I + "/SignSelect/Sign3 SignSelect Index 3", "open UIRelationshipTip UIRelationshipTip" };
-        static readonly string[] Found = { "send MainUI ToggleUIBlock ArmyGroupInfo", "input " + I + "/NameBox Camelot Guard", "click " + I + "/SignSelect/Sign3",
-            "click " + I + "/colors3", "send " + I + " Verify", "frames 5" };
+        static readonly string[] Group = { };
+        static readonly string[] Found = { "click MainUI/ButtonController/Buttons/ArmyGroupInfo", "input " + I + "/NameBox Camelot Guard", "click " + I + "/SignSelect/Sign3",
+            "click " + I + "/ColorSelect/Color4", "send " + I + " Verify", "frames 5" };
 
         [Fact]
         public void AnArmyGroupFoundedWithItsSignAndColourIsKeptAndTheNextLoginIsInIt()
@@ -196,11 +194,11 @@ namespace Game.Tests
         [Fact]
         public void TheFounderAsLeaderIsAskedGoldForAColourAcceptsAnApplicantAndPromotesAMember()
         {
-            const string P = "MainUI/ApplyFor", M = "Lists/Members/AGManagerItem";
+            const string P = "MainUI/ApplyFor", M = AG + "/MemberList/AGManagerItem";
             string output = Arthur(Group.Concat(new[] { "open UIBlock " + P, "open ApplyForView " + P }).ToArray(), Found.Concat(new[] {
-                "send MainUI ToggleUIBlock ArmyGroupInfo", "click " + I + "/colors5", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5",
+                "send MainUI ToggleUIBlock ArmyGroupInfo", "click " + I + "/ColorSelect/Color6", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5",
                 "send MainUI ToggleUIBlock ApplyFor", "tree " + P, "send " + P + " OnAccept 0", "frames 5",
-                "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5", "click " + M, "send UIRelationshipTip OnChoose 2", "send " + Box + " OnYes", "frames 5" }).ToArray());
+                "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5", "click " + M, "send MainUI/UIRelationshipTip OnChoose 2", "send " + Box + " OnYes", "frames 5" }).ToArray());
             Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
             Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":12,\"m_dwFlagId\":3,\"m_dwFlagColor\":6,\"m_dwChangeFlag\":1,", output);
             Assert.Contains("ListLabel [UILabel] \"Tristan\nIsolde\n\"", output);

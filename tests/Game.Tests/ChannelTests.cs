@@ -2,11 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text.Json.Nodes;
 using System.Threading;
 using Assets.Core;
 using Assets.Core.PAL;
-using CProto;
 using Xunit;
 
 namespace Game.Tests
@@ -54,19 +52,15 @@ namespace Game.Tests
         }
 
         /// <summary>Signs in through the channel as the sign-in tests do (91 tells first that its init is done, Taiwan's account screen is closed after
-        /// its answer; with no receiver, the account typed in), enters the main city with the account's role (30 crystals) and opens the recharge
-        /// screen that the main UI's prefab holds; then the commands.</summary>
+        /// its answer; with no receiver, the account typed in), creates the new account's poor role (no crystals), enters the main city with it and
+        /// opens the recharge screen from the city's button; then the commands.</summary>
         static string PlayInGame(string sdk, string receiver, string answer, params string[] commands)
         {
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
-            uint[] atts = new uint[46];
-            atts[(int)CONSTANT.LIFEATT_GOLD] = 30;
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             string[] signIn = receiver == null
                 ? new[] { "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick" }
                 : new[] { "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=tb42", sdk == "Nd91SDK" ? "send NdMessageReceiver kNdCPInitDidFinishNotification ok" : "",
                     "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer, "frames 2", sdk == "TaiwanSDK" ? "send LoginUI/AccountLogin OnClose" : "" };
-            return Play("BootScene", new[] { "frames 5" }.Concat(signIn).Concat(new[] { "frames 10", "click MainUI/ButtonController/Buttons/Recharge", "frames 1" }).Concat(commands).ToArray());
+            return Play("BootScene", new[] { "frames 5" }.Concat(signIn).Concat(new[] { "frames 10" }).Concat(LoginTests.NewRole).Concat(new[] { "click MainUI/ButtonController/Buttons/Recharge", "frames 1" }).Concat(commands).ToArray());
         }
 
         [Theory]
@@ -199,14 +193,12 @@ namespace Game.Tests
         public void YingYongBaoPaysForTheTencentOrderThroughItsPayGateUnpaidCreditsNothing()
         {
             UseSdk("YingYongBaoSDK");
-            GameServer.World["then"]["CMD_TRADE_COMMON_ORDERCS"] = new JsonArray("CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC");
-            GameServer.World["CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC"] = JsonNode.Parse("{\"m_dwSDK\":32,\"m_szProductId\":\"crystal60\",\"m_szOrderId\":\"order-7\",\"m_dwZoneId\":1,\"m_dwCrystal\":60}");
             string output = PlayInGame("YingYongBaoSDK", "YingYongBaoMessageReceiver",
                 "loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}",
                 "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel");
             Assert.Contains("CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":32,", output);
             Assert.Contains("web /YingYongBao/lp_YingYongBao.php?source=YingYongBao_Pay_Pre&extend=orderid:order-7%7Cattazoneid:1%7Croleid:10001&openid=o1&openkey=at&pay_token=pt", output);
-            Assert.Contains("goldLabel [UILabel] \"30\"", output);
+            Assert.Contains("goldLabel [UILabel] \"0\"", output);
             Assert.EndsWith("\nERR ", output);
         }
 
@@ -219,7 +211,7 @@ namespace Game.Tests
         [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "onNearMeGetUserInfoOKCallback uid=op42&token=tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":22,",
             "currentActivity.OPPOPay(600, http://interface.game-portal.example/oppo/lp_oppo.php, , zoneid:1|roleid:10001, First charge doubles the crystals, 60 crystals, 1, 1)")]
         [InlineData("AnzhiSDK", "UnityMessageHandler", "OnLoginRsp uid^az42&username^Az&token^tk9", "CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":12,", "call Anzhi sdk")]
-        [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPLoginNotification redefineRes=userOK", "CMD_TRADE_91_ORDERCS {", "call 91 sdk")]
+        [InlineData("Nd91SDK", "NdMessageReceiver", "kNdCPLoginNotification redefineRes=userOK", "out 13002 CMD_TRADE_91_ORDERSC {\"m_szProductId_arraylen\":9,\"m_szProductId\":\"crystal60\",\"m_szOrderId_arraylen\":8,\"m_szOrderId\":\"order-91\"", "call 91 sdk")]
         [InlineData("MelveRoSDK", "UnityMessageHandler", "OnLoginRsp userName=mv42&token=tk9&memberId=7", "CMD_TRADE_MELVERO_ORDERCS {", "call melvero sdk")]
         [InlineData("IPaySDK", null, null, "CMD_TRADE_IPAY_ORDERCS {", "call IAppPay sdk")]
         [InlineData("TaiwanSDK", "UnityMessageHandler", "OnLoginRsp username^tw42&password^tk9&email^tw@x", "currentActivity.GooglePlayBuy(crystal60)", "currentActivity.GooglePlayBuy(crystal60)")]
@@ -230,7 +222,7 @@ namespace Game.Tests
             Assert.Contains("In main city state entered.", output);
             Assert.Contains(order, output);
             Assert.Contains(pay, output);
-            Assert.Contains("goldLabel [UILabel] \"30\"", output);
+            Assert.Contains("goldLabel [UILabel] \"0\"", output);
             Assert.EndsWith("\nERR ", output);
         }
     }

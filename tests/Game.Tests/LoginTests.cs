@@ -47,6 +47,14 @@ namespace Game.Tests
                 "send " + UI + "/MainLogin OnStartClick", "frames 10");
         }
 
+        /// <summary>From the boot scene into the main city: as the stock account arthur, or as a new account whose poor role (a mage, Morgan) is created first.</summary>
+        public static string[] City(string account)
+        {
+            return Then(Login(account, "secret"), account == "arthur" ? new string[0] : NewRole);
+        }
+
+        public static readonly string[] NewRole = { "click CreateRoleUI/Magician", "input CreateRoleUI/NameInput Morgan", "send CreateRoleUI OnCreate", "frames 100" };
+
         [Fact]
         public void AccountLoginReachesRoleChoiceAndListsTheAccountAfter()
         {
@@ -122,8 +130,7 @@ namespace Game.Tests
         [Fact]
         public void EnteringTheMainCityShowsTheMainUIAndRaisesTheArenaStatue()
         {
-            GameServer.World["CMD_LOGINSC"] = JsonNode.Parse("{\"m_bLoginType\":0}");
-            var (output, err) = Play(Then(Login("ann", "secret"), "frames 10", "tree MainCityManager", "tree MainUI/ButtonController"));
+            var (output, err) = Play(Then(City("arthur"), "frames 10", "tree MainCityManager", "tree MainUI/ButtonController"));
             Assert.Contains("in  12104 CMD_ROLE_LISTCS", output);
             Assert.Contains("In main city state entered.", output);
             Assert.Contains("in  12900 CMD_STATUE_INFOCS {\"m_dwRoleId\":10001", output);

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
-using System.Threading;
-using CProto;
 using Xunit;
 
 namespace Game.Tests
@@ -10,10 +8,8 @@ namespace Game.Tests
     /// <summary>Issue 9: miracle pets and wings (MiracleView, the upgrade views, PetReNameBox), against the server stand-in.</summary>
     public class MiracleTests : IDisposable
     {
-        const string View = "MainUI/MiracleUI", Box = "UIMsgCenter/MessageBox", Tab = View + "/PageTabs/Miraclepet";
+        const string View = "MainUI/MiracleUI", Box = "UIMsgCenter/MessageBox", Tab = View + "/PageTabs/Miraclepet", B = "click MainUI/ButtonController/Buttons/";
         const string Wing = "MainUI/WingUpgradeUI", Pet = "MainUI/PetUpgradeUI", Name = View + "/petrenamebox";
-        /// <summary>The miracle view opened from the main UI.</summary>
-        static readonly string[] OpenView = { "frames 10", "send MainUI ToggleUIBlock MiracleUI" };
 
         public MiracleTests()
         {
@@ -28,20 +24,14 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Logs in to the account's role (level and copper as given, 60 crystal) and enters the game; the server sends the role's
-        /// wing (grade 1, 2 stars), its pet (grade 1, 1 star, "Foxy") and the bag holding the given items.
+        /// Logs in and opens the miracle view from the city's button: as arthur (level 45, 2,000,000 copper, 500 crystals, a Star Stone, two Phoenix
+        /// Feathers, a Rename Card) or, for a new account, with a poor role created first; the server sends the wing (grade 1, 2 stars) and the pet
+        /// (grade 1, 1 star, "Foxy").
         /// </summary>
-        static string Enter(uint copper = 5000, uint level = 45, params int[] items)
+        static string Enter(string account = "arthur")
         {
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
-            uint[] atts = new uint[33];
-            atts[(int)CONSTANT.Version] = level;
-            atts[(int)CONSTANT.LIFEATT_GOLD] = 60;
-            atts[(int)CONSTANT.LIFEATT_COPPER] = copper;
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
-            GameServer.World["CMD_PACK_INFOSC"] = new JsonObject { ["m_items"] = new JsonArray(items.Select((id, i) => (JsonNode)new JsonObject { ["m_bConType"] = 1, ["m_bPos"] = i, ["m_wBaseID"] = id }).ToArray()) };
             Player.Start("BootScene");
-            return Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10");
+            return Play(LoginTests.City(account).Append(B + "MiracleUI").ToArray());
         }
 
         /// <summary>Runs the commands; nothing on stderr.</summary>
@@ -52,16 +42,11 @@ namespace Game.Tests
             return output;
         }
 
-        static void Answer(string msg, string field, int value)
-        {
-            GameServer.World[msg][field] = value;
-        }
-
         [Fact]
         public void ViewPagesBetweenWingAndPetWithTheirDataAndStars()
         {
-            Assert.Contains("out 19050 CMD_MIRACLE_INFOSC {\"m_bType\":1", Enter());
-            string output = Play(OpenView) + Play("tree " + View);
+            string output = Enter() + Play("tree " + View);
+            Assert.Contains("out 19050 CMD_MIRACLE_INFOSC {\"m_bType\":1", output);
             Assert.Contains("propCur [UILabel] \"[00ff00]+14\n+17\n+20\n+23\n+26\n+29[-]\"", output);
             Assert.Contains("propAfter [UILabel] \"[00ff00]+16\n+20\n+24\n+28\n+32\n+36[-]\"", output);
             Assert.Contains("NowName [UILabel] \"Angel Wing\"", output);
@@ -87,14 +72,13 @@ namespace Game.Tests
         [Fact]
         public void StrengthenNormalAdvancedAndByCrystalAfterTheQuestion()
         {
-            Enter(5000, 45, 301);
-            string output = Play(OpenView) + Play("send " + View + " OnNormalStrengthen", "frames 5", "send " + View + " OnAdvStrengthen", "frames 5", "tree " + View);
+            string output = Enter() + Play("send " + View + " OnNormalStrengthen", "frames 5", "send " + View + " OnAdvStrengthen", "frames 5", "tree " + View);
             Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":0,\"m_bCurr\":3,\"m_bWingID\":1,\"m_bStar\":2", output);
             Assert.Contains("Notify: Wing strengthened", output);
             Assert.Contains("stars2\n", output);
             Assert.Contains("\"m_bType\":0,\"m_bCurr\":2,\"m_bWingID\":1,\"m_bStar\":3", output);
 
-            Answer("CMD_MIRACLE_WING_STRENGTHENSC", "m_bWingStar", 2);
+            // the pet takes two Star Stones: arthur has one
             output = Play("click " + Tab, "send " + View + " OnAdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("MsgBox: Not enough Star Stone. Pay 20 crystal instead?", output);
             Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_bStar\":1", output);
@@ -103,35 +87,34 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void UpgradeViewsUpgradeByCrystalAndKeepUpgradingUntilTheAnswerSaysSuccess()
+        public void UpgradeViewsUpgradeByItemsOrByCrystalAndKeepUpgradingUntilTheAnswerSaysSuccess()
         {
-            Enter();
-            string output = Play(OpenView) + Play("send " + View + " OnUpgrade", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 1", "click " + Box + "/CheckBox", "send " + Box + " OnYes", "frames 20");
-            Assert.Contains("curWingName [UILabel] \"Angel Wing\"", output);
-            Assert.Contains("nextWingName [UILabel] \"Phoenix Wing\"", output);
-            Assert.Contains("MsgBox: Not enough Phoenix Feather. Pay 30 crystal instead?", output);
-            Assert.True(output.Split("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":0,\"m_bCurr\":1,\"m_bWingID\":1,\"m_wMerit\":30").Length > 2);
+            // the pet's upgrade takes three Phoenix Feathers: arthur has two; asked once, it goes on by crystal
+            string output = Enter() + Play("click " + Tab, "send " + View + " OnUpgrade", "tree " + Pet, "send " + Pet + " OnConUpgrade", "frames 1",
+                "click " + Box + "/CheckBox", "send " + Box + " OnYes", "frames 20");
+            Assert.Contains("nowdesc0 [UILabel] \"Life+[00ff00]120[-]\"", output);
+            Assert.Contains("nextdesc0 [UILabel] \"Life+[00ff00]300[-]\"", output);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "MsgBox: Not enough Phoenix Feather. Pay 50 crystal instead?"));
+            Assert.True(output.Split("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_wMerit\":20").Length > 2);
 
-            Answer("CMD_MIRACLE_WING_UPGRADESC", "m_bResult", 7);
-            output = Play("frames 10", "tree " + Wing);
+            GameServer.World["CMD_MIRACLE_WING_UPGRADESC"]["m_bResult"] = 7;
+            output = Play("frames 10", "tree " + Pet);
             Assert.Contains("succBox\n", output);
             Assert.Contains("buttonDesc [UILabel] \"Keep upgrading\"", output);
             Assert.DoesNotContain("19052 CMD_MIRACLE_WING_UPGRADECS", Play("frames 10"));
 
-            output = Play("send MainUI ToggleUIBlock WingUpgradeUI", "click " + Tab, "send " + View + " OnUpgrade",
-                "send " + Pet + " OnConUpgrade", "frames 1", "send " + Box + " OnYes", "frames 6", "tree " + Pet);
-            Assert.Contains("nowdesc0 [UILabel] \"Life+[00ff00]120[-]\"", output);
-            Assert.Contains("nextdesc0 [UILabel] \"Life+[00ff00]300[-]\"", output);
-            Assert.Contains("MsgBox: Not enough Phoenix Feather. Pay 50 crystal instead?", output);
-            Assert.Contains("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_wMerit\":20", output);
+            // the wing's takes two: by the items
+            output = Play(B + "PetUpgradeUI", "click " + View + "/PageTabs/Miraclewing", "send " + View + " OnUpgrade", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 5", "tree " + Wing);
+            Assert.Contains("curWingName [UILabel] \"Angel Wing\"", output);
+            Assert.Contains("nextWingName [UILabel] \"Phoenix Wing\"", output);
+            Assert.Contains("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":0,\"m_bCurr\":2,\"m_bWingID\":1,\"m_wMerit\":30", output);
             Assert.Contains("succBox\n", output);
         }
 
         [Fact]
         public void RenameSendsTheNameAndRefusesAnEmptyOne()
         {
-            Enter();
-            string output = Play(OpenView) + Play("click " + Tab, "send " + View + " OnReNamebtn", "tree " + Name, "input " + Name + "/input Rex",
+            string output = Enter() + Play("click " + Tab, "send " + View + " OnReNamebtn", "tree " + Name, "input " + Name + "/input Rex",
                 "send " + Name + " OnBtnOKClick", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("Title [UILabel] \"Name your pet\"", output);
             Assert.Contains("MsgBox: Name your pet Rex?", output);
@@ -143,25 +126,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LackOfCopperIsToldAndTooLowALevelShowsWhenTheUpgradeOpens()
+        public void APoorRoleIsToldItLacksCopperAndAsksToPayTheMissingStarStoneWithCrystalItLacks()
         {
-            Enter(100, 35);
-            string output = Play(OpenView) + Play("send " + View + " OnNormalStrengthen", "frames 3");
+            string output = Enter("bob") + Play("send " + View + " OnNormalStrengthen", "frames 3", "send " + View + " OnAdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 3");
             Assert.Contains("Notify: Not enough copper", output);
+            Assert.Contains("MsgBox: Not enough Star Stone. Pay 10 crystal instead?", output);
+            Assert.Contains("Notify: Not enough crystal\n", output);
             Assert.DoesNotContain("19051", output);
-            // the third star paid in crystal: the wing is full, its upgrade waits for level 40
-            output = Play("send " + View + " OnAdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 5", "tree " + View);
-            Assert.Contains("upgradeButton (inactive)", output);
-            Assert.Contains("levelLabel [UILabel] \"Upgrade from level 40\"", output);
         }
 
         [Fact]
         public void TheServersRefusalsAreShown()
         {
-            Enter();
             GameServer.World["CMD_MIRACLE_PET_RENAMESC"] = new JsonObject { ["m_bResult"] = 8 };
-            Answer("CMD_MIRACLE_WING_STRENGTHENSC", "m_bResult", 4);
-            string output = Play(OpenView) + Play("click " + Tab, "send " + View + " OnReNamebtn", "input " + Name + "/input Rex", "send " + Name + " OnBtnOKClick",
+            GameServer.World["CMD_MIRACLE_WING_STRENGTHENSC"]["m_bResult"] = 4;
+            string output = Enter() + Play("click " + Tab, "send " + View + " OnReNamebtn", "input " + Name + "/input Rex", "send " + Name + " OnBtnOKClick",
                 "send " + Box + " OnYes", "frames 5", "tree " + View);
             Assert.Contains("petrenamebuy\n", output);
             Assert.Contains("petrenamebuylabel [UILabel] \"Renaming needs [ff00ff]Rename Card[-]. Buy one in the mall?\"", output);

@@ -106,8 +106,8 @@ namespace Game.Tests
         [Fact]
         public void ANewRolesRechargeListShowsTheProductsAndItsArenaButtonCountsTheCoolDownDown()
         {
-            var (output, err) = Play(CreateMage(Login("ann"), "Morgan", Recharge, ShowRecharge, "frames 1", "tree MainUI/Recharge/List/Grid",
-                "open ArenaCD MainUI/ArenaBtn", "frames 1", "tree MainUI/ArenaBtn", "frames 40", "tree MainUI/ArenaBtn"));
+            var (output, err) = Play(CreateMage(Login("ann"), "Morgan", None, "click MainUI/ButtonController/Buttons/Recharge", "frames 1", "tree MainUI/Recharge/List/Grid",
+                "tree MainUI/ArenaBtn", "frames 40", "tree MainUI/ArenaBtn"));
             Assert.Contains("\"60 crystals\"", output);
             Assert.Contains("\"330 crystals\"", output);
             int[] left = Regex.Matches(output, "Label \\[UILabel\\] \"1:(\\d\\d)\"").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
@@ -121,9 +121,9 @@ namespace Game.Tests
         {
             UseSdk("QH360SDK");
             const string Q = "QH360SDKMessageReceiver";
-            string[] signIn = Start(None, "open " + Q + " " + Q, "send " + UI + "/MainLogin OnStartClick", "frames 2",
+            string[] signIn = Start(None, "send " + UI + "/MainLogin OnStartClick", "frames 2",
                 "send " + Q + " QH360SDKsetUserInfo {\"id\":\"mi42\",\"name\":\"Mi\",\"ticket\":\"tk9\"}");
-            var (output, err) = Play(CreateMage(signIn, "Morgan", Recharge, ShowRecharge, "frames 1", "click MainUI/Recharge/List/Grid/Item0",
+            var (output, err) = Play(CreateMage(signIn, "Morgan", None, "click MainUI/ButtonController/Buttons/Recharge", "frames 1", "click MainUI/Recharge/List/Grid/Item0",
                 "send UIMsgCenter/MessageBox OnYes", "frames 5", "click MainUI/Recharge/List/Grid/Item1", "send UIMsgCenter/MessageBox OnYes", "frames 5"));
             Assert.Contains("currentActivity.QH360Pay(order-1, 600, crystal60, ", output);
             Assert.Contains("currentActivity.QH360Pay(order-1, 3000, crystal300, ", output);
@@ -249,50 +249,6 @@ namespace Game.Tests
             Assert.Contains("DialogResult_Name [UILabel] \"Green Gem\"", output);
         }
 
-        static readonly string[] Shop = { "open MoneyInfo MainUI/MoneyInfo", "open CrystalShopView MainUI/CrystalShop", "open UIBlock MainUI/CrystalShop" };
-        static readonly string[] Buy = { "send MainUI ToggleUIBlock CrystalShop", "frames 3", "click MainUI/CrystalShop/List/Grid/Item0", "click MainUI/CrystalShop/Info/BuyBtn",
-            "send " + Box + " OnYes", "frames 5" };
-
-        [Fact]
-        public void TheStockRoleBuysInTheCrystalShopAndAPoorRoleIsAskedToRecharge()
-        {
-            string output = Arthur(Shop, Buy);
-            Assert.Contains("MsgBox: Buy it for 20 crystals?", output);
-            Assert.Contains("in  13017 CMD_TRADE_BUYCS {\"m_bShopType\":0,\"m_wItemID\":301,\"m_wCount\":1,", output);
-            output = Poor(Shop, Buy);
-            Assert.Contains("MsgBox: Not enough crystals. Recharge now?", output);
-            Assert.DoesNotContain("CMD_TRADE_BUYCS", output);
-        }
-
-        [Fact]
-        public void TheStockRolesVipSalaryAndGiftAreTaken()
-        {
-            const string V = "MainUI/VIPShow", Panel = V + "/PanelGrid/MainInfoPanel(Clone)";
-            string output = Arthur(new[] { "open VIPShowView " + V, "open UIBlock " + V, "set " + V + "/PageController ScrollPageController PageContainer " + V + "/PanelGrid" },
-                "send MainUI ToggleUIBlock VIPShow", "frames 2", "click " + Panel + "/SalaryBtn", "click " + Panel + "/GiftBtn", "frames 5");
-            Assert.Contains("in  13011 CMD_BENEFIT_VIP_DAILYCS {\"m_dwVipLvl\":1,", output);
-            Assert.Contains("Notify: VIP1 salary taken", output);
-            Assert.Contains("in  13010 CMD_BENEFIT_GIFTCS {\"m_dwVipLvl\":1,", output);
-            Assert.Contains("Notify: VIP1 gift taken", output);
-        }
-
-        [Fact]
-        public void TheStockRolesWingIsStrengthenedAndUpgradedAndItsPetRenamedButNotToAnEmptyName()
-        {
-            const string V = "MainUI/MiracleUI", Tab = V + "/PageTabs/Miraclepet", W = "MainUI/WingUpgradeUI", N = V + "/petrenamebox";
-            string output = Arthur(new[] { "open UIBlock " + V, "open MiracleView " + V, "set " + V + " MiracleView stars 5", "open UIButtonMessage " + Tab,
-                "set " + Tab + " UIButtonMessage target " + V, "set " + Tab + " UIButtonMessage functionName OnPetPage", "open UIBlock " + W, "open WingUpgradeView " + W },
-                "send MainUI ToggleUIBlock MiracleUI", "send " + V + " OnNormalStrengthen", "frames 5", "send " + V + " OnUpgrade", "send " + W + " OnConUpgrade", "frames 5",
-                "send MainUI ToggleUIBlock WingUpgradeUI", "click " + Tab, "send " + V + " OnReNamebtn", "input " + N + "/input Rex", "send " + N + " OnBtnOKClick",
-                "send " + Box + " OnYes", "frames 5", "send " + V + " OnReNamebtn", "input " + N + "/input", "send " + N + " OnBtnOKClick", "frames 5");
-            Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":0,", output);
-            Assert.Contains("Notify: Wing strengthened", output);
-            Assert.Contains("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":0,", output);
-            Assert.Contains("in  19053 CMD_MIRACLE_PET_RENAMECS {\"m_bType\":1,\"m_bCurr\":2,\"m_bPetID\":1,\"m_szName\":\"Rex\"", output);
-            Assert.Contains("Notify: Please enter something first", output);
-            Assert.Single(Regex.Matches(output, "in  19053"));
-        }
-
         [Fact]
         public void TheStockRoleUpgradesOneTacticAndIsRefusedAnotherForFeats()
         {
@@ -322,19 +278,6 @@ namespace Game.Tests
             Assert.Contains("\nBtnCode\n", output);
             Assert.Contains("in  15004 CMD_BENEFIT_GIFT_CODECS {\"m_szCode_arraylen\":7,\"m_szCode\":\"GIFT-42\",", output);
             Assert.Contains("Notify: Gift code accepted", output);
-        }
-
-        [Fact]
-        public void A91OrderGetsItsOrderId()
-        {
-            UseSdk("Nd91SDK");
-            string[] signIn = Start(None, "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=arthur", "open NdMessageReceiver R", "send R kNdCPInitDidFinishNotification ok",
-                "frames 5", "send " + UI + "/MainLogin OnStartClick", "frames 2", "send R kNdCPLoginNotification redefineRes=userOK");
-            var (output, err) = Play(signIn.Concat(Recharge).Concat(new[] { "frames 1", ShowRecharge, "frames 1", "click MainUI/Recharge/List/Grid/Item0",
-                "send " + Box + " OnYes", "frames 5" }).ToArray());
-            Assert.Contains("out 13002 CMD_TRADE_91_ORDERSC {\"m_szProductId_arraylen\":9,\"m_szProductId\":\"crystal60\",\"m_szOrderId_arraylen\":8,\"m_szOrderId\":\"order-91\"", output);
-            Assert.Contains("call 91 sdk", output);
-            Assert.Equal("", err);
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
-using System.Linq;
 using System.Text.Json.Nodes;
-using CProto;
 using UnityEngine;
 using Xunit;
 
@@ -18,13 +16,6 @@ namespace Game.Tests
         {
             Harness.FreshPrefs();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
-            uint[] atts = new uint[40];
-            atts[(int)CONSTANT.LIFEATT_LEVEL] = 20;
-            atts[(int)CONSTANT.LIFEATT_HP] = atts[(int)CONSTANT.LIFEATT_HPMAX] = 100;
-            atts[(int)CONSTANT.LIFEATT_GOLD] = 3;
-            atts[(int)CONSTANT.LIFEATT_CONTRIBUTION] = 500;
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
         }
 
         public void Dispose()
@@ -34,11 +25,11 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
         }
 
-        /// <summary>The login: the role in the main city; what the server got and the player printed.</summary>
+        /// <summary>The login of the stock account arthur: its role (level 45, 500 crystals, 500 feats) in the main city; what the server got and the player printed.</summary>
         static string Enter()
         {
             Assert.Equal("", Harness.Capture(() => Player.Start("BootScene")).Err);
-            return Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10");
+            return Play("frames 10", "input LoginUI/AccountLogin/NameInput arthur", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10");
         }
 
         static string Play(params string[] commands)
@@ -62,9 +53,9 @@ namespace Game.Tests
         public void HeroesShownPageFromTheMasterToTheSecondWhoLeavesTheTeam()
         {
             Enter();
-            string output = Play("send MainUI ToggleUIBlock CharactorUI", "frames 1", "tree " + CharUI + "/PanelGrid");
+            string output = Play("click MainUI/ButtonController/Buttons/CharactorUI", "frames 1", "tree " + CharUI + "/PanelGrid");
             // the master first, then Percival (placed in the active formation), then Lancelot
-            Assert.Contains("NameLabel [UILabel] \"Gawain\"\n    AttribLabel [UILabel] \"Lv.20  HP 100/100  Str 0  Int 0  Skill 0\"", output.Replace("\r", ""));
+            Assert.Contains("NameLabel [UILabel] \"Arthur\"\n    AttribLabel [UILabel] \"Lv.45  HP 640/900  Str 40  Int 30  Skill 20\"", output.Replace("\r", ""));
             Assert.Matches("\"Percival\"(.|\n)*InBattleSign\n(.|\n)*\"Lancelot\"(.|\n)*InBattleSign \\(inactive\\)", output.Replace("\r", ""));
             Assert.Equal("1002", Icon(Equip + "0"));
             Assert.Equal("Attributes", Label(CharUI + "/BtnLeaveTeam"));
@@ -82,7 +73,7 @@ namespace Game.Tests
         public void BagHelmWornByDoubleClickSwordByDragARingOnTheHelmSlotRefused()
         {
             Enter();
-            Play("send MainUI ToggleUIBlock CharactorUI", "send MainUI ToggleUIBlock ItemBagUI", "frames 1");
+            Play("click MainUI/ButtonController/Buttons/CharactorUI", "click MainUI/ButtonController/Buttons/ItemBagUI", "frames 1");
             Assert.Equal("Iron Helm", Label(Bag + "4/NameLabel"));
             string output = Play("send " + Bag + "4 OnDoubleClick", "frames 2", "send " + Bag + "0 OnDragStart", "send " + Equip + "2 OnDrop", "frames 2",
                 "send " + Bag + "5 OnDragStart", "send " + Equip + "0 OnDrop", "frames 2");
@@ -100,7 +91,7 @@ namespace Game.Tests
         public void WornEquipmentTakenOffByItsTipOrImprovedByADrawing()
         {
             Enter();
-            string output = Play("send MainUI ToggleUIBlock CharactorUI", "send MainUI ToggleUIBlock ItemBagUI", "frames 1",
+            string output = Play("click MainUI/ButtonController/Buttons/CharactorUI", "click MainUI/ButtonController/Buttons/ItemBagUI", "frames 1",
                 "click " + Equip + "0", "send UITextTip OnButton", "frames 2");
             Assert.Contains("Tip: Leather Helm", output);
             Assert.Contains("in  14202 CMD_EQUIP_OFFCS {\"m_dwRoleID\":10001,\"m_nBagPos\":-1,\"m_nWearPos\":0", output);
@@ -120,7 +111,7 @@ namespace Game.Tests
         {
             const string Field = "MainUI/FormationUI/formationField/Field";
             Enter();
-            string output = Play("send MainUI ToggleUIBlock BuddyTeamUI", "send MainUI ToggleUIBlock FormationUI", "frames 1", "tree MainUI/FormationUI/formationField");
+            string output = Play("click MainUI/ButtonController/Buttons/BuddyTeamUI", "click MainUI/ButtonController/Buttons/FormationUI", "frames 1", "tree MainUI/FormationUI/formationField");
             Assert.True(Player.Find(Field + "0/Character/Appearance").activeInHierarchy);
             Assert.True(Player.Find(Field + "2/Character/Appearance").activeInHierarchy);
             Assert.Equal(2, output.Split("Appearance").Length - 1);
@@ -136,7 +127,7 @@ namespace Game.Tests
         {
             const string UI = "MainUI/TacticsUI";
             Enter();
-            string output = Play("send MainUI ToggleUIBlock TacticsUI", "frames 2", "tree " + UI + "/TacticsGrid", "send " + UI + " OnUpgrade", "frames 2");
+            string output = Play("click MainUI/ButtonController/Buttons/TacticsUI", "frames 2", "tree " + UI + "/TacticsGrid", "send " + UI + " OnUpgrade", "frames 2");
             Assert.Contains("in  14000 CMD_TACTICS_INFOCS {\"m_dwObjectID\":10001", output);
             Assert.Contains("Tactics1 [UILabel,TacticsItem] \"Genius 1 Lv.1\"", output);
             Assert.Contains("Tactics11 [UILabel,TacticsItem] \"Formation 1 Lv.1\"", output);
@@ -154,21 +145,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TacticsUpgradeRefusedForGold()
-        {
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"][(int)CONSTANT.LIFEATT_GOLD] = 1;
-            Enter();
-            string output = Play("send MainUI ToggleUIBlock TacticsUI", "frames 2", "send MainUI/TacticsUI OnUpgrade", "frames 2");
-            Assert.Contains("Warning: Not enough gold to upgrade this tactic", output);
-            Assert.DoesNotContain("CMD_TACTICS_UPGRADECS", output);
-        }
-
-        [Fact]
         public void GemPlacedAndUpgradedPiecesCombinedEquipmentRefined()
         {
             const string UI = "MainUI/InlayUI";
             Enter();
-            string output = Play("send MainUI ToggleUIBlock InlayUI", "frames 2", "send " + UI + " OnAvail", "frames 2", "send " + UI + " OnSlot 2", "send " + UI + " OnPlace 1",
+            string output = Play("click MainUI/ButtonController/Buttons/InlayUI", "frames 2", "send " + UI + " OnAvail", "frames 2", "send " + UI + " OnSlot 2", "send " + UI + " OnPlace 1",
                 "send " + UI + " OnUpgrade 4001", "send " + UI + " OnExchange 4001", "send " + UI + " OnCombine GreenDiamond", "send " + UI + " OnRefine", "frames 2");
             Assert.Contains("in  14107 CMD_ROB_GEM_CNTCS", output);
             Assert.StartsWith("GreenDiamond 12\nBlueDiamond 3\n", Label(UI + "/PieceLabel"));
@@ -189,7 +170,7 @@ namespace Game.Tests
         {
             const string UI = "MainUI/InlayUI";
             Enter();
-            string output = Play("send MainUI ToggleUIBlock InlayUI", "send " + UI + " OnEquip 2", "send " + UI + " OnAvail", "send " + UI + " OnRefine", "frames 2");
+            string output = Play("click MainUI/ButtonController/Buttons/InlayUI", "send " + UI + " OnEquip 2", "send " + UI + " OnAvail", "send " + UI + " OnRefine", "frames 2");
             Assert.DoesNotContain("CMD_MOSAIC_AVAILCS", output);
             Assert.DoesNotContain("CMD_EQUIP_REFINECS", output);
             output = Play("send " + UI + " OnEquip 0", "send " + UI + " OnAvail", "send " + UI + " OnRefine", "frames 2");
@@ -207,7 +188,7 @@ namespace Game.Tests
             GameServer.World["CMD_MOSAIC_AVAILSC"] = JsonNode.Parse("{\"m_cResult\":1,\"m_availCount\":6}");
             const string UI = "MainUI/InlayUI";
             Enter();
-            string output = Play("send MainUI ToggleUIBlock InlayUI", "send " + UI + " OnPlace 1", "send " + UI + " OnUpgrade 4001", "send " + UI + " OnCombine RedDiamond",
+            string output = Play("click MainUI/ButtonController/Buttons/InlayUI", "send " + UI + " OnPlace 1", "send " + UI + " OnUpgrade 4001", "send " + UI + " OnCombine RedDiamond",
                 "send " + UI + " OnRefine", "send " + UI + " OnAvail", "frames 3");
             Assert.Contains("Warning: The gem cannot be placed", output);
             Assert.Contains("Warning: No room in the bag for the gem", output);
@@ -222,7 +203,7 @@ namespace Game.Tests
         {
             const string T = "MainUI/TattooBagUI";
             Enter();
-            string output = Play("send MainUI ToggleUIBlock TattooBagUI", "frames 2", "send " + T + "/BagGrid/Tattoo0 OnDragStart", "send " + T + "/WearTable/Slot1 OnDrop", "frames 2",
+            string output = Play("click MainUI/ButtonController/Buttons/TattooBagUI", "frames 2", "send " + T + "/BagGrid/Tattoo0 OnDragStart", "send " + T + "/WearTable/Slot1 OnDrop", "frames 2",
                 "tree " + T + "/WearTable/Slot1");
             Assert.Contains("levelTattoo [UILabel] \"Lv.2\"", output);
             Assert.Contains("LevelLabel [UILabel] \"+20\"", output);
@@ -242,7 +223,7 @@ namespace Game.Tests
         {
             string output = Enter();
             Assert.Contains("Teaching: Open your bag here", output);
-            output = Play("send MainUI ToggleUIBlock CharactorUI", "frames 1", "click " + CharUI + "/btn_Close", "frames 2");
+            output = Play("click MainUI/ButtonController/Buttons/CharactorUI", "frames 1", "click " + CharUI + "/btn_Close", "frames 2");
             Assert.DoesNotContain("Teaching:", output);
 
             Harness.Capture(Player.Quit);

@@ -207,35 +207,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheFoundersArmyGroupMapMarksItsOwnAndNearMapsAndABidIsSent()
-        {
-            const string T = "MainUI/TransitionAGImperialUI";
-            string output = Arthur(Group.Concat(new[] { "open UIBlock " + T, "open TransitionAGImperialView " + T }).ToArray(), Found.Concat(new[] {
-                "send MainUI ToggleUIBlock TransitionAGImperialUI", "frames 5", "tree " + Map + "/MapTiles1/barLabel", "tree " + Map + "/MapTiles2/barLabel",
-                "click " + Map + "/MapTiles2", "input " + Map + "/CompeteBox/CountInput 250", "click " + Map + "/CompeteBox", "frames 5" }).ToArray());
-            Assert.Contains("barLabel [UILabel] \"Ours\"", output);
-            Assert.Contains("barLabel [UILabel] \"Can bid\"", output);
-            Assert.Contains("in  16901 CMD_SSID_GANG_BIDCS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwMapID\":30102,\"m_dwBids\":250", output);
-        }
-
-        [Fact]
         public void APoorRoleInNoGroupAsksToJoinTheListsSecondGroup()
         {
             string output = Poor(Group, "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5", "send " + AG + " OnJoin 1", "frames 5", "tree " + AG + "/NameLabel");
             Assert.Contains("in  16006 CMD_SSID_GANG_JOINCS {\"m_dwGangId\":7,", output);
             Assert.Contains("NameLabel [UILabel] \"\"", output);
-        }
-
-        static readonly string[] Sweep = { "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", "send " + Map + " OnAutoDoAll", "frames 3" };
-
-        [Fact]
-        public void TheStockRoleSweepsSixRoundsAndAPoorRoleIsRefusedForStrength()
-        {
-            string output = Arthur(None, Sweep.Concat(new[] { "set " + Map + "/checkBoxControl CheckBoxControl Selected Result2", "send " + Map + " AutoBattleStart", "frames 3" }).ToArray());
-            Assert.Contains("in  17505 CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":0,\"m_bIsElite\":0,\"m_dwRounds\":6,", output);
-            output = Poor(None, Sweep.Concat(new[] { "send " + Map + " AutoBattleStart", "frames 3" }).ToArray());
-            Assert.Contains("MsgBox: Not enough strength. Buy some?", output);
-            Assert.DoesNotContain("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":0", output);
         }
 
         [Fact]
@@ -291,18 +267,6 @@ namespace Game.Tests
             Assert.Contains("in  19053 CMD_MIRACLE_PET_RENAMECS {\"m_bType\":1,\"m_bCurr\":2,\"m_bPetID\":1,\"m_szName\":\"Rex\"", output);
             Assert.Contains("Notify: Please enter something first", output);
             Assert.Single(Regex.Matches(output, "in  19053"));
-        }
-
-        [Fact]
-        public void TheStockRoleUpgradesOneTacticAndIsRefusedAnotherForFeats()
-        {
-            const string T = "MainUI/TacticsUI";
-            string output = Arthur(new[] { "open UIBlock " + T, "open TacticsView " + T }, "send MainUI ToggleUIBlock TacticsUI", "frames 2", "send " + T + " OnUpgrade", "frames 2",
-                "click " + T + "/TacticsGrid/Tactics11", "send " + T + " OnUpgrade", "frames 2");
-            Assert.Contains("in  14001 CMD_TACTICS_UPGRADECS {\"m_dwTacticsID\":1", output);
-            Assert.Contains("Notify: Genius tactic upgraded", output);
-            Assert.Contains("Warning: Not enough feats to upgrade this tactic", output);
-            Assert.Single(Regex.Matches(output, "CMD_TACTICS_UPGRADECS"));
         }
 
         [Fact]

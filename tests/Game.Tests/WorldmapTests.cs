@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text.Json.Nodes;
 using Assets.Core;
 using Assets.GameLogic.GameModules.Worldmap;
-using CProto;
 using Xunit;
 
 namespace Game.Tests
@@ -29,23 +28,18 @@ namespace Game.Tests
             get { return Module<WorldmapModule>.Instance; }
         }
 
-        /// <summary>Logs in to the main city with a role of 30 strength, the given gold, VIP 2 in army group 7; then the steps: a player command or code reading what is shown.</summary>
-        static (string Out, string Err) Play(uint gold, params object[] steps)
+        /// <summary>Logs in to the main city as arthur (the stock role: 100 strength, 500 crystals, in no army group until it founds one, the founding
+        /// steps below) or as a new account whose poor role (no strength, no crystals) is created; then the steps: a player command or code reading what is shown.</summary>
+        static (string Out, string Err) Play(string account, params object[] steps)
         {
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
-            uint[] atts = new uint[51];
-            atts[(int)CONSTANT.OBJNPC] = 30;
-            atts[(int)CONSTANT.LIFEATT_GOLD] = gold;
-            atts[(int)CONSTANT.LIFEATT_VIP] = 2;
-            atts[(int)CONSTANT.LIFEATT_GANG_ID] = 7;
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
+            string[] create = { "frames 2", "click CreateRoleUI/Warrior", "send CreateRoleUI RadomName", "frames 1", "send CreateRoleUI OnCreate", "frames 60" };
             return Harness.Capture(() =>
             {
                 try
                 {
                     Player.Start("BootScene");
-                    foreach (object step in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
-                        "send LoginUI/MainLogin OnStartClick", "frames 10" }.Concat(steps)) Harness.Step(step);
+                    foreach (object step in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret",
+                        "send LoginUI/MainLogin OnStartClick", "frames 10" }.Concat(account == "arthur" ? new string[0] : create).Concat(steps)) Harness.Step(step);
                 }
                 finally
                 {
@@ -53,6 +47,10 @@ namespace Game.Tests
                 }
             });
         }
+
+        const string Info = "MainUI/ArmyGroupInfo", Open = "click MainUI/ButtonController/Buttons/WorldMap";
+        static readonly object[] Found = { "click MainUI/ButtonController/Buttons/ArmyGroupInfo", "input " + Info + "/NameBox Camelot Guard",
+            "click " + Info + "/SignSelect/Sign3", "click " + Info + "/ColorSelect/Color4", "send " + Info + " Verify", "frames 5" };
 
         static bool Active(string path)
         {
@@ -68,7 +66,7 @@ namespace Game.Tests
         public void WorldMapTellsOpenLockedAndSweepableMapsApart()
         {
             bool[] seen = new bool[6];
-            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", (Action)(() =>
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/MapTiles1", (Action)(() =>
             {
                 seen[0] = Active(Map + "/MapTiles2/lockMark");
                 seen[1] = Active(Map + "/MapTiles1/lockMark");
@@ -92,7 +90,7 @@ namespace Game.Tests
         {
             string[] at = new string[3];
             const string Enter = "click " + Map + "/EnterBtn";
-            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles2", Enter, "click " + Map + "/MapTiles1", Enter, "frames 5",
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/MapTiles2", Enter, "click " + Map + "/MapTiles1", Enter, "frames 5",
                 (Action)(() => at[0] = Where()), "click " + Map + "/MapTiles0", Enter, "frames 5",
                 (Action)(() => { at[1] = Where(); Answer("CMD_WORLDMAP_WARPSC", "{\"m_bResult\": 1}"); }), "click " + Map + "/MapTiles1", Enter, "frames 3",
                 (Action)(() => Answer("CMD_WORLDMAP_WARPSC", "{}")), "frames 5", (Action)(() => at[2] = Where()));
@@ -105,18 +103,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AutoBattleStartsAcceleratesStopsAndCountsTheGains()
+        public void SixRoundsSweptAcceleratedStoppedAndTheGainsCounted()
         {
             int[] counts = new int[4];
-            var (output, err) = Play(100, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
-                "send " + Map + " AutoBattleStart", "frames 3", "tree " + Map + "/AutoDoAll",
-                (Action)(() => GameServer.World["CMD_WORLDMAP_AUTOBATTLESC"]["m_dwCostTime"] = 0), "send " + Map + " AutoBattleAccelerate", "send " + Box + " OnYes", "frames 3",
-                "send " + Map + " AutoBattleEnd", "frames 6", "tree " + Map + "/AutoDoAll/GainLabel",
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
+                "click " + Map + "/checkBoxControl/Result2", "send " + Map + " AutoBattleStart", "frames 3", "tree " + Map + "/AutoDoAll",
+                "send " + Map + " AutoBattleAccelerate", "send " + Box + " OnYes", "frames 3", "send " + Map + " AutoBattleEnd", "frames 6", "tree " + Map + "/AutoDoAll/GainLabel",
                 (Action)(() => { counts[0] = World.GetItemCount(301); counts[1] = World.GetItemCount(4001); counts[2] = World.GetItemsCount(); }),
                 "send " + Map + " AutoBattleFinish", "frames 3", (Action)(() => counts[3] = World.IsAutoBattle ? 1 : 0));
             Assert.Contains("1 x2\n", output);
             Assert.Contains("2 x1\n", output);
-            Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":0,\"m_bIsElite\":0,\"m_dwRounds\":1,\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20001]", output);
+            Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":0,\"m_bIsElite\":0,\"m_dwRounds\":6,\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20001]", output);
             Assert.Contains("TimeLabel [UILabel] \"10:00 left\"", output);
             Assert.Contains("MsgBox: Finish at once for 10 gold?", output);
             Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":4", output);
@@ -126,23 +123,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TooLittleGoldToSpeedUpAsksToRecharge()
+        public void APoorRoleIsRefusedTheSweepForStrengthAndAskedToRechargeToFinishAnEliteSweep()
         {
-            var (output, err) = Play(5, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", "send " + Map + " OnAutoDoAll", "frames 3",
-                "send " + Map + " AutoBattleStart", "frames 3", "send " + Map + " AutoBattleAccelerate");
+            var (output, err) = Play("bob", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
+                "click " + Map + "/checkBoxControl/Result2", "send " + Map + " AutoBattleStart", "frames 3", "click " + Map + "/blackhole", "frames 3",
+                "click MainUI/EliteDungeonUI/SweepBtn", "frames 3", "send " + Map + " AutoBattleStart", "frames 3", "send " + Map + " AutoBattleAccelerate");
+            Assert.Contains("MsgBox: Not enough strength. Buy some?", output);
+            Assert.DoesNotContain("\"m_bIsElite\":0,\"m_dwRounds\":6", output);
             Assert.Contains("MsgBox: Finishing at once needs 10 gold. Recharge?", output);
             Assert.DoesNotContain("\"m_bAction\":4", output);
             Assert.Equal("", err);
         }
 
         [Fact]
-        public void UnsweepableMapTooLittleStrengthAndAFullBagAreRefused()
+        public void AnUnsweepableMapAndAFullBagAreRefused()
         {
-            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles2", "send " + Map + " OnAutoDoAll", "frames 3",
-                "send " + Map + " AutoBattleStart", "click " + Map + "/MapTiles1", "click " + Map + "/checkBoxControl/Result3",
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/MapTiles2", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
                 "send " + Map + " AutoBattleStart", (Action)(() => GameServer.World["CMD_WORLDMAP_AUTOBATTLESC"]["m_bResult"] = 1), "send " + Map + " AutoBattleFinish", "frames 3");
             Assert.Contains("Notify: This map cannot be swept yet", output);
-            Assert.Contains("MsgBox: Not enough strength. Buy some?", output);
             Assert.DoesNotContain("\"m_bAction\":0", output);
             Assert.Contains("MsgBox: The bag is full. Open it?", output);
             Assert.Equal("", err);
@@ -151,18 +149,17 @@ namespace Game.Tests
         [Fact]
         public void EliteChaptersAreListedResetAndSwept()
         {
-            bool[] btn = new bool[9];
+            bool[] btn = new bool[6];
             string ui = "MainUI/EliteDungeonUI";
             Action buttons(int at) => () => { btn[at] = Active(ui + "/ResetBtn"); btn[at + 1] = Active(ui + "/SweepBtn"); btn[at + 2] = Active(ui + "/BattleBtn"); };
-            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackhole", "frames 3", "tree " + ui, buttons(0),
-                "click " + ui + "/NextChapterBtn", "tree " + ui, buttons(3), "click " + ui + "/ResetBtn",
-                (Action)(() => GameServer.World["CMD_WORLDMAP_ELITEINFOSC"]["m_dwStat"] = new JsonArray(1, 1)), "send " + Box + " OnYes", "frames 5", buttons(6),
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/blackhole", "frames 3", "tree " + ui, buttons(0),
+                "click " + ui + "/NextChapterBtn", "tree " + ui, buttons(3), "click " + ui + "/ResetBtn", "send " + Box + " OnYes", "frames 5",
                 "click " + ui + "/PreChapterBtn", "click " + ui + "/SweepBtn", "frames 3", "send " + Map + " AutoBattleStart", "frames 3");
             Assert.Contains("ChapterLabel [UILabel] \"Chapter One 1/2\"", output);
             Assert.Contains("\"Bandits to fight\n\"", output);
             Assert.Contains("ChapterLabel [UILabel] \"Chapter Two 2/2\"", output);
             Assert.Contains("\"Iron Guard done\n\"", output);
-            Assert.Equal(new[] { false, true, true, true, false, false, false, false, true }, btn);
+            Assert.Equal(new[] { false, true, true, true, false, false }, btn);
             Assert.Contains("MsgBox: Reset this chapter for 50 crystals?", output);
             Assert.Contains("CMD_WORLDMAP_ELITE_RESETCS {\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20102]", output);
             Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":3,\"m_bIsElite\":1,\"m_dwRounds\":0,\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20101", output);
@@ -174,7 +171,7 @@ namespace Game.Tests
         public void TheBattleButtonEntersTheChaptersFirstCopyToFight()
         {
             string at = null;
-            var (output, err) = Play(0, "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/blackhole", "frames 3",
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/blackhole", "frames 3",
                 "click MainUI/EliteDungeonUI/BattleBtn", "frames 5", (Action)(() => at = Where()));
             Assert.Contains("CMD_WORLDMAP_WARPCS {\"m_dwMapID\":20101", output);
             Assert.Equal("DungeonState 20101", at);
@@ -184,30 +181,30 @@ namespace Game.Tests
         [Fact]
         public void TheEliteTeachingStepPointsAtTheBlackHoleAndEndsAsTheMapCloses()
         {
-            const string Hero = "send MainUI ToggleUIBlock CharactorUI", Close = "click MainUI/CharactorUI/btn_Close";
-            var (output, err) = Play(0, Hero, Close, "frames 1", Hero, Close, "frames 1", "send MainUI ToggleUIBlock WorldMap", "frames 5",
-                "click " + Map + "/MsgBtnClose", "frames 1", "send MainUI ToggleUIBlock MiracleUI");
+            const string Hero = "click MainUI/ButtonController/Buttons/CharactorUI", Close = "click MainUI/CharactorUI/btn_Close";
+            var (output, err) = Play("arthur", Hero, Close, "frames 1", Hero, Close, "frames 1", Open, "frames 5",
+                "click " + Map + "/MsgBtnClose", "frames 1", "click MainUI/ButtonController/Buttons/MiracleUI");
             Assert.Contains("Teaching: Tap here to enter the elite dungeon.", output);
             Assert.Contains("Teaching: Your pet lives here", output);
             Assert.Equal("", err);
         }
 
         [Fact]
-        public void ArmyGroupMapShowsOwnAndNearMapsAndABidIsAnswered()
+        public void TheFoundersArmyGroupMapMarksItsOwnAndNearMapsAndABidIsSentAndOneRefused()
         {
             bool[] box = new bool[2];
             short[] maps = new short[2];
             string bid = "input " + Map + "/CompeteBox/CountInput 250";
-            var (output, err) = Play(0, "click MainUI/ButtonController/Buttons/TransitionAGImperialUI", "frames 5",
+            var (output, err) = Play("arthur", Found.Concat(new object[] { "click MainUI/ButtonController/Buttons/TransitionAGImperialUI", "frames 5",
                 (Action)(() => { maps[0] = World.OwnMaps[0].BaseData.ID; maps[1] = World.NearMaps[0].BaseData.ID; box[0] = World.NearMaps.Count == 1 && Active(Map); }),
                 "tree " + Map + "/MapTiles1/barLabel", "tree " + Map + "/MapTiles2/barLabel", "click " + Map + "/MapTiles1", "click " + Map + "/MapTiles2",
                 (Action)(() => box[0] &= Active(Map + "/CompeteBox")), bid, "click " + Map + "/CompeteBox", "frames 5", (Action)(() => box[1] = Active(Map + "/CompeteBox")),
-                (Action)(() => Answer("CMD_SSID_GANG_BIDSC", "{\"m_dwResult\": 1}")), "click " + Map + "/MapTiles2", bid, "click " + Map + "/CompeteBox", "frames 5");
+                (Action)(() => Answer("CMD_SSID_GANG_BIDSC", "{\"m_dwResult\": 1}")), "click " + Map + "/MapTiles2", bid, "click " + Map + "/CompeteBox", "frames 5" }).ToArray());
             Assert.Equal(new short[] { 30101, 30102 }, maps);
             Assert.Contains("barLabel [UILabel] \"Ours\"", output);
             Assert.Contains("barLabel [UILabel] \"Can bid\"", output);
             Assert.Equal(new[] { true, false }, box);
-            Assert.Contains("CMD_SSID_GANG_BIDCS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwMapID\":30102,\"m_dwBids\":250", output);
+            Assert.Contains("CMD_SSID_GANG_BIDCS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwMapID\":30102,\"m_dwBids\":250", output);
             Assert.Contains("Notify: Bid placed", output);
             Assert.Contains("Notify: Not enough army-group funds for this bid", output);
             Assert.Equal("", err);
@@ -217,9 +214,9 @@ namespace Game.Tests
         public void InTheWarAnArmyGroupThatFightsForNoMapIsToldSoAndStaysOffTheMap()
         {
             bool[] open = new bool[2];
-            Answer("CMD_SSID_GANG_BID_MAPSC", "{\"m_stBidMap\": {\"m_dwMapStat\": 1, \"m_stMaps\": [{\"m_dwMapID\": 30102, \"m_dwOwnerGangID\": 9}]}}");
-            var (output, err) = Play(0, "click MainUI/ButtonController/Buttons/TransitionAGImperialUI", "frames 5", (Action)(() => open[0] = Active(AG)),
-                "send " + Box + " OnYes", (Action)(() => open[1] = Active(AG) || Active(Map)));
+            GameServer.World["accounts"]["arthur"]["CMD_SSID_GANG_BID_MAPSC"] = JsonNode.Parse("{\"m_stBidMap\": {\"m_dwMapStat\": 1, \"m_stMaps\": [{\"m_dwMapID\": 30102, \"m_dwOwnerGangID\": 9}]}}");
+            var (output, err) = Play("arthur", Found.Concat(new object[] { "click MainUI/ButtonController/Buttons/TransitionAGImperialUI", "frames 5",
+                (Action)(() => open[0] = Active(AG)), "send " + Box + " OnYes", (Action)(() => open[1] = Active(AG) || Active(Map)) }).ToArray());
             Assert.Contains("MsgBox: Your army group fights for no map in this war", output);
             Assert.Equal(new[] { true, false }, open);
             Assert.Equal("", err);

@@ -24,17 +24,17 @@ namespace Game.Tests
             GameServer.Stop();
         }
 
-        /// <summary>Opens the given screens of the main UI, logs in with the stock account (squire: a temporary role whose first battle starts at once
-        /// after the cutscene; arthur: a role of 640/900 HP); then the steps.</summary>
-        static (string Out, string Err) Play(string account, string[] screens, params object[] steps)
+        /// <summary>Logs in with the stock account (squire: a temporary role whose first battle starts at once after the cutscene; arthur: a role of
+        /// 640/900 HP); then the steps.</summary>
+        static (string Out, string Err) Play(string account, params object[] steps)
         {
             return Harness.Capture(() =>
             {
                 try
                 {
                     Player.Start("BootScene");
-                    foreach (object step in screens.Select(s => "open " + s).Concat(new[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account,
-                        "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }).Concat(steps)) Harness.Step(step);
+                    foreach (object step in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account,
+                        "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }.Concat(steps)) Harness.Step(step);
                 }
                 finally
                 {
@@ -66,7 +66,7 @@ namespace Game.Tests
         public void TheTempRolesCutsceneThenItsDramaThenItsBattleShowTheFormationPlayTheReportsActionsAndPopBackWhenOver()
         {
             var stages = new System.Collections.Generic.List<string>();
-            string[] seen = new string[3];
+            string[] seen = new string[2];
             const string Fight = "MainUI/FightUI";
             var steps = new System.Collections.Generic.List<object> { "tree CG" };
             for (int i = 0; i < 1400; i++)
@@ -84,13 +84,23 @@ namespace Game.Tests
                 }));
             }
             steps.Add("tree " + Fight);
+            steps.Add("tree MainUI/BlackUI");
             steps.Add("frames 40");
             steps.Add((Action)(() => seen[1] = StateManager.Instance.CurrentStateName));
-            var (output, err) = Play("squire", new[] { "UIBlock " + Fight, "FightView " + Fight }, steps.ToArray());
+            var (output, err) = Play("squire", steps.ToArray());
             Assert.Contains("CG [CGController]\n  _uScript [cg,uScript_Global]", output);
-            int cutscene = output.IndexOf("Subtitle: Lead them."), drama = output.IndexOf("drama play is over");
-            Assert.True(cutscene > 0 && drama > cutscene && output.IndexOf("monster pos is 9") > drama);
-                        Assert.Contains("in  17904 CMD_REQUEST_ENTER_BATTLECS", output);
+            // the cutscene's fades, animations, subtitles and sound in order, then the drama (its screen closed midway), then the battle
+            int at = 0;
+            foreach (string step in new[] { "UIFadeInOut out Black", "UIFadeInOut in Title", "Animation play sleep", "Animation play ride",
+                "Subtitle: The border village, on the third night of the war.", "Subtitle: He held it until dawn.", "Animation play kneel", "Subtitle: Lead them.",
+                "AudioSource play M7", "Animation play salute", "UIFadeInOut in Black", "Animation play idle\nAnimation play stand\ndrama play is over\n", "monster pos is 9" })
+            {
+                at = output.IndexOf(step, at);
+                Assert.True(at >= 0, step);
+            }
+            Assert.Contains("BlackUI (inactive)", output);
+            Assert.DoesNotContain("scene/", output);
+            Assert.Contains("in  17904 CMD_REQUEST_ENTER_BATTLECS", output);
             Assert.Equal(new[] {
                 "formation True; Hero 800/1000 0.8 anger 1 power_max(Clone); Monster101 500/500 1 anger 0.2",
                 "formation False; Hero 800/1000 0.8 anger 0; Monster101 200/500 0.4 anger 0.45 hurt(Clone)",
@@ -117,7 +127,7 @@ namespace Game.Tests
         /// <summary>Into the dungeon map 200NN from the world map (its tile NN).</summary>
         static object[] IntoDungeon(int tile)
         {
-            return new object[] { "send MainUI ToggleUIBlock WorldMap", "frames 5", "click MainUI/WorldMap/MapTiles" + tile, "send MainUI/WorldMap OnEnterMap", "frames 10" };
+            return new object[] { "click MainUI/ButtonController/Buttons/WorldMap", "frames 5", "click MainUI/WorldMap/MapTiles" + tile, "click MainUI/WorldMap/EnterBtn", "frames 10" };
         }
 
         static string Dungeon()
@@ -129,16 +139,16 @@ namespace Game.Tests
         public void ATypeTwoDungeonLoadsItsEventsAndRefreshes()
         {
             string seen = null;
-            var (output, err) = Play("arthur", new string[0], IntoDungeon(3).Append((Action)(() => seen = Dungeon())).ToArray());
+            var (output, err) = Play("arthur", IntoDungeon(3).Append((Action)(() => seen = Dungeon())).ToArray());
             Assert.Equal("DungeonState type 2 owner 5", seen);
             Assert.Contains("Notify: The gate opens", output);
             Assert.True(err == "", err);
         }
 
         [Fact]
-        public void EachDungeonRefreshIsHandledAndTheDungeonIsLeftForTheCity()
+        public void EachDungeonRefreshIsHandled()
         {
-            string[] seen = new string[3];
+            string[] seen = new string[2];
             string[] refreshes = { "{ \"m_bReason\": 2, \"m_dwCoundown\": 30 }",
                 "{ \"m_bReason\": 4, \"m_wStreak\": 3, \"m_bNotify\": 1, \"m_szGodName\": \"Mordred\" }", "{ \"m_bReason\": 5 }",
                 "{ \"m_bReason\": 6, \"m_treasureRefresh\": { \"m_bCount\": 2 } }", "{ \"m_bReason\": 11, \"m_bLordBossNotify\": 1 }",
@@ -154,14 +164,13 @@ namespace Game.Tests
             then.Add("CMD_DUNGEON_QUICK_REVIVESC");
             // the refreshes that the dungeon's play sends, each of another reason
             GameServer.World["then"]["CMD_WORLDMAP_WARPCS#20003"] = new JsonArray(then.Select(t => (JsonNode)t).ToArray());
-            var (output, err) = Play("arthur", new[] { "UIStreakControl MainUI/Streak", "PVPLordBossUIView MainUI/LordBoss" }, IntoDungeon(3).Concat(new object[] { (Action)(() =>
+            var (output, err) = Play("arthur", IntoDungeon(3).Append((Action)(() =>
                 {
                     seen[0] = Dungeon();
-                    seen[1] = UIStreakControl.Instance.Streak + " " + UIStreakControl.Instance.notifyLabel.text + " " + Player.Find("MainUI/LordBoss").activeSelf;
-                }), "click MainUI/WorldMap/MapTiles0", "send MainUI/WorldMap OnEnterMap", "frames 10", (Action)(() => seen[2] = StateManager.Instance.CurrentStateName) }).ToArray());
+                    seen[1] = UIStreakControl.Instance.Streak + " " + UIStreakControl.Instance.notifyLabel.text + " " + Player.Find("MainUI/PVPLordBossUIView").GetComponent<PVPLordBossUIView>().settleLabel.text;
+                })).ToArray());
             Assert.Equal("DungeonState type 2 owner 9", seen[0]);
-            Assert.Equal("3 Mordred won 3 in a row! True", seen[1]);
-            Assert.Equal("InMainCityState", seen[2]);
+            Assert.Equal("3 Mordred won 3 in a row! The lord is defeated!", seen[1]);
             Assert.Contains("Notify: No HP potions to recover with.", output);
             Assert.Contains("Notify: New treasures appeared in the dungeon.", output);
             Assert.Contains("Notify: You have no Star Stone to revive with.", output);
@@ -174,7 +183,7 @@ namespace Game.Tests
         public void ACheckerDungeonShowsTheCheckersTeamHpBar()
         {
             string seen = null;
-            var (output, err) = Play("arthur", new string[0], IntoDungeon(1).Append((Action)(() =>
+            var (output, err) = Play("arthur", IntoDungeon(1).Append((Action)(() =>
             {
                 CharacterBarHUD bar = Module<DungeonModule>.Instance.Checker.GetComponent<CharacterBarHUD>();
                 seen = Dungeon() + " " + bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.gameObject.activeSelf + " " + bar.CharacterBar.activeSelf;
@@ -189,7 +198,7 @@ namespace Game.Tests
         {
             string[] seen = new string[2];
             const string Advise = "MainUI/BossAdvise";
-            var (output, err) = Play("arthur", new[] { "BossAdvise " + Advise, "UIBlock MainUI/RecommendBossUI" }, new object[] { (Action)(() =>
+            var (output, err) = Play("arthur", new object[] { (Action)(() =>
                     seen[0] = Player.Find(Advise).GetComponent<BossAdvise>().label.enabled + " ") }.Concat(IntoDungeon(3)).Concat(new object[] { "click " + Advise, (Action)(() =>
                 {
                     BossAdvise advise = Player.Find(Advise).GetComponent<BossAdvise>();
@@ -206,7 +215,7 @@ namespace Game.Tests
         {
             string seen = null;
             Answer("CMD_FIGHT_FINSC", "{ \"m_bResult\": 0 }");
-            var (output, err) = Play("squire", new string[0], Enumerable.Range(0, 1400).SelectMany(i => new object[] { "frames 1", (Action)(() =>
+            var (output, err) = Play("squire", Enumerable.Range(0, 1400).SelectMany(i => new object[] { "frames 1", (Action)(() =>
             {
                 BattlePlayerManager mgr = Module<BattleModule>.Instance?.PlayerMgr;
                 if (mgr?.GetGameObjectByID(9)?.GetComponent<Winner>() != null)

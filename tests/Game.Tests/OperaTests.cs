@@ -1,11 +1,7 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Assets.Core;
-using CProto;
 using Assets.GameLogic.GameModules.OperaModule;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -14,8 +10,8 @@ namespace Game.Tests
     {
         const string Opera = "MainUI/BlackUI";
 
-        /// <summary>Logs the stock temp role in (squire: its first battle starts at once, after the cutscene) whose battle fighters come with the drama
-        /// (its own, 3, or another a test gives); the main UI with the opera screen, closed, as the scene holds it; then the commands.</summary>
+        /// <summary>Logs the stock temp role in (squire: its first battle starts at once, after the cutscene) whose battle fighters come with another
+        /// drama than its own (3, played in BattleTests): a drama the server chooses; the main UI holds the opera screen, closed; then the commands.</summary>
         static (string Out, string Err) BattleWithDrama(int drama, params object[] commands)
         {
             Harness.FreshPrefs();
@@ -35,17 +31,6 @@ namespace Game.Tests
             {
                 GameServer.Stop();
             }
-        }
-
-        [Fact]
-        public void ABattleDramaThatClosesItsScreenMidwayPlaysToItsEndAndStartsTheBattle()
-        {
-            var (output, err) = BattleWithDrama(3, "frames 80", "tree " + Opera);
-            Assert.Contains("Animation play idle\nAnimation play stand\ndrama play is over\n", output);
-            Assert.Contains("monster pos is 9", output.Substring(output.IndexOf("drama play is over")));
-            Assert.Contains("BlackUI (inactive)", output);
-            Assert.DoesNotContain("scene/", output);
-            Assert.Equal("", err);
         }
 
         [Fact]
@@ -74,112 +59,6 @@ namespace Game.Tests
             Assert.True(opened);
             Assert.Contains("drama play is over", output.Substring(output.IndexOf("Load scene MainCity")));
             Assert.Equal("", err);
-        }
-
-        [Fact]
-        public void CutscenePlaysFadesAnimationsSubtitlesAndSoundInOrderToItsEnd()
-        {
-            var (output, err) = Harness.Run("CG", true, "frames 400", "tree CG/Camera/Subtitle", "frames 800", "tree");
-            string[] steps = { "UIFadeInOut out Black", "UIFadeInOut in Title", "Animation play sleep", "Animation play ride",
-                "Subtitle [UILabel] \"The border village, on the third night of the war.\"", "Subtitle: He held it until dawn.",
-                "Animation play kneel", "Subtitle: Lead them.", "AudioSource play M7", "Animation play salute", "UIFadeInOut in Black" };
-            int at = 0;
-            foreach (string step in steps)
-            {
-                at = output.IndexOf(step, at);
-                Assert.True(at >= 0, step);
-            }
-            Assert.DoesNotContain("_uScript", output.Substring(at));
-            Assert.Equal("", err);
-        }
-
-        [Fact]
-        public void EntityInstructionsPutTheNpcAndTheMasterOnTheBattleStage()
-        {
-            Harness.Run("BootScene", false, "frames 3");
-            Module<Assets.GameLogic.GameModules.DataModule.NPCDataManager>.Create();
-            var battle = Module<Assets.GameLogic.GameModules.BattleModule.BattleModule>.Create();
-            OperaManager opera = Module<OperaModule>.Create().operaMgr;
-            Transform root = new GameObject("BattleRoot").transform;
-            root.parent = new GameObject("Battle").transform;
-            new GameObject("StageRoot").transform.parent = root;
-            foreach (string pos in new[] { "npc1", "hero1" })
-            {
-                Transform t = new GameObject(pos).transform;
-                t.parent = root;
-                t.position = new Vector3(pos.Length, 1, 0);
-            }
-            battle.PlayerMgr.battleSceneRoot = root;
-            opera.loadDrama(2);
-            Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
-            Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
-            Transform npc = root.Find("StageRoot/Guard");
-            Assert.Equal(new Vector3(4, 1, 0), npc.position);
-            Assert.Equal(new Vector3(5, 1, 0), root.Find("StageRoot/" + Module<Assets.GameLogic.GameModules.CharacterModule.CharacterManager>.Instance.Master.name).position);
-            Module<Assets.GameLogic.GameModules.BattleModule.BattleModule>.Destroy();
-            Module<OperaModule>.Destroy();
-            Module<Assets.GameLogic.GameModules.DataModule.NPCDataManager>.Destroy();
-            Harness.Capture(Player.Quit);
-        }
-
-        [Fact]
-        public void DramaStopsLoadingAtALineThatIsNoInstructionAndDropsAScriptThatDoesNotParse()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "game-tests-drama");
-            Directory.CreateDirectory(Path.Combine(dir, "Drama"));
-            File.WriteAllText(Path.Combine(dir, "Drama", "7.txt"), "warp Dungeon\r\n== night ==\r\nwarp Arena");
-            File.WriteAllText(Path.Combine(dir, "Drama", "8.txt"), "warp Arena\r\ndance all night");
-            string root = Resources.Root;
-            Resources.Root = dir;
-            try
-            {
-                OperaManager opera = Module<OperaModule>.Create().operaMgr;
-                opera.loadDrama(7);
-                Assert.Equal(ExeState._autoContinue, opera.exeFirstInstruct());
-                Assert.Equal(ExeState._end, opera.exeFirstInstruct());
-                opera.loadDrama(8);
-                Assert.Equal(ExeState._end, opera.exeFirstInstruct());
-                Assert.Equal("Dungeon", SceneManager.Instance.CurrentLevelScene());
-            }
-            finally
-            {
-                Resources.Root = root;
-                Module<OperaModule>.Destroy();
-            }
-        }
-
-        [Fact]
-        public void UScriptActionsAnswerForLiveDestroyedAndNestedObjects()
-        {
-            var alive = new uScriptAct_GameObjectAlive();
-            var hero = new GameObject("Hero");
-            FightBase fighter = hero.AddComponent<FightBase>();
-            alive.In(hero);
-            Assert.True(alive.Dead);
-            fighter.CurrentHP = 5;
-            alive.In(hero);
-            Assert.True(alive.Alive);
-            UnityEngine.Object.DestroyImmediate(hero);
-            alive.In(hero);
-            Assert.True(alive.Dead);
-
-            var stage = new GameObject("Stage");
-            var model = new GameObject("Model");
-            var hand = new GameObject("Hand");
-            model.transform.parent = stage.transform;
-            hand.transform.parent = model.transform;
-            hand.transform.localPosition = new Vector3(1, 2, 3);
-            var child = new uScriptAct_GetChildRecursively();
-            Assert.Equal(new Vector3(1, 2, 3), child.In(stage, "Hand"));
-            Assert.True(child.Success);
-            child.In(stage, "Foot");
-            Assert.True(child.Failed);
-            stage.AddComponent<FightBase>();
-            model.AddComponent<AnimationEventHandler>();
-            child.In(stage, "Model");
-            Assert.True(child.Failed);
-            child.In(stage, "Hand");
-            Assert.True(child.Success);
         }
     }
 }

@@ -123,13 +123,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void APoorRoleIsRefusedTheSweepForStrengthAndAskedToRechargeToFinishAnEliteSweep()
+        public void APoorRoleIsRefusedTheSweepForStrengthBuysSomeAndIsAskedToRechargeToFinishAnEliteSweep()
         {
             var (output, err) = Play("bob", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
-                "click " + Map + "/checkBoxControl/Result2", "send " + Map + " AutoBattleStart", "frames 3", "click " + Map + "/blackhole", "frames 3",
+                "click " + Map + "/checkBoxControl/Result2", "send " + Map + " AutoBattleStart", "click " + Box + "/Yes", "send MainUI/MasterInfo/BuySPBox OnBuy", "frames 3",
+                "click " + Map + "/blackhole", "frames 3",
                 "click MainUI/EliteDungeonUI/SweepBtn", "frames 3", "send " + Map + " AutoBattleStart", "frames 3", "send " + Map + " AutoBattleAccelerate");
             Assert.Contains("MsgBox: Not enough strength. Buy some?", output);
             Assert.DoesNotContain("\"m_bIsElite\":0,\"m_dwRounds\":6", output);
+            Assert.Contains("in  12303 CMD_BENEFIT_BUYSPCS", output);
             Assert.Contains("MsgBox: Finishing at once needs 10 gold. Recharge?", output);
             Assert.DoesNotContain("\"m_bAction\":4", output);
             Assert.Equal("", err);

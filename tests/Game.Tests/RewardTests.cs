@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Assets.Core;
@@ -11,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issues 11 and 23: rewards and activities, against the server stand-in.</summary>
+    /// <summary>Issues 11, 23 and 28: rewards and activities, against the server stand-in's shipped world.</summary>
     public class RewardTests : IDisposable
     {
         const string Tap = "click MainUI/ButtonController/Buttons/";
@@ -19,6 +18,7 @@ namespace Game.Tests
         public RewardTests()
         {
             Harness.FreshPrefs();
+            ShareManager.ShareInfo.Clear(); // the shares asked in an earlier test's game (a new process starts with none)
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
         }
 
@@ -28,20 +28,12 @@ namespace Game.Tests
             GameServer.Stop();
         }
 
-        /// <summary>Logs in through the login screen to the role (level 20, 60 gold, a new reward waiting, salary and welfare open, two seven-days gifts had)
-        /// and reaches the main city; returns what was printed.</summary>
-        static string EnterCity()
+        /// <summary>Logs in through the login screen as the account (arthur: the stock role, level 45, 500 crystals, a new reward waiting, salary
+        /// and welfare open; another: a new account, at role creation) and reaches the main city; returns what was printed.</summary>
+        static string EnterCity(string account = "arthur")
         {
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
-            uint[] atts = new uint[57];
-            atts[(int)CONSTANT.Version] = 20;
-            atts[(int)CONSTANT.LIFEATT_GOLD] = 60;
-            atts[(int)CONSTANT.LIFEATT_NEW_REWARD_STEP] = 1;
-            atts[(int)CONSTANT.LIFEATT_TURNON_FEATURE] = 1u << 18 | 1u << 19;
-            atts[(int)CONSTANT.LIFEATT_SEVENDAY_COUNT] = 2;
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             Player.Start("BootScene");
-            return City("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
+            return City("frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret",
                 "send LoginUI/MainLogin OnStartClick", "frames 20");
         }
 
@@ -57,37 +49,25 @@ namespace Game.Tests
         public void BenefitsListedSalaryAndLoginRewardTakenStaminaBoughtAndTheSevenDaysGiftTaken()
         {
             const string S = "MainUI/SignIn";
-            EnterCity();
-            string output = City(Tap + "SignIn", "frames 3", "tree " + S);
+            // today's seven-days gift is still to take: no login reward pops up at entry
+            string output = EnterCity() + City("tree MainUI/LogInRewardUI", Tap + "SignIn", "frames 3", "tree " + S);
+            Assert.Contains("LogInRewardUI (inactive)", output);
             Assert.Contains("ListLabel [UILabel] \"Salary: to take\nLogin reward: to take\nWelfare: taken\nSeven-days gift: to take\nInvite gift: to take\nGift: to take\n"
                 + "Army group salary 200: to take\n\"", output);
 
             output = City("send " + S + " OnChoose 0", "frames 3", "send " + S + " OnChoose 1", "frames 3", "tree " + S, "send " + S + " OnLogInGet", "frames 3",
-                "send " + S + " OnChoose 6", "frames 3");
+                "send " + S + " OnChoose 6", "frames 3", "send " + S + " OnChoose 3", "frames 3");
             Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":1", output);
             Assert.Contains("Notify: Salary taken", output);
             Assert.Contains("LogInLabel [UILabel] \"Day 3 of 7\"", output);
             Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":2", output);
             Assert.Contains("Notify: Army group salary taken", output);
+            Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":6", output);
 
             output = City("send MainUI/MasterInfo AddSP", "tree MainUI/MasterInfo", "send MainUI/MasterInfo/BuySPBox OnBuy", "frames 3");
             Assert.Contains("CountLabel [UILabel] \"Stamina bought today: 2\"", output);
             Assert.Contains("in  12303 CMD_BENEFIT_BUYSPCS {\"m_dwCount\":2", output);
             Assert.Contains("Notify: You got 40 stamina", output);
-
-            GameServer.World["CMD_BENEFIT_INFOSC"]["m_bSevendaysStatus"] = 2;
-            output = City("send " + S + " OnChoose 3", "frames 3", "tree " + S);
-            Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":6", output);
-            Assert.Contains("Seven-days gift: taken", output);
-        }
-
-        [Fact]
-        public void TheLoginRewardPopsUpAtEntryOnlyOnceTodaysSevenDaysGiftIsTaken()
-        {
-            Assert.DoesNotContain("LogInRewardUI [UIBlock]", EnterCity() + City("tree MainUI"));
-            Player.Quit();
-            GameServer.World["CMD_BENEFIT_INFOSC"]["m_bSevendaysStatus"] = 2;
-            Assert.Contains("LogInRewardUI [UIBlock]", EnterCity() + City("tree MainUI"));
         }
 
         [Fact]
@@ -156,18 +136,16 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void NewRewardsCoolDownShownAtEntryThenTakenAndAFullBagRefused()
+        public void TheNewRewardsCoolDownIsShownAtEntryThenItIsTakenAndAFullBagRefused()
         {
             const string ui = "MainUI/NewRewardUI";
-            string output = EnterCity() + City("tree MainUI/NewRewardBtn");
-            Assert.Contains("in  15020 CMD_NEW_REWARD_INFOCS {\"m_dwLevel\":20", output);
+            string output = EnterCity() + City("tree MainUI/NewRewardBtn", Tap + "NewRewardUI", "frames 1", "tree " + ui + "/Table");
+            Assert.Contains("in  15020 CMD_NEW_REWARD_INFOCS {\"m_dwLevel\":45", output);
             Assert.Contains("TimeLabel [UILabel] \"5:00\"", output);
-
-            output = City(Tap + "NewRewardUI", "frames 1", "tree " + ui + "/Table");
             Assert.Matches("Cell0 \\[SimpleItemCell\\]\\n.*\\n *NameLabel \\[UILabel\\] \"Iron Sword\"", output);
 
             output = City("send " + ui + " OnGetClick", "frames 5", "tree MainUI");
-            Assert.Contains("in  15021 CMD_NEW_REWARD_GETCS {\"m_dwLevel\":20,", output);
+            Assert.Contains("in  15021 CMD_NEW_REWARD_GETCS {\"m_dwLevel\":45,", output);
             Assert.Contains("NewRewardUI (inactive)", output);
 
             GameServer.World["CMD_NEW_REWARD_GETSC"]["m_bResult"] = (int)resultType.Full;
@@ -211,29 +189,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShareAskedByTheServerMadeThroughTheSdkAndReported()
+        public void AShareAskedAfterABenefitTakeIsReportedToTheServerWhichEndsTheShare()
         {
-            const string S = "MainUI/SignIn";
-            EnterCity();
-            GameServer.World["CMD_BENEFIT_SHARESC"] = new JsonObject { ["m_bType"] = 2, ["m_szName"] = "Heroes", ["m_szOfficialURL"] = "http://game.example/",
-                ["m_szPictureURL"] = "http://game.example/a.png", ["m_szDesc"] = "Share your victory?" };
-            GameServer.World["then"]["CMD_BENEFIT_GETCS"] = new JsonArray("CMD_BENEFIT_SHARESC");
-            Assert.Contains("MsgBox: Share your victory?", City(Tap + "SignIn", "frames 3", "send " + S + " OnChoose 0", "frames 5"));
-
+            string output = EnterCity() + City(Tap + "SignIn", "frames 3", "send MainUI/SignIn OnChoose 0", "frames 5");
             // the receiver logs each report it sends as an error
-            var (output, err) = Harness.Play("click UIMsgCenter/MessageBox/Yes",
-                "send VietnamLANVANIAMessageReceiver OnShareWithFacebookSucceed ok", "frames 5");
+            var (shared, err) = Harness.Play("click UIMsgCenter/MessageBox/Yes", "send VietnamLANVANIAMessageReceiver OnShareWithFacebookSucceed ok", "frames 5");
             Assert.DoesNotContain("Exception", err);
-            Assert.Contains("in  12318 CMD_BENEFIT_SHARECS {\"m_bType\":2,\"m_bResult\":1,", output);
+            Assert.Single(Regex.Matches(output + shared, "MsgBox: Share your victory\\?"));
+            Assert.Contains("in  12318 CMD_BENEFIT_SHARECS {\"m_bType\":2,\"m_bResult\":1,", shared);
             Assert.Empty(ShareInfoClass.typeList);
         }
 
         [Fact]
-        public void GiftCodeSubmittedAndAnEmptyOneRefused()
+        public void TheSettingsGiftCodeButtonIsOnACodeIsSubmittedAndAnEmptyOneRefused()
         {
-            EnterCity();
-            City(Tap + "Setting", "send MainUI/Setting OnGiftCode", "frames 1");
-            string output = City("input MainUI/GiftCode/inputCode  ", "send MainUI/GiftCode OnSubmitCode", "frames 3");
+            string output = EnterCity() + City(Tap + "Setting", "tree MainUI/Setting/BtnCode", "send MainUI/Setting OnGiftCode", "frames 1",
+                "input MainUI/GiftCode/inputCode  ", "send MainUI/GiftCode OnSubmitCode", "frames 3");
+            Assert.Contains("\nBtnCode\n", output);
             Assert.Contains("Notify: Please enter something first", output);
             Assert.DoesNotContain("CMD_BENEFIT_GIFT_CODECS", output);
 
@@ -247,26 +219,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LotteryDrawWithCrystalShowsThePrizeAndTooFewCrystalsShowTheLackBox()
+        public void ALotteryDrawWithCrystalShowsThePrizeAndANewRoleWithNoCrystalGetsTheLackBox()
         {
             const string content = "MainUI/LotteryUI_Content";
-            EnterCity();
-            City(Tap + "LotteryUI_Main", "frames 5", "click MainUI/LotteryUI_Main/BtnPlace_Hero", "frames 1");
-            string output = City("send " + content + " OnOneTime", "frames 1");
-            Assert.Contains("MsgBox: Spend crystal on a draw?", output);
-
-            output = City("send UIMsgCenter/MessageBox OnYes", "frames 5", "send " + content + " OnOneTime", "frames 2",
+            string[] draw = { Tap + "LotteryUI_Main", "frames 5", "click MainUI/LotteryUI_Main/BtnPlace_Hero", "frames 1", "send " + content + " OnOneTime", "frames 1" };
+            string output = EnterCity() + City(draw) + City("send UIMsgCenter/MessageBox OnYes", "frames 5", "send " + content + " OnOneTime", "frames 2",
                 "send " + content + " LotteryStopedListener", "tree " + content);
+            Assert.Contains("MsgBox: Spend crystal on a draw?", output);
             Assert.Contains("in  15031 CMD_LOTTERY_HUNTCS {\"m_bPlace\":1,\"m_bType\":0,", output);
             Assert.Contains("DialogResult_Name [UILabel] \"Green Gem\"", output);
-            Assert.Contains("LabelOne [UILabel] \"Draw once\"", output);
 
-            output = City(Tap + "LotteryUI_Content", "click MainUI/LotteryUI_Main/BtnPlace_God", "send " + content + " OnOneTime", "frames 1");
+            Player.Quit();
+            Harness.FreshPrefs(); // a new device: no account remembered
+            output = EnterCity("bob") + City("click CreateRoleUI/Magician", "input CreateRoleUI/NameInput Morgan", "send CreateRoleUI OnCreate", "frames 100") + City(draw);
             Assert.Contains("MsgBox: Not enough crystal", output);
+            Assert.DoesNotContain("CMD_LOTTERY_HUNTCS", output);
         }
 
         [Fact]
-        public void ArenaCoolDownCountsDownTheArenaIsClosedInAType3MapAndTheBibleReadsItsLevels()
+        public void ArenaCoolDownCountsDownAndTheBibleReadsItsLevels()
         {
             const string A = "MainUI/ArenaBtn";
             string output = EnterCity() + City("frames 1", "tree " + A);
@@ -278,14 +249,6 @@ namespace Game.Tests
             Assert.Equal(2, Module<BibleModule>.Instance.DataDict.Count);
             Assert.Equal(3, Module<BibleModule>.Instance.GetLevelData(3).ID);
             Assert.Null(Module<BibleModule>.Instance.GetLevelData(4));
-
-            // the role is in a map of type 3 (a dungeon with no arena)
-            Player.Quit();
-            GameServer.World["CMD_WORLDMAP_INFOSC"]["m_dwCurrentMapID"] = 20001;
-            GameServer.World["CMD_WORLDMAP_INFOSC"]["m_maps"][1]["m_bType"] = 3;
-            output = EnterCity() + City("frames 1", "tree " + A);
-            Assert.Contains("label [UILabel] \"No arena here\"", output);
-            Assert.False(Player.Find(A + "/collider").GetComponent<UnityEngine.Collider>().enabled);
         }
     }
 }

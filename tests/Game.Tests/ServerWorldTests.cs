@@ -131,18 +131,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AShareAskedAfterABenefitTakeIsReportedToTheServerWhichEndsTheShare()
-        {
-            const string S = "MainUI/SignIn";
-            var (output, err) = Play(Login("arthur", "open UIBlock " + S, "open SignInView " + S).Concat(new[] { "send MainUI ToggleUIBlock SignIn", "frames 3",
-                "send " + S + " OnChoose 0", "frames 5", "send UIMsgCenter/MessageBox OnYes", "open VietnamLANVANIAMessageReceiver",
-                "send VietnamLANVANIAMessageReceiver OnShareWithFacebookSucceed ok", "frames 5" }).ToArray());
-            Assert.Contains("in  12318 CMD_BENEFIT_SHARECS {\"m_bType\":2,\"m_bResult\":1,", output);
-            Assert.Single(Regex.Matches(output, "MsgBox: Share your victory\\?"));
-            Assert.DoesNotContain("Exception", err);
-        }
-
-        [Fact]
         public void TheArmyGroupFoundingScreenShowsItsTexts()
         {
             const string I = "MainUI/ArmyGroupInfo";
@@ -238,17 +226,6 @@ namespace Game.Tests
             Assert.DoesNotContain("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":0", output);
         }
 
-        [Fact]
-        public void ALotteryDrawWithCrystalShowsThePrize()
-        {
-            const string C = "MainUI/LotteryUI_Content";
-            string output = Arthur(new[] { "open UIBlock MainUI/LotteryUI_Main", "open LotteryUI_Main MainUI/LotteryUI_Main", "open UIBlock " + C, "open LotteryUI_Content " + C },
-                "send MainUI ToggleUIBlock LotteryUI_Main", "frames 5", "send MainUI/LotteryUI_Main goToPlaceHero", "frames 1", "send " + C + " OnOneTime", "frames 1",
-                "send " + Box + " OnYes", "frames 5", "send " + C + " OnOneTime", "frames 2", "send " + C + " LotteryStopedListener", "tree " + C);
-            Assert.Contains("in  15031 CMD_LOTTERY_HUNTCS {\"m_bPlace\":1,\"m_bType\":0,", output);
-            Assert.Contains("DialogResult_Name [UILabel] \"Green Gem\"", output);
-        }
-
         static readonly string[] Shop = { "open MoneyInfo MainUI/MoneyInfo", "open CrystalShopView MainUI/CrystalShop", "open UIBlock MainUI/CrystalShop" };
         static readonly string[] Buy = { "send MainUI ToggleUIBlock CrystalShop", "frames 3", "click MainUI/CrystalShop/List/Grid/Item0", "click MainUI/CrystalShop/Info/BuyBtn",
             "send " + Box + " OnYes", "frames 5" };
@@ -303,25 +280,6 @@ namespace Game.Tests
             Assert.Contains("Notify: Genius tactic upgraded", output);
             Assert.Contains("Warning: Not enough feats to upgrade this tactic", output);
             Assert.Single(Regex.Matches(output, "CMD_TACTICS_UPGRADECS"));
-        }
-
-        [Fact]
-        public void TheNewRewardsCoolDownIsShownAtEntry()
-        {
-            const string N = "MainUI/NewRewardUI";
-            string output = Arthur(None, "open NewRewardBtn MainUI/NewRewardBtn", "open UIBlock " + N, "open NewRewardUI " + N, "frames 3", "tree MainUI/NewRewardBtn");
-            Assert.Contains("in  15020 CMD_NEW_REWARD_INFOCS {\"m_dwLevel\":45", output);
-            Assert.Contains("TimeLabel [UILabel] \"5:00\"", output);
-        }
-
-        [Fact]
-        public void TheSettingsGiftCodeButtonIsOnAndACodeIsSubmitted()
-        {
-            string output = Arthur(new[] { "open UIBlock MainUI/GiftCode", "open GiftCode MainUI/GiftCode" }, "send MainUI ToggleUIBlock Setting", "tree MainUI/Setting/BtnCode",
-                "send MainUI/Setting OnGiftCode", "frames 1", "input MainUI/GiftCode/inputCode GIFT-42", "send MainUI/GiftCode OnSubmitCode", "frames 5");
-            Assert.Contains("\nBtnCode\n", output);
-            Assert.Contains("in  15004 CMD_BENEFIT_GIFT_CODECS {\"m_szCode_arraylen\":7,\"m_szCode\":\"GIFT-42\",", output);
-            Assert.Contains("Notify: Gift code accepted", output);
         }
 
         [Fact]

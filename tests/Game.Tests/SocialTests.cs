@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 12: friends and blacklist (RelationshipUI), the game settings, the feedback form, against the server stand-in.</summary>
+    /// <summary>Issue 12: friends and blacklist (RelationshipUI), the game settings, the feedback form, against the server stand-in's shipped world.</summary>
     public class SocialTests : IDisposable
     {
         const string R = "MainUI/Relationship", S = "MainUI/Setting", Box = "UIMsgCenter/MessageBox", Tap = "click MainUI/ButtonController/Buttons/", List = R + "/playerList";
@@ -20,15 +20,18 @@ namespace Game.Tests
             GameServer.Stop();
         }
 
-        static readonly string[] Login = { "frames 5", "frames 5", "input LoginUI/AccountLogin/NameInput ann",
-            "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" };
+        /// <summary>The login screen's sign-in as the account (arthur: the stock role; another: a new account, to role creation).</summary>
+        static string[] Login(string account)
+        {
+            return new[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret",
+                "send LoginUI/MainLogin OnStartClick", "frames 10" };
+        }
 
-        /// <summary>Logs in to the role, enters the main city and runs the commands there.</summary>
+        /// <summary>Logs in to the stock role arthur, enters the main city and runs the commands there.</summary>
         static string Enter(params string[] commands)
         {
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
             Player.Start("BootScene");
-            return Play(Login) + Play(commands);
+            return Play(Login("arthur")) + Play(commands);
         }
 
         /// <summary>Runs the commands; nothing on stderr.</summary>
@@ -75,28 +78,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SettingsSwitchSoundKeepItOpenCodesAndLogOut()
+        public void SettingsSwitchSoundKeptAcrossARestartAndLogOut()
         {
-            string output = Enter(Tap + "Setting") + Play("click " + S + "/Music", "click " + S + "/SoundEffect",
-                "send " + S + " OnGiftCode", "send " + S + " OnInviteCode",
-                "tree MainUI/GiftCode", "tree MainUI/InviteCode", "send " + S + " OnLogOut", "click " + Box + "/Yes", "frames 10");
-            Assert.DoesNotContain("GiftCode (inactive)", output);
-            Assert.DoesNotContain("InviteCode (inactive)", output);
+            string output = Enter(Tap + "Setting") + Play("click " + S + "/Music", "click " + S + "/SoundEffect", "send " + S + " OnLogOut", "click " + Box + "/Yes", "frames 10");
             Assert.Contains("Preload state entered.", output);
             Assert.Contains("MsgBox: Log out and go back to the login screen?", output);
             Assert.Equal(3, output.Split("Login state entered.").Length);
 
             Player.Quit();
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 1;
             Player.Start("BootScene");
-            output = Play(Login) + Play("frames 2");
+            // a new account (the account list's last entry): role creation plays its music
+            output = Play("frames 10", "send LoginUI/MainLogin OnAccountClick", "click LoginUI/AccountList/Grid/Item1", "send LoginUI/AccountLogin OnClose") + Play(Login("ann"));
             Assert.Contains("AudioSource play M10 muted", output);
         }
 
         [Fact]
         public void LogOutAnsweredNoByAClickStaysInTheCity()
         {
-            string output = Enter("send MainUI ToggleUIBlock Setting", "send " + S + " OnLogOut", "tree " + Box, "click " + Box + "/No", "frames 5", "tree " + Box);
+            string output = Enter(Tap + "Setting", "send " + S + " OnLogOut", "tree " + Box, "click " + Box + "/No", "frames 5", "tree " + Box);
             Assert.Contains("YesLabel [UILabel] \"Yes\"", output);
             Assert.Contains("NoLabel [UILabel] \"No\"", output);
             Assert.Contains("MessageBox (inactive)", output);
@@ -117,7 +116,7 @@ namespace Game.Tests
             const string F = "MainUI/FeedBack";
             string output = Enter(Tap + "FeedBack", "frames 1", "send " + F + " OnFeedBack", "input " + F + "/input Lovely game", "send " + F + " OnFeedBack", "frames 5");
             Assert.Contains("Notify: Please enter something first", output);
-            Assert.Contains("in  18905 CMD_CHAT_SENDCS {\"m_bChannel\":4,\"m_bType\":3,\"m_szSender\":\"Gawain\",\"m_szText\":\"Lovely game\"", output);
+            Assert.Contains("in  18905 CMD_CHAT_SENDCS {\"m_bChannel\":4,\"m_bType\":3,\"m_szSender\":\"Arthur\",\"m_szText\":\"Lovely game\"", output);
         }
     }
 }

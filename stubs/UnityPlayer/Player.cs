@@ -91,6 +91,10 @@ public static class Player
                 box.eventReceiver = setting;
                 box.functionName = function;
             }
+            foreach (var (button, function) in new[] { (settings.BtnCode, "OnGiftCode"), (settings.BtnInviteCode, "OnInviteCode"), (settings.BtnLogout, "OnLogOut"), (settings.BtnFeedBack, "FeedBack") })
+            {
+                Button(setting, button.name, setting, function);
+            }
             setting.SetActive(false);
             GameObject elite = Screen(root, "EliteDungeonUI");
             elite.SetActive(false);

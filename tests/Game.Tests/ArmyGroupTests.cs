@@ -1,15 +1,16 @@
 using System;
 using System.Linq;
-using System.Text.Json.Nodes;
 using CProto;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 8: the army group (ArmyGroupManager and its views), against the server stand-in.</summary>
+    /// <summary>Issues 8 and 28: the army group (ArmyGroupManager and its views), against the server stand-in's shipped world.</summary>
     public class ArmyGroupTests : IDisposable
     {
         const string AG = "MainUI/ArmyGroupUI", Box = "UIMsgCenter/MessageBox", Tip = "MainUI/UIRelationshipTip", Tap = "click MainUI/ButtonController/Buttons/";
+        const string I = "MainUI/ArmyGroupInfo", Sign = I + "/SignSelect/Sign3", Color = I + "/ColorSelect/Color", M = AG + "/MemberList/AGManagerItem";
+        static readonly string[] Found = { Tap + "ArmyGroupInfo", "input " + I + "/NameBox Camelot Guard", "click " + Sign, "click " + Color + "4", "send " + I + " Verify", "frames 5" };
 
         public ArmyGroupTests()
         {
@@ -23,21 +24,19 @@ namespace Game.Tests
             GameServer.Stop();
         }
 
-        /// <summary>Logs in to a level 40 role with a million copper in the given army group and opens the group's screen.</summary>
-        static string Enter(uint gang, uint gold = 0)
+        /// <summary>Logs in as the account (null: a new one, whose poor role is created) and runs the steps.</summary>
+        static string Enter(string account, params string[] steps)
         {
-            GameServer.World["CMD_LOGINSC"]["m_bLoginType"] = 0;
-            uint[] atts = new uint[51];
-            atts[(int)CONSTANT.Version] = 40;
-            atts[(int)CONSTANT.LIFEATT_COPPER] = 1000000;
-            atts[(int)CONSTANT.LIFEATT_GANG_ID] = gang;
-            atts[(int)CONSTANT.LIFEATT_GOLD] = gold;
-            GameServer.World["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"] = new JsonArray(atts.Select(a => (JsonNode)a).ToArray());
             Player.Start("BootScene");
-            var (output, err) = Harness.Play("frames 10", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret",
-                "send LoginUI/MainLogin OnStartClick", "frames 10", Tap + "ArmyGroupUI", "frames 5");
-            Assert.Equal("", err);
-            return output;
+            string[] create = account != null ? steps : new[] { "click CreateRoleUI/Warrior", "send CreateRoleUI RadomName", "frames 1", "send CreateRoleUI OnCreate", "frames 60" }.Concat(steps).ToArray();
+            return Play(new[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + (account ?? "bob"), "input LoginUI/AccountLogin/PasswordInput secret",
+                "send LoginUI/MainLogin OnStartClick", "frames 10" }.Concat(create).ToArray());
+        }
+
+        /// <summary>arthur founds "Camelot Guard" (sign 3, colour 4), leads it and sees its screen; then the steps.</summary>
+        static string Lead(params string[] steps)
+        {
+            return Enter("arthur", Found.Concat(steps).ToArray());
         }
 
         /// <summary>Runs the commands; nothing on stderr.</summary>
@@ -49,85 +48,82 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void APlayerWithoutAGroupBrowsesTheListAndAsksToJoinItsSecond()
+        public void APoorRoleInNoGroupBrowsesTheListAndAsksToJoinItsSecond()
         {
-            string output = Enter(0) + Play("tree " + AG, "send " + AG + " OnJoin 1", "frames 5");
+            string output = Enter(null, Tap + "ArmyGroupUI", "frames 5", "send " + AG + " OnJoin 1", "frames 5", "tree " + AG);
             Assert.Contains("out 16001 CMD_SSID_GANG_LIST_ENDSC", output);
             Assert.Contains("ListLabel [UILabel] \"1 Saxons Cerdic 12\n2 Round Table Gawain 3\n\"", output);
             Assert.Contains("in  16006 CMD_SSID_GANG_JOINCS {\"m_dwGangId\":7,", output);
             Assert.Contains("Notify: Asked to join Round Table", output);
             Assert.Contains("Notify: Applicant refused", output);
-        }
-
-        const string I = "MainUI/ArmyGroupInfo", Sign = I + "/SignSelect/Sign3", Color = I + "/ColorSelect/Color";
-
-        /// <summary>Opens the army group's info screen (create or edit) with its nine colour swatches and nine signs.</summary>
-        static string OpenInfo()
-        {
-            return Play(Tap + "ArmyGroupInfo");
+            Assert.Contains("NameLabel [UILabel] \"\"", output);
         }
 
         [Fact]
-        public void CreateSendsTheChosenSignAndColour()
+        public void CamelotGuardFoundedWithSign3AndColour4IsKeptAndItsNoticeEditedFreeAtTheNextLogin()
         {
-            string output = Enter(0) + OpenInfo() + Play("input " + I + "/NameBox Camelot Guard", "tree " + I + "/SignDecLabel", "click " + Sign,
-                "tree " + I + "/SignDecLabel", "click " + Color + "4", "send " + I + " Verify", "frames 5");
+            string output = Enter("arthur", Tap + "ArmyGroupInfo", "tree " + I, "input " + I + "/NameBox Camelot Guard", "click " + Sign, "tree " + I + "/SignDecLabel",
+                "click " + Color + "4", "send " + I + " Verify", "frames 5", "tree " + AG + "/NameLabel");
+            Assert.Contains("NameDecLabel [UILabel] \"Name\"", output);
+            Assert.Contains("\"1. Founding an army group takes level 30 and 1,000,000 copper.\n2.", output);
             Assert.Contains("SignDecLabel [UILabel] \"Choose a sign\"", output);
             Assert.Contains("SignDecLabel [UILabel] \"Choose a colour\"", output);
+            Assert.DoesNotContain("\"armygroup_", output);
             Assert.Contains("in  16002 CMD_SSID_GANG_CREATECS {\"m_dwFlagId\":3,\"m_dwFlagColor\":4,", output);
             Assert.Contains("\"m_szGangName\":\"Camelot Guard\"", output);
             Assert.Contains("Notify: Army group founded", output);
+            Assert.Contains("out 13018 CMD_ROLE_ATT_CHANGESC {\"m_atts_arraylen\":1,\"m_atts\":[{\"m_bIndex\":50,\"m_dwValue\":12,", output);
+            Assert.Contains("NameLabel [UILabel] \"Camelot Guard\"", output);
+
+            Player.Quit();
+            output = Enter("arthur", Tap + "ArmyGroupInfo", "tree " + I + "/NameLabel", "input " + I + "/NoticeBox Ride at noon", "send " + I + " Verify", "frames 5");
+            Assert.Contains("in  16009 CMD_SSID_GANG_INFOCS {\"m_dwGangId\":12,", output);
+            Assert.Contains("NameLabel [UILabel] \"Camelot Guard\"", output);
+            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":12,\"m_dwFlagId\":3,\"m_dwFlagColor\":4,\"m_dwChangeFlag\":0,", output);
+            Assert.Contains("\"m_szAnnouncement\":\"Ride at noon\"", output);
+            Assert.Contains("Notify: Army group changed", output);
         }
 
         [Fact]
-        public void CreateRefusesAnEmptyOrFilteredName()
+        public void FoundingRefusesAnEmptyOrFilteredName()
         {
             GameServer.World["CMD_SSID_GANG_CREATESC"]["m_dwResult"] = 1;
-            string output = Enter(0) + OpenInfo() + Play("send " + I + " Verify", "input " + I + "/NameBox Camelot", "send " + I + " Verify", "frames 5");
+            string output = Enter("arthur", Tap + "ArmyGroupInfo", "send " + I + " Verify", "input " + I + "/NameBox Camelot", "send " + I + " Verify", "frames 5");
             Assert.Contains("Warning: You need level 30, 1,000,000 copper and a name to found an army group", output);
             Assert.Contains("\"m_dwFlagId\":1,\"m_dwFlagColor\":1,", output);
             Assert.Contains("Notify: That name is not allowed", output);
         }
 
         [Fact]
-        public void ChangingTheColourOfAGroupAsksForItsGold()
-        {
-            string output = Enter(7, 500) + OpenInfo() + Play("click " + Color + "5", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5");
-            Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
-            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":2,\"m_dwFlagColor\":5,\"m_dwChangeFlag\":1,", output);
-            Assert.Contains("Notify: Army group changed", output);
-        }
-
-        [Fact]
-        public void ANoticeEditIsFreeAndAFlagChangeWithoutGoldOffersRecharge()
-        {
-            string output = Enter(7) + OpenInfo() + Play("input " + I + "/NoticeBox Ride at noon", "send " + I + " Verify", "frames 5",
-                Tap + "ArmyGroupInfo", "click " + Sign, "send " + I + " Verify", "send " + Box + " OnYes");
-            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":7,\"m_dwFlagId\":2,\"m_dwFlagColor\":3,\"m_dwChangeFlag\":0,", output);
-            Assert.Contains("\"m_szAnnouncement\":\"Ride at noon\"", output);
-            Assert.Contains("MsgBox: Not enough gold. Recharge now?", output);
-            Assert.DoesNotContain("\"m_dwChangeFlag\":1", output);
-        }
-
-        [Fact]
-        public void ALeaderSeesTheApplicantsAndAcceptsOne()
+        public void TheLeaderIsAskedGoldForAColourAcceptsAListedApplicantAndPromotesAMember()
         {
             const string P = "MainUI/ApplyFor";
-            string output = Enter(7) + Play(Tap + "ApplyFor", "tree " + P,
-                "send " + P + " OnAccept 0", "frames 5");
+            string output = Lead(Tap + "ArmyGroupInfo", "click " + Color + "6", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5",
+                Tap + "ApplyFor", "tree " + P, "send " + P + " OnAccept 0", "frames 5", "click " + M, "send " + Tip + " OnChoose 2", "send " + Box + " OnYes", "frames 5");
+            Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
+            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":12,\"m_dwFlagId\":3,\"m_dwFlagColor\":6,\"m_dwChangeFlag\":1,", output);
             Assert.Contains("ListLabel [UILabel] \"Tristan\nIsolde\n\"", output);
-            Assert.Contains("in  16007 CMD_SSID_GANG_JOIN_ACCEPTCS {\"m_dwGangId\":7,\"m_dwRoleId\":10004,\"m_dwAccept\":1", output);
+            Assert.Contains("in  16007 CMD_SSID_GANG_JOIN_ACCEPTCS {\"m_dwGangId\":12,\"m_dwRoleId\":10004,\"m_dwAccept\":1", output);
             Assert.Contains("Notify: Applicant accepted", output);
+            Assert.Contains("in  16005 CMD_SSID_GANG_PROMOTECS {\"m_dwGangId\":12,\"m_dwRoleId\":10002,\"m_dwRoleType\":1", output);
+        }
+
+        [Fact]
+        public void AFlagChangeWithoutGoldOffersRecharge()
+        {
+            GameServer.World["accounts"]["arthur"]["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"][(int)CONSTANT.LIFEATT_GOLD] = 0;
+            string output = Lead(Tap + "ArmyGroupInfo", "click " + Color + "6", "send " + I + " Verify", "send " + Box + " OnYes");
+            Assert.Contains("MsgBox: Not enough gold. Recharge now?", output);
+            Assert.DoesNotContain("CMD_SSID_GANG_MODIFYCS", output);
         }
 
         [Fact]
         public void AnInvitationIsAnsweredByJoining()
         {
             const string V = "MainUI/AGInviteUI";
-            string output = Enter(7) + Play("send " + AG + " OnInvite 10005", "frames 5",
-                "tree " + V, "send " + V + " EnJoin", "frames 5");
+            string output = Lead("send " + AG + " OnInvite 10005", "frames 5", "tree " + V, "send " + V + " EnJoin", "frames 5");
             Assert.Contains("in  16012 CMD_SSID_GANG_INVITECS {\"m_dwRoleId\":10001,\"m_dwTargetRoleId\":10005,", output);
-            Assert.Contains("label [UILabel] \"Gawain invites you to join Round Table\"", output);
+            Assert.Contains("label [UILabel] \"Arthur invites you to join Camelot Guard\"", output);
             Assert.Contains("in  16013 CMD_SSID_GANG_INVITE_RSPCS {\"m_dwAgree\":0,\"m_dwInviteRoleId\":10001,", output);
             Assert.Contains("in  16006 CMD_SSID_GANG_JOINCS {\"m_dwGangId\":8,", output);
             Assert.Contains("Notify: Asked to join Saxons", output);
@@ -135,33 +131,32 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LeaderPromotesTransfersExpelsDonatesHandsOutTheBagAndLeaves()
+        public void TheLeaderTransfersExpelsDonatesHandsOutTheBagAndLeaves()
         {
-            const string M = AG + "/MemberList/AGManagerItem", B = "MainUI/ArmyGroupBag";
-            string output = Enter(7) + Play("tree " + AG + "/MemberList", "click " + M, "tree " + Tip, "send " + Tip + " OnChoose 2", "send " + Box + " OnYes",
-                "click " + M, "send " + Tip + " OnChoose 1", "send " + Box + " OnYes", "click " + M, "send " + Tip + " OnChoose 5", "send " + Box + " OnYes", "frames 5");
+            const string B = "MainUI/ArmyGroupBag";
+            string output = Lead("tree " + AG + "/MemberList", "click " + M, "tree " + Tip, "send " + Tip + " OnChoose 1", "send " + Box + " OnYes",
+                "click " + M, "send " + Tip + " OnChoose 5", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Lancelot\"", output);
             Assert.Contains("PositionLabel [UILabel] \"[FFFFFF]Elite\"", output);
             Assert.Contains("Label [UILabel] \"1 Make leader\n2 Make elite\n3 Make member\n4 View info\n5 Expel\n6 Add friend\n\"", output);
-            Assert.Contains("in  16005 CMD_SSID_GANG_PROMOTECS {\"m_dwGangId\":7,\"m_dwRoleId\":10002,\"m_dwRoleType\":1", output);
-            Assert.Contains("in  16004 CMD_SSID_GANG_TRANSFERCS {\"m_dwGangId\":7,\"m_dwOldRoleId\":10001,\"m_dwNewRoleId\":10002", output);
-            Assert.Contains("in  16003 CMD_SSID_GANG_LEAVECS {\"m_dwGangId\":7,\"m_dwRoleId\":10002", output);
+            Assert.Contains("in  16004 CMD_SSID_GANG_TRANSFERCS {\"m_dwGangId\":12,\"m_dwOldRoleId\":10001,\"m_dwNewRoleId\":10002", output);
+            Assert.Contains("in  16003 CMD_SSID_GANG_LEAVECS {\"m_dwGangId\":12,\"m_dwRoleId\":10002", output);
             Assert.Contains("Notify: Lancelot has left the army group", output);
 
             output = Play(Tap + "Contribution", "send MainUI/Contribution OnDonate 50", Tap + "ArmyGroupBag", "send " + B + "/NameList/AGNameItem DistributeGoods", "send " + B + " OnDistribute 2", "send " + AG + " OnLeave", "frames 5");
-            Assert.Contains("in  16008 CMD_SSID_GANG_DONATECS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwJulonglin\":50", output);
+            Assert.Contains("in  16008 CMD_SSID_GANG_DONATECS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwJulonglin\":50", output);
             Assert.Contains("Notify: Donation received", output);
-            Assert.Contains("in  16011 CMD_SSID_GANG_DISTRIBUTIONCS {\"m_dwGangId\":7,\"m_dwRoleId\":10001,\"m_dwDstRoleId\":10002,\"m_dwDadi\":2", output);
+            Assert.Contains("in  16011 CMD_SSID_GANG_DISTRIBUTIONCS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwDstRoleId\":10002,\"m_dwDadi\":2", output);
             Assert.Contains("Notify: Gave 2 lands to Lancelot", output);
-            Assert.Contains("in  16003 CMD_SSID_GANG_LEAVECS {\"m_dwGangId\":7,\"m_dwRoleId\":10001", output);
+            Assert.Contains("in  16003 CMD_SSID_GANG_LEAVECS {\"m_dwGangId\":12,\"m_dwRoleId\":10001", output);
             Assert.Contains("Notify: You have left the army group", output);
         }
 
         [Fact]
         public void APlainMemberIsOfferedOnlyToViewAndBefriend()
         {
-            GameServer.World["CMD_SSID_GANG_INFOSC"]["m_stGang"]["m_dwRoleList"][1]["m_dwRoleType"] = 0;
-            string output = Enter(7) + Play("click " + AG + "/MemberList/AGManagerItem", "tree " + Tip, "send " + Tip + " OnChoose 1", "frames 5");
+            GameServer.World["accounts"]["arthur"]["CMD_SSID_GANG_INFOSC"]["m_stGang"]["m_dwRoleList"][1]["m_dwRoleType"] = 0;
+            string output = Lead("click " + M, "tree " + Tip, "send " + Tip + " OnChoose 1", "frames 5");
             Assert.Contains("Label [UILabel] \"1 View info\n2 Add friend\n\"", output);
             Assert.Contains("in  18904 CMD_RELATIONSHIP_PLAYERINFOCS {\"m_szName\":\"Lancelot\"", output);
             Assert.DoesNotContain("CMD_SSID_GANG_", output.Substring(output.IndexOf("1 View info")));
@@ -170,11 +165,10 @@ namespace Game.Tests
         [Fact]
         public void TheManorScreenListsTheGroupsManorsByMember()
         {
-            const string M = "MainUI/ArmyGroupManor";
-            string output = Enter(7) + Play(Tap + "ArmyGroupManor", "tree " + M);
+            string output = Lead(Tap + "ArmyGroupManor", "tree MainUI/ArmyGroupManor");
             Assert.Equal(3, output.Split("[AGManorItem]").Length - 1);
             Assert.Contains("NameLabel [UILabel] \"Lancelot\"", output);
-            Assert.Contains("NameLabel [UILabel] \"Gawain\"", output);
+            Assert.Contains("NameLabel [UILabel] \"Arthur\"", output);
             Assert.Contains("NameLabel [UILabel] \"Percival\"", output);
         }
     }

@@ -142,19 +142,6 @@ namespace Game.Tests
             Assert.DoesNotContain("Exception", err);
         }
 
-        [Fact]
-        public void TheArmyGroupFoundingScreenShowsItsTexts()
-        {
-            const string I = "MainUI/ArmyGroupInfo";
-            var (output, err) = Play(CreateMage(Login("ann"), "Morgan", new[] { "open UIBlock " + I, "open AGInfoView " + I, "set " + I + " AGInfoView colors 9" },
-                "send MainUI ToggleUIBlock ArmyGroupInfo", "send " + I + " SwitchColor", "frames 1", "tree " + I));
-            Assert.Contains("\"Name\"", output);
-            Assert.Contains("\"1. Founding an army group takes level 30 and 1,000,000 copper.\n2.", output);
-            Assert.Contains("\"Choose a colour\"", output);
-            Assert.DoesNotMatch("\"armygroup_", output);
-            Assert.Equal("", err);
-        }
-
         /// <summary>The stock account's role (arthur: level 45, 2,000,000 copper, 500 crystals, 100 strength, 500 feats, VIP1) in the main city,
         /// with the given screens of the main UI; then the steps.</summary>
         static string Arthur(string[] screens, params string[] steps)
@@ -179,34 +166,6 @@ namespace Game.Tests
             "click " + I + "/ColorSelect/Color4", "send " + I + " Verify", "frames 5" };
 
         [Fact]
-        public void AnArmyGroupFoundedWithItsSignAndColourIsKeptAndTheNextLoginIsInIt()
-        {
-            string output = Arthur(Group, Found.Concat(new[] { "tree " + AG + "/NameLabel" }).ToArray());
-            Assert.Contains("in  16002 CMD_SSID_GANG_CREATECS {\"m_dwFlagId\":3,\"m_dwFlagColor\":4,", output);
-            Assert.Contains("out 13018 CMD_ROLE_ATT_CHANGESC {\"m_atts_arraylen\":1,\"m_atts\":[{\"m_bIndex\":50,\"m_dwValue\":12,", output);
-            Assert.Contains("NameLabel [UILabel] \"Camelot Guard\"", output);
-
-            output = Arthur(Group, "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5", "tree " + AG + "/NameLabel");
-            Assert.Contains("in  16009 CMD_SSID_GANG_INFOCS {\"m_dwGangId\":12,", output);
-            Assert.Contains("NameLabel [UILabel] \"Camelot Guard\"", output);
-        }
-
-        [Fact]
-        public void TheFounderAsLeaderIsAskedGoldForAColourAcceptsAnApplicantAndPromotesAMember()
-        {
-            const string P = "MainUI/ApplyFor", M = AG + "/MemberList/AGManagerItem";
-            string output = Arthur(Group.Concat(new[] { "open UIBlock " + P, "open ApplyForView " + P }).ToArray(), Found.Concat(new[] {
-                "send MainUI ToggleUIBlock ArmyGroupInfo", "click " + I + "/ColorSelect/Color6", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5",
-                "send MainUI ToggleUIBlock ApplyFor", "tree " + P, "send " + P + " OnAccept 0", "frames 5",
-                "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5", "click " + M, "send MainUI/UIRelationshipTip OnChoose 2", "send " + Box + " OnYes", "frames 5" }).ToArray());
-            Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
-            Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":12,\"m_dwFlagId\":3,\"m_dwFlagColor\":6,\"m_dwChangeFlag\":1,", output);
-            Assert.Contains("ListLabel [UILabel] \"Tristan\nIsolde\n\"", output);
-            Assert.Contains("in  16007 CMD_SSID_GANG_JOIN_ACCEPTCS {\"m_dwGangId\":12,\"m_dwRoleId\":10004,\"m_dwAccept\":1", output);
-            Assert.Contains("in  16005 CMD_SSID_GANG_PROMOTECS {\"m_dwGangId\":12,\"m_dwRoleId\":10002,\"m_dwRoleType\":1", output);
-        }
-
-        [Fact]
         public void TheFoundersArmyGroupMapMarksItsOwnAndNearMapsAndABidIsSent()
         {
             const string T = "MainUI/TransitionAGImperialUI";
@@ -216,14 +175,6 @@ namespace Game.Tests
             Assert.Contains("barLabel [UILabel] \"Ours\"", output);
             Assert.Contains("barLabel [UILabel] \"Can bid\"", output);
             Assert.Contains("in  16901 CMD_SSID_GANG_BIDCS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwMapID\":30102,\"m_dwBids\":250", output);
-        }
-
-        [Fact]
-        public void APoorRoleInNoGroupAsksToJoinTheListsSecondGroup()
-        {
-            string output = Poor(Group, "send MainUI ToggleUIBlock ArmyGroupUI", "frames 5", "send " + AG + " OnJoin 1", "frames 5", "tree " + AG + "/NameLabel");
-            Assert.Contains("in  16006 CMD_SSID_GANG_JOINCS {\"m_dwGangId\":7,", output);
-            Assert.Contains("NameLabel [UILabel] \"\"", output);
         }
 
         static readonly string[] Sweep = { "send MainUI ToggleUIBlock WorldMap", "frames 5", "click " + Map + "/MapTiles1", "send " + Map + " OnAutoDoAll", "frames 3" };

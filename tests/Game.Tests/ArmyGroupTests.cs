@@ -52,7 +52,7 @@ namespace Game.Tests
         {
             string output = Enter(null, Tap + "ArmyGroupUI", "frames 5", "send " + AG + " OnJoin 1", "frames 5", "tree " + AG);
             Assert.Contains("out 16001 CMD_SSID_GANG_LIST_ENDSC", output);
-            Assert.Contains("ListLabel [UILabel] \"1 Saxons Cerdic 12\n2 Round Table Gawain 3\n\"", output);
+            Assert.Contains("ListLabel [UILabel] \"1 Saxons Cerdic 12\n2 Round Table Percival 3\n\"", output);
             Assert.Contains("in  16006 CMD_SSID_GANG_JOINCS {\"m_dwGangId\":7,", output);
             Assert.Contains("Notify: Asked to join Round Table", output);
             Assert.Contains("Notify: Applicant refused", output);
@@ -111,8 +111,7 @@ namespace Game.Tests
         [Fact]
         public void AFlagChangeWithoutGoldOffersRecharge()
         {
-            GameServer.World["accounts"]["arthur"]["CMD_ROLE_LISTSC"]["m_roles"][0]["m_atts"][(int)CONSTANT.LIFEATT_GOLD] = 0;
-            string output = Lead(Tap + "ArmyGroupInfo", "click " + Color + "6", "send " + I + " Verify", "send " + Box + " OnYes");
+            string output = Enter("gawain", Tap + "ArmyGroupInfo", "click " + Color + "6", "send " + I + " Verify", "send " + Box + " OnYes");
             Assert.Contains("MsgBox: Not enough gold. Recharge now?", output);
             Assert.DoesNotContain("CMD_SSID_GANG_MODIFYCS", output);
         }
@@ -155,8 +154,7 @@ namespace Game.Tests
         [Fact]
         public void APlainMemberIsOfferedOnlyToViewAndBefriend()
         {
-            GameServer.World["accounts"]["arthur"]["CMD_SSID_GANG_INFOSC"]["m_stGang"]["m_dwRoleList"][1]["m_dwRoleType"] = 0;
-            string output = Lead("click " + M, "tree " + Tip, "send " + Tip + " OnChoose 1", "frames 5");
+            string output = Enter("gawain", Tap + "ArmyGroupUI", "frames 5", "click " + M, "tree " + Tip, "send " + Tip + " OnChoose 1", "frames 5");
             Assert.Contains("Label [UILabel] \"1 View info\n2 Add friend\n\"", output);
             Assert.Contains("in  18904 CMD_RELATIONSHIP_PLAYERINFOCS {\"m_szName\":\"Lancelot\"", output);
             Assert.DoesNotContain("CMD_SSID_GANG_", output.Substring(output.IndexOf("1 View info")));

@@ -10,19 +10,18 @@ namespace Game.Tests
     {
         const string Opera = "MainUI/BlackUI";
 
-        /// <summary>Logs the stock temp role in (squire: its first battle starts at once, after the cutscene) whose battle fighters come with another
-        /// drama than its own (3, played in BattleTests): a drama the server chooses; the main UI holds the opera screen, closed; then the commands.</summary>
-        static (string Out, string Err) BattleWithDrama(int drama, params object[] commands)
+        /// <summary>Logs a stock temp role in (its first battle starts at once, after the cutscene) whose battle fighters come with another drama than
+        /// squire's (3, played in BattleTests): bedivere's 4, kay's 1; the main UI holds the opera screen, closed; then the commands.</summary>
+        static (string Out, string Err) BattleWithDrama(string account, params object[] commands)
         {
             Harness.FreshPrefs();
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", GameServer.Start(0).ToString());
-            GameServer.World["accounts"]["squire"]["CMD_FIGHT_MEMBERSC"]["m_wDramaID"] = drama;
             try
             {
                 return Harness.Capture(() =>
                 {
                     Player.Start("BootScene");
-                    foreach (object c in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput squire", "input LoginUI/AccountLogin/PasswordInput secret",
+                    foreach (object c in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret",
                         "send LoginUI/MainLogin OnStartClick", "frames 5", (Action)(() => { while (CGController.Instance != null) Player.Execute("frames 1"); }) }.Concat(commands)) Harness.Step(c);
                     Player.Quit();
                 });
@@ -36,7 +35,7 @@ namespace Game.Tests
         [Fact]
         public void ABattleDramaWhoseEntityWaitsForATapGoesOnAtATapOnTheOperaScreen()
         {
-            var (output, err) = BattleWithDrama(4, "frames 80", "tree " + Opera, "click " + Opera, "frames 10");
+            var (output, err) = BattleWithDrama("bedivere", "frames 80", "tree " + Opera, "click " + Opera, "frames 10");
             Assert.Contains("Animation play idle\nBlackUI [UIBlock,BlackUI]\n", output);
             Assert.Contains("Animation play stand\ndrama play is over\n", output);
             Assert.Contains("monster pos is 9", output.Substring(output.IndexOf("drama play is over")));
@@ -49,7 +48,7 @@ namespace Game.Tests
             // the screen, opened and closed again within the frame the battle starts its drama, is seen closed after every frame
             bool seen = false, showing = true, opened = false;
             object[] frames = Enumerable.Range(0, 80).SelectMany(i => new object[] { "frames 1", (Action)(() => seen |= Player.Find(Opera)?.activeSelf == true) }).ToArray();
-            var (output, err) = BattleWithDrama(1, frames.Append((Action)(() =>
+            var (output, err) = BattleWithDrama("kay", frames.Append((Action)(() =>
             {
                 showing = Module<OperaModule>.Instance.operaMgr.IsShowing;
                 opened = Module<Assets.GameLogic.GameModules.TeachingModule.TeachingManager>.Instance.CheckBlackUI;

@@ -34,7 +34,11 @@ public static class Player
         Engine.Scenes["FirstScene"] = () => new GameObject("FirstScene").AddComponent<FirstScene>();
         // the opening cutscene: the battle waits while its CGController is there; its uScript graph plays it and destroys the scene at its end
         Engine.Scenes["CG"] = () => Holding(Screen(Holding(SceneRoot("CG"), typeof(CGController)).gameObject, "_uScript"), typeof(cg));
-        Engine.Scenes["LoginUI"] = () => Holding(SceneRoot("LoginUI"), typeof(LoginUI));
+        Engine.Scenes["LoginUI"] = () =>
+        {
+            GameObject account = ((LoginUI)Holding(SceneRoot("LoginUI"), typeof(LoginUI))).AccountLogin.gameObject;
+            Button(account, "FacebookBtn", account, "OnFacebookLogin");
+        };
         Engine.Scenes["CreateRoleUI"] = () =>
         {
             GameObject root = SceneRoot("CreateRoleUI");
@@ -170,8 +174,13 @@ public static class Player
             info.colors[i - 1] = (ColorSelect)Holding(Screen(info.ColorSelect, "Color" + i), typeof(ColorSelect));
             ((SignSelect)Holding(Screen(info.SignSelect, "Sign" + i), typeof(SignSelect))).Index = i;
         }
+        // the friends screen's list buttons (the friends' is the one selected at first), its add and find buttons
         GameObject relationship = Block(root, "Relationship", typeof(RelationshipUI));
-        Button(relationship, "BlackListBtn", relationship, "RefreshBlacklist");
+        Button(relationship, relationship.GetComponent<RelationshipUI>().SelectedBtn.name = "FriendsBtn", relationship, "RefreshFriends");
+        foreach (var (button, function) in new[] { ("RecentContactsBtn", "RefreshRecentContacts"), ("EnemiesBtn", "RefreshEnemies"), ("BlackListBtn", "RefreshBlacklist"), ("AddBtn", "OnAdd"), ("FindBtn", "OnFind") })
+        {
+            Button(relationship, button, relationship, function);
+        }
         Block(root, "FeedBack", typeof(FeedBack));
         Block(root, "GiftCode", typeof(GiftCode));
         Block(root, "InviteCode", typeof(InviteCodeView));
@@ -210,10 +219,10 @@ public static class Player
         return block;
     }
 
-    /// <summary>A button of a screen (PATH under it) that the scene wires to call FUNCTION on TARGET when clicked (NGUI's UIButtonMessage).</summary>
+    /// <summary>A button of a screen (PATH under it, null: the screen itself) that the scene wires to call FUNCTION on TARGET when clicked (NGUI's UIButtonMessage).</summary>
     static UIButtonMessage Button(GameObject screen, string path, GameObject target, string function)
     {
-        UIButtonMessage button = (UIButtonMessage)Holding(screen.transform.Find(path).gameObject, typeof(UIButtonMessage));
+        UIButtonMessage button = (UIButtonMessage)Holding(path == null ? screen : screen.transform.Find(path).gameObject, typeof(UIButtonMessage));
         button.target = target;
         button.functionName = function;
         return button;
@@ -229,6 +238,8 @@ public static class Player
         item.FemaleAppearence = "login/" + name + "Female";
         item.CameraAnimName = "denglu-camera-" + camera;
         item.Description = "ocupation_" + name.ToLowerInvariant();
+        Button(item.gameObject, "MaleBG", item.gameObject, "OnMaleClick");
+        Button(item.gameObject, "FemaleBG", item.gameObject, "OnFemaleClick");
         return item;
     }
 
@@ -252,15 +263,22 @@ public static class Player
         ready("TacticsUI", typeof(TacticsView));
         ready("InlayUI", typeof(InlayUI));
         ready("TattooBagUI", typeof(TattooBagView));
-        foreach (Type t in new[] { typeof(BagController), typeof(BarrackController), typeof(CharactorController) })
+        // the city's bag, barrack and character buttons, which the teaching points at: a click is the city button's of that screen
+        foreach (var (t, screen) in new[] { (typeof(BagController), "ItemBagUI"), (typeof(BarrackController), "BuddyTeamUI"), (typeof(CharactorController), "CharactorUI") })
         {
-            Holding(Screen(root, "btn_" + t.Name.Replace("Controller", "")), t);
+            GameObject button = Screen(root, "btn_" + t.Name.Replace("Controller", ""));
+            Holding(button, t);
+            Button(button, null, root.GetComponent<MainUI>().ButtonController.Buttons.transform.Find(screen).gameObject, "OnClick");
         }
         // the miracle screen: its stars, its tabs; the upgrade screens, the pet's with its seven attributes now and next
         MiracleView miracle = ready("MiracleUI", typeof(MiracleView)).GetComponent<MiracleView>();
         miracle.stars = (Transform[])Placeholders(miracle.gameObject, "stars", typeof(Transform), 3);
         Button(miracle.PageTabs, "Miraclepet", miracle.gameObject, "OnPetPage");
         Button(miracle.PageTabs, "Miraclewing", miracle.gameObject, "Onwing");
+        foreach (var (button, function) in new[] { (miracle.normalStrengthen, "OnNormalStrengthen"), (miracle.AdvStrengthen, "OnAdvStrengthen"), (miracle.upgradeButton, "OnUpgrade"), (miracle.petrenamebtn, "OnReNamebtn") })
+        {
+            Button(button, null, miracle.gameObject, function);
+        }
         ready("WingUpgradeUI", typeof(WingUpgradeView));
         PetUpgradeView pet = ready("PetUpgradeUI", typeof(PetUpgradeView)).GetComponent<PetUpgradeView>();
         pet.nowdesc = (UILabel[])Placeholders(pet.gameObject, "nowdesc", typeof(UILabel), 7);
@@ -287,15 +305,20 @@ public static class Player
         Engine.Quit();
     }
 
-    /// <summary>Finds an object by its path from a root, active or not.</summary>
+    /// <summary>Finds an object by its path from a root, active or not; NAME#N names the Nth (from 0) of the siblings called NAME.</summary>
     public static GameObject Find(string path)
     {
         string[] parts = path.Trim('/').Split('/');
         foreach (GameObject root in Engine.RootObjects)
         {
             if (root.name != parts[0]) continue;
-            if (parts.Length == 1) return root;
-            Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
+            Transform t = root.transform;
+            foreach (string part in parts.Skip(1))
+            {
+                int hash = part.LastIndexOf('#');
+                t = t == null ? null : hash < 0 ? t.Find(part)
+                    : t.Cast<Transform>().Where(c => c.name == part.Substring(0, hash)).ElementAtOrDefault(int.Parse(part.Substring(hash + 1)));
+            }
             if (t != null) return t.gameObject;
         }
         return null;
@@ -346,7 +369,9 @@ public static class Player
                 Holding(go, type);
                 break;
             case "click":
-                if ((target = Need(rest)) != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                // as NGUI, a touch reaches only what is shown
+                if ((target = Need(rest)) != null && !target.activeInHierarchy) Console.WriteLine("not shown " + rest);
+                else if (target != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 break;
             case "input":
                 if ((target = Need(args[0])) != null)

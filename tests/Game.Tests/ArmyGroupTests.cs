@@ -95,23 +95,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLeaderIsAskedGoldForAColourAcceptsAListedApplicantAndPromotesAMember()
+        public void TheLeaderIsAskedGoldForAColourAcceptsAListedApplicantPromotesAMemberAndMakesTheEliteAMember()
         {
             const string P = "MainUI/ApplyFor";
-            string output = Lead(Tap + "ArmyGroupInfo", "click " + Color + "6", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5",
-                Tap + "ApplyFor", "tree " + P, "send " + P + " OnAccept 0", "frames 5", "click " + M, "send " + Tip + " OnChoose 2", "send " + Box + " OnYes", "frames 5");
+            string output = Lead(Tap + "ArmyGroupInfo", "click " + Sign, "click " + Color + "6", "send " + I + " Verify", "send " + Box + " OnYes", "frames 5",
+                Tap + "ApplyFor", "tree " + P, "send " + P + " OnAccept 0", "frames 5", "click " + M, "send " + Tip + " OnChoose 2", "send " + Box + " OnYes", "frames 5",
+                "click " + M + "(Clone)#1", "send " + Tip + " OnChoose 3", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("MsgBox: Changing the flag costs 100 gold. Change it?", output);
             Assert.Contains("in  16010 CMD_SSID_GANG_MODIFYCS {\"m_dwGangId\":12,\"m_dwFlagId\":3,\"m_dwFlagColor\":6,\"m_dwChangeFlag\":1,", output);
             Assert.Contains("ListLabel [UILabel] \"Tristan\nIsolde\n\"", output);
             Assert.Contains("in  16007 CMD_SSID_GANG_JOIN_ACCEPTCS {\"m_dwGangId\":12,\"m_dwRoleId\":10004,\"m_dwAccept\":1", output);
             Assert.Contains("Notify: Applicant accepted", output);
             Assert.Contains("in  16005 CMD_SSID_GANG_PROMOTECS {\"m_dwGangId\":12,\"m_dwRoleId\":10002,\"m_dwRoleType\":1", output);
+            Assert.Contains("in  16005 CMD_SSID_GANG_PROMOTECS {\"m_dwGangId\":12,\"m_dwRoleId\":10003,\"m_dwRoleType\":0", output);
         }
 
         [Fact]
         public void AFlagChangeWithoutGoldOffersRecharge()
         {
-            string output = Enter("gawain", Tap + "ArmyGroupInfo", "click " + Color + "6", "send " + I + " Verify", "send " + Box + " OnYes");
+            string output = Enter("percival", Tap + "ArmyGroupInfo", "click " + Sign, "click " + Color + "6", "send " + I + " Verify", "send " + Box + " OnYes");
             Assert.Contains("MsgBox: Not enough gold. Recharge now?", output);
             Assert.DoesNotContain("CMD_SSID_GANG_MODIFYCS", output);
         }

@@ -73,7 +73,8 @@ namespace Game.Tests
         public void BagHelmWornByDoubleClickSwordByDragARingOnTheHelmSlotRefused()
         {
             Enter();
-            Play("click MainUI/ButtonController/Buttons/CharactorUI", "click MainUI/ButtonController/Buttons/ItemBagUI", "frames 1");
+            // the city's character and bag buttons, which the teaching points at, open their screens
+            Play("click MainUI/btn_Charactor", "click MainUI/btn_Bag", "frames 1");
             Assert.Equal("Iron Helm", Label(Bag + "4/NameLabel"));
             string output = Play("send " + Bag + "4 OnDoubleClick", "frames 2", "send " + Bag + "0 OnDragStart", "send " + Equip + "2 OnDrop", "frames 2",
                 "send " + Bag + "5 OnDragStart", "send " + Equip + "0 OnDrop", "frames 2");

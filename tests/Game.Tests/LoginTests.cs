@@ -56,7 +56,7 @@ namespace Game.Tests
         public static readonly string[] NewRole = { "click CreateRoleUI/Magician", "input CreateRoleUI/NameInput Morgan", "send CreateRoleUI OnCreate", "frames 100" };
 
         [Fact]
-        public void AccountLoginReachesRoleChoiceAndListsTheAccountAfter()
+        public void AccountLoginReachesRoleChoiceAndASecondAccountIsAddedFromTheListThenChosenFromIt()
         {
             var (output, err) = Play(Login("ann", "secret"));
             Assert.Contains("in  12100 CMD_ACCOUNT_LOGINCS {\"m_szAccount\":\"ann\",\"m_szPassword\":\"secret\"", output);
@@ -64,15 +64,23 @@ namespace Game.Tests
             Assert.Contains("CreateRoleState entered.", output);
             Assert.Equal("", err);
 
-            (output, err) = Play(Then(ToLoginScreen, "send " + UI + "/MainLogin OnAccountClick", "tree " + UI + "/AccountList"));
-            Assert.Contains("\"ann\"", output);
-            Assert.Contains("\"New account\"", output);
+            // the list's new entry opens the account panel, whose close goes back to the start with the account typed
+            (output, err) = Play(Then(ToLoginScreen, "send " + UI + "/MainLogin OnAccountClick", "tree " + UI + "/AccountList", "click " + UI + "/AccountList/Grid/Item1",
+                "input " + UI + "/AccountLogin/NameInput bob", "input " + UI + "/AccountLogin/PasswordInput secret", "send " + UI + "/AccountLogin OnClose", "send " + UI + "/MainLogin OnStartClick", "frames 10"));
+            Assert.Contains("Item [AccountItem,UILabel] \"ann\"\n    Item1 [AccountItem,UILabel] \"New account\"", output);
+            Assert.Contains("in  12100 CMD_ACCOUNT_LOGINCS {\"m_szAccount\":\"bob\"", output);
+
+            (output, err) = Play(Then(ToLoginScreen, "send " + UI + "/MainLogin OnAccountClick", "tree " + UI + "/AccountList", "click " + UI + "/AccountList/Grid/Item1",
+                "send " + UI + "/MainLogin OnStartClick", "frames 10"));
+            Assert.Contains("Item [AccountItem,UILabel] \"bob\"\n    Item1 [AccountItem,UILabel] \"ann\"\n    Item2 [AccountItem,UILabel] \"New account\"", output);
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"ann\"", output);
+            Assert.Equal("", err);
         }
 
         static string[] CreateRole(params string[] steps)
         {
             const string K = "CreateRoleUI/Warrior";
-            return Then(Then(Login("ann", "secret"), "frames 2", "click " + K, "send " + K + " OnFemaleClick"), steps);
+            return Then(Then(Login("ann", "secret"), "frames 2", "click " + K, "click " + K + "/FemaleBG"), steps);
         }
 
         [Fact]
@@ -114,16 +122,17 @@ namespace Game.Tests
         [Fact]
         public void FacebookSignInRegistersTheAccountWithTheUsersNameAndEmail()
         {
-            string[] toFacebook = Then(ToLoginScreen, "send " + UI + "/MainLogin OnAccountClick", "click " + UI + "/AccountList/Grid/Item",
-                "send " + UI + "/AccountLogin OnFacebookLogin");
-            var (output, _) = Play(Then(toFacebook,
+            // the list's new entry (its last) opens the account panel, whose Facebook button signs in
+            Func<string, string[]> toFacebook = item => Then(ToLoginScreen, "send " + UI + "/MainLogin OnAccountClick", "click " + UI + "/AccountList/Grid/" + item,
+                "click " + UI + "/AccountLogin/FacebookBtn");
+            var (output, _) = Play(Then(toFacebook("Item"),
                 "send UnityFacebookSDKPlugin OnLoginComplete {\"user_id\":\"1001\",\"access_token\":\"tok\",\"name\":\"Ann Lee\",\"email\":\"ann@example.com\"}",
                 "frames 10"));
             Assert.Contains("FB LogCallback2:fbName:Ann Lee,fbEmail:ann@example.com", output);
             Assert.Contains("in  12101 CMD_ACCOUNT_REGISTERCS {\"m_szAccount\":\"Facebook_eur_ann@example.com\",\"m_szPassword\":\"1001\"", output);
             Assert.Contains("Notify: Account registered.", output);
 
-            (output, _) = Play(Then(toFacebook, "send UnityFacebookSDKPlugin OnLoginComplete {}", "frames 2"));
+            (output, _) = Play(Then(toFacebook("Item1"), "send UnityFacebookSDKPlugin OnLoginComplete {}", "frames 2"));
             Assert.Contains("Warning: Facebook login failed.", output);
         }
 

@@ -72,14 +72,16 @@ namespace Game.Tests
         [Fact]
         public void StrengthenNormalAdvancedAndByCrystalAfterTheQuestion()
         {
-            string output = Enter() + Play("send " + View + " OnNormalStrengthen", "frames 5", "send " + View + " OnAdvStrengthen", "frames 5", "tree " + View);
-            Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":0,\"m_bCurr\":3,\"m_bWingID\":1,\"m_bStar\":2", output);
+            // the wing by its Star Stone: its stars are full, so the strengthen buttons go and the upgrade button shows
+            string output = Enter() + Play("click " + View + "/AdvStrengthen", "frames 5", "tree " + View);
+            Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":0,\"m_bCurr\":2,\"m_bWingID\":1,\"m_bStar\":2", output);
             Assert.Contains("Notify: Wing strengthened", output);
             Assert.Contains("stars2\n", output);
-            Assert.Contains("\"m_bType\":0,\"m_bCurr\":2,\"m_bWingID\":1,\"m_bStar\":3", output);
+            Assert.Contains("normalStrengthen (inactive)", output);
+            Assert.Contains("upgradeButton [UIButtonMessage]", output);
 
             // the pet takes two Star Stones: arthur has one
-            output = Play("click " + Tab, "send " + View + " OnAdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 5");
+            output = Play("click " + Tab, "click " + View + "/AdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("MsgBox: Not enough Star Stone. Pay 20 crystal instead?", output);
             Assert.Contains("in  19051 CMD_MIRACLE_WING_STRENGTHENCS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_bStar\":1", output);
             Assert.Contains("Notify: Pet strengthened", output);
@@ -90,9 +92,9 @@ namespace Game.Tests
         public void UpgradeViewsUpgradeByItemsOrByCrystalAndKeepUpgradingUntilTheAnswerSaysSuccess()
         {
             // the pet's upgrade takes three Phoenix Feathers: arthur has two; asked once, it goes on by crystal
-            string output = Enter() + Play("click " + Tab, "send " + View + " OnUpgrade", "tree " + Pet, "send " + Pet + " OnConUpgrade", "frames 1",
+            string output = Enter() + Play("click " + Tab, "click " + View + "/normalStrengthen", "frames 5", "click " + View + "/upgradeButton", "tree " + Pet, "send " + Pet + " OnConUpgrade", "frames 1",
                 "click " + Box + "/CheckBox", "send " + Box + " OnYes", "frames 20");
-            Assert.Contains("nowdesc0 [UILabel] \"Life+[00ff00]120[-]\"", output);
+            Assert.Contains("nowdesc0 [UILabel] \"Life+[00ff00]160[-]\"", output);
             Assert.Contains("nextdesc0 [UILabel] \"Life+[00ff00]300[-]\"", output);
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "MsgBox: Not enough Phoenix Feather. Pay 50 crystal instead?"));
             Assert.True(output.Split("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_wMerit\":20").Length > 2);
@@ -104,7 +106,7 @@ namespace Game.Tests
             Assert.DoesNotContain("19052 CMD_MIRACLE_WING_UPGRADECS", Play("frames 10"));
 
             // the wing's takes two: by the items
-            output = Play(B + "PetUpgradeUI", "click " + View + "/PageTabs/Miraclewing", "send " + View + " OnUpgrade", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 5", "tree " + Wing);
+            output = Play(B + "PetUpgradeUI", "click " + View + "/PageTabs/Miraclewing", "click " + View + "/normalStrengthen", "frames 5", "click " + View + "/upgradeButton", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 5", "tree " + Wing);
             Assert.Contains("curWingName [UILabel] \"Angel Wing\"", output);
             Assert.Contains("nextWingName [UILabel] \"Phoenix Wing\"", output);
             Assert.Contains("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":0,\"m_bCurr\":2,\"m_bWingID\":1,\"m_wMerit\":30", output);
@@ -114,13 +116,13 @@ namespace Game.Tests
         [Fact]
         public void RenameSendsTheNameAndRefusesAnEmptyOne()
         {
-            string output = Enter() + Play("click " + Tab, "send " + View + " OnReNamebtn", "tree " + Name, "input " + Name + "/input Rex",
+            string output = Enter() + Play("click " + Tab, "click " + View + "/petrenamebtn", "tree " + Name, "input " + Name + "/input Rex",
                 "send " + Name + " OnBtnOKClick", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("Title [UILabel] \"Name your pet\"", output);
             Assert.Contains("MsgBox: Name your pet Rex?", output);
             Assert.Contains("in  19053 CMD_MIRACLE_PET_RENAMECS {\"m_bType\":1,\"m_bCurr\":2,\"m_bPetID\":1,\"m_szName\":\"Rex\"", output);
 
-            output = Play("send " + View + " OnReNamebtn", "input " + Name + "/input", "send " + Name + " OnBtnOKClick", "frames 5");
+            output = Play("click " + View + "/petrenamebtn", "input " + Name + "/input", "send " + Name + " OnBtnOKClick", "frames 5");
             Assert.Contains("Notify: Please enter something first", output);
             Assert.DoesNotContain("19053", output);
         }
@@ -128,7 +130,7 @@ namespace Game.Tests
         [Fact]
         public void APoorRoleIsToldItLacksCopperAndAsksToPayTheMissingStarStoneWithCrystalItLacks()
         {
-            string output = Enter("bob") + Play("send " + View + " OnNormalStrengthen", "frames 3", "send " + View + " OnAdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 3");
+            string output = Enter("bob") + Play("click " + View + "/normalStrengthen", "frames 3", "click " + View + "/AdvStrengthen", "frames 2", "send " + Box + " OnYes", "frames 3");
             Assert.Contains("Notify: Not enough copper", output);
             Assert.Contains("MsgBox: Not enough Star Stone. Pay 10 crystal instead?", output);
             Assert.Contains("Notify: Not enough crystal\n", output);
@@ -140,11 +142,11 @@ namespace Game.Tests
         {
             GameServer.World["CMD_MIRACLE_PET_RENAMESC"] = new JsonObject { ["m_bResult"] = 8 };
             GameServer.World["CMD_MIRACLE_WING_STRENGTHENSC"]["m_bResult"] = 4;
-            string output = Enter() + Play("click " + Tab, "send " + View + " OnReNamebtn", "input " + Name + "/input Rex", "send " + Name + " OnBtnOKClick",
+            string output = Enter() + Play("click " + Tab, "click " + View + "/petrenamebtn", "input " + Name + "/input Rex", "send " + Name + " OnBtnOKClick",
                 "send " + Box + " OnYes", "frames 5", "tree " + View);
             Assert.Contains("petrenamebuy\n", output);
             Assert.Contains("petrenamebuylabel [UILabel] \"Renaming needs [ff00ff]Rename Card[-]. Buy one in the mall?\"", output);
-            Assert.Contains("Notify: Not enough items", Play("send " + View + " OnNormalStrengthen", "frames 5"));
+            Assert.Contains("Notify: Not enough items", Play("click " + View + "/normalStrengthen", "frames 5"));
         }
     }
 }

@@ -75,7 +75,7 @@ namespace Game.Tests
         {
             const string I = "MainUI/InviteCode";
             EnterCity();
-            string output = City(Tap + "Setting", "click MainUI/Setting/BtnInviteCode", "frames 3", "tree " + I, "send " + I + " OnGetGift 1", "frames 3");
+            string output = City(Tap + "InviteCode", "frames 3", "tree " + I, "send " + I + " OnGetGift 1", "frames 3");
             Assert.Contains("CodeLabel [UILabel] \"Your invite code: K7Q2ZX (friends invited: 2)\"", output);
             Assert.Contains("GiftLabel [UILabel] \"Star Stone x1\nPhoenix Feather x2\n\"", output);
             Assert.Contains("in  15002 CMD_BENEFIT_INVITER_GIFTCS {\"m_dwGiftIndex\":1", output);

@@ -65,7 +65,7 @@ namespace Game.Tests
         /// <summary>After the sign-in: a male mage named name is created and the game goes in with it; then the steps.</summary>
         static string[] CreateMage(string[] signIn, string name, params string[] steps)
         {
-            return signIn.Concat(new[] { "frames 2" }).Concat(new[] { "click " + K, "send " + K + " OnMaleClick", "input " + R + "/NameInput " + name,
+            return signIn.Concat(new[] { "frames 2" }).Concat(new[] { "click " + K, "click " + K + "/MaleBG", "input " + R + "/NameInput " + name,
                 "send " + R + " OnCreate", "frames 100" }).Concat(steps).ToArray();
         }
 

@@ -52,9 +52,9 @@ namespace Game.Tests
             Assert.Contains("NameLabel [UILabel] \"[FFFFFF]Lancelot\"", output);
             Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Percival\"", output);
 
-            output = Play("send " + R + " OnAdd", "input " + R + "/relationshipBox/Input", "send " + R + "/relationshipBox OnOK",
+            output = Play("click " + R + "/AddBtn", "input " + R + "/relationshipBox/Input", "send " + R + "/relationshipBox OnOK",
                 "input " + R + "/relationshipBox/Input Galahad", "send " + R + "/relationshipBox OnOK", "frames 5",
-                "send " + R + " OnFind", "send " + R + " OnMoodInput Jolly", "frames 5", "tree " + List, "tree MainUI/PlayersNearby", "tree " + R + "/moodInput");
+                "click " + R + "/FindBtn", "send " + R + " OnMoodInput Jolly", "frames 5", "tree " + List, "tree MainUI/PlayersNearby", "tree " + R + "/moodInput");
             Assert.Contains("Notify: Please enter something first", output);
             Assert.Contains("in  18900 CMD_RELATIONSHIP_OPCS {\"m_bOp\":0,\"m_szName\":\"Galahad\",\"m_bType\":0", output);
             Assert.Contains("Notify: Galahad added", output);
@@ -65,16 +65,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BlacklistShownAndAPlayerRemoved()
+        public void BlacklistShownAPlayerRemovedAndTheFriendsListShownAgain()
         {
             string output = Enter(OpenFriends) + Play("click " + R + "/BlackListBtn", "tree " + List,
-                "click " + List + "/Grid/Item(Clone)", "send MainUI/UIRelationshipTip OnChoose 1", "frames 5", "tree " + List);
+                "click " + List + "/Grid/Item(Clone)", "send MainUI/UIRelationshipTip OnChoose 1", "frames 5", "tree " + List, "click " + R + "/FriendsBtn", "tree " + List);
             Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Mordred\"", output);
             Assert.Contains("in  18900 CMD_RELATIONSHIP_OPCS {\"m_bOp\":1,\"m_szName\":\"Mordred\",\"m_bType\":2", output);
             Assert.Contains("Notify: Mordred removed", output);
             string after = output.Substring(output.IndexOf("Notify: Mordred removed"));
             Assert.DoesNotContain("[7F7F7F]Mordred", after);
             Assert.Contains("[7F7F7F]Morgana", after);
+            Assert.Contains("[FFFFFF]Lancelot", after);
         }
 
         [Fact]

@@ -66,16 +66,20 @@ namespace Game.Tests
         public void VipSalaryAndGiftAreTakenAndARefusedGiftShowsTheMessage()
         {
             string panel = Vip + "/PanelGrid/MainInfoPanel(Clone)";
-            string output = Enter() + Play(B + "VIPShow", "frames 2", "tree " + panel, "click " + panel + "/SalaryBtn", "click " + panel + "/GiftBtn", "frames 5");
+            // turned to the VIP1 page: a gift refused for a full bag, then its salary and gift are taken and the salary button goes
+            GameServer.World["CMD_BENEFIT_GIFTSC"] = new JsonObject { ["m_bResult"] = 1 };
+            string output = Enter() + Play(B + "VIPShow", "frames 2", "click " + Vip + "/LeftBtn", "tree " + panel, "click " + panel + "/GiftBtn", "frames 5");
+            Assert.Contains("Notify: The bag is full", output);
+            GameServer.World.Remove("CMD_BENEFIT_GIFTSC");
+            output += Play("click " + panel + "/SalaryBtn", "click " + panel + "/GiftBtn", "frames 5", "click " + panel + "/SalaryBtn", "frames 5");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "CMD_BENEFIT_VIP_DAILYCS"));
+            Assert.Contains("not shown " + panel + "/SalaryBtn", output);
             Assert.Contains("in  13012 CMD_BENEFIT_SALARY_INFOCS {\"m_dwVipLvl\":1,", output);
             Assert.Contains("GiftBtn [UIButtonMessage]", output);
             Assert.Contains("in  13011 CMD_BENEFIT_VIP_DAILYCS {\"m_dwVipLvl\":1,", output);
             Assert.Contains("Notify: VIP1 salary taken", output);
             Assert.Contains("in  13010 CMD_BENEFIT_GIFTCS {\"m_dwVipLvl\":1,", output);
             Assert.Contains("Notify: VIP1 gift taken", output);
-
-            GameServer.World["CMD_BENEFIT_GIFTSC"] = new JsonObject { ["m_bResult"] = 1 };
-            Assert.Contains("Notify: The bag is full", Play("click " + panel + "/GiftBtn", "frames 5"));
         }
 
         [Fact]

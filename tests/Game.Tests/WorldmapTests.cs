@@ -140,7 +140,8 @@ namespace Game.Tests
         [Fact]
         public void AnUnsweepableMapAndAFullBagAreRefused()
         {
-            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/MapTiles2", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
+            // the auto battle opened on a sweepable map stays open when a map not yet sweepable is chosen
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3", "click " + Map + "/MapTiles2",
                 "send " + Map + " AutoBattleStart", (Action)(() => GameServer.World["CMD_WORLDMAP_AUTOBATTLESC"]["m_bResult"] = 1), "send " + Map + " AutoBattleFinish", "frames 3");
             Assert.Contains("Notify: This map cannot be swept yet", output);
             Assert.DoesNotContain("\"m_bAction\":0", output);

@@ -40,10 +40,16 @@ public class IPTextPicker : MonoBehaviour
     }
 }
 
-/// <summary>The turning wheel of a picker.</summary>
+/// <summary>The turning wheel of a picker. It calls the listeners that the scene gives it, methods of notifyTarget (the add-on's
+/// onCyclerSelectionStarted, onCenterOnChildStarted and onCyclerStopped): a spin started, a recentring started, and, some frames
+/// after it was told to stop, the wheel stopped.</summary>
 public class IPCycler : MonoBehaviour
 {
     public bool Spinning;
+    public GameObject notifyTarget;
+    public string onCyclerSelectionStarted, onCenterOnChildStarted, onCyclerStopped;
+    const int StopFrames = 10;
+    int _stopping;
 
     public void Scroll(float speed)
     {
@@ -52,9 +58,22 @@ public class IPCycler : MonoBehaviour
     public void ScrollWheelStartOrStop(bool start)
     {
         Spinning = start;
+        _stopping = start ? 0 : StopFrames;
+        if (start) Notify(onCyclerSelectionStarted);
     }
 
     public void CenterOnChild()
     {
+        Notify(onCenterOnChildStarted);
+    }
+
+    void Update()
+    {
+        if (_stopping > 0 && --_stopping == 0) Notify(onCyclerStopped);
+    }
+
+    void Notify(string listener)
+    {
+        if (notifyTarget != null && !string.IsNullOrEmpty(listener)) notifyTarget.SendMessage(listener, SendMessageOptions.DontRequireReceiver);
     }
 }

@@ -184,7 +184,15 @@ public static class Player
         {
             Button(lottery, "BtnPlace_" + place, lottery, "goToPlace" + place);
         }
-        Block(root, "LotteryUI_Content", typeof(LotteryUI_Content));
+        // the draw screen: its buttons, and the wheel that tells the screen when it starts, recentres and stops
+        GameObject draw = Block(root, "LotteryUI_Content", typeof(LotteryUI_Content));
+        foreach (var (button, function) in new[] { ("BtnOne", "OnOneTime"), ("BtnBack", "OnBack"), ("BtnClose", "OnClose") })
+        {
+            Button(draw, button, draw, function);
+        }
+        IPCycler wheel = draw.GetComponent<LotteryUI_Content>().targetCycler;
+        wheel.notifyTarget = draw;
+        (wheel.onCyclerSelectionStarted, wheel.onCenterOnChildStarted, wheel.onCyclerStopped) = ("LotterySelectionListener", "LotteryCenterListener", "LotteryStopedListener");
         GameObject table = Block(root, "NewRewardUI", typeof(NewRewardUI)).GetComponent<NewRewardUI>().Table.gameObject;
         for (int i = 0; i < Assets.GameLogic.GameModules.NewRewardModule.NewRewardManager.BagCapacity; i++)
         {

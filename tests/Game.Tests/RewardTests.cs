@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Assets.Core;
@@ -219,15 +220,21 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALotteryDrawWithCrystalShowsThePrizeAndANewRoleWithNoCrystalGetsTheLackBox()
+        public void ALotteryDrawWithCrystalShowsThePrizeThenADragonDrawAndANewRoleWithNoCrystalGetsTheLackBox()
         {
-            const string content = "MainUI/LotteryUI_Content";
-            string[] draw = { Tap + "LotteryUI_Main", "frames 5", "click MainUI/LotteryUI_Main/BtnPlace_Hero", "frames 1", "send " + content + " OnOneTime", "frames 1" };
-            string output = EnterCity() + City(draw) + City("send UIMsgCenter/MessageBox OnYes", "frames 5", "send " + content + " OnOneTime", "frames 2",
-                "send " + content + " LotteryStopedListener", "tree " + content);
+            const string content = "MainUI/LotteryUI_Content", one = "click " + content + "/BtnOne";
+            string[] draw = { Tap + "LotteryUI_Main", "frames 5", "click MainUI/LotteryUI_Main/BtnPlace_Hero", "frames 1", one, "frames 1" };
+            string[] spin = { "click UIMsgCenter/MessageBox/Yes", "frames 5", "tree " + content + "/LabelOne", one, "frames 20", "tree " + content };
+            string output = EnterCity() + City(draw) + City(spin);
             Assert.Contains("MsgBox: Spend crystal on a draw?", output);
             Assert.Contains("in  15031 CMD_LOTTERY_HUNTCS {\"m_bPlace\":1,\"m_bType\":0,", output);
-            Assert.Contains("DialogResult_Name [UILabel] \"Green Gem\"", output);
+            Assert.Contains("LabelOne [UILabel] \"Stop\"", output);
+            Assert.Matches("\n  DialogResult\n(.*\n)*  DialogResult_Name \\[UILabel\\] \"Green Gem\"", output);
+            Assert.Contains("LabelOne [UILabel] \"Draw once\"", output);
+
+            output = City(new[] { "click MainUI/LotteryUI_Main/BtnPlace_Dragon", "frames 1", one }.Concat(spin).ToArray());
+            Assert.Contains("in  15031 CMD_LOTTERY_HUNTCS {\"m_bPlace\":2,", output);
+            Assert.Matches("\n  DialogResult\n(.*\n)*  DialogResult_Title \\[UILabel\\] \"Dragon's prize\"\n  DialogResult_Name \\[UILabel\\] \"Green Gem\"", output);
 
             Player.Quit();
             Harness.FreshPrefs(); // a new device: no account remembered

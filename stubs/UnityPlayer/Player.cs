@@ -49,7 +49,7 @@ public static class Player
             Holding(root, typeof(GUIRoot));
             Holding(root, typeof(MainUI));
             HeroScreens(root);
-            foreach (Type t in new[] { typeof(TyroUI), typeof(QuickQuestController), typeof(IAP), typeof(BossAdvise), typeof(UIStreakControl), typeof(PVPLordBossUIView) })
+            foreach (Type t in new[] { typeof(TyroUI), typeof(QuickQuestController), typeof(IAP), typeof(BossAdvise), typeof(UIStreakControl), typeof(PVPLordBossUIView), typeof(Teaching) })
             {
                 Holding(Screen(root, t.Name), t);
             }

@@ -181,12 +181,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheEliteTeachingStepPointsAtTheBlackHoleAndEndsAsTheMapCloses()
+        public void TheEliteTeachingStepPointsAtTheBlackHoleHidesAtTheAutoBattleAndEndsAsTheMapCloses()
         {
             const string Hero = "click MainUI/ButtonController/Buttons/CharactorUI", Close = "click MainUI/CharactorUI/btn_Close";
-            var (output, err) = Play("arthur", Hero, Close, "frames 1", Hero, Close, "frames 1", Open, "frames 5",
+            var (output, err) = Play("arthur", Hero, Close, "frames 1", Hero, Close, "frames 1", Open, "frames 5", "click " + Map + "/MapTiles1",
+                "click " + Map + "/AutoDoAllUpBtn", "frames 3", "tree MainUI/Teaching", "tree " + Map + "/AutoDoAll/MapLabel",
                 "click " + Map + "/MsgBtnClose", "frames 1", "click MainUI/ButtonController/Buttons/MiracleUI");
             Assert.Contains("Teaching: Tap here to enter the elite dungeon.", output);
+            Assert.Contains("_uiObject (inactive)", output);
+            Assert.Contains("MapLabel [UILabel] \"Green Hills\"", output);
             Assert.Contains("Teaching: Your pet lives here", output);
             Assert.Equal("", err);
         }

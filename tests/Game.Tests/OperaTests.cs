@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Assets.Core;
 using Assets.GameLogic.GameModules.OperaModule;
 using Xunit;
@@ -43,7 +44,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ABattleDramaThatClosesItsScreenOnItsFirstLinePlaysToItsWarpAndTellsItIsOver()
+        public void ABattleDramaThatClosesItsScreenOnItsFirstLinePlaysToItsWarpAndTellsItIsOverOnce()
         {
             // the screen, opened and closed again within the frame the battle starts its drama, is seen closed after every frame
             bool seen = false, showing = true, opened = false;
@@ -52,11 +53,16 @@ namespace Game.Tests
             {
                 showing = Module<OperaModule>.Instance.operaMgr.IsShowing;
                 opened = Module<Assets.GameLogic.GameModules.TeachingModule.TeachingManager>.Instance.CheckBlackUI;
-            })).ToArray());
+            })).Append("tree MainCity").ToArray());
             Assert.False(seen);
             Assert.False(showing);
             Assert.True(opened);
             Assert.Contains("drama play is over", output.Substring(output.IndexOf("Load scene MainCity")));
+            // the warp's city is no battle stage: one battle asked, one drama over, no fighter in the city
+            Assert.Single(Regex.Matches(output, "in  17904 CMD_REQUEST_ENTER_BATTLECS"));
+            Assert.Single(Regex.Matches(output, "drama play is over"));
+            Assert.Contains("\nMainCity\n  Festival\n", output);
+            Assert.DoesNotContain("BattleRoot", output);
             Assert.Equal("", err);
         }
     }

@@ -102,7 +102,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
 
         void OnSceneLoaded(string sceneName)
         {
-            if (sceneName == SceneManager.Instance.CurrentLevelScene())
+            if (sceneName == SceneManager.Instance.CurrentLevelScene() && sceneName.StartsWith("BattleScene"))
             {
                 PlayerMgr.battleSceneRoot = GameObject.Find(sceneName).transform.Find("BattleRoot");
             }

@@ -160,23 +160,27 @@ namespace Game.Tests
             Assert.Contains("ChapterLabel [UILabel] \"Chapter One 1/2\"", output);
             Assert.Contains("\"Bandits to fight\n\"", output);
             Assert.Contains("ChapterLabel [UILabel] \"Chapter Two 2/2\"", output);
-            Assert.Contains("\"Iron Guard done\n\"", output);
-            Assert.Equal(new[] { false, true, true, true, false, false }, btn);
+            Assert.Contains("\"Iron Guard done\nWolves to fight\n\"", output);
+            Assert.Equal(new[] { false, true, true, true, false, true }, btn);
             Assert.Contains("MsgBox: Reset this chapter for 50 crystals?", output);
-            Assert.Contains("CMD_WORLDMAP_ELITE_RESETCS {\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20102]", output);
+            Assert.Contains("CMD_WORLDMAP_ELITE_RESETCS {\"m_dwMapIds_arraylen\":2,\"m_dwMapIds\":[20102,20103]", output);
             Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":3,\"m_bIsElite\":1,\"m_dwRounds\":0,\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20101", output);
             Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":0,\"m_bIsElite\":1", output);
             Assert.Equal("", err);
         }
 
         [Fact]
-        public void TheBattleButtonEntersTheChaptersFirstCopyToFight()
+        public void TheBattleButtonEntersTheChaptersFirstCopyToFightWhichLoadsItsDungeonAndThenTheNextChapters()
         {
-            string at = null;
-            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/blackhole", "frames 3",
-                "click MainUI/EliteDungeonUI/BattleBtn", "frames 5", (Action)(() => at = Where()));
+            string[] at = new string[2];
+            const string ui = "MainUI/EliteDungeonUI";
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/blackhole", "frames 3", "click " + ui + "/BattleBtn", "frames 5",
+                (Action)(() => at[0] = Where()), "click " + ui + "/NextChapterBtn", "click " + ui + "/BattleBtn", "frames 5", (Action)(() => at[1] = Where()));
             Assert.Contains("CMD_WORLDMAP_WARPCS {\"m_dwMapID\":20101", output);
-            Assert.Equal("DungeonState 20101", at);
+            Assert.Contains("Scene loaded: CheckerMap0101", output);
+            Assert.Contains("CMD_WORLDMAP_WARPCS {\"m_dwMapID\":20103", output);
+            Assert.Contains("Scene loaded: CheckerMap0103", output);
+            Assert.Equal(new[] { "DungeonState 20101", "DungeonState 20103" }, at);
             Assert.Equal("", err);
         }
 

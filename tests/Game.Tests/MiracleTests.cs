@@ -87,28 +87,36 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void UpgradeViewsUpgradeByItemsOrByCrystalAndKeepUpgradingUntilTheAnswerSaysSuccess()
+        public void UpgradesByItemsOrByCrystalShowTheirResultAndKeepUpgradingUntilTheAnswerSaysSuccess()
         {
-            // the pet's upgrade takes three Phoenix Feathers: arthur has two; asked once, it goes on by crystal
-            string output = Enter() + Play("click " + Tab, "send " + View + " OnUpgrade", "tree " + Pet, "send " + Pet + " OnConUpgrade", "frames 1",
-                "click " + Box + "/CheckBox", "send " + Box + " OnYes", "frames 20");
-            Assert.Contains("nowdesc0 [UILabel] \"Life+[00ff00]120[-]\"", output);
-            Assert.Contains("nextdesc0 [UILabel] \"Life+[00ff00]300[-]\"", output);
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "MsgBox: Not enough Phoenix Feather. Pay 50 crystal instead?"));
-            Assert.True(output.Split("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_wMerit\":20").Length > 2);
-
-            GameServer.World["CMD_MIRACLE_WING_UPGRADESC"]["m_bResult"] = 7;
-            output = Play("frames 10", "tree " + Pet);
-            Assert.Contains("succBox\n", output);
-            Assert.Contains("buttonDesc [UILabel] \"Keep upgrading\"", output);
-            Assert.DoesNotContain("19052 CMD_MIRACLE_WING_UPGRADECS", Play("frames 10"));
-
-            // the wing's takes two: by the items
-            output = Play(B + "PetUpgradeUI", "click " + View + "/PageTabs/Miraclewing", "send " + View + " OnUpgrade", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 5", "tree " + Wing);
+            // the wing's upgrade takes two Phoenix Feathers: by the items; the answer raises its lucky value
+            string output = Enter() + Play("send " + View + " OnUpgrade", "tree " + Wing, "send " + Wing + " OnConUpgrade", "frames 5", "tree " + Wing);
             Assert.Contains("curWingName [UILabel] \"Angel Wing\"", output);
             Assert.Contains("nextWingName [UILabel] \"Phoenix Wing\"", output);
+            Assert.Contains("rationText [UILabel] \"30.00%\"", output);
             Assert.Contains("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":0,\"m_bCurr\":2,\"m_bWingID\":1,\"m_wMerit\":30", output);
-            Assert.Contains("succBox\n", output);
+            Assert.Contains("Notify: Lucky value +15", output);
+            Assert.Contains("succBox\n  rationText [UILabel] \"45.00%\"", output);
+
+            // the pet's takes three: arthur has two; asked once, it goes on by crystal
+            output = Play(B + "WingUpgradeUI", "click " + Tab, "send " + View + " OnUpgrade", "tree " + Pet, "send " + Pet + " OnConUpgrade", "frames 1",
+                "click " + Box + "/CheckBox", "send " + Box + " OnYes", "frames 5", "tree " + Pet);
+            Assert.Contains("nowdesc0 [UILabel] \"Life+[00ff00]120[-]\"", output);
+            Assert.Contains("nextdesc0 [UILabel] \"Life+[00ff00]300[-]\"", output);
+            Assert.Contains("rationText [UILabel] \"20.00%\"", output);
+            Assert.Contains("MsgBox: Not enough Phoenix Feather. Pay 50 crystal instead?", output);
+            Assert.Contains("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":1,\"m_bCurr\":1,\"m_bWingID\":1,\"m_wMerit\":20", output);
+            Assert.Contains("Notify: Lucky value +25", output);
+            Assert.Contains("succBox\n  rationText [UILabel] \"45.00%\"", output);
+
+            // an answer that is no success yet: it keeps upgrading, not asking again, until one is
+            GameServer.World["CMD_MIRACLE_WING_UPGRADESC"]["m_bResult"] = 0;
+            output = Play("send " + Pet + " OnConUpgrade", "frames 20");
+            Assert.DoesNotContain("MsgBox", output);
+            Assert.True(output.Split("in  19052 CMD_MIRACLE_WING_UPGRADECS {\"m_bType\":1").Length > 3);
+            GameServer.World["CMD_MIRACLE_WING_UPGRADESC"]["m_bResult"] = 7;
+            Assert.Contains("buttonDesc [UILabel] \"Keep upgrading\"", Play("frames 10", "tree " + Pet));
+            Assert.DoesNotContain("19052 CMD_MIRACLE_WING_UPGRADECS", Play("frames 10"));
         }
 
         [Fact]

@@ -238,7 +238,7 @@ public static class GameServer
 
     /// <summary>What an answer takes from the state: the account's created role (the login finds it, the role list shows it), its founded
     /// army group (the role's gang attribute in the role list and in an attribute change, the group's info), the asked product's price in
-    /// the order (whole units of the product list's cents). A share's report (CMD_BENEFIT_SHARECS) has no answer: its id is the server's
+    /// the order (whole units of the product list's cents), and in YingYongBao's order the asked product with its price and crystals. A share's report (CMD_BENEFIT_SHARECS) has no answer: its id is the server's
     /// share request.</summary>
     static CProtoBase Hook(CProtoBase msg, CProtoBase req)
     {
@@ -301,6 +301,19 @@ public static class GameServer
                 if (order.m_szProductId != null && Encoding.UTF8.GetString(item.m_szIAPId) == Encoding.UTF8.GetString(order.m_szProductId))
                 {
                     order.m_dwAmount = item.m_dwPrice / 100;
+                }
+            }
+        }
+        if (msg is CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC && req is CMD_TRADE_COMMON_ORDERCS)
+        {
+            CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC order = (CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC)msg;
+            order.m_szProductId = ((CMD_TRADE_COMMON_ORDERCS)req).m_szProductId;
+            foreach (IAPItem item in ((CMD_TRADE_IAP_INFOSC)Make("CMD_TRADE_IAP_INFOSC", null)).m_oItems)
+            {
+                if (order.m_szProductId != null && Encoding.UTF8.GetString(item.m_szIAPId) == Encoding.UTF8.GetString(order.m_szProductId))
+                {
+                    order.m_dwAmount = item.m_dwPrice / 100;
+                    order.m_dwCrystal = item.m_dwGold;
                 }
             }
         }

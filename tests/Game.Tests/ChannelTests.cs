@@ -190,13 +190,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void YingYongBaoPaysForTheTencentOrderThroughItsPayGateUnpaidCreditsNothing()
+        public void YingYongBaoPaysForEachTencentOrderThroughItsPayGateUnpaidCreditsNothing()
         {
             UseSdk("YingYongBaoSDK");
             string output = PlayInGame("YingYongBaoSDK", "YingYongBaoMessageReceiver",
                 "loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}",
-                "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel");
+                "click MainUI/Recharge/List/Grid/Item0", "send UIMsgCenter/MessageBox OnYes", "frames 5", "tree MainUI/Recharge/goldLabel",
+                "click MainUI/Recharge/List/Grid/Item1", "send UIMsgCenter/MessageBox OnYes", "frames 5");
             Assert.Contains("CMD_TRADE_COMMON_ORDERCS {\"m_dwSDK\":32,", output);
+            // each order answered with its product, its crystals and its price
+            Assert.Contains("HandleYingYongBao:productId=crystal60 orderid=order-7serverId=1 saveValue=60 ", output);
+            Assert.Contains("\"m_szProductId\":\"crystal60\",\"m_szOrderId_arraylen\":7,\"m_szOrderId\":\"order-7\",\"m_dwZoneId\":1,\"m_dwCrystal\":60,\"m_dwAmount\":6,", output);
+            Assert.Contains("HandleYingYongBao:productId=crystal300 orderid=order-7serverId=1 saveValue=330 ", output);
+            Assert.Contains("\"m_szProductId\":\"crystal300\",\"m_szOrderId_arraylen\":7,\"m_szOrderId\":\"order-7\",\"m_dwZoneId\":1,\"m_dwCrystal\":330,\"m_dwAmount\":30,", output);
             Assert.Contains("web /YingYongBao/lp_YingYongBao.php?source=YingYongBao_Pay_Pre&extend=orderid:order-7%7Cattazoneid:1%7Croleid:10001&openid=o1&openkey=at&pay_token=pt", output);
             Assert.Contains("goldLabel [UILabel] \"0\"", output);
             Assert.EndsWith("\nERR ", output);

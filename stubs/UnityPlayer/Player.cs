@@ -344,6 +344,13 @@ public static class Player
         return g;
     }
 
+    /// <summary>Whether the object found is shown (active with its parents), as what a touch or a button's message reaches must be.</summary>
+    static bool Shown(GameObject g, string path)
+    {
+        if (g != null && !g.activeInHierarchy) Console.WriteLine("not shown " + path);
+        return g != null && g.activeInHierarchy;
+    }
+
     /// <summary>Carries out one typed command; returns false once the game has quit.</summary>
     public static bool Execute(string line)
     {
@@ -378,8 +385,7 @@ public static class Player
                 break;
             case "click":
                 // as NGUI, a touch reaches only what is shown
-                if ((target = Need(rest)) != null && !target.activeInHierarchy) Console.WriteLine("not shown " + rest);
-                else if (target != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                if (Shown(target = Need(rest), rest)) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 break;
             case "input":
                 if ((target = Need(args[0])) != null)
@@ -389,7 +395,7 @@ public static class Player
                 }
                 break;
             case "send":
-                if ((target = Need(args[0])) != null)
+                if (Shown(target = Need(args[0]), args[0]))
                     target.SendMessage(args[1], args.Length > 2 ? args[2] : null, SendMessageOptions.DontRequireReceiver);
                 break;
             case "set":

@@ -150,7 +150,7 @@ namespace Game.Tests
             Assert.Contains("NewRewardUI (inactive)", output);
 
             GameServer.World["CMD_NEW_REWARD_GETSC"]["m_bResult"] = (int)resultType.Full;
-            Assert.Contains("Notify: The bag is full", City("send " + ui + " OnGetClick", "frames 5"));
+            Assert.Contains("Notify: The bag is full", City(Tap + "NewRewardUI", "frames 1", "send " + ui + " OnGetClick", "frames 5"));
         }
 
         [Fact]
@@ -215,7 +215,7 @@ namespace Game.Tests
             Assert.Contains("Notify: Gift code accepted", output);
 
             GameServer.World["CMD_BENEFIT_GIFT_CODESC"] = new JsonObject { ["m_dwResult"] = 1 };
-            output = City("input MainUI/GiftCode/inputCode nope", "send MainUI/GiftCode OnSubmitCode", "frames 5");
+            output = City(Tap + "GiftCode", "input MainUI/GiftCode/inputCode nope", "send MainUI/GiftCode OnSubmitCode", "frames 5");
             Assert.Contains("Warning: That gift code is not valid", output);
         }
 

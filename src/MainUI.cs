@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>The main screen: holds the UI blocks (child objects by name) and opens and closes them.</summary>
@@ -6,6 +7,9 @@ public class MainUI : MonoBehaviour
     public static MainUI Instance;
 
     public MainUIButtonController ButtonController;
+
+    /// <summary>The blocks in the order they were opened.</summary>
+    List<UIBlock> _stack = new List<UIBlock>();
 
     void Awake()
     {
@@ -23,7 +27,29 @@ public class MainUI : MonoBehaviour
         UIBlock block = GetUIBlock(name);
         if (block != null)
         {
-            block.Show(show);
+            Show(block, show);
+        }
+    }
+
+    /// <summary>Opens or closes a block: closing an open one also closes the blocks opened after it, but those kept in the stack.</summary>
+    void Show(UIBlock block, bool show)
+    {
+        int index = block.Opened ? _stack.IndexOf(block) : -1;
+        _stack.Remove(block);
+        block.Show(show);
+        if (show)
+        {
+            _stack.Add(block);
+        }
+        else if (index >= 0)
+        {
+            foreach (UIBlock over in _stack.GetRange(index, _stack.Count - index))
+            {
+                if (over.Opened && !over.KeepInStack)
+                {
+                    Show(over, false);
+                }
+            }
         }
     }
 
@@ -38,7 +64,7 @@ public class MainUI : MonoBehaviour
         UIBlock block = GetUIBlock(name);
         if (block != null)
         {
-            block.Show(!block.Opened);
+            Show(block, !block.Opened);
         }
     }
 

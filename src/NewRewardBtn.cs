@@ -10,6 +10,8 @@ public class NewRewardBtn : MonoBehaviour
 
     public UILabel TimeLabel;
 
+    uint _toTime;
+
     void Awake()
     {
         Instance = this;
@@ -23,7 +25,14 @@ public class NewRewardBtn : MonoBehaviour
     public void RefreshCD()
     {
         gameObject.SetActive(true);
-        int left = (int)Module<NewRewardManager>.Instance.CoolDownTime - (int)Time.realtimeSinceStartup;
+        _toTime = Module<NewRewardManager>.Instance.CoolDownTime;
+        Update();
+    }
+
+    /// <summary>The time left counts down.</summary>
+    void Update()
+    {
+        int left = (int)_toTime - (int)Time.realtimeSinceStartup;
         TimeLabel.text = DRAVEVANHelper.Time2String(left > 0 ? left : 0);
     }
 

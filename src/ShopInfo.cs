@@ -28,6 +28,7 @@ public class ShopInfo : MonoBehaviour
 
     void OnBuy()
     {
+        if (_comm == null) return;
         uint crystals = Module<CharacterManager>.Instance.MasterPlayer().GetAttribute(CONSTANT.LIFEATT_GOLD);
         if (crystals < _comm.Price)
         {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>A button that can be disabled: its UIButtonMessage stops, and a click shows the tip it was disabled with.</summary>
+/// <summary>A button that can be disabled: its UIButtonMessage and its image stop, and a click shows the tip it was disabled with.</summary>
 public class UIDisableButton : MonoBehaviour
 {
     private string _tip;
@@ -13,6 +13,11 @@ public class UIDisableButton : MonoBehaviour
         if (button != null)
         {
             button.enabled = enable;
+        }
+        UIImageButton image = GetComponent<UIImageButton>();
+        if (image != null)
+        {
+            image.enabled = enable;
         }
         _tip = enable ? null : tip;
         Enabled = enable;

@@ -155,7 +155,8 @@ public static class Player
         {
             Holding(Screen(root, t.Name), t);
         }
-        Holding(Screen(root, "MasterInfo"), typeof(MasterInfoView));
+        // the stamina box, closed until opened
+        ((MasterInfoView)Holding(Screen(root, "MasterInfo"), typeof(MasterInfoView))).BuySPBox.gameObject.SetActive(false);
         GameObject arena = Screen(root, "ArenaBtn");
         Holding(arena, typeof(ArenaCD));
         Holding(arena, typeof(ArenaController));
@@ -184,9 +185,10 @@ public static class Player
         Block(root, "FeedBack", typeof(FeedBack));
         Block(root, "GiftCode", typeof(GiftCode));
         Block(root, "InviteCode", typeof(InviteCodeView));
-        Block(root, "SignIn", typeof(SignInView));
+        // the sign-in screen's welfare box, closed until a welfare is chosen; the activity board's take button, off until a detail comes
+        Block(root, "SignIn", typeof(SignInView)).GetComponent<SignInView>().Box.gameObject.SetActive(false);
         Block(root, "DailyGoalUI", typeof(DailyGoalView));
-        Block(root, "TransitionActivityBoardUI", typeof(ActivityBoardView));
+        Block(root, "TransitionActivityBoardUI", typeof(ActivityBoardView)).GetComponent<ActivityBoardView>().BtnGet.EnableButton(false);
         Block(root, "SnatchingUI", typeof(SnatchingUI));
         GameObject lottery = Block(root, "LotteryUI_Main", typeof(LotteryUI_Main));
         foreach (string place in new[] { "Hero", "Dragon", "God" })
@@ -202,7 +204,11 @@ public static class Player
         IPCycler wheel = draw.GetComponent<LotteryUI_Content>().targetCycler;
         wheel.notifyTarget = draw;
         (wheel.onCyclerSelectionStarted, wheel.onCenterOnChildStarted, wheel.onCyclerStopped) = ("LotterySelectionListener", "LotteryCenterListener", "LotteryStopedListener");
-        GameObject table = Block(root, "NewRewardUI", typeof(NewRewardUI)).GetComponent<NewRewardUI>().Table.gameObject;
+        // the new reward's take button, which its view disables during the cool-down
+        NewRewardUI newReward = Block(root, "NewRewardUI", typeof(NewRewardUI)).GetComponent<NewRewardUI>();
+        newReward.Disable = (UIDisableButton)Holding(newReward.Button.gameObject, typeof(UIDisableButton));
+        Button(newReward.Button.gameObject, null, newReward.gameObject, "OnGetClick");
+        GameObject table = newReward.Table.gameObject;
         for (int i = 0; i < Assets.GameLogic.GameModules.NewRewardModule.NewRewardManager.BagCapacity; i++)
         {
             Holding(Screen(table, "Cell" + i), typeof(SimpleItemCell));
@@ -271,12 +277,17 @@ public static class Player
         ready("TacticsUI", typeof(TacticsView));
         ready("InlayUI", typeof(InlayUI));
         ready("TattooBagUI", typeof(TattooBagView));
-        // the city's bag, barrack and character buttons, which the teaching points at: a click is the city button's of that screen
-        foreach (var (t, screen) in new[] { (typeof(BagController), "ItemBagUI"), (typeof(BarrackController), "BuddyTeamUI"), (typeof(CharactorController), "CharactorUI") })
+        // the city's bag, barrack and character buttons, which the teaching points at: a click is the city buttons' of those screens
+        // (the bag shows with the character screen, whose hero wears its items)
+        foreach (var (t, screens) in new[] { (typeof(BagController), new[] { "CharactorUI", "ItemBagUI" }), (typeof(BarrackController), new[] { "BuddyTeamUI" }), (typeof(CharactorController), new[] { "CharactorUI" }) })
         {
             GameObject button = Screen(root, "btn_" + t.Name.Replace("Controller", ""));
             Holding(button, t);
-            Button(button, null, root.GetComponent<MainUI>().ButtonController.Buttons.transform.Find(screen).gameObject, "OnClick");
+            foreach (string screen in screens)
+            {
+                UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+                (message.target, message.functionName) = (root.GetComponent<MainUI>().ButtonController.Buttons.transform.Find(screen).gameObject, "OnClick");
+            }
         }
         // the miracle screen: its stars, its tabs; the upgrade screens, the pet's with its seven attributes now and next
         MiracleView miracle = ready("MiracleUI", typeof(MiracleView)).GetComponent<MiracleView>();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -25,11 +26,13 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
         }
 
-        /// <summary>The login of the stock account arthur: its role (level 45, 500 crystals, 500 feats) in the main city; what the server got and the player printed.</summary>
-        static string Enter()
+        /// <summary>The login of the stock account arthur: its role (level 45, 500 crystals, 500 feats) in the main city, or a new account's new role;
+        /// what the server got and the player printed.</summary>
+        static string Enter(string account = "arthur", params string[] create)
         {
             Assert.Equal("", Harness.Capture(() => Player.Start("BootScene")).Err);
-            return Play("frames 10", "input LoginUI/AccountLogin/NameInput arthur", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10");
+            return Play(new[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }
+                .Concat(create).ToArray());
         }
 
         static string Play(params string[] commands)
@@ -73,8 +76,9 @@ namespace Game.Tests
         public void BagHelmWornByDoubleClickSwordByDragARingOnTheHelmSlotRefused()
         {
             Enter();
-            // the city's character and bag buttons, which the teaching points at, open their screens
-            Play("click MainUI/btn_Charactor", "click MainUI/btn_Bag", "frames 1");
+            // the city's bag button, which the teaching points at, opens the bag with the character screen
+            Play("click MainUI/btn_Bag", "frames 1");
+            Assert.True(Player.Find(CharUI).activeSelf);
             Assert.Equal("Iron Helm", Label(Bag + "4/NameLabel"));
             string output = Play("send " + Bag + "4 OnDoubleClick", "frames 2", "send " + Bag + "0 OnDragStart", "send " + Equip + "2 OnDrop", "frames 2",
                 "send " + Bag + "5 OnDragStart", "send " + Equip + "0 OnDrop", "frames 2");
@@ -220,15 +224,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TeachingPromptsTheBagUntilTheCharacterScreenClosesAndKeepsTheStepReached()
+        public void TeachingPromptsTheBagUntilTheCharacterScreenClosesThenTheNextStepsAndKeepsTheStepReached()
         {
-            string output = Enter();
+            string output = Enter("bob", "click CreateRoleUI/Warrior", "send CreateRoleUI RadomName", "frames 1", "send CreateRoleUI OnCreate", "frames 60");
             Assert.Contains("Teaching: Open your bag here", output);
-            output = Play("click MainUI/ButtonController/Buttons/CharactorUI", "frames 1", "click " + CharUI + "/btn_Close", "frames 2");
-            Assert.DoesNotContain("Teaching:", output);
+            // the bag opens with the character screen; closing it ends the step (the bag closes with it), the next steps follow
+            output = Play("click MainUI/btn_Bag", "frames 1", "click " + CharUI + "/btn_Close", "frames 2", "tree MainUI/ItemBagUI",
+                "click MainUI/ButtonController/Buttons/CharactorUI", "frames 1", "click " + CharUI + "/btn_Close", "frames 2", "click MainUI/ButtonController/Buttons/WorldMap", "frames 3");
+            Assert.DoesNotContain("Open your bag here", output);
+            Assert.Contains("ItemBagUI (inactive)", output);
+            Assert.Contains("Teaching: Tap here to enter the elite dungeon.", output);
 
             Harness.Capture(Player.Quit);
-            Assert.DoesNotContain("Teaching:", Enter());
+            Assert.DoesNotContain("Open your bag here", Enter("bob"));
         }
     }
 }

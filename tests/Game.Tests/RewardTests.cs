@@ -51,19 +51,22 @@ namespace Game.Tests
         {
             const string S = "MainUI/SignIn";
             // today's seven-days gift is still to take: no login reward pops up at entry
-            string output = EnterCity() + City("tree MainUI/LogInRewardUI", Tap + "SignIn", "frames 3", "tree " + S);
+            string output = EnterCity() + City("tree MainUI/LogInRewardUI", Tap + "SignIn", "frames 3", "tree " + S, "send " + S + "/Box OnGet");
             Assert.Contains("LogInRewardUI (inactive)", output);
+            Assert.Contains("not shown " + S + "/Box", output);
             Assert.Contains("ListLabel [UILabel] \"Salary: to take\nLogin reward: to take\nWelfare: taken\nSeven-days gift: to take\nInvite gift: to take\nGift: to take\n"
                 + "Army group salary 200: to take\n\"", output);
 
             output = City("send " + S + " OnChoose 0", "frames 3", "send " + S + " OnChoose 1", "frames 3", "tree " + S, "send " + S + " OnLogInGet", "frames 3",
-                "send " + S + " OnChoose 6", "frames 3", "send " + S + " OnChoose 3", "frames 3");
+                "send " + S + " OnChoose 6", "frames 3", "send " + S + " OnChoose 3", "frames 3", "send " + S + " OnChoose 2", "tree " + S + "/Box", "send " + S + "/Box OnGet", "frames 3");
             Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":1", output);
             Assert.Contains("Notify: Salary taken", output);
             Assert.Contains("LogInLabel [UILabel] \"Day 3 of 7\"", output);
             Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":2", output);
             Assert.Contains("Notify: Army group salary taken", output);
             Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":6", output);
+            Assert.Contains("Box [SignInBox]\n  NameLabel [UILabel] \"Welfare\"", output);
+            Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":3", output);
 
             output = City("send MainUI/MasterInfo AddSP", "tree MainUI/MasterInfo", "send MainUI/MasterInfo/BuySPBox OnBuy", "frames 3");
             Assert.Contains("CountLabel [UILabel] \"Stamina bought today: 2\"", output);
@@ -110,7 +113,7 @@ namespace Game.Tests
         {
             const string A = "MainUI/TransitionActivityBoardUI";
             EnterCity();
-            string output = City("click MainUI/ActivityBoardBtn", "frames 3",
+            string output = City("click MainUI/ActivityBoardBtn", "frames 3", "send " + A + " OnGetReward 0", "frames 3",
                 "send " + A + " OnChoose 0", "frames 3", "tree " + A, "tree MainUI/ActivityBoardBtn", "send " + A + " OnGetReward 0", "frames 3", "send " + A + " OnGetReward 0", "frames 3",
                 "tree MainUI/ActivityBoardBtn");
             Assert.Contains("ListLabel [UILabel] \"Activity 1\nActivity 2\n\"", output);
@@ -137,20 +140,24 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheNewRewardsCoolDownIsShownAtEntryThenItIsTakenAndAFullBagRefused()
+        public void TheNewRewardsCoolDownCountsDownAndKeepsItsTakeOffThenItIsTakenAndAFullBagRefused()
         {
-            const string ui = "MainUI/NewRewardUI";
-            string output = EnterCity() + City("tree MainUI/NewRewardBtn", Tap + "NewRewardUI", "frames 1", "tree " + ui + "/Table");
+            const string ui = "MainUI/NewRewardUI", take = "click " + ui + "/Button";
+            string output = EnterCity() + City("tree MainUI/NewRewardBtn", "frames 100", "tree MainUI/NewRewardBtn", Tap + "NewRewardUI", "frames 1", "tree " + ui, take, "frames 5");
             Assert.Contains("in  15020 CMD_NEW_REWARD_INFOCS {\"m_dwLevel\":45", output);
-            Assert.Contains("TimeLabel [UILabel] \"5:00\"", output);
+            Assert.Contains("TimeLabel [UILabel] \"4:59\"", output);
+            Assert.Contains("TimeLabel [UILabel] \"4:54\"", output);
             Assert.Matches("Cell0 \\[SimpleItemCell\\]\\n.*\\n *NameLabel \\[UILabel\\] \"Iron Sword\"", output);
+            Assert.DoesNotContain("CMD_NEW_REWARD_GETCS", output);
 
-            output = City("send " + ui + " OnGetClick", "frames 5", "tree MainUI");
-            Assert.Contains("in  15021 CMD_NEW_REWARD_GETCS {\"m_dwLevel\":45,", output);
-            Assert.Contains("NewRewardUI (inactive)", output);
-
+            // after the cool-down: a full bag refuses the take and keeps the screen; a take on the shipped answer closes it
             GameServer.World["CMD_NEW_REWARD_GETSC"]["m_bResult"] = (int)resultType.Full;
-            Assert.Contains("Notify: The bag is full", City(Tap + "NewRewardUI", "frames 1", "send " + ui + " OnGetClick", "frames 5"));
+            output = City("frames 6000", take, "frames 5");
+            Assert.Contains("Notify: The bag is full", output);
+            GameServer.World["CMD_NEW_REWARD_GETSC"]["m_bResult"] = (int)resultType.Success;
+            output += City(take, "frames 5", "tree MainUI");
+            Assert.Equal(2, Regex.Matches(output, "in  15021 CMD_NEW_REWARD_GETCS {\"m_dwLevel\":45,").Count);
+            Assert.Contains("NewRewardUI (inactive)", output);
         }
 
         [Fact]
@@ -231,10 +238,16 @@ namespace Game.Tests
             Assert.Contains("LabelOne [UILabel] \"Stop\"", output);
             Assert.Matches("\n  DialogResult\n(.*\n)*  DialogResult_Name \\[UILabel\\] \"Green Gem\"", output);
             Assert.Contains("LabelOne [UILabel] \"Draw once\"", output);
+            // back (and later close) leaves the lottery: the place choice and the draw screen opened over it close
+            Func<bool> shown = () => Player.Find("MainUI/LotteryUI_Main").activeSelf || Player.Find(content).activeSelf;
+            City("click " + content + "/BtnBack", "frames 1");
+            Assert.False(shown());
 
-            output = City(new[] { "click MainUI/LotteryUI_Main/BtnPlace_Dragon", "frames 1", one }.Concat(spin).ToArray());
+            output = City(new[] { Tap + "LotteryUI_Main", "frames 1", "click MainUI/LotteryUI_Main/BtnPlace_Dragon", "frames 1", one }.Concat(spin).ToArray());
             Assert.Contains("in  15031 CMD_LOTTERY_HUNTCS {\"m_bPlace\":2,", output);
             Assert.Matches("\n  DialogResult\n(.*\n)*  DialogResult_Title \\[UILabel\\] \"Dragon's prize\"\n  DialogResult_Name \\[UILabel\\] \"Green Gem\"", output);
+            City("click " + content + "/BtnClose", "frames 1");
+            Assert.False(shown());
 
             Player.Quit();
             Harness.FreshPrefs(); // a new device: no account remembered

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Assets.Core;
 using Assets.GameLogic.GameModules.VIPModule;
 using Xunit;
@@ -106,12 +107,13 @@ namespace Game.Tests
         public void TheCrystalShopListsGoodsAndSellsToTheStockRoleAndAPoorRoleIsAskedToRecharge()
         {
             string[] buy = { "click MainUI/CrystalShop/List/Grid/Item0", "click MainUI/CrystalShop/Info/BuyBtn", "send UIMsgCenter/MessageBox OnYes", "frames 5" };
-            string output = Enter() + Play(B + "CrystalShop", "frames 3", "tree MainUI/CrystalShop/List", "click MainUI/CrystalShop/List/Grid/Item1",
+            string output = Enter() + Play(B + "CrystalShop", "frames 3", "click MainUI/CrystalShop/Info/BuyBtn", "tree MainUI/CrystalShop/List", "click MainUI/CrystalShop/List/Grid/Item1",
                 "tree MainUI/CrystalShop/Info", buy);
             Assert.Contains("in  13016 CMD_TRADE_SHOP_LISTCS {\"m_bShopType\":0,", output);
             Assert.Contains("\"Star Stone 20\"", output);
             Assert.Contains("\"Phoenix Feather 40\"", output);
             Assert.Contains("NameLabel [UILabel] \"Phoenix Feather\"", output);
+            Assert.Single(Regex.Matches(output, "MsgBox: "));
             Assert.Contains("MsgBox: Buy it for 20 crystals?", output);
             Assert.Contains("in  13017 CMD_TRADE_BUYCS {\"m_bShopType\":0,\"m_wItemID\":301,\"m_wCount\":1,", output);
             Assert.Contains("Notify: Bought", output);

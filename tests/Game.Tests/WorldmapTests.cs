@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 using Assets.Core;
 using Assets.GameLogic.GameModules.Worldmap;
 using Xunit;
@@ -125,13 +126,14 @@ namespace Game.Tests
         [Fact]
         public void APoorRoleIsRefusedTheSweepForStrengthBuysSomeAndIsAskedToRechargeToFinishAnEliteSweep()
         {
-            var (output, err) = Play("bob", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
+            var (output, err) = Play("bob", "send MainUI/MasterInfo/BuySPBox OnBuy", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
                 "click " + Map + "/checkBoxControl/Result2", "send " + Map + " AutoBattleStart", "click " + Box + "/Yes", "send MainUI/MasterInfo/BuySPBox OnBuy", "frames 3",
                 "click " + Map + "/blackhole", "frames 3",
                 "click MainUI/EliteDungeonUI/SweepBtn", "frames 3", "send " + Map + " AutoBattleStart", "frames 3", "send " + Map + " AutoBattleAccelerate");
             Assert.Contains("MsgBox: Not enough strength. Buy some?", output);
             Assert.DoesNotContain("\"m_bIsElite\":0,\"m_dwRounds\":6", output);
-            Assert.Contains("in  12303 CMD_BENEFIT_BUYSPCS", output);
+            Assert.Contains("not shown MainUI/MasterInfo/BuySPBox", output);
+            Assert.Single(Regex.Matches(output, "in  12303 CMD_BENEFIT_BUYSPCS"));
             Assert.Contains("MsgBox: Finishing at once needs 10 gold. Recharge?", output);
             Assert.DoesNotContain("\"m_bAction\":4", output);
             Assert.Equal("", err);

@@ -1,8 +1,6 @@
-using Assets.Core;
-using Assets.GameLogic.GameModules.ArmyGroupModule;
 using UnityEngine;
 
-/// <summary>The army group's donation box.</summary>
+/// <summary>The army group's donation screen: each opening shows its donation box, a donation's answer closes it.</summary>
 public class ContributionUIView : MonoBehaviour
 {
     public static ContributionUIView Instance;
@@ -18,9 +16,11 @@ public class ContributionUIView : MonoBehaviour
         Box.SetActive(false);
     }
 
-    /// <summary>Donates that many dragon scales.</summary>
-    void OnDonate(string count)
+    void OnUIToggle(UIBlock block)
     {
-        Module<ArmyGroupManager>.Instance.SendDonate(int.Parse(count));
+        if (block.Opened)
+        {
+            Box.SetActive(true);
+        }
     }
 }

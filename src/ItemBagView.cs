@@ -8,6 +8,8 @@ public class ItemBagView : MonoBehaviour
     public UIGrid BagGrid;
 
     ItemBagCell[] _cells;
+    /// <summary>The bag's opening opened the character screen (whose hero wears its items): its closing closes it too.</summary>
+    bool _withHero;
 
     void Start()
     {
@@ -29,6 +31,19 @@ public class ItemBagView : MonoBehaviour
         if (ItemBag.Instance != null)
         {
             ItemBag.Instance.ContainerChangeEvent -= Refresh;
+        }
+    }
+
+    void OnUIToggle(UIBlock block)
+    {
+        UIBlock hero = MainUI.Instance.GetUIBlock("CharactorUI");
+        if (block.Opened)
+        {
+            _withHero = !hero.Opened;
+        }
+        if (_withHero && hero.Opened != block.Opened)
+        {
+            MainUI.Instance.ShowUIBlock(hero.name, block.Opened);
         }
     }
 

@@ -36,19 +36,18 @@ public class MainUI : MonoBehaviour
     {
         int index = block.Opened ? _stack.IndexOf(block) : -1;
         _stack.Remove(block);
+        // those opened after it, taken before its views hear the closing (they may close others)
+        List<UIBlock> above = show || index < 0 ? new List<UIBlock>() : _stack.GetRange(index, _stack.Count - index);
         block.Show(show);
         if (show)
         {
             _stack.Add(block);
         }
-        else if (index >= 0)
+        foreach (UIBlock over in above)
         {
-            foreach (UIBlock over in _stack.GetRange(index, _stack.Count - index))
+            if (over.Opened && !over.KeepInStack)
             {
-                if (over.Opened && !over.KeepInStack)
-                {
-                    Show(over, false);
-                }
+                Show(over, false);
             }
         }
     }

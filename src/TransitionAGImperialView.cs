@@ -13,7 +13,18 @@ public class TransitionAGImperialView : MonoBehaviour
         {
             WorldmapModule worldmap = Module<WorldmapModule>.Instance;
             worldmap.refreshPVPMapInfoEvent += new AGImperialBattle().RefreshData;
+            worldmap.refreshPVPMapInfoEvent += Close;
             worldmap.RequestPVPMapInfo(CharacterManager.Instance.MasterPlayer().GetAttribute(CProto.CONSTANT.LIFEATT_GANG_ID));
+        }
+    }
+
+    /// <summary>After the answer: once the map opened over the city, this entry closes under it, so that closing the map leaves none of it open.</summary>
+    void Close()
+    {
+        Module<WorldmapModule>.Instance.refreshPVPMapInfoEvent -= Close;
+        if (MainUI.Instance.GetUIBlock("WorldMap").Opened)
+        {
+            GetComponent<UIBlock>().Show(false);
         }
     }
 }

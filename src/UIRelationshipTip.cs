@@ -28,6 +28,15 @@ public class UIRelationshipTip : MonoBehaviour
         gameObject.SetActive(true);
     }
 
+    /// <summary>The choices go with the screen of the row that offered them.</summary>
+    void Update()
+    {
+        if (_target == null || !_target.activeInHierarchy)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
     /// <summary>The choice of that number (from 1).</summary>
     void OnChoose(string number)
     {

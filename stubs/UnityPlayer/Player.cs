@@ -36,8 +36,14 @@ public static class Player
         Engine.Scenes["CG"] = () => Holding(Screen(Holding(SceneRoot("CG"), typeof(CGController)).gameObject, "_uScript"), typeof(cg));
         Engine.Scenes["LoginUI"] = () =>
         {
-            GameObject account = ((LoginUI)Holding(SceneRoot("LoginUI"), typeof(LoginUI))).AccountLogin.gameObject;
+            LoginUI login = (LoginUI)Holding(SceneRoot("LoginUI"), typeof(LoginUI));
+            GameObject account = login.AccountLogin.gameObject;
             Button(account, "FacebookBtn", account, "OnFacebookLogin");
+            // the lists' close buttons
+            foreach (GameObject list in new[] { login.AccountList.gameObject, login.ServerList.gameObject })
+            {
+                Button(list, "CloseBtn", list, "OnClose");
+            }
         };
         Engine.Scenes["CreateRoleUI"] = () =>
         {
@@ -57,6 +63,8 @@ public static class Player
             {
                 Holding(Screen(root, t.Name), t);
             }
+            // the teaching layer, hidden until a prompt shows it
+            Teaching.Instance._uiObject.SetActive(false);
             // the opera screen (OperaManager.OperaName), closed, with the stage its drama's background goes on
             GameObject opera = Screen(root, "BlackUI");
             opera.SetActive(false);
@@ -155,6 +163,8 @@ public static class Player
         {
             Holding(Screen(root, t.Name), t);
         }
+        // the choices about a player, closed until a row offers them
+        UIRelationshipTip.Instance.gameObject.SetActive(false);
         // the stamina box, closed until opened
         ((MasterInfoView)Holding(Screen(root, "MasterInfo"), typeof(MasterInfoView))).BuySPBox.gameObject.SetActive(false);
         GameObject arena = Screen(root, "ArenaBtn");
@@ -165,7 +175,7 @@ public static class Player
         Block(root, "AGInviteUI", typeof(AGInviteUIView));
         Block(root, "ArmyGroupBag", typeof(ArmyGroupBagView));
         Holding(Screen(Block(root, "ArmyGroupManor", typeof(AGManorUIView)), "Manors"), typeof(AGManorList));
-        Block(root, "Contribution", typeof(ContributionUIView));
+        Holding(Block(root, "Contribution", typeof(ContributionUIView)).GetComponent<ContributionUIView>().Box, typeof(ContributionBox));
         Block(root, "TransitionAGImperialUI", typeof(TransitionAGImperialView));
         AGInfoView info = Block(root, "ArmyGroupInfo", typeof(AGInfoView)).GetComponent<AGInfoView>();
         ((UIInput)Holding(info.NameBox.gameObject, typeof(UIInput))).label = info.NameLabel;
@@ -215,7 +225,7 @@ public static class Player
         }
         GameObject buttons = root.GetComponent<MainUI>().ButtonController.Buttons;
         foreach (string name in new[] { "ArmyGroupUI", "ArmyGroupInfo", "ApplyFor", "AGInviteUI", "ArmyGroupBag", "ArmyGroupManor", "Contribution", "TransitionAGImperialUI",
-            "Relationship", "FeedBack", "GiftCode", "InviteCode", "SignIn", "NewRewardUI", "SnatchingUI", "LotteryUI_Main",
+            "Relationship", "FeedBack", "InviteCode", "SignIn", "NewRewardUI", "SnatchingUI", "LotteryUI_Main",
             "LotteryUI_Content", "CharactorUI", "BuddyTeamUI", "EquipAssemble", "FightUI", "FormationUI", "InlayUI", "ItemBagUI", "MiracleUI", "PetUpgradeUI", "WingUpgradeUI",
             "TacticsUI", "TattooBagUI", "Recharge", "VIPShow", "CrystalShop", "WorldMap", "EliteDungeonUI", "Setting" })
         {
@@ -277,17 +287,12 @@ public static class Player
         ready("TacticsUI", typeof(TacticsView));
         ready("InlayUI", typeof(InlayUI));
         ready("TattooBagUI", typeof(TattooBagView));
-        // the city's bag, barrack and character buttons, which the teaching points at: a click is the city buttons' of those screens
-        // (the bag shows with the character screen, whose hero wears its items)
-        foreach (var (t, screens) in new[] { (typeof(BagController), new[] { "CharactorUI", "ItemBagUI" }), (typeof(BarrackController), new[] { "BuddyTeamUI" }), (typeof(CharactorController), new[] { "CharactorUI" }) })
+        // the city's bag, barrack and character buttons, which the teaching points at: a click is the city button's of that screen
+        foreach (var (t, screen) in new[] { (typeof(BagController), "ItemBagUI"), (typeof(BarrackController), "BuddyTeamUI"), (typeof(CharactorController), "CharactorUI") })
         {
             GameObject button = Screen(root, "btn_" + t.Name.Replace("Controller", ""));
             Holding(button, t);
-            foreach (string screen in screens)
-            {
-                UIButtonMessage message = button.AddComponent<UIButtonMessage>();
-                (message.target, message.functionName) = (root.GetComponent<MainUI>().ButtonController.Buttons.transform.Find(screen).gameObject, "OnClick");
-            }
+            Button(button, null, root.GetComponent<MainUI>().ButtonController.Buttons.transform.Find(screen).gameObject, "OnClick");
         }
         // the miracle screen: its stars, its tabs; the upgrade screens, the pet's with its seven attributes now and next
         MiracleView miracle = ready("MiracleUI", typeof(MiracleView)).GetComponent<MiracleView>();
@@ -399,7 +404,7 @@ public static class Player
                 if (Shown(target = Need(rest), rest)) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 break;
             case "input":
-                if ((target = Need(args[0])) != null)
+                if (Shown(target = Need(args[0]), args[0]))
                 {
                     UIInput input = target.GetComponent<UIInput>();
                     input.value = args.Length > 1 ? rest.Substring(args[0].Length).Trim() : "";

@@ -29,8 +29,7 @@ namespace Game.Tests
         {
             Player.Start("BootScene");
             string[] create = account != null ? steps : new[] { "click CreateRoleUI/Warrior", "send CreateRoleUI RadomName", "frames 1", "send CreateRoleUI OnCreate", "frames 60" }.Concat(steps).ToArray();
-            return Play(new[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + (account ?? "bob"), "input LoginUI/AccountLogin/PasswordInput secret",
-                "send LoginUI/MainLogin OnStartClick", "frames 10" }.Concat(create).ToArray());
+            return Play(new[] { "frames 10" }.Concat(Harness.SignIn(account ?? "bob")).Append("frames 10").Concat(create).ToArray());
         }
 
         /// <summary>arthur founds "Camelot Guard" (sign 3, colour 4), leads it and sees its screen; then the steps.</summary>
@@ -135,7 +134,7 @@ namespace Game.Tests
         public void TheLeaderTransfersExpelsDonatesHandsOutTheBagAndLeaves()
         {
             const string B = "MainUI/ArmyGroupBag";
-            string output = Lead("tree " + AG + "/MemberList", "click " + M, "tree " + Tip, "send " + Tip + " OnChoose 1", "send " + Box + " OnYes",
+            string output = Lead("tree " + Tip, "tree " + AG + "/MemberList", "click " + M, "tree " + Tip, "send " + Tip + " OnChoose 1", "send " + Box + " OnYes",
                 "click " + M, "send " + Tip + " OnChoose 5", "send " + Box + " OnYes", "frames 5");
             Assert.Contains("NameLabel [UILabel] \"[7F7F7F]Lancelot\"", output);
             Assert.Contains("PositionLabel [UILabel] \"[FFFFFF]Elite\"", output);
@@ -143,9 +142,15 @@ namespace Game.Tests
             Assert.Contains("in  16004 CMD_SSID_GANG_TRANSFERCS {\"m_dwGangId\":12,\"m_dwOldRoleId\":10001,\"m_dwNewRoleId\":10002", output);
             Assert.Contains("in  16003 CMD_SSID_GANG_LEAVECS {\"m_dwGangId\":12,\"m_dwRoleId\":10002", output);
             Assert.Contains("Notify: Lancelot has left the army group", output);
+            Assert.Contains("UIRelationshipTip (inactive)", output);
 
-            output = Play(Tap + "Contribution", "send MainUI/Contribution OnDonate 50", Tap + "ArmyGroupBag", "send " + B + "/NameList/AGNameItem DistributeGoods", "send " + B + " OnDistribute 2", "send " + AG + " OnLeave", "frames 5");
+            // the choices go with the screen; the donation's answer closes the box (a send then reaches nothing), each opening shows it again
+            output = Play("click " + M + "(Clone)#1", Tap + "ArmyGroupUI", "frames 1", "tree " + Tip, Tap + "Contribution", "send MainUI/Contribution/Box OnDonate 50", "frames 5",
+                "send MainUI/Contribution/Box OnDonate 50", Tap + "Contribution", Tap + "Contribution", "send MainUI/Contribution/Box OnDonate 100", "frames 5", Tap + "ArmyGroupUI", Tap + "ArmyGroupBag", "send " + B + "/NameList/AGNameItem DistributeGoods", "send " + B + " OnDistribute 2", "send " + AG + " OnLeave", "frames 5");
+            Assert.Contains("UIRelationshipTip (inactive)", output);
             Assert.Contains("in  16008 CMD_SSID_GANG_DONATECS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwJulonglin\":50", output);
+            Assert.Contains("in  16008 CMD_SSID_GANG_DONATECS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwJulonglin\":100", output);
+            Assert.Equal(3, output.Split("CMD_SSID_GANG_DONATECS").Length);
             Assert.Contains("Notify: Donation received", output);
             Assert.Contains("in  16011 CMD_SSID_GANG_DISTRIBUTIONCS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwDstRoleId\":10002,\"m_dwDadi\":2", output);
             Assert.Contains("Notify: Gave 2 lands to Lancelot", output);

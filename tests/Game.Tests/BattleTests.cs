@@ -33,8 +33,7 @@ namespace Game.Tests
                 try
                 {
                     Player.Start("BootScene");
-                    foreach (object step in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account,
-                        "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }.Concat(steps)) Harness.Step(step);
+                    foreach (object step in new object[] { "frames 10" }.Concat(Harness.SignIn(account)).Append("frames 10").Concat(steps)) Harness.Step(step);
                 }
                 finally
                 {

@@ -57,7 +57,7 @@ namespace Game.Tests
         static string PlayInGame(string sdk, string receiver, string answer, params string[] commands)
         {
             string[] signIn = receiver == null
-                ? new[] { "frames 5", "input LoginUI/AccountLogin/NameInput ann", "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick" }
+                ? new[] { "frames 5" }.Concat(Harness.SignIn("ann")).ToArray()
                 : new[] { "open UnityEngine.AndroidPhone Phone", "send Phone Answer GetUIN=tb42", sdk == "Nd91SDK" ? "send NdMessageReceiver kNdCPInitDidFinishNotification ok" : "",
                     "frames 5", "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + receiver + " " + answer, "frames 2", sdk == "TaiwanSDK" ? "send LoginUI/AccountLogin OnClose" : "" };
             return Play("BootScene", new[] { "frames 5" }.Concat(signIn).Concat(new[] { "frames 10" }).Concat(LoginTests.NewRole).Concat(new[] { "click MainUI/ButtonController/Buttons/Recharge", "frames 1" }).Concat(commands).ToArray());

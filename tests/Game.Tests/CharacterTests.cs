@@ -31,8 +31,7 @@ namespace Game.Tests
         static string Enter(string account = "arthur", params string[] create)
         {
             Assert.Equal("", Harness.Capture(() => Player.Start("BootScene")).Err);
-            return Play(new[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret", "send LoginUI/MainLogin OnStartClick", "frames 10" }
-                .Concat(create).ToArray());
+            return Play(new[] { "frames 10" }.Concat(Harness.SignIn(account)).Append("frames 10").Concat(create).ToArray());
         }
 
         static string Play(params string[] commands)
@@ -90,6 +89,12 @@ namespace Game.Tests
             Assert.Equal("Leather Helm", Label(Bag + "4/NameLabel"));
             Assert.Equal("", Label(Bag + "0/NameLabel"));
             Assert.Equal("Silver Ring", Label(Bag + "5/NameLabel"));
+
+            // a second click closes both; with the character screen open, the bag shows beside it
+            Play("click MainUI/btn_Bag", "frames 1");
+            Assert.False(Player.Find(CharUI).activeSelf || Player.Find("MainUI/ItemBagUI").activeSelf);
+            Play("click MainUI/btn_Charactor", "click MainUI/btn_Bag", "frames 1");
+            Assert.True(Player.Find(CharUI).activeSelf && Player.Find("MainUI/ItemBagUI").activeSelf);
         }
 
         [Fact]
@@ -228,6 +233,7 @@ namespace Game.Tests
         {
             string output = Enter("bob", "click CreateRoleUI/Warrior", "send CreateRoleUI RadomName", "frames 1", "send CreateRoleUI OnCreate", "frames 60");
             Assert.Contains("Teaching: Open your bag here", output);
+            Assert.True(Player.Find("MainUI/Teaching/_uiObject").activeSelf);
             // the bag opens with the character screen; closing it ends the step (the bag closes with it), the next steps follow
             output = Play("click MainUI/btn_Bag", "frames 1", "click " + CharUI + "/btn_Close", "frames 2", "tree MainUI/ItemBagUI",
                 "click MainUI/ButtonController/Buttons/CharactorUI", "frames 1", "click " + CharUI + "/btn_Close", "frames 2", "click MainUI/ButtonController/Buttons/WorldMap", "frames 3");
@@ -237,6 +243,8 @@ namespace Game.Tests
 
             Harness.Capture(Player.Quit);
             Assert.DoesNotContain("Open your bag here", Enter("bob"));
+            // no prompt in the city: the teaching layer is hidden
+            Assert.False(Player.Find("MainUI/Teaching/_uiObject").activeSelf);
         }
     }
 }

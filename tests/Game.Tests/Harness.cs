@@ -72,6 +72,14 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A sign-in as a user does it on the start screen: the account list's entry "New account" (Item, its one entry on a fresh device; with an
+        /// account remembered there, Item chooses that account and the panel stays closed), the account panel typed and closed, then the start.</summary>
+        public static string[] SignIn(string account, string password = "secret", string newAccount = "Item")
+        {
+            return new[] { "send LoginUI/MainLogin OnAccountClick", "click LoginUI/AccountList/Grid/" + newAccount, "input LoginUI/AccountLogin/NameInput " + account,
+                "input LoginUI/AccountLogin/PasswordInput " + password, "send LoginUI/AccountLogin OnClose", "send LoginUI/MainLogin OnStartClick" };
+        }
+
         public static (string Out, string Err) Boot(params string[] commands) { return Run("BootScene", true, commands); }
 
         public static void FreshPrefs()

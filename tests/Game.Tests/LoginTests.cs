@@ -43,8 +43,7 @@ namespace Game.Tests
         /// <summary>Types an account and password on the login screen (after the given scene content is opened) and starts.</summary>
         static string[] Login(string account, string password, params string[] scene)
         {
-            return Then(Then(ToLoginScreen, scene), "input " + UI + "/AccountLogin/NameInput " + account, "input " + UI + "/AccountLogin/PasswordInput " + password,
-                "send " + UI + "/MainLogin OnStartClick", "frames 10");
+            return Then(Then(Then(ToLoginScreen, scene), Harness.SignIn(account, password)), "frames 10");
         }
 
         /// <summary>From the boot scene into the main city: as the stock account arthur, or as a new account whose poor role (a mage, Morgan) is created first.</summary>
@@ -58,7 +57,9 @@ namespace Game.Tests
         [Fact]
         public void AccountLoginReachesRoleChoiceAndASecondAccountIsAddedFromTheListThenChosenFromIt()
         {
-            var (output, err) = Play(Login("ann", "secret"));
+            // typing reaches the account panel only once the account list's "New account" shows it
+            var (output, err) = Play(Then(Then(ToLoginScreen, "input " + UI + "/AccountLogin/NameInput eve"), Login("ann", "secret")));
+            Assert.Contains("not shown LoginUI/AccountLogin/NameInput", output);
             Assert.Contains("in  12100 CMD_ACCOUNT_LOGINCS {\"m_szAccount\":\"ann\",\"m_szPassword\":\"secret\"", output);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"ann\",\"m_szTicket\":\"ticket-7\",\"m_dwServerID\":1", output);
             Assert.Contains("CreateRoleState entered.", output);
@@ -70,8 +71,11 @@ namespace Game.Tests
             Assert.Contains("Item [AccountItem,UILabel] \"ann\"\n    Item1 [AccountItem,UILabel] \"New account\"", output);
             Assert.Contains("in  12100 CMD_ACCOUNT_LOGINCS {\"m_szAccount\":\"bob\"", output);
 
-            (output, err) = Play(Then(ToLoginScreen, "send " + UI + "/MainLogin OnAccountClick", "tree " + UI + "/AccountList", "click " + UI + "/AccountList/Grid/Item1",
+            // each list's close button goes back to the start
+            (output, err) = Play(Then(ToLoginScreen, "send " + UI + "/MainLogin OnServerClick", "click " + UI + "/ServerList/CloseBtn", "send " + UI + "/MainLogin OnAccountClick",
+                "click " + UI + "/AccountList/CloseBtn", "send " + UI + "/MainLogin OnAccountClick", "tree " + UI + "/AccountList", "click " + UI + "/AccountList/Grid/Item1",
                 "send " + UI + "/MainLogin OnStartClick", "frames 10"));
+            Assert.DoesNotContain("not shown", output);
             Assert.Contains("Item [AccountItem,UILabel] \"bob\"\n    Item1 [AccountItem,UILabel] \"ann\"\n    Item2 [AccountItem,UILabel] \"New account\"", output);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"ann\"", output);
             Assert.Equal("", err);
@@ -152,9 +156,8 @@ namespace Game.Tests
         [Fact]
         public void TheServerChosenFromTheListIsTheOneLoggedInTo()
         {
-            var (output, _) = Play(Then(ToLoginScreen, "send " + UI + "/MainLogin OnServerClick", "tree " + UI + "/ServerList",
-                "click " + UI + "/ServerList/Grid/Item1", "tree " + UI + "/MainLogin/ServerLabel",
-                "input " + UI + "/AccountLogin/NameInput ann", "input " + UI + "/AccountLogin/PasswordInput secret", "send " + UI + "/MainLogin OnStartClick", "frames 10"));
+            var (output, _) = Play(Then(Then(ToLoginScreen, "send " + UI + "/MainLogin OnServerClick", "tree " + UI + "/ServerList",
+                "click " + UI + "/ServerList/Grid/Item1", "tree " + UI + "/MainLogin/ServerLabel"), Then(Harness.SignIn("ann"), "frames 10")));
             Assert.Contains("Item [ServerItem,UILabel] \"Avalon\"", output);
             Assert.Contains("Item1 [ServerItem,UILabel] \"Camelot\"", output);
             Assert.Contains("ServerLabel [UILabel] \"Camelot\"", output);
@@ -173,7 +176,9 @@ namespace Game.Tests
         public void WithTheServerDownTheLoginFailsAndTheWaitingSignGoes()
         {
             GameServer.Stop();
-            var (output, err) = Play(Then(Login("ann", "secret"), "tree UIMsgCenter"));
+            // the server list, empty, closes by its button
+            var (output, err) = Play(Then(Then(ToLoginScreen, "send " + UI + "/MainLogin OnServerClick", "click " + UI + "/ServerList/CloseBtn"), Then(Login("ann", "secret"), "tree UIMsgCenter")));
+            Assert.DoesNotContain("not shown", output);
             Assert.Contains("Warning: The game server cannot be reached.", output);
             Assert.Contains("ModuleState (inactive)", output);
             Assert.DoesNotContain("CreateRoleState entered.", output);

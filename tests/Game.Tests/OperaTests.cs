@@ -22,8 +22,7 @@ namespace Game.Tests
                 return Harness.Capture(() =>
                 {
                     Player.Start("BootScene");
-                    foreach (object c in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret",
-                        "send LoginUI/MainLogin OnStartClick", "frames 5", (Action)(() => { while (CGController.Instance != null) Player.Execute("frames 1"); }) }.Concat(commands)) Harness.Step(c);
+                    foreach (object c in new object[] { "frames 10" }.Concat(Harness.SignIn(account)).Concat(new object[] { "frames 5", (Action)(() => { while (CGController.Instance != null) Player.Execute("frames 1"); }) }).Concat(commands)) Harness.Step(c);
                     Player.Quit();
                 });
             }

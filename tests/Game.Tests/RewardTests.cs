@@ -34,8 +34,7 @@ namespace Game.Tests
         static string EnterCity(string account = "arthur")
         {
             Player.Start("BootScene");
-            return City("frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret",
-                "send LoginUI/MainLogin OnStartClick", "frames 20");
+            return City(new[] { "frames 10" }.Concat(Harness.SignIn(account)).Append("frames 20").ToArray());
         }
 
         /// <summary>Runs the commands in the running player; nothing may go to stderr.</summary>
@@ -217,12 +216,15 @@ namespace Game.Tests
             Assert.Contains("Notify: Please enter something first", output);
             Assert.DoesNotContain("CMD_BENEFIT_GIFT_CODECS", output);
 
-            output = City("input MainUI/GiftCode/inputCode  GIFT-42 ", "send MainUI/GiftCode OnSubmitCode", "frames 5");
+            output = City("input MainUI/GiftCode/inputCode  GIFT-42 ", "send MainUI/GiftCode OnSubmitCode", "frames 5", "tree MainUI/GiftCode", "tree MainUI/Setting", "tree MainUI/ButtonController");
             Assert.Contains("in  15004 CMD_BENEFIT_GIFT_CODECS {\"m_szCode_arraylen\":7,\"m_szCode\":\"GIFT-42\",", output);
             Assert.Contains("Notify: Gift code accepted", output);
+            Assert.Contains("GiftCode (inactive)", output);
+            Assert.Contains("Setting (inactive)", output);
+            Assert.DoesNotContain("GiftCode [UIButtonMessage]", output);
 
             GameServer.World["CMD_BENEFIT_GIFT_CODESC"] = new JsonObject { ["m_dwResult"] = 1 };
-            output = City(Tap + "GiftCode", "input MainUI/GiftCode/inputCode nope", "send MainUI/GiftCode OnSubmitCode", "frames 5");
+            output = City(Tap + "Setting", "click MainUI/Setting/BtnCode", "input MainUI/GiftCode/inputCode nope", "send MainUI/GiftCode OnSubmitCode", "frames 5");
             Assert.Contains("Warning: That gift code is not valid", output);
         }
 

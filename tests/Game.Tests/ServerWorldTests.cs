@@ -58,8 +58,7 @@ namespace Game.Tests
 
         static string[] Login(string account)
         {
-            return Start("input " + UI + "/AccountLogin/NameInput " + account, "input " + UI + "/AccountLogin/PasswordInput secret",
-                "send " + UI + "/MainLogin OnStartClick");
+            return Start(Harness.SignIn(account));
         }
 
         /// <summary>After the sign-in: a male mage named name is created and the game goes in with it; then the steps.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -23,8 +24,7 @@ namespace Game.Tests
         /// <summary>The login screen's sign-in as the account (arthur: the stock role; another: a new account, to role creation).</summary>
         static string[] Login(string account)
         {
-            return new[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret",
-                "send LoginUI/MainLogin OnStartClick", "frames 10" };
+            return new[] { "frames 10" }.Concat(Harness.SignIn(account)).Append("frames 10").ToArray();
         }
 
         /// <summary>Logs in to the stock role arthur, enters the main city and runs the commands there.</summary>
@@ -89,7 +89,7 @@ namespace Game.Tests
             Player.Quit();
             Player.Start("BootScene");
             // a new account (the account list's last entry): role creation plays its music
-            output = Play("frames 10", "send LoginUI/MainLogin OnAccountClick", "click LoginUI/AccountList/Grid/Item1", "send LoginUI/AccountLogin OnClose") + Play(Login("ann"));
+            output = Play(new[] { "frames 10" }.Concat(Harness.SignIn("ann", newAccount: "Item1")).Append("frames 10").ToArray());
             Assert.Contains("AudioSource play M10 muted", output);
         }
 

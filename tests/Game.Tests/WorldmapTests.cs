@@ -39,8 +39,7 @@ namespace Game.Tests
                 try
                 {
                     Player.Start("BootScene");
-                    foreach (object step in new object[] { "frames 10", "input LoginUI/AccountLogin/NameInput " + account, "input LoginUI/AccountLogin/PasswordInput secret",
-                        "send LoginUI/MainLogin OnStartClick", "frames 10" }.Concat(account == "arthur" ? new string[0] : create).Concat(steps)) Harness.Step(step);
+                    foreach (object step in new object[] { "frames 10" }.Concat(Harness.SignIn(account)).Append("frames 10").Concat(account == "arthur" ? new string[0] : create).Concat(steps)) Harness.Step(step);
                 }
                 finally
                 {
@@ -204,18 +203,22 @@ namespace Game.Tests
         [Fact]
         public void TheFoundersArmyGroupMapMarksItsOwnAndNearMapsAndABidIsSentAndOneRefused()
         {
-            bool[] box = new bool[2];
+            bool[] box = new bool[2], again = new bool[2];
             short[] maps = new short[2];
             string bid = "input " + Map + "/CompeteBox/CountInput 250";
             var (output, err) = Play("arthur", Found.Concat(new object[] { "click MainUI/ButtonController/Buttons/TransitionAGImperialUI", "frames 5",
                 (Action)(() => { maps[0] = World.OwnMaps[0].BaseData.ID; maps[1] = World.NearMaps[0].BaseData.ID; box[0] = World.NearMaps.Count == 1 && Active(Map); }),
                 "tree " + Map + "/MapTiles1/barLabel", "tree " + Map + "/MapTiles2/barLabel", "click " + Map + "/MapTiles1", "click " + Map + "/MapTiles2",
                 (Action)(() => box[0] &= Active(Map + "/CompeteBox")), bid, "click " + Map + "/CompeteBox", "frames 5", (Action)(() => box[1] = Active(Map + "/CompeteBox")),
-                (Action)(() => Answer("CMD_SSID_GANG_BIDSC", "{\"m_dwResult\": 1}")), "click " + Map + "/MapTiles2", bid, "click " + Map + "/CompeteBox", "frames 5" }).ToArray());
+                (Action)(() => Answer("CMD_SSID_GANG_BIDSC", "{\"m_dwResult\": 1}")), "click " + Map + "/MapTiles2", bid, "click " + Map + "/CompeteBox", "frames 5",
+                // closing the map leaves no entry open, and one click opens it again
+                "click " + Map + "/MsgBtnClose", (Action)(() => again[0] = !Active(AG) && !Active(Map)), "click MainUI/ButtonController/Buttons/TransitionAGImperialUI", "frames 5",
+                (Action)(() => again[1] = Active(Map)) }).ToArray());
             Assert.Equal(new short[] { 30101, 30102 }, maps);
             Assert.Contains("barLabel [UILabel] \"Ours\"", output);
             Assert.Contains("barLabel [UILabel] \"Can bid\"", output);
             Assert.Equal(new[] { true, false }, box);
+            Assert.Equal(new[] { true, true }, again);
             Assert.Contains("CMD_SSID_GANG_BIDCS {\"m_dwGangId\":12,\"m_dwRoleId\":10001,\"m_dwMapID\":30102,\"m_dwBids\":250", output);
             Assert.Contains("Notify: Bid placed", output);
             Assert.Contains("Notify: Not enough army-group funds for this bid", output);

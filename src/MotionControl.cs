@@ -1,6 +1,7 @@
 using UnityEngine;
 
-/// <summary>Moves a character to a place at a speed, playing its move action on the way and its stop action there.</summary>
+/// <summary>Moves a character to a place at a speed, playing its move action on the way and its stop action there;
+/// its object hears OnMotionBegan and OnMotionEnded(reached).</summary>
 public class MotionControl : MonoBehaviour
 {
     public float gravity = 9.8f;
@@ -23,6 +24,7 @@ public class MotionControl : MonoBehaviour
         _speed = speed;
         _moving = true;
         actions.Play(move);
+        SendMessage("OnMotionBegan", SendMessageOptions.DontRequireReceiver);
     }
 
     void Update()
@@ -34,6 +36,7 @@ public class MotionControl : MonoBehaviour
             {
                 _moving = false;
                 actions.Play(stop);
+                SendMessage("OnMotionEnded", true, SendMessageOptions.DontRequireReceiver);
             }
         }
     }

@@ -9,10 +9,20 @@ public class TeamController : MonoBehaviour
         gameObject.SetActive(true);
     }
 
+    private Transform _checker;
+
     /// <summary>The team follows the checker as it moves.</summary>
     public void Rolling()
     {
-        transform.position = Module<Assets.GameLogic.GameModules.DungeonModule.DungeonModule>.Instance.Checker.transform.position;
+        _checker = Module<Assets.GameLogic.GameModules.DungeonModule.DungeonModule>.Instance.Checker.transform;
+    }
+
+    void LateUpdate()
+    {
+        if (_checker != null)
+        {
+            transform.position = _checker.position;
+        }
     }
 
     public void Terminate()

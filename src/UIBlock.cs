@@ -14,10 +14,15 @@ public class UIBlock : MonoBehaviour
         SendMessage("OnUIToggle", this, SendMessageOptions.DontRequireReceiver);
         // a view may have closed the screen again while it heard the opening (a drama's close instruction)
         gameObject.SetActive(Opened);
-        // the main city's buttons hear that a screen popped up over the city or went away (teaching prompts)
+        // the main city's buttons hear that a screen popped up over the city or that none stays open over it (teaching prompts)
+        bool poped = false;
+        foreach (UIBlock block in FindObjectsOfType(typeof(UIBlock)))
+        {
+            poped |= block.Opened;
+        }
         foreach (TeachController button in FindObjectsOfType(typeof(TeachController)))
         {
-            button.OnUIPoped(Opened);
+            button.OnUIPoped(poped);
         }
     }
 

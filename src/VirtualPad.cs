@@ -6,10 +6,13 @@ public class VirtualPad : MonoBehaviour
 {
     static List<MonoBehaviour> _receivers = new List<MonoBehaviour>();
     static VirtualPad _pad;
+    static bool _shown;
 
+    /// <summary>The pad of a scene loaded later shows as the last Activate or Show set it.</summary>
     void Awake()
     {
         _pad = this;
+        gameObject.SetActive(_shown);
     }
 
     /// <summary>Turns the pad on while a dungeon is played (true), off otherwise.</summary>
@@ -22,6 +25,7 @@ public class VirtualPad : MonoBehaviour
     {
         set
         {
+            _shown = value;
             if (_pad != null)
             {
                 _pad.gameObject.SetActive(value);

@@ -59,7 +59,7 @@ public static class Player
             Holding(root, typeof(GUIRoot));
             Holding(root, typeof(MainUI));
             HeroScreens(root);
-            foreach (Type t in new[] { typeof(TyroUI), typeof(QuickQuestController), typeof(IAP), typeof(BossAdvise), typeof(UIStreakControl), typeof(PVPLordBossUIView), typeof(Teaching) })
+            foreach (Type t in new[] { typeof(TyroUI), typeof(QuickQuestController), typeof(IAP), typeof(BossAdvise), typeof(UIStreakControl), typeof(PVPLordBossUIView), typeof(Teaching), typeof(VirtualPad) })
             {
                 Holding(Screen(root, t.Name), t);
             }
@@ -119,11 +119,25 @@ public static class Player
             Button(elite, "PreChapterBtn", elite, "OnPreChapter");
             CityScreens(root);
         };
-        // a dungeon map's scene (CheckerMap0001 …): the link nodes the checker stands on, here one, node 0
+        // a dungeon map's scene (CheckerMap0001 …): the link nodes the checker stands on, here a row of four (0 … 3) a step apart, each linked to its neighbours
         for (int i = 1; i < 1000; i++)
         {
             string map = "CheckerMap" + i.ToString("D4");
-            Engine.Scenes[map] = () => new GameObject("0").AddComponent<LinkNode>().transform.parent = new GameObject(map) { isPlaceholder = true }.transform.Find("Link/Node");
+            Engine.Scenes[map] = () =>
+            {
+                Transform nodes = new GameObject(map) { isPlaceholder = true }.transform.Find("Link/Node");
+                LinkNode last = null;
+                for (int n = 0; n < 4; n++)
+                {
+                    // at the deepest placeholder depth its links stay as set here, with no placeholder nodes
+                    LinkNode node = new GameObject(n.ToString()) { placeholderDepth = Engine.MaxPlaceholderDepth }.AddComponent<LinkNode>();
+                    node.transform.parent = nodes;
+                    node.transform.position = new Vector3(n, 0, 0);
+                    node.left = last;
+                    if (last != null) last.right = node;
+                    last = node;
+                }
+            };
         }
     }
 

@@ -234,11 +234,14 @@ namespace Game.Tests
             string output = Enter("bob", "click CreateRoleUI/Warrior", "send CreateRoleUI RadomName", "frames 1", "send CreateRoleUI OnCreate", "frames 60");
             Assert.Contains("Teaching: Open your bag here", output);
             Assert.True(Player.Find("MainUI/Teaching/_uiObject").activeSelf);
-            // the bag opens with the character screen; closing it ends the step (the bag closes with it), the next steps follow
-            output = Play("click MainUI/btn_Bag", "frames 1", "click " + CharUI + "/btn_Close", "frames 2", "tree MainUI/ItemBagUI",
+            // the bag opened and closed over the character screen: no prompt while that stays open; closing it ends the step, the next steps follow
+            output = Play("click MainUI/btn_Charactor", "click MainUI/btn_Bag", "frames 1", "click MainUI/btn_Bag", "frames 1");
+            Assert.DoesNotContain("Open your bag here", output);
+            Assert.False(Player.Find("MainUI/Teaching/_uiObject").activeSelf);
+            output = Play("click " + CharUI + "/btn_Close", "frames 2", "tree MainUI/Teaching",
                 "click MainUI/ButtonController/Buttons/CharactorUI", "frames 1", "click " + CharUI + "/btn_Close", "frames 2", "click MainUI/ButtonController/Buttons/WorldMap", "frames 3");
             Assert.DoesNotContain("Open your bag here", output);
-            Assert.Contains("ItemBagUI (inactive)", output);
+            Assert.Contains("_uiObject (inactive)", output);
             Assert.Contains("Teaching: Tap here to enter the elite dungeon.", output);
 
             Harness.Capture(Player.Quit);

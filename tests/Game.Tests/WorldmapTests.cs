@@ -102,6 +102,31 @@ namespace Game.Tests
             Assert.Equal("", err);
         }
 
+        /// <summary>Where the checker and the team hovering over it stand in the dungeon scene, and whether the pad is shown.</summary>
+        static string Walk(string scene)
+        {
+            return Math.Round(Player.Find(scene + "/Checker").transform.position.x, 2) + " " + Math.Round(Player.Find(scene + "/HoverTeam").transform.position.x, 2) + " " + Active("MainUI/VirtualPad");
+        }
+
+        [Fact]
+        public void ThePadWalksTheCheckerAlongTheDungeonsNodesAndLandsOnTheEvent()
+        {
+            const string Enter = "click " + Map + "/EnterBtn", Pad = "send MainUI/VirtualPad OnDirection ";
+            string[] at = new string[6];
+            bool[] city = new bool[2];
+            var (output, err) = Play("arthur", (Action)(() => city[0] = Active("MainUI/VirtualPad")), Open, "frames 5", "click " + Map + "/MapTiles3", Enter, "frames 10",
+                (Action)(() => at[0] = Walk("CheckerMap0003")), Pad + "Right", "frames 100", (Action)(() => at[1] = Walk("CheckerMap0003")),
+                Pad + "Right", "frames 40", (Action)(() => at[2] = Walk("CheckerMap0003")), Pad + "Left", "frames 25", Pad + "Center", "frames 60",
+                (Action)(() => at[3] = Walk("CheckerMap0003")), "click " + Map + "/MapTiles1", Enter, "frames 10", (Action)(() => at[4] = Walk("CheckerMap0001")),
+                Pad + "Right", "frames 100", (Action)(() => at[5] = Walk("CheckerMap0001")), "click " + Map + "/MapTiles0", Enter, "frames 10",
+                (Action)(() => city[1] = Active("MainUI/VirtualPad")));
+            Assert.Equal(new[] { "0 0 True", "3 3 True", "3 3 True", "2 2 True", "0 0 True", "3 3 True" }, at);
+            Assert.Equal(new[] { false, false }, city);
+            // the event on node 2 of 20003, landed on going there and back; none in 20001
+            Assert.Equal(2, Regex.Matches(output, "Landed on event 1 at node 2").Count);
+            Assert.Equal("", err);
+        }
+
         [Fact]
         public void SixRoundsSweptAcceleratedStoppedAndTheGainsCounted()
         {

@@ -23,4 +23,10 @@ public class MainUIButtonController : MonoBehaviour
     {
         Buttons.SetActive(!fold);
     }
+
+    /// <summary>The fold button beside the bar: folds it, or unfolds it.</summary>
+    void OnFold()
+    {
+        FoldButtons(Buttons.activeSelf);
+    }
 }

@@ -2,14 +2,16 @@ using UnityEngine;
 using Assets.Core;
 using Assets.GameLogic.GameModules.BenefitModule;
 
-/// <summary>The box of the sign-in screen that shows one reward (the welfare draw) before it is taken.</summary>
+/// <summary>The box of the sign-in screen that shows one reward (the welfare draw) and its cost in gold before it is taken.</summary>
 public class SignInBox : MonoBehaviour
 {
     public UILabel NameLabel;
+    public UILabel CostLabel;
 
     public void Show(DailyReward reward)
     {
         NameLabel.text = reward.Name;
+        CostLabel.text = string.Format(Localization.GetString("signin_welfarecost"), reward.Gold);
         Show(true);
     }
 

@@ -74,10 +74,13 @@ namespace CProto
         public string m_szName;
     }
 
+    /// <summary>The named player's roles, as the role list carries roles (m_bResult not 0: no such player).</summary>
     public class CMD_RELATIONSHIP_PLAYERINFOSC : CProtoBase
     {
         public byte m_bResult;
         public string m_szName;
+        public byte m_roles_arraylen;
+        public RoleInfo[] m_roles;
     }
 
     /// <summary>A chat message (m_bChannel, m_bType; feedback is channel 4, type 3) from the named sender.</summary>

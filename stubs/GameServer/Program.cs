@@ -238,7 +238,7 @@ public static class GameServer
 
     /// <summary>What an answer takes from the state: the account's created role (the login finds it, the role list shows it), its founded
     /// army group (the role's gang attribute in the role list and in an attribute change, the group's info), the asked product's price in
-    /// the order (whole units of the product list's cents), and in YingYongBao's order the asked product with its price and crystals. A share's report (CMD_BENEFIT_SHARECS) has no answer: its id is the server's
+    /// the order (whole units of the product list's cents), a player's info (the roles of the stock account whose role bears the name, else a failure), and in YingYongBao's order the asked product with its price and crystals. A share's report (CMD_BENEFIT_SHARECS) has no answer: its id is the server's
     /// share request.</summary>
     static CProtoBase Hook(CProtoBase msg, CProtoBase req)
     {
@@ -303,6 +303,20 @@ public static class GameServer
                     order.m_dwAmount = item.m_dwPrice / 100;
                 }
             }
+        }
+        if (msg is CMD_RELATIONSHIP_PLAYERINFOSC)
+        {
+            CMD_RELATIONSHIP_PLAYERINFOSC info = (CMD_RELATIONSHIP_PLAYERINFOSC)msg;
+            info.m_bResult = 1;
+            foreach (KeyValuePair<string, JsonNode> account in World["accounts"].AsObject())
+            {
+                CMD_ROLE_LISTSC list = account.Value["CMD_ROLE_LISTSC"]?.Deserialize<CMD_ROLE_LISTSC>(Options);
+                if (list != null && list.m_roles[0].m_base.m_szName == info.m_szName)
+                {
+                    (info.m_bResult, info.m_roles) = (0, list.m_roles);
+                }
+            }
+            SetLengths(info);
         }
         if (msg is CMD_TRADE_COMMON_ORDER_YINGYONGBAOSC && req is CMD_TRADE_COMMON_ORDERCS)
         {

@@ -84,11 +84,12 @@ public static class Player
                 view.MapTiles[i] = (WorldMapTile)Holding(Screen(worldMap, "MapTiles" + i), typeof(WorldMapTile));
                 view.MapTiles[i].mapID = i == 0 ? 0 : 20000 + i;
             }
-            // the elite copies' entrance, named as the code finds it; the buttons; the auto battle's round boxes Result1..3 (1, 6, 12 rounds)
+            // the elite copies' entrance, named as the code finds it; the buttons (the auto battle's close too); the auto battle's round boxes Result1..3 (1, 6, 12 rounds)
             view.blackHole.name = "blackhole";
             Button(worldMap, "EnterBtn", worldMap, "OnEnterMap");
             Button(worldMap, "MsgBtnClose", worldMap, "CloseWorldMap");
             Button(worldMap, "AutoDoAllUpBtn", worldMap, "OnAutoDoAll");
+            Button(view.AutoDoAll, "CloseBtn", worldMap, "CloseAutoBattle");
             for (int i = 1; i <= 3; i++)
             {
                 Button(view.checkBoxControl.gameObject, "Result" + i, view.checkBoxControl.gameObject, "OnSelect");
@@ -165,7 +166,7 @@ public static class Player
     }
 
     /// <summary>The city's army-group, friends and rewards screens, closed and wired as the inspector would, its blank blocks, the city
-    /// objects whose Instance the code reads, and under ButtonController/Buttons a button for each screen the city opens (the daily goals'
+    /// objects whose Instance the code reads, and under ButtonController/Buttons (folded by ButtonController/FoldBtn) a button for each screen the city opens (the daily goals'
     /// and the activity board's are DailyGoalBtn and ActivityBoardBtn).</summary>
     static void CityScreens(GameObject root)
     {
@@ -173,12 +174,13 @@ public static class Player
         {
             Block(root, name);
         }
-        foreach (Type t in new[] { typeof(UIRelationshipTip), typeof(SystemMessageView), typeof(NewRewardBtn), typeof(DailyGoalBtn), typeof(ActivityBoardBtn), typeof(MoneyInfo) })
+        foreach (Type t in new[] { typeof(UIRelationshipTip), typeof(ChatView), typeof(SystemMessageView), typeof(NewRewardBtn), typeof(DailyGoalBtn), typeof(ActivityBoardBtn), typeof(MoneyInfo) })
         {
             Holding(Screen(root, t.Name), t);
         }
-        // the choices about a player, closed until a row offers them
+        // the choices about a player, closed until a row offers them; the chat, closed until a private chat opens it
         UIRelationshipTip.Instance.gameObject.SetActive(false);
+        ChatView.Instance.CloseUI();
         // the stamina box, closed until opened
         ((MasterInfoView)Holding(Screen(root, "MasterInfo"), typeof(MasterInfoView))).BuySPBox.gameObject.SetActive(false);
         GameObject arena = Screen(root, "ArenaBtn");
@@ -238,6 +240,8 @@ public static class Player
             Holding(Screen(table, "Cell" + i), typeof(SimpleItemCell));
         }
         GameObject buttons = root.GetComponent<MainUI>().ButtonController.Buttons;
+        // the fold button beside the bar
+        Button(buttons.transform.parent.gameObject, "FoldBtn", buttons.transform.parent.gameObject, "OnFold");
         foreach (string name in new[] { "ArmyGroupUI", "ArmyGroupInfo", "ApplyFor", "AGInviteUI", "ArmyGroupBag", "ArmyGroupManor", "Contribution", "TransitionAGImperialUI",
             "Relationship", "FeedBack", "InviteCode", "SignIn", "NewRewardUI", "SnatchingUI", "LotteryUI_Main",
             "LotteryUI_Content", "CharactorUI", "BuddyTeamUI", "EquipAssemble", "FightUI", "FormationUI", "InlayUI", "ItemBagUI", "MiracleUI", "PetUpgradeUI", "WingUpgradeUI",
@@ -321,12 +325,13 @@ public static class Player
         PetUpgradeView pet = ready("PetUpgradeUI", typeof(PetUpgradeView)).GetComponent<PetUpgradeView>();
         pet.nowdesc = (UILabel[])Placeholders(pet.gameObject, "nowdesc", typeof(UILabel), 7);
         pet.nextdesc = (UILabel[])Placeholders(pet.gameObject, "nextdesc", typeof(UILabel), 7);
-        // VIP (its pages centred by the page controller, the arrows), recharge, the crystal shop
+        // VIP (its pages centred by the page controller, the arrows), recharge (its activity button), the crystal shop
         VIPShowView vip = ready("VIPShow", typeof(VIPShowView)).GetComponent<VIPShowView>();
         vip.PageController.PageContainer = vip.PanelGrid.GetComponent<UICenterOnChild>();
         Button(vip.gameObject, "LeftBtn", vip.gameObject, "OnLeft");
         Button(vip.gameObject, "RightBtn", vip.gameObject, "OnRight");
-        ready("Recharge", typeof(RechargeView));
+        GameObject recharge = ready("Recharge", typeof(RechargeView));
+        Button(recharge, "ActivityBtn", recharge, "OpenActivity");
         ready("CrystalShop", typeof(CrystalShopView));
     }
 

@@ -165,6 +165,31 @@ namespace Game.Tests
             Assert.Contains("Label [UILabel] \"1 View info\n2 Add friend\n\"", output);
             Assert.Contains("in  18904 CMD_RELATIONSHIP_PLAYERINFOCS {\"m_szName\":\"Lancelot\"", output);
             Assert.DoesNotContain("CMD_SSID_GANG_", output.Substring(output.IndexOf("1 View info")));
+            // Lancelot has no role: nothing opens; Percival, in the friends list, is shown without the buttons
+            Assert.Contains("Notify: That player cannot be found", output);
+            Assert.False(Player.Find("MainUI/CharactorUI").activeSelf);
+            output = Play("click " + M + "(Clone)#1", "send " + Tip + " OnChoose 1", "frames 5", "tree MainUI/CharactorUI");
+            Assert.Contains("ExistsInList [UILabel] \"Already in your friends list\"", output);
+            Assert.Contains("BtnLeaveTeam (inactive)", output);
+        }
+
+        [Fact]
+        public void TheLeaderViewsAMembersInfoAddsAndChatsWithHimAndGoesBackToTheGroup()
+        {
+            const string C = "MainUI/CharactorUI";
+            string output = Enter("percival", Tap + "ArmyGroupUI", "frames 5", "click " + M + "(Clone)#0", "send " + Tip + " OnChoose 3", "frames 2",
+                "click " + M + "(Clone)#0", "send " + Tip + " OnChoose 4", "frames 5", "tree " + C);
+            Assert.Contains("Warning: Already a plain member", output);
+            Assert.Contains("NameLabel [UILabel] \"Gawain\"\n      AttribLabel [UILabel] \"Lv.40", output);
+            Assert.Contains("BtnLeaveTeam [UIDisableButton,UIButtonMessage,UILabel,UIImageButton] \"Add friend\"", output);
+            Assert.Contains("\"Private chat\"", output);
+            output = Play("click " + C + "/BtnLeaveTeam", "frames 3", "click " + C + "/TrainBtn", "tree MainUI/ChatView/TargetLabel", "click " + C + "/btn_Close", "frames 2");
+            Assert.Contains("in  18900 CMD_RELATIONSHIP_OPCS {\"m_bOp\":0,\"m_szName\":\"Gawain\",\"m_bType\":0", output);
+            Assert.Contains("TargetLabel [UILabel] \"Gawain\"", output);
+            Assert.False(Player.Find(C).activeSelf);
+            Assert.True(Player.Find(AG).activeSelf);
+            output = Play("click MainUI/btn_Charactor", "frames 2", "tree " + C + "/PanelGrid/Panel0/NameLabel");
+            Assert.Contains("NameLabel [UILabel] \"Percival\"", output);
         }
 
         [Fact]

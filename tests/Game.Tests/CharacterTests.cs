@@ -249,5 +249,25 @@ namespace Game.Tests
             // no prompt in the city: the teaching layer is hidden
             Assert.False(Player.Find("MainUI/Teaching/_uiObject").activeSelf);
         }
+
+        [Fact]
+        public void TheAssemblePromptPointsAtTheWornSwordHidesWithItsScreenAndEndsWithItsStep()
+        {
+            const string Layer = "MainUI/Teaching/_uiObject", Open = "click MainUI/ButtonController/Buttons/CharactorUI", Close = "click " + CharUI + "/btn_Close";
+            Enter();
+            // the bag step passed with the Iron Sword worn, which the sword drawing in the bag improves
+            Play("click MainUI/btn_Bag", "frames 1", "click " + Bag + "0", "send UITextTip OnButton", "frames 2", Close, "frames 3");
+            Assert.Contains("Teaching: This equipment can be improved", Play(Open, "frames 2"));
+            Assert.True(Player.Find(Layer).activeSelf);
+            Play(Close, "frames 2");
+            Assert.False(Player.Find(Layer).activeSelf);
+            // the assembly opened from the sword's tip stops its flashing, so its tip then takes it off; the screen opened again ends the step
+            Play(Open, "frames 2", "click " + Equip + "2", "send UITextTip OnButton", "frames 2", "click MainUI/ButtonController/Buttons/EquipAssemble",
+                "click " + Equip + "2", "send UITextTip OnButton", "frames 3", Close, "frames 2", Open, "frames 2", Close, "frames 3");
+            Assert.Equal(2, PlayerPrefs.GetInt("TeachingStep10001"));
+            Assert.False(Player.Find(Layer).activeSelf);
+            Assert.Contains("Teaching: Tap here to enter the elite dungeon.", Play("click MainUI/ButtonController/Buttons/WorldMap", "frames 3"));
+            Assert.True(Player.Find(Layer).activeSelf);
+        }
     }
 }

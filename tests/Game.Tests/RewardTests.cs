@@ -53,7 +53,7 @@ namespace Game.Tests
             string output = EnterCity() + City("tree MainUI/LogInRewardUI", Tap + "SignIn", "frames 3", "tree " + S, "send " + S + "/Box OnGet");
             Assert.Contains("LogInRewardUI (inactive)", output);
             Assert.Contains("not shown " + S + "/Box", output);
-            Assert.Contains("ListLabel [UILabel] \"Salary: to take\nLogin reward: to take\nWelfare: taken\nSeven-days gift: to take\nInvite gift: to take\nGift: to take\n"
+            Assert.Contains("ListLabel [UILabel] \"Salary: to take\nLogin reward: to take\nWelfare: to take\nSeven-days gift: to take\nInvite gift: to take\nGift: to take\n"
                 + "Army group salary 200: to take\n\"", output);
 
             output = City("send " + S + " OnChoose 0", "frames 3", "send " + S + " OnChoose 1", "frames 3", "tree " + S, "send " + S + " OnLogInGet", "frames 3",
@@ -64,8 +64,9 @@ namespace Game.Tests
             Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":2", output);
             Assert.Contains("Notify: Army group salary taken", output);
             Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":6", output);
-            Assert.Contains("Box [SignInBox]\n  NameLabel [UILabel] \"Welfare\"", output);
+            Assert.Contains("Box [SignInBox]\n  NameLabel [UILabel] \"Welfare\"\n  CostLabel [UILabel] \"Costs 20 gold\"", output);
             Assert.Contains("in  12302 CMD_BENEFIT_GETCS {\"m_bType\":3", output);
+            Assert.Contains("Notify: Welfare taken", output);
 
             output = City("send MainUI/MasterInfo AddSP", "tree MainUI/MasterInfo", "send MainUI/MasterInfo/BuySPBox OnBuy", "frames 3");
             Assert.Contains("CountLabel [UILabel] \"Stamina bought today: 2\"", output);

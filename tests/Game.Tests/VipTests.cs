@@ -101,6 +101,8 @@ namespace Game.Tests
             Assert.Contains("TalkingData OnChargeSuccess order-1", output);
             Assert.Contains("goldLabel [UILabel] \"560\"", output);
             Assert.Equal(2, raisedTo);
+            Play("click MainUI/Recharge/ActivityBtn", "frames 1");
+            Assert.True(MainUI.Instance.GetUIBlock("RechargeActivityUI").Opened);
         }
 
         [Fact]

@@ -113,15 +113,21 @@ namespace Game.Tests
         {
             const string Enter = "click " + Map + "/EnterBtn", Pad = "send MainUI/VirtualPad OnDirection ";
             string[] at = new string[6];
-            bool[] city = new bool[2];
+            bool[] city = new bool[5];
             var (output, err) = Play("arthur", (Action)(() => city[0] = Active("MainUI/VirtualPad")), Open, "frames 5", "click " + Map + "/MapTiles3", Enter, "frames 10",
                 (Action)(() => at[0] = Walk("CheckerMap0003")), Pad + "Right", "frames 100", (Action)(() => at[1] = Walk("CheckerMap0003")),
                 Pad + "Right", "frames 40", (Action)(() => at[2] = Walk("CheckerMap0003")), Pad + "Left", "frames 25", Pad + "Center", "frames 60",
                 (Action)(() => at[3] = Walk("CheckerMap0003")), "click " + Map + "/MapTiles1", Enter, "frames 10", (Action)(() => at[4] = Walk("CheckerMap0001")),
-                Pad + "Right", "frames 100", (Action)(() => at[5] = Walk("CheckerMap0001")), "click " + Map + "/MapTiles0", Enter, "frames 10",
-                (Action)(() => city[1] = Active("MainUI/VirtualPad")));
+                Pad + "Right", "frames 100", (Action)(() => at[5] = Walk("CheckerMap0001")),
+                // the map closed, the dungeon's folded bar is unfolded by its fold button to reach the map and the city, which unfolds it
+                "click " + Map + "/MsgBtnClose", "frames 5", Open, "click MainUI/ButtonController/FoldBtn", Open, "frames 5", "click " + Map + "/MapTiles0", Enter, "frames 10",
+                (Action)(() => city[1] = Active("MainUI/VirtualPad")), (Action)(() => city[2] = Active("MainUI/ButtonController/Buttons")),
+                "click MainUI/ButtonController/FoldBtn", (Action)(() => city[3] = Active("MainUI/ButtonController/Buttons")),
+                "click MainUI/ButtonController/FoldBtn", (Action)(() => city[4] = Active("MainUI/ButtonController/Buttons")));
             Assert.Equal(new[] { "0 0 True", "3 3 True", "3 3 True", "2 2 True", "0 0 True", "3 3 True" }, at);
-            Assert.Equal(new[] { false, false }, city);
+            Assert.Equal(new[] { false, false, true, false, true }, city);
+            Assert.Contains("not shown MainUI/ButtonController/Buttons/WorldMap", output);
+            Assert.Contains("In main city state entered.", output.Substring(output.IndexOf("not shown MainUI/ButtonController/Buttons/WorldMap")));
             // the event on node 2 of 20003, landed on going there and back; none in 20001
             Assert.Equal(2, Regex.Matches(output, "Landed on event 1 at node 2").Count);
             Assert.Equal("", err);
@@ -130,12 +136,16 @@ namespace Game.Tests
         [Fact]
         public void SixRoundsSweptAcceleratedStoppedAndTheGainsCounted()
         {
-            int[] counts = new int[4];
+            int[] counts = new int[5];
             var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
                 "click " + Map + "/checkBoxControl/Result2", "send " + Map + " AutoBattleStart", "frames 3", "tree " + Map + "/AutoDoAll",
                 "send " + Map + " AutoBattleAccelerate", "send " + Box + " OnYes", "frames 3", "send " + Map + " AutoBattleEnd", "frames 6", "tree " + Map + "/AutoDoAll/GainLabel",
                 (Action)(() => { counts[0] = World.GetItemCount(301); counts[1] = World.GetItemCount(4001); counts[2] = World.GetItemsCount(); }),
-                "send " + Map + " AutoBattleFinish", "frames 3", (Action)(() => counts[3] = World.IsAutoBattle ? 1 : 0));
+                "send " + Map + " AutoBattleFinish", "frames 3", (Action)(() => counts[3] = World.IsAutoBattle ? 1 : 0),
+                // the panel's close shows Enter again; a second opening and closing leaves one handler for each answer
+                "click " + Map + "/AutoDoAll/CloseBtn", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "click " + Map + "/AutoDoAll/CloseBtn",
+                "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3", "send " + Map + " AutoBattleStart", "frames 3", "send " + Map + " AutoBattleEnd", "frames 3",
+                "click " + Map + "/AutoDoAll/CloseBtn", "click " + Map + "/EnterBtn", "frames 5", (Action)(() => counts[4] = (int)World.CurrentMap.Id));
             Assert.Contains("1 x2\n", output);
             Assert.Contains("2 x1\n", output);
             Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":0,\"m_bIsElite\":0,\"m_dwRounds\":6,\"m_dwMapIds_arraylen\":1,\"m_dwMapIds\":[20001]", output);
@@ -143,7 +153,12 @@ namespace Game.Tests
             Assert.Contains("MsgBox: Finish at once for 10 gold?", output);
             Assert.Contains("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":4", output);
             Assert.Contains("\"Coins 500, clovers 2, exp 300, contribution 0, popularity 1, items 2\"", output);
-            Assert.Equal(new[] { 2, 1, 2, 0 }, counts);
+            Assert.Equal(new[] { 2, 1, 2, 0, 20001 }, counts);
+            string again = output.Substring(output.LastIndexOf("CMD_WORLDMAP_AUTOBATTLECS {\"m_bAction\":1"));
+            foreach (int action in new[] { 0, 5, 2 })
+            {
+                Assert.Single(Regex.Matches(again, "in  17505 CMD_WORLDMAP_AUTOBATTLECS \\{\"m_bAction\":" + action));
+            }
             Assert.Equal("", err);
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Core;
+using Assets.GameLogic.GameModules.CharacterModule;
 using Assets.GameLogic.GameModules.GameOnlineModule;
 using CProto;
 
@@ -25,6 +26,7 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
         public List<PlayerInfoFriend> Enemis = new List<PlayerInfoFriend>();
         public List<PlayerInfoFriend> Blacklist = new List<PlayerInfoFriend>();
         public string Mood = string.Empty;
+        string _infoReceiver;
 
         private RelationshipManager()
         {
@@ -32,6 +34,7 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
             GameOnlineManager.MainConnection.RegisterMsg(MSG.CMD_RELATIONSHIP_QUERYSC, OnQuery);
             GameOnlineManager.MainConnection.RegisterMsg(MSG.CMD_RELATIONSHIP_ONLINESC, OnOnline);
             GameOnlineManager.MainConnection.RegisterMsg(MSG.CMD_RELATIONSHIP_MOODSC, OnMood);
+            GameOnlineManager.MainConnection.RegisterMsg(MSG.CMD_RELATIONSHIP_PLAYERINFOSC, OnPlayerInfos);
         }
 
         /// <summary>Asks the server for an operation (0: add, 1: remove) on list type with the player of that name.</summary>
@@ -68,6 +71,7 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
         /// <summary>Asks the server about the player of that name for the view named receiver.</summary>
         public void RequestPlayerInfos(string name, string receiver)
         {
+            _infoReceiver = receiver;
             GameOnlineManager.MainConnection.SendMsg(new CMD_RELATIONSHIP_PLAYERINFOCS { Cmd = MSG.CMD_RELATIONSHIP_PLAYERINFOCS, m_szName = name });
         }
 
@@ -149,6 +153,33 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
             FireList(list);
         }
 
+        /// <summary>Shows the player's roles in the character screen, which names the list holding the player and goes back to the receiver.</summary>
+        void OnPlayerInfos(ref byte[] data, int msgLen)
+        {
+            CMD_RELATIONSHIP_PLAYERINFOSC msg = new CMD_RELATIONSHIP_PLAYERINFOSC();
+            msg.Decode(ref data, 0, msgLen);
+            if (msg.m_bResult != 0)
+            {
+                UIMsgCenter.Notify(Localization.GetString("relationship_op_fail"), false);
+                return;
+            }
+            Player[] players = new Player[msg.m_roles_arraylen];
+            for (int i = 0; i < players.Length; i++)
+            {
+                players[i] = new UnityEngine.GameObject("Player" + msg.m_roles[i].m_base.m_dwRoleID).AddComponent<Player>();
+                players[i].SetRoleInfo(msg.m_roles[i]);
+            }
+            string inList = string.Empty;
+            foreach (byte type in new byte[] { 0, 1, 4, 2 })
+            {
+                if (GetList(type).Exists(delegate(PlayerInfoFriend f) { return f.Name == msg.m_szName; }))
+                {
+                    inList = Localization.GetString("relationship_list" + type);
+                }
+            }
+            CharactorView.Instance.OpenPlayerWindow(players, inList, _infoReceiver);
+        }
+
         void OnMood(ref byte[] data, int msgLen)
         {
             CMD_RELATIONSHIP_MOODSC msg = new CMD_RELATIONSHIP_MOODSC();
@@ -166,6 +197,7 @@ namespace Assets.GameLogic.GameModules.RelationshipModule
             GameOnlineManager.MainConnection.UnregisterMsg(MSG.CMD_RELATIONSHIP_QUERYSC, OnQuery);
             GameOnlineManager.MainConnection.UnregisterMsg(MSG.CMD_RELATIONSHIP_ONLINESC, OnOnline);
             GameOnlineManager.MainConnection.UnregisterMsg(MSG.CMD_RELATIONSHIP_MOODSC, OnMood);
+            GameOnlineManager.MainConnection.UnregisterMsg(MSG.CMD_RELATIONSHIP_PLAYERINFOSC, OnPlayerInfos);
         }
     }
 }

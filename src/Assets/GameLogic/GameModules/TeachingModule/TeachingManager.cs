@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Assets.GameLogic.GameModules.TeachingModule
 {
-    /// <summary>The teaching (tutorial): its steps run one after another, each until the screen that finishes it calls UpdatePrompt;
+    /// <summary>The teaching (tutorial): its steps run one after another, each until the screen that finishes it calls UpdatePrompt, which hides its prompt;
     /// the step a role has reached is kept on the device.</summary>
     public class TeachingManager : IDisposable
     {
@@ -54,13 +54,19 @@ namespace Assets.GameLogic.GameModules.TeachingModule
         /// <summary>The current teaching step is done: the next one starts in the city.</summary>
         public void UpdatePrompt()
         {
+            closeHorizonPrompt(_horizonTarget);
             Prompt = PromptType._null;
             PlayerPrefs.SetInt(StepKey, ++_step);
         }
 
-        /// <summary>Called each frame in the main city: with no step running, the role's next step starts and the city's buttons show its prompt.</summary>
+        /// <summary>Called each frame in the main city: the prompt hides while what it points at is not shown; with no step running, the role's
+        /// next step starts and the city's buttons show its prompt.</summary>
         public void Update()
         {
+            if (_horizonTarget != null && !_horizonTarget.activeInHierarchy)
+            {
+                closeHorizonPrompt(_horizonTarget);
+            }
             if (Prompt != PromptType._null)
             {
                 return;

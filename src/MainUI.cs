@@ -34,6 +34,11 @@ public class MainUI : MonoBehaviour
     /// <summary>Opens or closes a block: closing an open one also closes the blocks opened after it, but those kept in the stack.</summary>
     void Show(UIBlock block, bool show)
     {
+        // a screen already closed: its views hear nothing
+        if (!show && !block.Opened)
+        {
+            return;
+        }
         int index = block.Opened ? _stack.IndexOf(block) : -1;
         _stack.Remove(block);
         // those opened after it, taken before its views hear the closing (they may close others)

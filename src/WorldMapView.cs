@@ -366,7 +366,7 @@ public class WorldMapView : MonoBehaviour
             {
                 if (AutoDoAll.active)
                 {
-                    AutoDoAll.SetActiveRecursively(false);
+                    CloseAutoBattle();
                 }
                 if (Module<TeachingManager>.Instance.Prompt == PromptType._assemble)
                 {

@@ -89,6 +89,9 @@ public static class Player
             Button(worldMap, "EnterBtn", worldMap, "OnEnterMap");
             Button(worldMap, "MsgBtnClose", worldMap, "CloseWorldMap");
             Button(worldMap, "AutoDoAllUpBtn", worldMap, "OnAutoDoAll");
+            // the sweep buttons, hidden until a sweepable tile is chosen
+            view.AutoDoAllUpBtn.SetActive(false);
+            view.AutoDoAllDownBtn.SetActive(false);
             Button(view.AutoDoAll, "CloseBtn", worldMap, "CloseAutoBattle");
             for (int i = 1; i <= 3; i++)
             {
@@ -178,8 +181,10 @@ public static class Player
         {
             Holding(Screen(root, t.Name), t);
         }
-        // the choices about a player, closed until a row offers them; the chat, closed until a private chat opens it
+        // the choices about a player, closed until a row offers them; the chat (its input, send and close), closed until a private chat opens it
         UIRelationshipTip.Instance.gameObject.SetActive(false);
+        Button(ChatView.Instance.gameObject, "SendBtn", ChatView.Instance.gameObject, "OnSend");
+        Button(ChatView.Instance.gameObject, "CloseBtn", ChatView.Instance.gameObject, "CloseUI");
         ChatView.Instance.CloseUI();
         // the stamina box, closed until opened
         ((MasterInfoView)Holding(Screen(root, "MasterInfo"), typeof(MasterInfoView))).BuySPBox.gameObject.SetActive(false);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using CProto;
 using Xunit;
 
@@ -179,15 +180,26 @@ namespace Game.Tests
             const string C = "MainUI/CharactorUI";
             string output = Enter("percival", Tap + "ArmyGroupUI", "frames 5", "click " + M + "(Clone)#0", "send " + Tip + " OnChoose 3", "frames 2",
                 "click " + M + "(Clone)#0", "send " + Tip + " OnChoose 4", "frames 5", "tree " + C);
+            Assert.Contains("Teaching: Open your bag here", output);
             Assert.Contains("Warning: Already a plain member", output);
             Assert.Contains("NameLabel [UILabel] \"Gawain\"\n      AttribLabel [UILabel] \"Lv.40", output);
             Assert.Contains("BtnLeaveTeam [UIDisableButton,UIButtonMessage,UILabel,UIImageButton] \"Add friend\"", output);
             Assert.Contains("\"Private chat\"", output);
-            output = Play("click " + C + "/BtnLeaveTeam", "frames 3", "click " + C + "/TrainBtn", "tree MainUI/ChatView/TargetLabel", "click " + C + "/btn_Close", "frames 2");
+            // the private chat: an empty text refused, a typed one sent to Gawain, then closed
+            const string Chat = "MainUI/ChatView";
+            output = Play("click " + C + "/BtnLeaveTeam", "frames 3", "click " + C + "/TrainBtn", "tree " + Chat + "/TargetLabel", "click " + Chat + "/SendBtn",
+                "input " + Chat + "/input Well met", "click " + Chat + "/SendBtn", "frames 3", "click " + Chat + "/CloseBtn", "click " + C + "/btn_Close", "frames 2");
             Assert.Contains("in  18900 CMD_RELATIONSHIP_OPCS {\"m_bOp\":0,\"m_szName\":\"Gawain\",\"m_bType\":0", output);
             Assert.Contains("TargetLabel [UILabel] \"Gawain\"", output);
+            Assert.Contains("Notify: Please enter something first", output);
+            Assert.Single(Regex.Matches(output, "CMD_CHAT_SENDCS"));
+            Assert.Contains("in  18905 CMD_CHAT_SENDCS {\"m_bChannel\":2,\"m_bType\":1,\"m_szSender\":\"Percival\",\"m_szText\":\"Well met\",\"m_llTargetID\":10001", output);
+            Assert.False(Player.Find(Chat).activeSelf);
             Assert.False(Player.Find(C).activeSelf);
             Assert.True(Player.Find(AG).activeSelf);
+            // View info left the bag step pending: its prompt comes back once the army group closes
+            Assert.Equal(0, UnityEngine.PlayerPrefs.GetInt("TeachingStep10003"));
+            Assert.Contains("Teaching: Open your bag here", Play(Tap + "ArmyGroupUI", "frames 2"));
             output = Play("click MainUI/btn_Charactor", "frames 2", "tree " + C + "/PanelGrid/Panel0/NameLabel");
             Assert.Contains("NameLabel [UILabel] \"Percival\"", output);
         }

@@ -117,7 +117,7 @@ namespace Game.Tests
             const string F = "MainUI/FeedBack";
             string output = Enter(Tap + "FeedBack", "frames 1", "send " + F + " OnFeedBack", "input " + F + "/input Lovely game", "send " + F + " OnFeedBack", "frames 5");
             Assert.Contains("Notify: Please enter something first", output);
-            Assert.Contains("in  18905 CMD_CHAT_SENDCS {\"m_bChannel\":4,\"m_bType\":3,\"m_szSender\":\"Arthur\",\"m_szText\":\"Lovely game\"", output);
+            Assert.Contains("in  18905 CMD_CHAT_SENDCS {\"m_bChannel\":3,\"m_bType\":4,\"m_szSender\":\"Arthur\",\"m_szText\":\"Lovely game\"", output);
         }
     }
 }

@@ -137,7 +137,9 @@ namespace Game.Tests
         public void SixRoundsSweptAcceleratedStoppedAndTheGainsCounted()
         {
             int[] counts = new int[5];
-            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
+            // the sweep button hidden until a tile is chosen; the map closed with the panel open, then both opened again
+            var (output, err) = Play("arthur", Open, "frames 5", "click " + Map + "/AutoDoAllUpBtn", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
+                "click " + Map + "/MsgBtnClose", "frames 3", Open, "frames 5", "click " + Map + "/MapTiles1", "click " + Map + "/AutoDoAllUpBtn", "frames 3",
                 "click " + Map + "/checkBoxControl/Result2", "send " + Map + " AutoBattleStart", "frames 3", "tree " + Map + "/AutoDoAll",
                 "send " + Map + " AutoBattleAccelerate", "send " + Box + " OnYes", "frames 3", "send " + Map + " AutoBattleEnd", "frames 6", "tree " + Map + "/AutoDoAll/GainLabel",
                 (Action)(() => { counts[0] = World.GetItemCount(301); counts[1] = World.GetItemCount(4001); counts[2] = World.GetItemsCount(); }),
@@ -159,6 +161,8 @@ namespace Game.Tests
             {
                 Assert.Single(Regex.Matches(again, "in  17505 CMD_WORLDMAP_AUTOBATTLECS \\{\"m_bAction\":" + action));
             }
+            Assert.Contains("not shown " + Map + "/AutoDoAllUpBtn", output);
+            Assert.Equal(2, Regex.Matches(output, "in  17505 CMD_WORLDMAP_AUTOBATTLECS \\{\"m_bAction\":2").Count);
             Assert.Equal("", err);
         }
 

@@ -1,6 +1,6 @@
 namespace Assets.GameLogic.GameModules.ChatModule
 {
-    /// <summary>A chat message: channel (4: to the game's staff), type, sender, text, target role and its extra content.</summary>
+    /// <summary>A chat message: type, channel (CONSTANT.CHAT_CHANNEL_…), sender, text, target role and its extra content.</summary>
     public class ChatMessage
     {
         public byte Channel;
@@ -10,7 +10,7 @@ namespace Assets.GameLogic.GameModules.ChatModule
         public long TargetID;
         public object Extra;
 
-        public ChatMessage(byte channel, byte type, string sender, string text, long targetID, object extra)
+        public ChatMessage(byte type, byte channel, string sender, string text, long targetID, object extra)
         {
             Channel = channel;
             Type = type;

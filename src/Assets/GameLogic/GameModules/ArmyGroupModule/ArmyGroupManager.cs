@@ -233,7 +233,7 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             }
             else
             {
-                _comData.m_szDeclaration = System.Text.Encoding.UTF8.GetBytes(declaration);
+                _comData.m_szDeclaration = new byte[0];
                 _comData.m_szDeclaration_arraylen = 0;
             }
 
@@ -299,7 +299,7 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
                 if (_package.m_dwRoleId != _master.GetRoleDBID())
                 {
                     CProto.GangRole pMyGangRole = GetAGRoleData((int)_package.m_dwRoleId);
-                    string roleName = ConvertToString(pMyGangRole.m_szRoleName);
+                    string roleName = pMyGangRole != null ? ConvertToString(pMyGangRole.m_szRoleName) : string.Empty;
 
                     if (ArmyGroupUIView.Instance != null && ArmyGroupUIView.Instance.Opened())
                     {
@@ -420,7 +420,11 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             _comData.Cmd = (ushort)CProto.MSG.CMD_SSID_GANG_JOINCS;
             GameOnlineManager.MainConnection.SendMsg(_comData);
 
-            UIMsgCenter.Notify(string.Format(Localization.GetString("armygroup_apply_send"), GetAGInfo((int)agID).AGName), false);
+            ArmyGroupInfo info = GetAGInfo((int)agID);
+            if (info != null)
+            {
+                UIMsgCenter.Notify(string.Format(Localization.GetString("armygroup_apply_send"), info.AGName), false);
+            }
         }
         /// <summary>
         /// 请求答不答应某人加入战队
@@ -540,16 +544,16 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             }
 
             FireRefreshAGInfoEvent();
-            if (ArmyGroupUIView.Instance != null && ArmyGroupUIView.Instance.Opened())
+            if (ArmyGroupUIView.Instance != null)
             {
                 RefreshAGInfoEvent -= ArmyGroupUIView.Instance.OpenAGMemberInfo;
             }
-            if (ApplyForView.Instance != null && ApplyForView.Instance.Opened())
+            if (ApplyForView.Instance != null)
             {
                 RefreshAGInfoEvent -= ApplyForView.Instance.RefreshList;
             }
 
-            if (ArmyGroupBagView.Instance != null && ArmyGroupBagView.Instance.Opened())
+            if (ArmyGroupBagView.Instance != null)
             {
                 RefreshAGInfoEvent -= ArmyGroupBagView.Instance.RefreshNameList;
             }
@@ -572,7 +576,7 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             }
             else
             {
-                _comData.m_szDeclaration = System.Text.Encoding.UTF8.GetBytes(declaration);
+                _comData.m_szDeclaration = new byte[0];
                 _comData.m_szDeclaration_arraylen = 0;
             }
             if (!string.IsNullOrEmpty(notice))
@@ -582,7 +586,7 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             }
             else
             {
-                _comData.m_szAnnouncement = System.Text.Encoding.UTF8.GetBytes(notice);
+                _comData.m_szAnnouncement = new byte[0];
                 _comData.m_szAnnouncement_arraylen = 0;
             }
 

@@ -284,7 +284,8 @@ namespace Assets.GameLogic.GameModules.BenefitModule
 			reward = new DailyReward (BenefitModule.RewardType.GangSalary, level, GangSalaryCount, 0, "main_armygroup", vipLevel, 0, null,
 			                         "OnAGSalary", GangSalaryState, Localization.GetString ("armygroup_salary"));
 			_list.Remove (_gangReward);
-			_list.Add (reward);
+			_gangReward = reward;
+			_list.Add (_gangReward);
 
 			FireRefreshListEvent ();
 		}

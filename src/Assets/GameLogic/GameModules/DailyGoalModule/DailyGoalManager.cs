@@ -55,6 +55,7 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
                 award.m_uiAwardValue = 20;
                 award.m_uiID = (uint)(250);
                 _awards[i] = award;
+                _lightedList.Add(false);
             }
         }
 
@@ -207,7 +208,7 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
                 award.m_uiAcceptFlag = 1;
                 if (RefreshGetAwardCellEventHandler != null)
                 {
-                    RefreshGetAwardCellEventHandler(awardID);
+                    RefreshGetAwardCellEventHandler(award.m_uiID);
                 }
                 UIMsgCenter.Notify(Localization.GetString("dailygoal_repeat"));
             }
@@ -255,7 +256,7 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
             foreach (CProto.SDailyAward _award in _awards)
             {
                 Data.DailyEnlivenAwardData data = _awardData.GetData((short)awardID) as Data.DailyEnlivenAwardData;
-                if (_award.m_uiID == data.itemID)
+                if (_award.m_uiID == (data == null ? (int)awardID : data.itemID))
                 {
                     award = _award;
                 }

@@ -189,7 +189,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
 
         public void OnStrengthenMsg(CMD_MIRACLE_WING_STRENGTHENSC proto)
         {
-            if (proto.m_bWingID == (byte)PetId && proto.m_bWingStar != (byte)_PetStar)
+            if (proto.m_bWingID == (byte)PetId)
             {
                 if (_changeEvent != null)
                     _changeEvent(MiracleChangeReason.PreStrengthen);
@@ -230,7 +230,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
 
         public void OnUpgradeMsg(CMD_MIRACLE_WING_UPGRADESC proto)
         {
-            if (proto.m_bWingID == (byte)PetId && proto.m_wWingMerit != (ushort)_PetMerit)
+            if (proto.m_bWingID == (byte)PetId)
             {
                 if (_changeEvent != null)
                     _changeEvent(MiracleChangeReason.PreUpgrade);
@@ -332,7 +332,8 @@ namespace Assets.GameLogic.GameModules.MiracleModule
                 //幻化新宠物
                 UnityEngine.GameObject master = Assets.Core.Module<CharacterManager>.Instance.Master;
                 this.CurrentPetObject = CreatePet(PetInfo, master, false);
-                this.CurrentPet.RemoveFromScene();
+                if (this.CurrentPet != null)
+                    this.CurrentPet.RemoveFromScene();
             }
         }
 

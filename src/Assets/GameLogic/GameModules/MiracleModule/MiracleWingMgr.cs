@@ -120,7 +120,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
 
         public void OnStrengthenMsg(CMD_MIRACLE_WING_STRENGTHENSC proto)
         {
-            if (proto.m_bWingID == (byte)WingId && proto.m_bWingStar != (byte)_wingStar)
+            if (proto.m_bWingID == (byte)WingId)
             {
                 if (_changeEvent != null)
                     _changeEvent(MiracleChangeReason.PreStrengthen);
@@ -161,7 +161,7 @@ namespace Assets.GameLogic.GameModules.MiracleModule
 
         public void OnUpgradeMsg(CMD_MIRACLE_WING_UPGRADESC proto)
         {
-            if (proto.m_bWingID == (byte)WingId && proto.m_wWingMerit != (ushort)_wingMerit)
+            if (proto.m_bWingID == (byte)WingId)
             {
                 if (_changeEvent != null)
                     _changeEvent(MiracleChangeReason.PreUpgrade);

@@ -255,6 +255,7 @@ namespace Assets.GameLogic.GameModules.TacticsModule
             string desc = null;
             string icon = null;
             int effect = 0;
+            this._tacticsType = 0;
             if (singleTactics != null)
             {
                 name = singleTactics.name;

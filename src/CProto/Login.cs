@@ -63,6 +63,8 @@ namespace CProto
         public uint m_dwID;
         public string m_szName;
         public byte m_bBingAccount;
+        public string m_szIP;
+        public byte m_bGMAccount;
     }
 
     /// <summary>Enters a game server with the account's ticket; m_bLoginType is SC_NEW_ROLE or SC_EXIST_ROLE.</summary>

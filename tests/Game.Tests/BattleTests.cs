@@ -182,13 +182,17 @@ namespace Game.Tests
         public void ACheckerDungeonShowsTheCheckersTeamHpBar()
         {
             string seen = null;
+            // the pet's info comes again before the dungeon's scene is loaded
+            GameServer.World["then"]["CMD_WORLDMAP_WARPCS#20001"] = new JsonArray("CMD_MIRACLE_INFOSC#pet", "CMD_MAPEVENT_LOADSC#checker");
             var (output, err) = Play("arthur", IntoDungeon(1).Append((Action)(() =>
             {
                 CharacterBarHUD bar = Module<DungeonModule>.Instance.Checker.GetComponent<CharacterBarHUD>();
                 seen = Dungeon() + " " + bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.gameObject.activeSelf + " " + bar.CharacterBar.activeSelf;
-            })).ToArray());
+            })).Append("tree CheckerMap0001/PetRoot").ToArray());
             // the master's 640/900 and his partner's in the active formation, Percival's 600/600
             Assert.Equal("DungeonState type 1 owner 0 1240/1500 True True", seen);
+            // the checker's pet goes under the scene's pet root
+            Assert.Contains("PetRoot\n  Pet_1(Clone) [Pet", output);
             Assert.True(err == "", err);
         }
 

@@ -37,6 +37,7 @@ namespace Game.Tests
         {
             var (output, err) = BattleWithDrama("bedivere", "frames 80", "tree " + Opera, "click " + Opera, "frames 10");
             Assert.Contains("Animation play idle\nBlackUI [UIBlock,BlackUI]\n", output);
+            // the master, after the blank line in drama 4, is still added
             Assert.Contains("Animation play stand\ndrama play is over\n", output);
             Assert.Contains("monster pos is 9", output.Substring(output.IndexOf("drama play is over")));
             Assert.Equal("", err);

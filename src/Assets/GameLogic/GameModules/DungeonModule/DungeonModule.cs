@@ -327,6 +327,8 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 					_eventRoot = go.transform;
 					_eventRoot.parent = levelObj.transform;
 				}
+				else
+					_eventRoot = eventRootObj.transform;
 
 				// create pet root
 				var petRootObj = GameObject.Find("/" + sceneName + "/PetRoot");
@@ -336,6 +338,8 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 					_petRoot = petRootObj.transform;
 					_petRoot.parent = levelObj.transform;
 				}
+				else
+					_petRoot = petRootObj.transform;
                 // team
                 _team = levelObj.transform.Find("HoverTeam").GetComponent<TeamController>();
 				_team.Init();
@@ -869,7 +873,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
                         pet.DynInfo = petmgr.PetInfo;
                     }
                 }
-                else if(_checkerPetObj == null && petmgr.PetId != 0)
+                else if(_checkerPetObj == null && petmgr.PetId != 0 && _checker != null)
                 {
                     _checkerPetObj = petmgr.CreatePetInDungeon(petmgr.PetInfo, _checker.gameObject);
                     if (_checkerPetObj != null)

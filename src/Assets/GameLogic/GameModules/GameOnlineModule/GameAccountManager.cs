@@ -56,7 +56,7 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
             for (int i = 0; i < _accounts.Count; i++)
             {
                 PlayerPrefs.SetString("AccountName" + i, _accounts[i].AccountName);
-                PlayerPrefs.SetString("AccountPassword" + i, _accounts[i].Password);
+                PlayerPrefs.SetString("AccountPassword" + i, _accounts[i].RememberPW ? _accounts[i].Password : string.Empty);
                 PlayerPrefs.SetString("AccountDisplayName" + i, _accounts[i].DisplayName);
             }
             PlayerPrefs.SetString("RecentAccount", RecentAccount != null ? RecentAccount.AccountName : string.Empty);

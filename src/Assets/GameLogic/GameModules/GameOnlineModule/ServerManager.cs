@@ -41,6 +41,8 @@ namespace Assets.GameLogic.GameModules.GameOnlineModule
                 server.ID = info.m_dwID;
                 server.Name = info.m_szName;
                 server.BingAccount = info.m_bBingAccount;
+                server.IP = info.m_szIP;
+                server.GMAccount = info.m_bGMAccount;
                 _servers.Add(server);
             }
             uint recent = (uint)PlayerPrefs.GetInt("RecentServer");

@@ -34,7 +34,7 @@ namespace Assets.GameLogic.GameModules.OperaModule
                                                                       System.Text.RegularExpressions.RegexOptions.
                                                                           IgnoreCase))
                     {
-                        return;
+                        continue;
                     }
 
                     string[] tempStrArray =
@@ -81,8 +81,9 @@ namespace Assets.GameLogic.GameModules.OperaModule
                 Instruction iLast = _instructionList[_instructionList.Count - 1];
                 if (iLast is Assets.GameLogic.GameModules.OperaModule.WarpInstruction)
                 {
+                    _instructionList.Clear();
+                    state = iLast.execute();
                     _currentInstruct = iLast;
-                    state = ExeState._autoContinue;
                 }
                 else
                 {

@@ -127,7 +127,7 @@ namespace Assets.GameLogic.GameModules.OperaModule
                 {
                     throw new GameException("The entity instruction can't have less 4 word.");
                 }
-                if (!System.Text.RegularExpressions.Regex.IsMatch(order[2], @"\d+"))
+                if (!System.Text.RegularExpressions.Regex.IsMatch(order[2], @"^\d+$"))
                 {
                     throw new GameException("There is not Image ID in instruction");
                 }

@@ -645,6 +645,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             SpyBehavior.PostBehavior("OnWarp", string.Empty, string.Empty); 
             if (Module<CharacterModule.CharacterManager>.Instance.Master == null)
             {
+                _inWarping = false;
                 return;
             }
 
@@ -658,7 +659,10 @@ namespace Assets.GameLogic.GameModules.Worldmap
             if(isTempRole > 0 )
             {
                 if (cs.m_dwMapID == _mainCityId)
+                {
+                    _inWarping = false;
                     return;
+                }
             }
             bool show = false;
             if (isTempRole > 0)

@@ -184,13 +184,16 @@ namespace Game.Tests
             string seen = null;
             // the pet's info comes again before the dungeon's scene is loaded
             GameServer.World["then"]["CMD_WORLDMAP_WARPCS#20001"] = new JsonArray("CMD_MIRACLE_INFOSC#pet", "CMD_MAPEVENT_LOADSC#checker");
+            // the server list names the account a game master on the first server
+            GameServer.World["CMD_SERVER_LISTSC"]["m_servers"][0]["m_bGMAccount"] = 1;
             var (output, err) = Play("arthur", IntoDungeon(1).Append((Action)(() =>
             {
                 CharacterBarHUD bar = Module<DungeonModule>.Instance.Checker.GetComponent<CharacterBarHUD>();
-                seen = Dungeon() + " " + bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.gameObject.activeSelf + " " + bar.CharacterBar.activeSelf;
+                seen = Dungeon() + " " + bar.CurHP + "/" + bar.MaxHP + " " + bar.hpBar.gameObject.activeSelf + " " + bar.CharacterBar.activeSelf
+                    + " " + Player.Find("CheckerMap0001/Checker/CharacterBar/VipSign").GetComponent<UISprite>().spriteName;
             })).Append("tree CheckerMap0001/PetRoot").ToArray());
-            // the master's 640/900 and his partner's in the active formation, Percival's 600/600
-            Assert.Equal("DungeonState type 1 owner 0 1240/1500 True True", seen);
+            // the master's 640/900 and his partner's in the active formation, Percival's 600/600; the game master's sign
+            Assert.Equal("DungeonState type 1 owner 0 1240/1500 True True GM", seen);
             // the checker's pet goes under the scene's pet root
             Assert.Contains("PetRoot\n  Pet_1(Clone) [Pet", output);
             Assert.True(err == "", err);

@@ -13,7 +13,7 @@ public class AGManagerList : MonoBehaviour
     /// </summary>
     public void InitialList(List<CProto.GangRole> list)
     {
-        ResetListCount(list.Count);
+        ResetListCount(list.FindAll(role => role != null).Count);
         int m = 0;
         foreach (CProto.GangRole role in list)
         {

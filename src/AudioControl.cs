@@ -20,12 +20,12 @@ public class AudioControl : MonoBehaviour {
 	void Start () {
 		if(_source.clip != null) {
 			if(!repeatable) {
-				Invoke("Terminate", _source.clip.length + 0.5f);
+				Invoke("Terminate", _source.clip.length + 0.5f + Mathf.Max(0f, _startTime - Time.realtimeSinceStartup));
 			} else {
 				if(repeatInterval == 0) {
 					_source.loop = true;
 				} else {
-					Invoke("Play", _source.clip.length + repeatInterval);
+					InvokeRepeating("Play", _source.clip.length + repeatInterval, _source.clip.length + repeatInterval);
 				}
 			}
 		}

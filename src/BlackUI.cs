@@ -78,6 +78,7 @@ public class BlackUI : MonoBehaviour
             setBackground();
             if (FunctionView.Instance != null)
             {
+                flyinEvent -= FunctionView.Instance.DoOpen;
                 flyinEvent += FunctionView.Instance.DoOpen;
             }
         }

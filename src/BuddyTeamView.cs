@@ -27,9 +27,9 @@ public class BuddyTeamView : MonoBehaviour
 
     void ClearCells()
     {
-        foreach (Transform t in TeamTable.transform)
+        for (int i = TeamTable.transform.childCount - 1; i >= 0; i--)
         {
-            DestroyImmediate(t.gameObject);
+            DestroyImmediate(TeamTable.transform.GetChild(i).gameObject);
         }
     }
 
@@ -39,6 +39,7 @@ public class BuddyTeamView : MonoBehaviour
         go.transform.parent = TeamTable.transform;
         TeamBuddyCell cell = go.AddComponent<TeamBuddyCell>();
         cell.RoleID = player.GetRoleID();
+        cell.NameLabel = go.AddComponent<UILabel>();
         cell.NameLabel.text = player.Name;
     }
 

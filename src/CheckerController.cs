@@ -71,6 +71,7 @@ public class CheckerController : MonoBehaviour {
 
     public void Init() {
         enabled = true;
+        _barControl = gameObject.GetComponent<CharacterBarHUD>();
         //?-- 第一次进入美术没有及时导入进来, 所以加上的
         if (transform.Find("Appearance") == null)
         {
@@ -95,8 +96,6 @@ public class CheckerController : MonoBehaviour {
 			{
                 ChangeMiralceRenderQueue(_wingRoot);
             }
-            _barControl = gameObject.GetComponent<CharacterBarHUD>();
-
             _barControl.Initalize();
 
             CharacterBarManager manager = _barControl.CharacterBar.GetComponent<CharacterBarManager>();

@@ -310,7 +310,7 @@ public class CreateRoleUI : MonoBehaviour
 
         CProto.CMD_NEWROLECS cmd = new CProto.CMD_NEWROLECS();
         cmd.m_dwRoleBaseID = (uint)_roleID;
-        cmd.m_szName = Encoding.UTF8.GetBytes(NameInput.label.text);
+        cmd.m_szName = Encoding.UTF8.GetBytes(roleName);
         cmd.m_szName_arraylen = (byte)cmd.m_szName.Length;
         cmd.Cmd = 12004;
         cmd.Crypted = 0;

@@ -24,7 +24,7 @@ public class FeedBack : MonoBehaviour
 
 	public void Reset(string icon, string name)
 	{
-		Icon.spriteName = "head0015";
+		Icon.spriteName = icon;
 		Hint.text = _name + "," + Localization.GetString("setting_welcome");
 	}
 

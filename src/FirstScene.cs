@@ -48,7 +48,9 @@ public class FirstScene : MonoBehaviour
         if (!GooglePlayDownloader.RunningOnAndroid())
         {
             GUI.Label(GetCenterRect(400, 50, -50f), "Use GooglePlayDownloader only on Android device!", labelStyle);
-            GUI.Button(GetCenterRect(150, 80, 20f), "Quit");
+            if (GUI.Button(GetCenterRect(150, 80, 20f), "Quit")) {
+                Application.Quit();
+            }
         }
         else
         {

@@ -25,6 +25,7 @@ public class FormationList : MonoBehaviour
             go.transform.parent = transform;
             FormationItem item = go.AddComponent<FormationItem>();
             item.FormationID = formation.ID;
+            item.NameLabel = go.AddComponent<UILabel>();
             item.NameLabel.text = "Formation " + formation.ID + (formation.Active ? " *" : string.Empty);
             if (formation.Active)
             {

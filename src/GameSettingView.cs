@@ -390,9 +390,9 @@ public class GameSettingView : MonoBehaviour
 	void OnRemoveRole()
 	{
 		Player master = Module<CharacterManager>.Instance.MasterPlayer();
-		int gangId = (int)master.GetAttribute(CProto.CONSTANT.LIFEATT_GANG_ID);
 		if (master != null)
 		{
+			int gangId = (int)master.GetAttribute(CProto.CONSTANT.LIFEATT_GANG_ID);
 			if (gangId > 0)
 			{
 				UIMsgCenter.Warning(Localization.GetString("armygroup_removerole"));
@@ -401,6 +401,7 @@ public class GameSettingView : MonoBehaviour
 			{
 				UIMsgCenter.MsgBox(Localization.GetString("setting_removerolehint"), UIMsgBox.ButtonType.YESNO, gameObject, null, null, null, null);
 				_isRemoveRole = true;
+				_isLogOut = false;
 			}
 		}
 	}

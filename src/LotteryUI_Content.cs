@@ -269,7 +269,7 @@ public class LotteryUI_Content : MonoBehaviour {
 				picker.RemoveElementAtIndex(0);
 				numElementsTEST = picker.getElementCount();
 			}
-			for(int i = 0; i < 5; i++){
+			for(int i = 0; i < 5 && i < treasureItemNum; i++){
 				ItemData item = Module<PackObjManager>.Instance.GetItemData((short)treasureItem[i].m_dwItemId);
 				picker.EditElement(i, item.name, "", PackObjManager.GetItemIcon(item.iconID), 
 				                   "tactics_itemHL", "icon_frame1", "icon_bg", Convert.ToString(item.quality));

@@ -119,6 +119,7 @@ public class MiracleView : MonoBehaviour
         }
 
         _curPageType = MiraclePageType.Pet;
+        _comsumeHint = Module<GameSettingModule>.Instance.PetStrengthenConsumeHint;
         RefreshPetView();
         TabsSpriteComponents(Petsender);
     }
@@ -126,6 +127,7 @@ public class MiracleView : MonoBehaviour
 	private void Onwing(GameObject Wingsender)
 	{
         _curPageType = MiraclePageType.Wing;
+        _comsumeHint = Module<GameSettingModule>.Instance.WingStrengthenConsumeHint;
         RefreshView();
         TabsSpriteComponents(Wingsender);
 	}
@@ -238,7 +240,7 @@ public class MiracleView : MonoBehaviour
                 RefreshPetView();
             }
             
-			_comsumeHint = Module<GameSettingModule>.Instance.WingStrengthenConsumeHint;
+			_comsumeHint = _curPageType == MiraclePageType.Pet ? Module<GameSettingModule>.Instance.PetStrengthenConsumeHint : Module<GameSettingModule>.Instance.WingStrengthenConsumeHint;
 			Module<MiracleMgr>.Instance.WingMgr.RegisterEvent(_wingChangeHandler);
             Module<MiracleMgr>.Instance.PetMgr.RegisterEvent(_petChangeHandler);
 			

@@ -38,6 +38,7 @@ public class ShareManager: IDisposable
         Encoding unicode = Encoding.Unicode;
         CProto.CMD_BENEFIT_SHARESC msg = new CProto.CMD_BENEFIT_SHARESC();
         msg.Decode(ref data, 0, msgLen);
+        _ShareInfo = new ShareInfoClass();
         byte[] name = Encoding.Convert(ascii, unicode, msg.m_szName);
         _ShareInfo.Name = Encoding.GetEncoding("unicode").GetString(name);
         byte[] officialURL = Encoding.Convert(ascii, unicode, msg.m_szOfficialURL);
@@ -48,10 +49,7 @@ public class ShareManager: IDisposable
         _ShareInfo.Desc = Encoding.GetEncoding("unicode").GetString(desc);
         _ShareInfo.type = msg.m_bType;
         ShareInfo.Add(_ShareInfo);
-        for (int i = 0; i < ShareInfo.Count; i++)
-        {
-            UIMsgCenter.MsgBox(ShareInfo[i].Desc, UIMsgBox.ButtonType.YESNO, EnsureCharge);
-        }
+        UIMsgCenter.MsgBox(_ShareInfo.Desc, UIMsgBox.ButtonType.YESNO, EnsureCharge);
     }
     void EnsureCharge(UIMsgBox.Result result)
     {

@@ -18,6 +18,9 @@ public class UITextTip : MonoBehaviour
             if (!_instance)
             {
                 _instance = new GameObject("UITextTip").AddComponent<UITextTip>();
+                _instance.TipLabel = _instance.gameObject.AddComponent<UILabel>();
+                _instance.ButtonLabel = new GameObject("Button").AddComponent<UILabel>();
+                _instance.ButtonLabel.transform.parent = _instance.transform;
             }
             return _instance;
         }

@@ -94,6 +94,8 @@ public class WearTattooCell : IconCell
         IconSprite.spriteName = "tactics_lock";
         NameLabel.enabled = false;
         levelTattoo.enabled = false;
+        LevelLabel.enabled = true;
+        LevelLabel.text = string.Format("Lv.{0}", levelLimit);
     }
 
     protected override void OnCellClick()

@@ -89,5 +89,10 @@ public class WearTattooDropSlot : IconDropSlot
                 }
             }
         }
+        else
+        {
+            mod.TattooBag.TattooOff(-1, cell.Index, roleID);
+            TattooBagView.Instance.UpdateCell.Reset(null);
+        }
     }
 }

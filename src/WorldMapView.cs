@@ -1398,7 +1398,7 @@ public class WorldMapView : MonoBehaviour
         }
         else
         {
-            BoxCollider lable = tipsUp.GetComponent<BoxCollider>();
+            BoxCollider lable = tipsDown.GetComponent<BoxCollider>();
             lable.enabled = para;
         }
 
@@ -1613,6 +1613,7 @@ public class WorldMapView : MonoBehaviour
         {
             MapTiles[0].gameObject.transform.localPosition = new Vector3(6.2f, -5.8f, -1f);
             MapTiles[0].locationPoint.transform.localPosition = new Vector3(-4f, 1f, 5.6f);
+            AirShipMap = AirShipMapNew;
             if (_currentPlayerTile.mapID == 0)
             {
                 AirShipMap.transform.localPosition = new Vector3(-3.8f, 2f, 5f);
@@ -1728,6 +1729,10 @@ public class WorldMapView : MonoBehaviour
                     {
                         SwitchMap(true);
                     }
+                }
+                else
+                {
+                    SwitchMap(true);
                 }
                 break;
             case WorldmapModule.HintReason.EquipAssemble:

@@ -33,6 +33,7 @@ public class uScriptAct_GameObjectAlive : uScriptLogic
 		
 		FightBase squaddieFightBase =(FightBase)gameObject.GetComponent<FightBase>();
 		
+		alive = true;
 		if(squaddieFightBase != null)
 		{
 			int hpValue = squaddieFightBase.CurrentHP;

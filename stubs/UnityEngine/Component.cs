@@ -90,6 +90,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { invokes.Add(new Engine.PendingInvoke { method = methodName, at = Time.time + time, repeat = -1 }); }
 
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { invokes.Add(new Engine.PendingInvoke { method = methodName, at = Time.time + time, repeat = repeatRate }); }
+
         public void CancelInvoke() { invokes.Clear(); }
 
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }

@@ -209,6 +209,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TwoSharesAskedBeforeAnAnswerAreAskedOnceEachAndKeptApart()
+        {
+            GameServer.World["then"]["CMD_BENEFIT_GETCS#5"] = JsonNode.Parse("[ \"CMD_BENEFIT_SHARESC#prize\" ]");
+            GameServer.World["CMD_BENEFIT_SHARESC#prize"] = JsonNode.Parse("{ \"m_bType\": 3, \"m_szDesc\": \"Share your prize?\" }");
+            string output = EnterCity() + City(Tap + "SignIn", "frames 3", "send MainUI/SignIn OnChoose 0", "frames 5", "send MainUI/SignIn OnChoose 6", "frames 5");
+            Assert.Single(Regex.Matches(output, "MsgBox: Share your victory\\?"));
+            Assert.Single(Regex.Matches(output, "MsgBox: Share your prize\\?"));
+            Assert.Equal(new[] { "Share your victory?", "Share your prize?" }, ShareManager.ShareInfo.Select(s => s.Desc));
+        }
+
+        [Fact]
         public void TheSettingsGiftCodeButtonIsOnACodeIsSubmittedAndAnEmptyOneRefused()
         {
             string output = EnterCity() + City(Tap + "Setting", "tree MainUI/Setting/BtnCode", "click MainUI/Setting/BtnCode", "frames 1",
@@ -227,6 +238,17 @@ namespace Game.Tests
             GameServer.World["CMD_BENEFIT_GIFT_CODESC"] = new JsonObject { ["m_dwResult"] = 1 };
             output = City(Tap + "Setting", "click MainUI/Setting/BtnCode", "input MainUI/GiftCode/inputCode nope", "send MainUI/GiftCode OnSubmitCode", "frames 5");
             Assert.Contains("Warning: That gift code is not valid", output);
+        }
+
+        [Fact]
+        public void ALotteryPoolOfThreePrizesFillsTheWheelAndADrawShowsThePrize()
+        {
+            const string content = "MainUI/LotteryUI_Content", one = "click " + content + "/BtnOne";
+            GameServer.World["CMD_LOTTERY_INFOSC"]["m_arrItem3"] = JsonNode.Parse("[ { \"m_dwItemId\": 1001 }, { \"m_dwItemId\": 4001 }, { \"m_dwItemId\": 2001 } ]");
+            string output = EnterCity() + City(Tap + "LotteryUI_Main", "frames 1", "click MainUI/LotteryUI_Main/BtnPlace_God", "frames 1", one,
+                "click UIMsgCenter/MessageBox/Yes", "frames 5", one, "frames 20", "tree " + content);
+            Assert.Contains("in  15031 CMD_LOTTERY_HUNTCS {\"m_bPlace\":3,", output);
+            Assert.Contains("DialogResult_Name [UILabel] \"Green Gem\"", output);
         }
 
         [Fact]

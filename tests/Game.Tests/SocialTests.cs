@@ -101,6 +101,10 @@ namespace Game.Tests
             Assert.Contains("NoLabel [UILabel] \"No\"", output);
             Assert.Contains("MessageBox (inactive)", output);
             Assert.DoesNotContain("In-game state exited.", output);
+            // the declined logout is not what the remove-role box's Yes does later
+            output = Play("send " + S + " OnRemoveRole", "click " + Box + "/Yes", "frames 5");
+            Assert.Contains("in  12911 CMD_DELROLECS", output);
+            Assert.DoesNotContain("In-game state exited.", output);
         }
 
         [Fact]

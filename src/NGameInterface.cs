@@ -9,17 +9,21 @@ public class NGameInterface {
 		public static void U3DNGameLogin ()
 		{
 				Debug.Log ("U3DNGameLogin");
-				AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");
-				jo.Call ("nGameLogin");
+				using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity"))
+				{
+						jo.Call ("nGameLogin");
+				}
 		}
 		
 		public static void U3DFortumo (string appleID, string displayString, string productName)
 		{
 				Debug.Log ("U3DFortumo");
-				AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-				AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity");			
-				jo.Call ("nGameFortumoPay", appleID, displayString, productName);
+				using (AndroidJavaClass jc = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity"))
+				{
+						jo.Call ("nGameFortumoPay", appleID, displayString, productName);
+				}
 		}
 		
 		public static void SetCurrenceCodeAndroid (string code)

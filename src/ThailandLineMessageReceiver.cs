@@ -64,7 +64,7 @@ public class ThailandLineMessageReceiver : MonoBehaviour
 
 	IEnumerator GetServerAnswer(string id, string accessTokenMessage)
 	{
-        string url = "http://203.0.113.10:9980/new/access.php?method=line&str="+accessTokenMessage+"&uid="+id;
+        string url = "http://203.0.113.10:9980/new/access.php?method=line&str="+System.Uri.EscapeDataString(accessTokenMessage)+"&uid="+id;
 		WWW www = new WWW(url);
 
 		yield return www;
@@ -80,6 +80,14 @@ public class ThailandLineMessageReceiver : MonoBehaviour
 					sdk.OnLonginRsp(id, id, accessTokenMessage, (string)receiveMsg["data"]["ticket"]);
 				}
 			}
+			else
+			{
+				loginFail(www.text);
+			}
+		}
+		else
+		{
+			loginFail(www.error);
 		}
 
 

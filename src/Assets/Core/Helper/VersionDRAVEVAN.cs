@@ -34,7 +34,7 @@ namespace Assets.Core.Helper
 				return 0;
 			}
 			
-			int nRet = majorVer.CompareTo (version.majorVer);
+			int nRet = majorVer.Length != version.majorVer.Length ? majorVer.Length.CompareTo (version.majorVer.Length) : string.CompareOrdinal (majorVer, version.majorVer);
 			if (nRet != 0)
 				return nRet;
 			

@@ -50,8 +50,8 @@ namespace Assets.Core.Network
 
         public void Connect(string host, int port)
         {
-            _state = ConnState.Connecting;
             _client = new TcpClient();
+            _state = ConnState.Connecting;
             Thread t = new Thread(() => Run(_client, host, port));
             t.IsBackground = true;
             t.Start();
@@ -64,7 +64,7 @@ namespace Assets.Core.Network
                 client.Connect(host, port);
                 lock (_lock)
                 {
-                    if (_state != ConnState.Connecting)
+                    if (_state != ConnState.Connecting || client != _client)
                     {
                         return;
                     }
@@ -79,7 +79,7 @@ namespace Assets.Core.Network
             }
             catch (Exception e)
             {
-                Report(ConnState.Failed, "cannot connect to game server " + host + ":" + port + ": " + e.Message);
+                Report(client, ConnState.Failed, "cannot connect to game server " + host + ":" + port + ": " + e.Message);
                 return;
             }
             try
@@ -120,7 +120,7 @@ namespace Assets.Core.Network
             }
             catch (Exception e)
             {
-                Report(ConnState.Lost, "connection to game server lost: " + e.Message);
+                Report(client, ConnState.Lost, "connection to game server lost: " + e.Message);
             }
         }
 
@@ -137,11 +137,11 @@ namespace Assets.Core.Network
             }
         }
 
-        void Report(ConnState state, string error)
+        void Report(TcpClient client, ConnState state, string error)
         {
             lock (_lock)
             {
-                if (_state == ConnState.Closed)
+                if (_state == ConnState.Closed || client != _client)
                 {
                     return;
                 }

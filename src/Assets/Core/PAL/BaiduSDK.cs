@@ -196,6 +196,7 @@ namespace Assets.Core.PAL
 			
 			if (result.ResultID == UIMsgBox.ResultID.NO)
 			{
+				OnLogout();
 				if (LoginStatus)
 				{
 					LoginUI.Instance.SetUIState(LoginUI.LoginUIState.Login);
@@ -209,6 +210,7 @@ namespace Assets.Core.PAL
 			}
 			else
 			{
+				OnLogout();
 				ShowSDKLogin ();
 			}
 		}

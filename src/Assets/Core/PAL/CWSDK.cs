@@ -225,6 +225,7 @@ namespace Assets.Core.PAL
             }
             else
             {
+                OnLogout();
                 ShowSDKLogin();
             }
         }

@@ -105,7 +105,7 @@ namespace Assets.Core.PAL
 		}
 		private void SetMemberInfo(string infoStr)
 		{
-			JSONObject jSONObject = new JSONObject(infoStr.Replace(" ", string.Empty));
+			JSONObject jSONObject = new JSONObject(infoStr);
 			JSONObject field = jSONObject.GetField("content");
 			this._uid = field.GetField("rkuid").str;
 			this._session = field.GetField("token").str;
@@ -137,6 +137,11 @@ namespace Assets.Core.PAL
 			if (str != "0")
 			{
 				Debug.Log("login error " + loginRsp);
+				if (this._loginCallBack != null)
+				{
+					this._loginCallBack(false, Localization.GetString("preload_retry"));
+				}
+				this._loginCallBack = null;
 			}
 			else
 			{

@@ -114,7 +114,8 @@ namespace Assets.Core.PAL
 				JSONObject FBMemberJson = new JSONObject(fbMemberInfo);
 				_uid = FBMemberJson.GetField("id").str;
 				_userName = FBMemberJson.GetField("name").str;
-				_email = FBMemberJson.GetField("email").str;
+				if (FBMemberJson.HasField("email"))
+					_email = FBMemberJson.GetField("email").str;
 			}
 			Debug.Log("SetMemberInfo infoStr " + infoStr + " uid " + _uid + " session " + _session + " usrName " + _userName);
         }

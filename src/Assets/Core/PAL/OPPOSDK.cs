@@ -14,7 +14,8 @@ namespace Assets.Core.PAL
         public new void GetGameAccount(ref GameAccount account)
         {
             base.GetGameAccount(ref account);
-            account.nType = (int)CProto.CONSTANT.ACC_TYPE_OPPO;
+            if (LoginStatus)
+                account.nType = (int)CProto.CONSTANT.ACC_TYPE_OPPO;
         }
     }
 }

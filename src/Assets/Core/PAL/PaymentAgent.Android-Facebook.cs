@@ -134,7 +134,14 @@ namespace Assets.Core.PAL
 
         public void LoginSDKAccount(SDKLoginBack loginCallBack)
         {
-            loginCallBack.Invoke(true, string.Empty);
+            if (FB.IsLoggedIn)
+            {
+                loginCallBack.Invoke(true, string.Empty);
+            }
+            else
+            {
+                FB.Login("email", result => loginCallBack.Invoke(FB.IsLoggedIn, Localization.GetString("preload_retry")));
+            }
         }
 
         public byte[] GetTicketBytes(string ticket)

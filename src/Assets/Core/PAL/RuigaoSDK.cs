@@ -206,6 +206,7 @@ namespace Assets.Core.PAL
 			}
 			else
 			{
+				this.OnLogout();
 				this.ShowSDKLogin();
 			}
 		}

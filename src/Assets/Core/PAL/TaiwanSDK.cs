@@ -171,6 +171,12 @@ namespace Assets.Core.PAL
             Debug.Log("FB LogCallback1:" + response.Text);
 
             Dictionary<string, object> graph_info = Json.Deserialize(response_text) as Dictionary<string, object>;
+            if (graph_info == null || !graph_info.ContainsKey("email"))
+            {
+                UIMsgCenter.Warning(Localization.GetString("login_error" + 9));
+                UIMsgCenter.HideModuleState();
+                return;
+            }
 
             string name = graph_info["name"].ToString();
             string email = graph_info["email"].ToString();
@@ -220,7 +226,17 @@ namespace Assets.Core.PAL
         public void CallbackFromBaobao(IAsyncResult asynchronousResult)
         {
             HttpWebRequest webRequest = (HttpWebRequest)asynchronousResult.AsyncState;
-            HttpWebResponse httpWebResponse = ((HttpWebResponse)webRequest.EndGetResponse(asynchronousResult));
+            HttpWebResponse httpWebResponse;
+            try
+            {
+                httpWebResponse = ((HttpWebResponse)webRequest.EndGetResponse(asynchronousResult));
+            }
+            catch (WebException)
+            {
+                UIMsgCenter.Warning(Localization.GetString("login_error" + 9));
+                UIMsgCenter.HideModuleState();
+                return;
+            }
 
             string Txt;
             using (var streamReader = new StreamReader(httpWebResponse.GetResponseStream()))

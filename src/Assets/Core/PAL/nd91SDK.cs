@@ -358,7 +358,7 @@ namespace Assets.Core.PAL
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject joActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");			
             AndroidJavaObject jo = joActivity.Call<AndroidJavaObject>("getSDK");
-            jo.Call("initSDK",new object[0]);
+            jo.Call("NdLogin");
         }
 
         public void CheckUpdate()

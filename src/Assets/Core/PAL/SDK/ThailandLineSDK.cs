@@ -75,6 +75,11 @@ namespace Assets.Core.PAL.SDK
             }
 
             LoginUI.Instance.SetUIState(LoginUI.LoginUIState.Login);
+            if (m_sdkLoginBack != null)
+            {
+                m_sdkLoginBack(true, string.Empty);
+                m_sdkLoginBack = null;
+            }
         }
 
         public void Init(SDKInitCallBack sdkInitCallBack)

@@ -71,6 +71,8 @@ namespace Game.Tests
         [InlineData("PPSDK", "PPMessageReceiver", "ppLogin()", "PPClientLoginNotificationStr tk9", "mi42", "PPClientLogOffNotification 0")]
         [InlineData("OPPOSDK", "OPPOSDKMessageReceiver", "oppoLogin()", "onNearMeGetUserInfoOKCallback uid=mi42&token=tk9", "mi42", null)]
         [InlineData("NGameSDK", "NGameMessageReceiver", null, "LOGINTOKEN tk9\nLOGINUSERINFO {\"id\":\"n7\",\"name\":\"mi42\",\"email\":\"m@x\"}", "mi42", null)]
+        [InlineData("NGameSDK", "NGameMessageReceiver", null, "LOGINTOKEN tk9\nLOGINUSERINFO {\"id\":\"n7\",\"name\":\"mi42\"}", "mi42", null)]
+        [InlineData("FacebookSDK", "UnityFacebookSDKPlugin", null, "OnLoginComplete {\"user_id\":\"mi42\",\"access_token\":\"tk9\"}", "mi42", null)]
         [InlineData("RuigaoSDK", "RuigaoMessageReceiver", null, "LOGINSUCCESS uid=mi42&sid=tk9", "mi42", null)]
         [InlineData("QH360SDK", "QH360SDKMessageReceiver", "QH360Login(", "QH360SDKsetUserInfo {\"id\":\"mi42\",\"name\":\"Mi\",\"ticket\":\"tk9\"}", "mi42", null)]
         [InlineData("SINASDK", "SINASDKMessageReceiver", "SINALogin()", "onSinaLoginCallback Mi;mi42;tk9", "mi42", null)]
@@ -110,6 +112,7 @@ namespace Game.Tests
                 .Concat(new[] { "send " + receiver + " " + logout, "frames 2", "send UIMsgCenter/MessageBox OnYes", "frames 5" }).ToArray());
             Assert.Equal(2, output.Split("Account login state entered.").Length - 1);
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"" + account + "\",\"m_szTicket\":\"" + ticket + "\"", output);
+            if (sdk == "Nd91SDK") Assert.Contains("currentActivity.getSDK.NdLogin()", output);
             if (sdk != "UCSDK") return;
             UseSdk(sdk);
             output = Play("BootScene", start.Concat(new[] { "send " + receiver + " OnSDKInit 1", "frames 5" }).ToArray());
@@ -134,6 +137,20 @@ namespace Game.Tests
             Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"mi43\",\"m_szTicket\":\"tk8\"", output);
             Assert.DoesNotContain("mi42\",", output);
             Assert.EndsWith("\nERR ", output);
+        }
+
+        [Theory]
+        [InlineData("BaiduSDK")]
+        [InlineData("CWSDK")]
+        public void SwitchingAccountSignsOutOfTheChannelSoTheNextSignInIsAnotherUser(string sdk)
+        {
+            UseSdk(sdk);
+            const string R = "UnityMessageHandler";
+            string output = Play("BootScene", "frames 10", "send " + R + " OnLoginRsp uid=mi42&token=tk9&username=Mi", "frames 2",
+                "send LoginUI/MainLogin OnAccountClick", "frames 2", "send UIMsgCenter/MessageBox OnYes", "frames 2",
+                "send LoginUI/MainLogin OnStartClick", "frames 2", "send " + R + " OnLoginRsp uid=mi43&token=tk8&username=Mi", "frames 10");
+            Assert.Contains("in  12103 CMD_LOGINCS {\"m_szAccount\":\"mi43\",\"m_szTicket\":\"tk8\"", output);
+            Assert.DoesNotContain("mi42\",", output);
         }
 
         [Theory]
@@ -186,6 +203,13 @@ namespace Game.Tests
                 "send YingYongBaoMessageReceiver loginSuccess {\"openId\":\"o1\",\"userId\":\"yy42\",\"pf\":\"qq\",\"pfKey\":\"k\",\"accesstoken\":\"at\",\"paytoken\":\"pt\",\"nickName\":\"Yy\"}", "frames 40");
             Assert.Contains("MsgBox: The channel sign-in has expired. Please sign in again.", output);
             Assert.Contains("currentActivity.yingyongbaoLogout()", output);
+            Assert.DoesNotContain("CMD_LOGINCS", output);
+            UseSdk("SDK.ThailandLineSDK");
+            GameServer.World["web"]["/new/access.php"]["ret"] = 1;
+            output = Play("BootScene", "frames 10", "send LoginUI/MainLogin OnAccountClick",
+                "send ThailandLineMessageReceiver loginSuccess {\"uid\":\"line42\",\"accessToken\":\"a+b\"}", "frames 40", "send LoginUI/MainLogin OnStartClick");
+            Assert.Contains("web /new/access.php?method=line&str=a%2Bb&uid=line42", output);
+            Assert.DoesNotContain("not shown", output);
             Assert.DoesNotContain("CMD_LOGINCS", output);
         }
 

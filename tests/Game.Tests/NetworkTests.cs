@@ -121,6 +121,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ConnectionClosedAndMadeAgainStaysConnected()
+        {
+            int port = GameServer.Start(0);
+            // the closed connection's thread fails before or after the new one is made: five tries
+            for (int i = 0; i < 5; i++)
+            {
+                NetConnection conn = new NetConnection();
+                conn.Connect("127.0.0.1", port);
+                Thread.Sleep(100);
+                conn.Close();
+                conn.Connect("127.0.0.1", port);
+                Thread.Sleep(100);
+                conn.Dispatch();
+                Assert.Equal(NetConnection.ConnState.Connected, conn.State);
+                conn.Close();
+            }
+        }
+
+        [Fact]
         public void ArrayGoesOnTheWireAfterItsLength()
         {
             CMD_STATUE_INFOSC msg = new CMD_STATUE_INFOSC { m_infos_arraylen = 2, m_infos = new[] { new StatueInfo { m_dwType = 3 }, new StatueInfo { m_info = new SimpleRoleBase { m_dwBaseID = 9 } } } };

@@ -97,6 +97,11 @@ public class LoginSub_AccountLogin : MonoBehaviour
         string responseText = response.Text;
         Debug.Log("FB LogCallback1");
         Dictionary<string, object> dict = Facebook.MiniJSON.Json.Deserialize(responseText) as Dictionary<string, object>;
+        if (dict == null || !dict.ContainsKey("email"))
+        {
+            UIMsgCenter.Warning(Localization.GetString("login_error" + 9));
+            return;
+        }
 
             string fbName = dict["name"].ToString();
             string fbEmail = dict["email"].ToString();

@@ -138,6 +138,10 @@ namespace Game.Tests
 
             (output, _) = Play(Then(toFacebook("Item1"), "send UnityFacebookSDKPlugin OnLoginComplete {}", "frames 2"));
             Assert.Contains("Warning: Facebook login failed.", output);
+            // a user who does not share the email
+            var (noEmail, err) = Play(Then(toFacebook("Item1"), "send UnityFacebookSDKPlugin OnLoginComplete {\"user_id\":\"1002\",\"access_token\":\"tok\",\"name\":\"Bo\"}", "frames 2"));
+            Assert.Contains("Warning: Facebook login failed.", noEmail);
+            Assert.Equal("", err);
         }
 
         [Fact]

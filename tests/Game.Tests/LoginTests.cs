@@ -136,12 +136,12 @@ namespace Game.Tests
             Assert.Contains("in  12101 CMD_ACCOUNT_REGISTERCS {\"m_szAccount\":\"Facebook_eur_ann@example.com\",\"m_szPassword\":\"1001\"", output);
             Assert.Contains("Notify: Account registered.", output);
 
-            (output, _) = Play(Then(toFacebook("Item1"), "send UnityFacebookSDKPlugin OnLoginComplete {}", "frames 2"));
-            Assert.Contains("Warning: Facebook login failed.", output);
             // a user who does not share the email
             var (noEmail, err) = Play(Then(toFacebook("Item1"), "send UnityFacebookSDKPlugin OnLoginComplete {\"user_id\":\"1002\",\"access_token\":\"tok\",\"name\":\"Bo\"}", "frames 2"));
             Assert.Contains("Warning: Facebook login failed.", noEmail);
             Assert.Equal("", err);
+            (output, _) = Play(Then(toFacebook("Item1"), "send UnityFacebookSDKPlugin OnLoginComplete {}", "frames 2"));
+            Assert.Contains("Warning: Facebook login failed.", output);
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace Assets.Core.PAL
         {   
             // report to game exported cb.
             _initcallback.Invoke(true, string.Empty);
-            if (FB.IsLoggedIn)
+            if (FB.IsLoggedIn && GameOnlineManager.Instance != null)
             {
             OnLogin(null);
         }

@@ -129,11 +129,12 @@ namespace Game.Tests
             {
                 NetConnection conn = new NetConnection();
                 conn.Connect("127.0.0.1", port);
-                Thread.Sleep(100);
+                Assert.True(SpinWait.SpinUntil(() => conn.State == NetConnection.ConnState.Connected, 3000));
                 conn.Close();
                 conn.Connect("127.0.0.1", port);
-                Thread.Sleep(100);
-                conn.Dispatch();
+                Assert.True(SpinWait.SpinUntil(() => conn.State == NetConnection.ConnState.Connected, 3000));
+                // the old thread's failure comes at once, if it comes
+                SpinWait.SpinUntil(() => conn.State != NetConnection.ConnState.Connected, 100);
                 Assert.Equal(NetConnection.ConnState.Connected, conn.State);
                 conn.Close();
             }

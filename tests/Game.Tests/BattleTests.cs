@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 6: battles and dungeons, against the server stand-in.</summary>
+    /// <summary>Battles and dungeons, against the server stand-in.</summary>
     public class BattleTests : IDisposable
     {
         public BattleTests()

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 13: the channel SDKs, each chosen by Resources/Settings/SDK: sign-in through its message receiver, payment, logout.</summary>
+    /// <summary>The channel SDKs, each chosen by Resources/Settings/SDK: sign-in through its message receiver, payment, logout.</summary>
     public class ChannelTests : IDisposable
     {
         static readonly string Setting = Path.Combine(UnityEngine.Resources.Root, "Settings", "SDK.txt");

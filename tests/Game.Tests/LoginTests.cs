@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 4: account login, the Facebook sign-in, role creation and the main city, against the server stand-in.</summary>
+    /// <summary>Account login, the Facebook sign-in, role creation and the main city, against the server stand-in.</summary>
     public class LoginTests : IDisposable
     {
         const string UI = "LoginUI";

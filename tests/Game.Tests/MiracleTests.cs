@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 9: miracle pets and wings (MiracleView, the upgrade views, PetReNameBox), against the server stand-in.</summary>
+    /// <summary>Miracle pets and wings (MiracleView, the upgrade views, PetReNameBox), against the server stand-in.</summary>
     public class MiracleTests : IDisposable
     {
         const string View = "MainUI/MiracleUI", Box = "UIMsgCenter/MessageBox", Tab = View + "/PageTabs/Miraclepet", B = "click MainUI/ButtonController/Buttons/";

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 3, network: the connection against the server stand-in on a free loopback port.</summary>
+    /// <summary>The connection against the server stand-in on a free loopback port.</summary>
     public class NetworkTests : IDisposable
     {
         readonly StringWriter _err = new StringWriter();

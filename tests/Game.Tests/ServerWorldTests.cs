@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 19: the server stand-in's answers follow what was asked (the account's role, the ordered product) and what the role sees
+    /// <summary>The server stand-in's answers follow what was asked (the account's role, the ordered product) and what the role sees
     /// first (recharge products, arena cool-down).</summary>
     public class ServerWorldTests : IDisposable
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 12: friends and blacklist (RelationshipUI), the game settings, the feedback form, against the server stand-in's shipped world.</summary>
+    /// <summary>Friends and blacklist (RelationshipUI), the game settings, the feedback form, against the server stand-in's shipped world.</summary>
     public class SocialTests : IDisposable
     {
         const string R = "MainUI/Relationship", S = "MainUI/Setting", Box = "UIMsgCenter/MessageBox", Tap = "click MainUI/ButtonController/Buttons/", List = R + "/playerList";

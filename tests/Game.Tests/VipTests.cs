@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 7: VIP, recharge and the crystal shop, with a role in the game against the server stand-in.</summary>
+    /// <summary>VIP, recharge and the crystal shop, with a role in the game against the server stand-in.</summary>
     public class VipTests : IDisposable
     {
         public VipTests()

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 5: the world map, warps, auto battle, elite copies and the army-group map, against the server stand-in.</summary>
+    /// <summary>The world map, warps, auto battle, elite copies and the army-group map, against the server stand-in.</summary>
     public class WorldmapTests : IDisposable
     {
         const string Map = "MainUI/WorldMap", AG = "MainUI/TransitionAGImperialUI", Box = "UIMsgCenter/MessageBox";

@@ -27,7 +27,7 @@ namespace Assets.Core.DataManager
             _data.Clear();
 
 			TextAsset asset = ResourceMgr.Load(dataFile) as TextAsset;
-			MemoryStream ms = new MemoryStream ((asset as TextAsset).bytes);
+			MemoryStream ms = new MemoryStream (asset.bytes);
             
         	T obj;
             Type type = typeof(T);
@@ -49,7 +49,7 @@ namespace Assets.Core.DataManager
 		public DataBase GetData (short key)
 		{
             if (_data.ContainsKey(key))
-			    return  _data[key] as DataBase;
+			    return  _data[key];
 		
             return null;
         }

@@ -211,7 +211,7 @@ namespace Assets.Core.PAL
             UIMsgCenter.Instance.MessageBox.BoxHideType = UIMsgBox.HideType.Manual;
             UIMsgBox.ButtonType buttonType = UIMsgBox.ButtonType.YESNO;
             if (LoginStatus)
-                UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_account_default"), buttonType, OnSwitchAcc, (object)null,
+                UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_account_default"), buttonType, OnSwitchAcc, null,
                   Localization.GetString("preload_switchacc"), Localization.GetString("cancle"), string.Empty); //确认
             else
                 ShowSDKLogin();

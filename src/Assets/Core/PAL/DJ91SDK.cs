@@ -232,7 +232,7 @@ namespace Assets.Core.PAL
             UIMsgCenter.Instance.MessageBox.BoxHideType = UIMsgBox.HideType.Manual;
             UIMsgBox.ButtonType buttonType = UIMsgBox.ButtonType.YESNO;
             if (LoginStatus)
-                UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_iflogout"), buttonType, OnSwitchAcc, (object)null,
+                UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_iflogout"), buttonType, OnSwitchAcc, null,
                   Localization.GetString("no"), Localization.GetString("yes"), string.Empty); //注销
             else
                 ShowSDKLogin();

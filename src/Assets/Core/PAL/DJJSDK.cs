@@ -262,7 +262,7 @@ namespace Assets.Core.PAL
             UIMsgCenter.Instance.MessageBox.BoxHideType = UIMsgBox.HideType.Manual;
             UIMsgBox.ButtonType buttonType = UIMsgBox.ButtonType.YESNO;
             if (LoginStatus)
-                UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_iflogout"), buttonType, OnSwitchAcc, (object)null,
+                UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_iflogout"), buttonType, OnSwitchAcc, null,
                   Localization.GetString("preload_logout"), string.Empty, string.Empty); //注销,yes only
             else
                 ShowSDKLogin();

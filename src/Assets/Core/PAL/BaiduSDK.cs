@@ -123,9 +123,7 @@ namespace Assets.Core.PAL
 			
 			if (Module<GameOnlineManager>.Instance != null)
 			{
-				string gameAccName = string.Empty;
-				gameAccName = _uid;
-				GameAccount account = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(gameAccName);
+				GameAccount account = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(_uid);
 				if (account == null)
 				{
 					account = new GameAccount();

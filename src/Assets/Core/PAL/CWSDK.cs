@@ -148,9 +148,7 @@ namespace Assets.Core.PAL
             // 同时自动帐号登录
             if (Module<GameOnlineManager>.Instance != null)
             {
-                string accName = string.Empty;
-                accName = _uid;
-                GameAccount account = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(accName);
+                GameAccount account = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(_uid);
                 if (account == null)
                 {
                     account = new GameAccount();

@@ -160,9 +160,7 @@ namespace Assets.Core.PAL
 				}
 				if (Module<GameOnlineManager>.Instance != null)
 				{
-					string text = string.Empty;
-					text = this._uid;
-					GameAccount gameAccount = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(text);
+					GameAccount gameAccount = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(this._uid);
 					if (gameAccount == null)
 					{
 						gameAccount = new GameAccount();

@@ -70,8 +70,7 @@ namespace Assets.Core.PAL
             }
             if (GameOnlineManager.Instance != null)
             {
-                var sName = _uid;
-                GameAccount account = GameOnlineManager.Instance.AccountManager.GetAccountByName(sName);
+                GameAccount account = GameOnlineManager.Instance.AccountManager.GetAccountByName(_uid);
                 if (account == null)
                 {
                     account = new GameAccount();

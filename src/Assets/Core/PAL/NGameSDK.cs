@@ -137,8 +137,7 @@ namespace Assets.Core.PAL
             }
             if (GameOnlineManager.Instance != null)
             {
-                var sName = _userName;
-                GameAccount account = GameOnlineManager.Instance.AccountManager.GetAccountByName(sName);
+                GameAccount account = GameOnlineManager.Instance.AccountManager.GetAccountByName(_userName);
                 if (account == null)
                 {
                     account = new GameAccount();

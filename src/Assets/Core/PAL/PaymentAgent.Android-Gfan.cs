@@ -125,9 +125,7 @@ namespace Assets.Core.PAL
 						}
 						if (GameOnlineManager.Instance != null)
 						{
-								string accName = string.Empty;
-								accName = _uid;
-								GameAccount account = GameOnlineManager.Instance.AccountManager.GetAccountByName(accName);
+								GameAccount account = GameOnlineManager.Instance.AccountManager.GetAccountByName(_uid);
 								if (account == null)
 								{
 										account = new GameAccount();

@@ -103,9 +103,7 @@ namespace Assets.Core.PAL
 
         public byte[] GetTicketBytes(string ticket)
         {
-            byte[] b = System.Text.Encoding.Default.GetBytes(ticket);
-
-            return b;
+            return System.Text.Encoding.Default.GetBytes(ticket);
         }
 	}
     

@@ -146,8 +146,7 @@ namespace Assets.Core.PAL
 
         public byte[] GetTicketBytes(string ticket)
         {
-            byte[] data = Encoding.Default.GetBytes(ticket);
-            return data;
+            return Encoding.Default.GetBytes(ticket);
         }
 }
 }

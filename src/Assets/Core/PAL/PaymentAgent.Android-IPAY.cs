@@ -86,8 +86,7 @@ namespace Assets.Core.PAL
 
         public byte[] GetTicketBytes(string ticket)
         {
-            byte[] data = Encoding.Default.GetBytes(ticket);
-            return data;
+            return Encoding.Default.GetBytes(ticket);
         }
     }
 }

@@ -331,9 +331,7 @@ namespace Assets.Core.PAL
 
         public byte[] GetTicketBytes(string ticket)
         {
-            System.Text.Encoding encoding = System.Text.Encoding.Default;
-            byte[] bytes = encoding.GetBytes(ticket);
-            return bytes;
+            return System.Text.Encoding.Default.GetBytes(ticket);
         }
     }
 

@@ -105,20 +105,20 @@ namespace Assets.Core.PAL
 		}
 		private void SetMemberInfo(string infoStr)
 		{
-			JSONObject jSONObject = new JSONObject(infoStr);
-			JSONObject field = jSONObject.GetField("content");
+			JSONObject json = new JSONObject(infoStr);
+			JSONObject field = json.GetField("content");
 			this._uid = field.GetField("rkuid").str;
 			this._session = field.GetField("token").str;
 			if (field.HasField("rkaccount"))
 			{
 				this._userName = field.GetField("rkaccount").str;
 			}
-			string text = null;
+			string nickName = null;
 			if (field.HasField("nickname"))
 			{
-				if (!string.IsNullOrEmpty(text = field.GetField("nickname").str))
+				if (!string.IsNullOrEmpty(nickName = field.GetField("nickname").str))
 				{
-					this._userName = text;
+					this._userName = nickName;
 				}
 			}
 			Debug.Log(string.Concat(new string[]
@@ -132,9 +132,9 @@ namespace Assets.Core.PAL
 		}
 		public void OnLoginRsp(string loginRsp)
 		{
-			JSONObject jSONObject = new JSONObject(loginRsp.Replace(" ", string.Empty));
-			string str = jSONObject.GetField("rc").str;
-			if (str != "0")
+			JSONObject json = new JSONObject(loginRsp.Replace(" ", string.Empty));
+			string rc = json.GetField("rc").str;
+			if (rc != "0")
 			{
 				Debug.Log("login error " + loginRsp);
 				if (this._loginCallBack != null)

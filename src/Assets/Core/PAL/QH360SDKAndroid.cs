@@ -15,10 +15,10 @@ namespace Assets.Core.PAL
 		{
 			Debug.Log("InitSDK-login");
 			string loginUrl = string.Empty;
-			QH360SDK qH360SDK = PlatformAbstractLayer.Instance.SDK as QH360SDK;
-			if (qH360SDK != null)
+			QH360SDK sdk = PlatformAbstractLayer.Instance.SDK as QH360SDK;
+			if (sdk != null)
 			{
-				loginUrl = qH360SDK.LoginUrl;
+				loginUrl = sdk.LoginUrl;
 			}
 			Debug.Log("loginUrl=" + loginUrl);
 			QH360Interface.QHSetOrientation(true);
@@ -27,10 +27,10 @@ namespace Assets.Core.PAL
 		public void Login()
 		{
 			string loginUrl = string.Empty;
-			QH360SDK qH360SDK = PlatformAbstractLayer.Instance.SDK as QH360SDK;
-			if (qH360SDK != null)
+			QH360SDK sdk = PlatformAbstractLayer.Instance.SDK as QH360SDK;
+			if (sdk != null)
 			{
-				loginUrl = qH360SDK.LoginUrl;
+				loginUrl = sdk.LoginUrl;
 			}
 			Debug.Log("loginUrl=" + loginUrl);
 			QH360Interface.QH360Login(loginUrl);

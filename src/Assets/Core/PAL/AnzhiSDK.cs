@@ -45,11 +45,10 @@ namespace Assets.Core.PAL
         {
             if (LoginStatus)	//已经登录
             {
-                string temp = _uid;
 				string nickName = _nickName;
 			
 				account.DisplayName = nickName;
-				account.AccountName = temp;
+				account.AccountName = _uid;
 				account.Temp = false;
 				account.nType = 12;
 				Debug.Log("AnzhiSDK accName" + account.AccountName + " nickName " + nickName);

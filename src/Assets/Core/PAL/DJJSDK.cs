@@ -93,14 +93,12 @@ namespace Assets.Core.PAL
         {
             if (LoginStatus)
             {
-                string accName = string.Empty;
-                accName = _info.userName;
+                string accName = _info.userName;
 
                 if (string.IsNullOrEmpty(accName))
                 {
                     accName = _info.memberId;
                 }
-                string nickName = _info.memberId;
                 account.AccountName = accName;
                 account.Temp = false;
                 account.nType = 33;
@@ -190,8 +188,7 @@ namespace Assets.Core.PAL
              // 同时自动帐号登录
             if (Module<GameOnlineManager>.Instance != null)
             {
-                string accName = string.Empty;
-                accName = _info.userName;
+                string accName = _info.userName;
 
                 if (string.IsNullOrEmpty(accName))
                 {

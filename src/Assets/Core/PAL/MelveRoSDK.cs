@@ -87,12 +87,12 @@ namespace Assets.Core.PAL
         {
             if (LoginStatus)	//已经登录
             {
-				string temp = _c1wanfunction.GetUserName();
-				if (string.IsNullOrEmpty(temp))
+				string accName = _c1wanfunction.GetUserName();
+				if (string.IsNullOrEmpty(accName))
 				{
-					temp = _c1wanfunction.GetUin();
+					accName = _c1wanfunction.GetUin();
 				}
-				account.AccountName = temp;
+				account.AccountName = accName;
 				account.Temp = false;
 				account.nType = 6;
 			
@@ -169,8 +169,7 @@ namespace Assets.Core.PAL
 			
 			if (Module<GameOnlineManager>.Instance != null)
 			{
-				string gameAccName = string.Empty;
-				gameAccName = _c1wanfunction.GetUserName();
+				string gameAccName = _c1wanfunction.GetUserName();
 				if (string.IsNullOrEmpty(gameAccName))
 				{
 					gameAccName = _c1wanfunction.GetUin();
@@ -242,9 +241,8 @@ namespace Assets.Core.PAL
 			}
 			else
 			{
-				string temp = string.Empty;
 				UIMsgCenter.Instance.MessageBox.Show(Localization.GetString("preload_account_default"), btnType,
-					new UIMsgBox.OnMsgBoxResult(OnSwitchAcc), null, Localization.GetString("preload_switchacc"), temp, string.Empty);
+					new UIMsgBox.OnMsgBoxResult(OnSwitchAcc), null, Localization.GetString("preload_switchacc"), string.Empty, string.Empty);
 			}
 		}
 

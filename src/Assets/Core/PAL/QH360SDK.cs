@@ -38,8 +38,7 @@ namespace Assets.Core.PAL
 		{
 			if (this.LoginStatus)
 			{
-				string uIN = this.GetUIN();
-				account.AccountName = uIN;
+				account.AccountName = this.GetUIN();
 				account.Temp = false;
 				account.nType = 7;
 				Debug.Log("360SDK " + account.AccountName);
@@ -141,12 +140,12 @@ namespace Assets.Core.PAL
 			}
 			if (Module<GameOnlineManager>.Instance != null)
 			{
-				string text = string.Empty;
-				if (string.IsNullOrEmpty(text))
+				string accName = string.Empty;
+				if (string.IsNullOrEmpty(accName))
 				{
-					text = this._qh360SDKFunction.GetUin();
+					accName = this._qh360SDKFunction.GetUin();
 				}
-				GameAccount gameAccount = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(text);
+				GameAccount gameAccount = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(accName);
 				if (gameAccount == null)
 				{
 					gameAccount = new GameAccount();

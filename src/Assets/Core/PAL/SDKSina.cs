@@ -57,8 +57,7 @@ namespace Assets.Core.PAL
 		{
 			if (this.LoginStatus)
 			{
-				string uIN = this.GetUIN();
-				account.AccountName = uIN;
+				account.AccountName = this.GetUIN();
 				account.Temp = false;
 				account.nType = 17;
 				Debug.Log("Sina SDK " + account.AccountName);
@@ -160,12 +159,12 @@ namespace Assets.Core.PAL
 			}
 			if (Module<GameOnlineManager>.Instance != null)
 			{
-				string text = string.Empty;
-				if (string.IsNullOrEmpty(text))
+				string accName = string.Empty;
+				if (string.IsNullOrEmpty(accName))
 				{
-					text = this._sinaSDKFunction.GetUin();
+					accName = this._sinaSDKFunction.GetUin();
 				}
-				GameAccount gameAccount = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(text);
+				GameAccount gameAccount = Module<GameOnlineManager>.Instance.AccountManager.GetAccountByName(accName);
 				if (gameAccount == null)
 				{
 					gameAccount = new GameAccount();

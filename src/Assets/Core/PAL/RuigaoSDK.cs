@@ -85,21 +85,19 @@ namespace Assets.Core.PAL
 		public static string ParseUrlParaByKey(string strParam, string key)
 		{
 			string result = null;
-			string[] array = strParam.Split(new char[]
+			string[] items = strParam.Split(new char[]
 			{
 				'&'
 			});
-			string[] array2 = array;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < items.Length; i++)
 			{
-				string text = array2[i];
-				string[] array3 = text.Split(new char[]
+				string[] pair = items[i].Split(new char[]
 				{
 					'='
 				});
-				if (array3.Length == 2 && key == array3[0].Trim())
+				if (pair.Length == 2 && key == pair[0].Trim())
 				{
-					result = array3[1].Trim();
+					result = pair[1].Trim();
 					break;
 				}
 			}

@@ -432,14 +432,14 @@ namespace Assets.Core.PAL
         {
             string paraMetervalue = null;
             string[] parameters = strParam.Split('&');
-            foreach (string b in parameters)
+            foreach (string keyval in parameters)
             {
-                string[] temp = b.Split('^');
-                if (temp.Length == 2)
+                string[] pair = keyval.Split('^');
+                if (pair.Length == 2)
                 {
-                    if (key == temp[0].Trim())
+                    if (key == pair[0].Trim())
                     {
-                        paraMetervalue = temp[1].Trim();
+                        paraMetervalue = pair[1].Trim();
                         break;
                     }
                 }

@@ -459,7 +459,7 @@ namespace Assets.Core.PAL
             Debug.Log("uid: " + this._uid + " accountName:" + this._accname);
         }
 
-        public void OnRegisterRsp(string rsp, GameAccount accout)
+        public void OnRegisterRsp(string rsp, GameAccount account)
         {
             Debug.Log("OnRegisterRsp");
             this.isCurrentFBLogin = false;
@@ -480,14 +480,14 @@ namespace Assets.Core.PAL
 
             if (Module<Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager>.Instance != null)
             {
-                GetGameAccount(ref accout);
+                GetGameAccount(ref account);
 
-                Module<Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager>.Instance.AccountManager.CurrentAccount = accout;
+                Module<Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager>.Instance.AccountManager.CurrentAccount = account;
             }
             _loginCallBack = null;
         }
 
-        public void OnLoginRsp(string rsp, GameAccount accout)
+        public void OnLoginRsp(string rsp, GameAccount account)
         {
             Debug.Log("OnLoginRsp");
             this.isCurrentFBLogin = false;
@@ -508,9 +508,9 @@ namespace Assets.Core.PAL
 
             if (Module<Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager>.Instance != null)
             {
-                GetGameAccount(ref accout);
+                GetGameAccount(ref account);
 
-                Module<Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager>.Instance.AccountManager.CurrentAccount = accout;
+                Module<Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager>.Instance.AccountManager.CurrentAccount = account;
             }
             _loginCallBack = null;
         }

@@ -58,11 +58,11 @@ namespace Assets.Core.PAL
             }
         }
 
-        public void OnSDKInit(int  strInitState)
+        public void OnSDKInit(int initState)
         {
             /* 《SDK 使用流程简述》文档，初始化成功后游戏可根据实际玩家情况显示登录界面或进行自动登录等操作*/
-            Debug.Log("UCSDK OnSDKInit strInitState " + strInitState);
-            if (strInitState == 0)
+            Debug.Log("UCSDK OnSDKInit strInitState " + initState);
+            if (initState == 0)
             {
                 //初始化成功
                 if (this._initCallBack != null)

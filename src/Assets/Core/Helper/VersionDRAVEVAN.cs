@@ -40,12 +40,12 @@ namespace Assets.Core.Helper
 			
 			try{ 
 				
-				int buffver = int.Parse (protocolVer);
-				int verver = int.Parse (version.protocolVer);
+				int ownVer = int.Parse (protocolVer);
+				int otherVer = int.Parse (version.protocolVer);
 				
-				if (buffver > verver)
+				if (ownVer > otherVer)
 					nRet = 1;
-				else if (buffver < verver)
+				else if (ownVer < otherVer)
 					nRet = -1;
 				else
 					nRet = 0;
@@ -65,11 +65,11 @@ namespace Assets.Core.Helper
 			int nRet = 0;
 
 			try{ 
-				int buffver = int.Parse (buildVer);
+				int ownVer = int.Parse (buildVer);
 				
-				if (buffver > nBuildVerOther)
+				if (ownVer > nBuildVerOther)
 					nRet = 1;
-				else if (buffver < nBuildVerOther)
+				else if (ownVer < nBuildVerOther)
 					nRet = -1;
 				else
 					nRet = 0;
@@ -91,11 +91,11 @@ namespace Assets.Core.Helper
 				return nRet;
 			}
 			try{ 
-				int buffver = int.Parse (buildVer);
-				int verver = int.Parse (version.buildVer);
-				if (buffver > verver)
+				int ownVer = int.Parse (buildVer);
+				int otherVer = int.Parse (version.buildVer);
+				if (ownVer > otherVer)
 					nRet = 1;
-				else if (buffver < verver)
+				else if (ownVer < otherVer)
 					nRet = -1;
 				else
 					nRet = 0;

@@ -50,7 +50,7 @@ namespace Assets.Core.PAL
 				account.DisplayName = nickName;
 				account.AccountName = _uid;
 				account.Temp = false;
-				account.nType = 12;
+				account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_ANZHI;
 				Debug.Log("AnzhiSDK accName" + account.AccountName + " nickName " + nickName);
                 account.RememberPW = true;
             }

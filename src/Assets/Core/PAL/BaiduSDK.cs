@@ -48,7 +48,7 @@ namespace Assets.Core.PAL
 				account.DisplayName = _userName;
 				account.AccountName = _uid;
 				account.Temp = false;
-				account.nType = 25;
+				account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_BAIDU;
 				Debug.Log("BaiduSDK accName" + account.AccountName);
                 account.RememberPW = true;
             }

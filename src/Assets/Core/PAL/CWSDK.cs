@@ -56,7 +56,7 @@ namespace Assets.Core.PAL
                 account.DisplayName = _userName;
                 account.AccountName = _uid;
                 account.Temp = false;
-                account.nType = 24;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_CHANGWAN;
                 Debug.Log("CWSDK accName" + account.AccountName);
                 account.RememberPW = true;
             }

@@ -58,7 +58,7 @@ namespace Assets.Core.PAL
                 account.DisplayName = accName;
                 account.AccountName = accName;
                 account.Temp = false;
-                account.nType = 38;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_91_DIANJIN;
                 Debug.Log("DJ91SDK accName" + account.AccountName + " nickName " + nickName);
                 account.RememberPW = true;
             }

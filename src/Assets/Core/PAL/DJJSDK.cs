@@ -101,7 +101,7 @@ namespace Assets.Core.PAL
                 }
                 account.AccountName = accName;
                 account.Temp = false;
-                account.nType = 33;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_DJJ;
                 Debug.Log("DJJSDK " + account.AccountName);
                 account.RememberPW = true;
             }

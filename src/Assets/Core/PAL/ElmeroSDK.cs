@@ -62,7 +62,7 @@ namespace Assets.Core.PAL
 				account.DisplayName = this._userName;
 				account.AccountName = this._uid;
 				account.Temp = false;
-				account.nType = 27;
+				account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_ELMERO;
                 Debug.Log("ElmeroSDK accName" + account.AccountName);
 				account.RememberPW = true;
 			}

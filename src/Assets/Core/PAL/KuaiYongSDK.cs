@@ -41,7 +41,7 @@ namespace Assets.Core.PAL
                 account.DisplayName = _userName;
                 account.AccountName = _uid;
                 account.Temp = false;
-                account.nType = 26;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_KUAIYONG;
                 Debug.Log("KuaiYong GetGameAccount  " + account.AccountName);
                 account.RememberPW = true;
             }

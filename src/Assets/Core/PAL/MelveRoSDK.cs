@@ -94,7 +94,7 @@ namespace Assets.Core.PAL
 				}
 				account.AccountName = accName;
 				account.Temp = false;
-				account.nType = 6;
+				account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_MELVERO;
 			
 				Debug.Log("MelveRoSDK " + account.AccountName);
                 account.RememberPW = true;

@@ -49,14 +49,14 @@ namespace Assets.Core.PAL
             {
                 if (LoginSub_AccountLogin.isCurrentFB)
                 {
-                    account.nType = 0;
+                    account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_DRAVEVAN;
                 }
                 else
                 {
                     account.DisplayName = _userName;
                     account.AccountName = _userName;
                     account.Temp = false;
-                    account.nType = 34;
+                    account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_NGame;
                     Debug.Log("NGameSDK accName" + account.AccountName + " usrName " + _userName);
                     account.RememberPW = true;
                 }

@@ -51,7 +51,7 @@ namespace Assets.Core.PAL
                 account.DisplayName = nickName;
                 account.AccountName = accName;
                 account.Temp = false;
-                account.nType = 9;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_DANGLE;
                 Debug.Log("DownjoySDK accName" + account.AccountName + " nickName " + nickName);
                 account.RememberPW = true;
             }

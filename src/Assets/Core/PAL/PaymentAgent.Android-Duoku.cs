@@ -50,7 +50,7 @@ namespace Assets.Core.PAL
                 account.DisplayName = nickName;
                 account.AccountName = accName;
                 account.Temp = false;
-                account.nType = 8;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_DUOKU;
                 Debug.Log("DuoKuSDK accName" + account.AccountName + " nickName " + nickName);
                 account.RememberPW = true;
             }

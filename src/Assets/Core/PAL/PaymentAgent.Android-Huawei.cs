@@ -51,7 +51,7 @@ namespace Assets.Core.PAL
                 account.DisplayName = string.IsNullOrEmpty(_userName) ? accName : _userName;
                 account.AccountName = accName;
                 account.Temp = false;
-                account.nType = 36;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_HUAWEI;
                 Debug.Log("HuaweiSDK accName" + account.AccountName);
                 account.RememberPW = true;
             }

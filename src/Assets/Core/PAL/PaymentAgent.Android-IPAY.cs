@@ -30,7 +30,7 @@ namespace Assets.Core.PAL
 
         public void GetGameAccount(ref GameAccount account)
         {
-            account.nType = 0;
+            account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_DRAVEVAN;
         }
 
         public void SetUIState(LoginUI.LoginUIState state)

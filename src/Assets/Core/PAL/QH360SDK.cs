@@ -40,7 +40,7 @@ namespace Assets.Core.PAL
 			{
 				account.AccountName = this.GetUIN();
 				account.Temp = false;
-				account.nType = 7;
+				account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_360;
 				Debug.Log("360SDK " + account.AccountName);
 				account.RememberPW = true;
 			}

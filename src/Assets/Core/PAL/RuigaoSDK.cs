@@ -41,7 +41,7 @@ namespace Assets.Core.PAL
 				account.DisplayName = this._uid;
 				account.AccountName = this._uid;
 				account.Temp = false;
-				account.nType = 30;
+				account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_RUIGAO;
 				UnityEngine.Debug.Log("RuigaoSDK accName" + account.AccountName);
 				account.RememberPW = true;
 			}

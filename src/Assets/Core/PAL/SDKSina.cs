@@ -59,7 +59,7 @@ namespace Assets.Core.PAL
 			{
 				account.AccountName = this.GetUIN();
 				account.Temp = false;
-				account.nType = 17;
+				account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_SINA;
 				Debug.Log("Sina SDK " + account.AccountName);
 				account.RememberPW = true;
 			}

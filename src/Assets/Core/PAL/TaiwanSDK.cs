@@ -341,14 +341,14 @@ namespace Assets.Core.PAL
                 {
                     account.DisplayName = this.getFBBaobaoID();
                     account.Ticket = DRAVEVANHelper.Md5Sum(this._ticket);
-                    account.nType = 15;//15:非正规渠道的FB渠道
+                    account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_FACEBOOK;//非正规渠道的FB渠道
                     Debug.Log("TaiwanSDK FaceBook AccountName" + account.AccountName);
                 }
                 else
                 {
                     account.DisplayName = this._uid;
                     account.Ticket = this._ticket;
-                    account.nType = 20;
+                    account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_BAOBAO;
                     Debug.Log("TaiwanSDK  BAOBAO AccountName" + account.AccountName);
                 }
             }
@@ -359,18 +359,18 @@ namespace Assets.Core.PAL
                     if (account.DisplayName.Contains("[FB]-"))
                     {
                         account.Ticket = DRAVEVANHelper.Md5Sum(account.Password);
-                        account.nType = 15;
+                        account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_FACEBOOK;
                     }
                     else
                     {
                         account.Ticket = account.Password;
-                        account.nType = 20;
+                        account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_BAOBAO;
                     }
                 }
                 else
                 {
                     account.Temp = true;
-                    account.nType = 20;
+                    account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_BAOBAO;
                     this._accname = string.Empty;
                     account.AccountName = this._accname;
                     this._ticket = string.Empty;
@@ -566,7 +566,7 @@ namespace Assets.Core.PAL
 					Debug.Log("LoginGameAccount Baobao:" + account.Uin);
 				}
 				this._uid = account.Uin;
-                account.nType = 20;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_BAOBAO;
                 this.GetGameAccount(ref account);
             }
         }

@@ -92,7 +92,7 @@ namespace Assets.Core.PAL
             {
                 account.AccountName = this._uid;
                 account.Temp = false;
-                account.nType = 13;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_UC;
                 Debug.Log("UCSDK " + account.AccountName);
                 account.RememberPW = true;
             }

@@ -75,7 +75,7 @@ namespace Assets.Core.PAL
                     }
                     account.AccountName = info.stringValue;
                     account.Temp = false;
-                    account.nType = 4;
+                    account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_91;
                     Debug.Log("ND91SDK " + account.AccountName);
                     account.RememberPW = true;
                 }

@@ -174,7 +174,7 @@ namespace Assets.Core.PAL.SDK
                 account.AccountName = this.userID_;
                 account.DisplayName = this.displayName_;
                 account.Temp = false;
-                account.nType = 49;
+                account.nType = (int)CProto.CONSTANT.SC_ACCOUNT_TYPE_LINE;
                 account.RememberPW = true;
                 Debug.Log("ThailandLineSDK " + account.AccountName);
                 return;

@@ -19,10 +19,10 @@ namespace Assets.Core.PAL
 			{
 				';'
 			};
-			string[] array = infoStr.Split(separator, StringSplitOptions.RemoveEmptyEntries);
-			this.name = array[0].Trim();
-			this.id = array[1].Trim();
-			this.Token = array[2].Trim();
+			string[] parts = infoStr.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+			this.name = parts[0].Trim();
+			this.id = parts[1].Trim();
+			this.Token = parts[2].Trim();
 		}
 	}
 	public class SINASDK : SDKInterface

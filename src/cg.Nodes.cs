@@ -1,4 +1,4 @@
-// The rest of the uScript graph "shack3" (cg.cs, cg.2.cs): its action nodes, the scene objects it finds, and the relays
+// The rest of the uScript graph "shack3" (cg.cs, cg.UnityHooks.cs): its action nodes, the scene objects it finds, and the relays
 // that lead each node's Finished (or the end of a delay) to the next node, from the start event to the end.
 using UnityEngine;
 

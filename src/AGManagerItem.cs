@@ -45,7 +45,7 @@ public class AGManagerItem : MonoBehaviour
             colorStr = "[7F7F7F]";
         }
 
-        SwitchPosition((int)data.m_dwRoleType, Info.m_chState);
+        SwitchPosition(data.m_dwRoleType, Info.m_chState);
         LevelLabel.text = colorStr + data.m_dwRoleLvl.ToString();
         NameLabel.text = colorStr + ConvertToString(data.m_szRoleName);
         RankSprite.spriteName = "armyrank_" + data.m_dwRank;
@@ -236,7 +236,7 @@ public class AGManagerItem : MonoBehaviour
         }
         else
         {
-            SwitchPosition((int)Info.m_dwRoleType, Info.m_chState);
+            SwitchPosition(Info.m_dwRoleType, Info.m_chState);
         }
     }
 
@@ -255,7 +255,7 @@ public class AGManagerItem : MonoBehaviour
         }
         else
         {
-            SwitchPosition((int)Info.m_dwRoleType, Info.m_chState);
+            SwitchPosition(Info.m_dwRoleType, Info.m_chState);
         }
     }
 
@@ -268,7 +268,7 @@ public class AGManagerItem : MonoBehaviour
         }
         else
         {
-            SwitchPosition((int)Info.m_dwRoleType, Info.m_chState);
+            SwitchPosition(Info.m_dwRoleType, Info.m_chState);
         }
     }
 
@@ -288,7 +288,7 @@ public class AGManagerItem : MonoBehaviour
         }
         else
         {
-            SwitchPosition((int)Info.m_dwRoleType, Info.m_chState);
+            SwitchPosition(Info.m_dwRoleType, Info.m_chState);
         }
     }
 

@@ -121,7 +121,7 @@ public class BlackUI : MonoBehaviour
             // 开场功能阶段数大于 25 者，不通知功能表已开启，非开场功能（如：塔防，滴滴）不通知功能表
             if ((int)this.targetType < (int)IconFlyin.FlyTarget.HoldArea && flyinEvent != null)
             {
-                flyinEvent((IconFlyin.FlyTarget)targetType);
+                flyinEvent(targetType);
             }
             MainUI.Instance.ShowUIBlock("BlackUI", false);
             opmgr.showDrama();

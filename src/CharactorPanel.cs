@@ -79,7 +79,7 @@ public class CharactorPanel : MonoBehaviour
         {
             WearEquipCell cell = EquipTable.GetCell(i) as WearEquipCell;
             cell.Index = i;
-            cell.Reset(Player.WearContainer.GetObject(i), (int)Player.RoleBaseInfo.ocupation, Index, _isMaster);
+            cell.Reset(Player.WearContainer.GetObject(i), Player.RoleBaseInfo.ocupation, Index, _isMaster);
         }
     }
 

@@ -200,7 +200,7 @@ public class CharactorView : MonoBehaviour
         {
             WearEquipCell tCell = table.GetCell(k) as WearEquipCell;
             PackObject tObject = player.WearContainer.GetObject(k);
-            tCell.Index = (int)k;
+            tCell.Index = k;
             if (!tCell.Flash)
             {
                 ++noFlash;

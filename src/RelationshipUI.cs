@@ -190,7 +190,7 @@ public class RelationshipUI : MonoBehaviour {
             UIMsgCenter.Notify(Localization.GetString("chat_empty"), false);
             return;
         }
-        byte type = (byte)10;
+        byte type = 10;
         switch (_boxFunction) {
             case ViewType.Friends:
                 type = 0;

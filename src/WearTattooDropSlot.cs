@@ -13,7 +13,7 @@ public class WearTattooDropSlot : IconDropSlot
 
     private void Start()
     {
-        _cell = GetComponent<WearTattooCell>() as WearTattooCell;
+        _cell = GetComponent<WearTattooCell>();
     }
 
     protected override bool CanDropIn(IconCell cell)

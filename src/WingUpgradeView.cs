@@ -88,7 +88,7 @@ public class WingUpgradeView : MonoBehaviour
         int seconds = Module<MiracleMgr>.Instance.WingMgr.TimeToResetLucky;
         if (seconds != 0)
         {
-            string timeStr = DRAVEVANHelper.DayTime2String2((int)seconds);
+            string timeStr = DRAVEVANHelper.DayTime2String2(seconds);
             luckyDesc.text = string.Format(Localization.GetString("miracle_wing_lucky_reset"), timeStr);
         }
     }
@@ -234,7 +234,7 @@ public class WingUpgradeView : MonoBehaviour
 
         bool ok = false;
 
-        int itemcount = Module<ItemBag>.Instance.GetItemCountByID((int)wingData.upgradeItemId);
+        int itemcount = Module<ItemBag>.Instance.GetItemCountByID(wingData.upgradeItemId);
         if (itemcount >= wingData.upgradeItemNum)  //检查道具是否足够
         {
             ok = true;

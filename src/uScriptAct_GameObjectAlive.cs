@@ -31,7 +31,7 @@ public class uScriptAct_GameObjectAlive : uScriptLogic
 			return;
 		}
 		
-		FightBase squaddieFightBase =(FightBase)gameObject.GetComponent<FightBase>();
+		FightBase squaddieFightBase = gameObject.GetComponent<FightBase>();
 		
 		alive = true;
 		if(squaddieFightBase != null)

@@ -22,7 +22,7 @@ public class uScriptAct_GetChildRecursively : uScriptLogic
 		succss = false; //reset
         Vector3 v3;
 		v3 = new Vector3();
-		FightBase squaddieFightBase =(FightBase)root.GetComponent<FightBase>();
+		FightBase squaddieFightBase = root.GetComponent<FightBase>();
 		AnimationEventHandler animationHandler = null;
 		if(squaddieFightBase != null)
 		{

@@ -308,8 +308,7 @@ public class AGInfoView : MonoBehaviour
     {
         if (index > 0 && index < 10)
         {
-            string _name = "Sign_" + index;
-            return _name;
+            return "Sign_" + index;
         }
 
         return null;

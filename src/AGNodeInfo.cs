@@ -200,8 +200,7 @@ public class AGNodeInfo : MonoBehaviour {
 	{
 		if(index > 0 && index < 10)
 		{
-			string index_str = "Sign_" + index.ToString();
-			return index_str;
+			return "Sign_" + index.ToString();
 		}
 		
 		return "Sign_0";

@@ -567,8 +567,7 @@ public class CharacterBarManager : MonoBehaviour
     {
         if (index > 0 && index < 10)
         {
-            String str = "Sign_" + index;
-            return str;
+            return "Sign_" + index;
         }
 
         return null;

@@ -566,8 +566,7 @@ public class CharactorView : MonoBehaviour
     public int GetCurrentIndex()
     {
         CharactorPanel panel = GetCurrentPanel();
-        int curInedx = panel.Index;
-        return curInedx;
+        return panel.Index;
     }
     private void RefreshSel()
     {

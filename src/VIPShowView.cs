@@ -178,8 +178,7 @@ public class VIPShowView : MonoBehaviour
     public int GetCurrentIndex()
     {
         var cp = GetCurrentPanel();
-        var currentIndex = cp.VipInfo.BasData.ID;
-        return currentIndex;
+        return cp.VipInfo.BasData.ID;
     }
     public VIPInfo CurrentVIP
     {

@@ -46,9 +46,9 @@ public class CreateRoleUI : MonoBehaviour
 	{
         if(Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection != null)
         {
-		    Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(12004, OnNewRoleRsp);
-		    Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(12005, OnSetNationRsp);
-		    Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(12009, OnRandomNameRsp);
+		    Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_NEWROLESC, OnNewRoleRsp);
+		    Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_CHOOSE_COUNTRYSC, OnSetNationRsp);
+		    Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_RAND_ROLE_NAMESC, OnRandomNameRsp);
         }
 
 		Instance = null;
@@ -243,15 +243,15 @@ public class CreateRoleUI : MonoBehaviour
 	{
 		_inputSubmitted = true;
 		CProto.CMD_RAND_ROLE_NAMECS cmd = new CProto.CMD_RAND_ROLE_NAMECS();
-		cmd.Cmd = 12009;
+		cmd.Cmd = CProto.MSG.CMD_RAND_ROLE_NAMECS;
 		cmd.m_bSex = (_roleID < 4) ? (byte) 1 : (byte) 0;
 		Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.SendMsg(cmd);	
-		Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg(12009,OnRandomNameRsp);
+		Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_RAND_ROLE_NAMESC, OnRandomNameRsp);
 	}
 
 	void OnRandomNameRsp(ref byte[] data, int msgLen)
 	{
-        Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(12009,OnRandomNameRsp);
+        Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_RAND_ROLE_NAMESC, OnRandomNameRsp);
 		CProto.CMD_RAND_ROLE_NAMESC rsp = new CProto.CMD_RAND_ROLE_NAMESC();
 		rsp.Decode(ref data, 0, msgLen);
         NameInput.label.text =  System.Text.Encoding.UTF8.GetString( rsp.m_szName);
@@ -312,12 +312,12 @@ public class CreateRoleUI : MonoBehaviour
         cmd.m_dwRoleBaseID = (uint)_roleID;
         cmd.m_szName = Encoding.UTF8.GetBytes(roleName);
         cmd.m_szName_arraylen = (byte)cmd.m_szName.Length;
-        cmd.Cmd = 12004;
+        cmd.Cmd = CProto.MSG.CMD_NEWROLECS;
         cmd.Crypted = 0;
 
         GameOnlineManager.MainConnection.SendMsg(cmd);
-        GameOnlineManager.MainConnection.RegisterMsg(12004, OnNewRoleRsp);
-        UIMsgCenter.WaitForNetMsg(12004, 2f, 60f);
+        GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_NEWROLESC, OnNewRoleRsp);
+        UIMsgCenter.WaitForNetMsg(CProto.MSG.CMD_NEWROLESC, 2f, 60f);
     }
 
     void PlayRoleCreationVoice()
@@ -326,7 +326,7 @@ public class CreateRoleUI : MonoBehaviour
 
     void OnNewRoleRsp(ref byte[] data, int msgLen)
 	{
-        Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(12004, OnNewRoleRsp);
+        Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_NEWROLESC, OnNewRoleRsp);
 		CProto.CMD_NEWROLESC rsp = new CProto.CMD_NEWROLESC();
 		rsp.Decode(ref data, 0, msgLen);
 
@@ -378,16 +378,16 @@ public class CreateRoleUI : MonoBehaviour
 
 		CProto.CMD_CHOOSE_COUNTRYCS cmd = new CProto.CMD_CHOOSE_COUNTRYCS();
 		cmd.m_dwCountryID = (uint) _nationID;
-        cmd.Cmd = 12005;
+        cmd.Cmd = CProto.MSG.CMD_CHOOSE_COUNTRYCS;
 
         Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.SendMsg(cmd);
-        Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg(12005, OnSetNationRsp);
-        UIMsgCenter.WaitForNetMsg(12005, 2f, 60f);
+        Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_CHOOSE_COUNTRYSC, OnSetNationRsp);
+        UIMsgCenter.WaitForNetMsg(CProto.MSG.CMD_CHOOSE_COUNTRYSC, 2f, 60f);
     }
 
     void OnSetNationRsp(ref byte[] data, int msgLen)
     {
-        Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(12005, OnSetNationRsp);
+        Assets.GameLogic.GameModules.GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_CHOOSE_COUNTRYSC, OnSetNationRsp);
         CProto.CMD_CHOOSE_COUNTRYSC rsp = new CProto.CMD_CHOOSE_COUNTRYSC();
         rsp.Decode(ref data, 0, msgLen);
 

@@ -82,7 +82,7 @@ public class PetUpgradeView : MonoBehaviour
 			Module<MiracleMgr>.Instance.PetMgr.UnregisterEvent(_changeHandler);
 		// 不再响应升级结果
 		if ( GameOnlineManager.MainConnection != null )
-			GameOnlineManager.MainConnection.UnregisterMsg(19052, OnMiracleUpgrade);
+			GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_MIRACLE_WING_UPGRADESC, OnMiracleUpgrade);
 		// 销毁渲染贴图
 		if ( _curCam.targetTexture != null )
 			Destroy(_curCam.targetTexture);
@@ -124,13 +124,13 @@ public class PetUpgradeView : MonoBehaviour
 			// 响应等级变化的事件
 			Module<MiracleMgr>.Instance.PetMgr.RegisterEvent(_changeHandler);
 			// 响应升级结果
-			GameOnlineManager.MainConnection.RegisterMsg(19052, OnMiracleUpgrade);
+			GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_MIRACLE_WING_UPGRADESC, OnMiracleUpgrade);
 			
 		}
 		else
 		{
 			// 不再响应升级结果
-			GameOnlineManager.MainConnection.UnregisterMsg(19052, OnMiracleUpgrade);
+			GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_MIRACLE_WING_UPGRADESC, OnMiracleUpgrade);
 			// 不再响应等级变化的事件
 			Module<MiracleMgr>.Instance.PetMgr.UnregisterEvent(_changeHandler);
 			// 清除角色

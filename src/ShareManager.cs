@@ -24,12 +24,12 @@ public class ShareManager: IDisposable
 
     ShareManager()
     {
-        GameOnlineManager.MainConnection.RegisterMsg(12318, OnSendShare);
+        GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_BENEFIT_SHARESC, OnSendShare);
     }
 
     public void Dispose()
     {
-        GameOnlineManager.MainConnection.UnregisterMsg(12318, OnSendShare);
+        GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_BENEFIT_SHARESC, OnSendShare);
     }
 
     public void OnSendShare(ref byte[] data, int msgLen)

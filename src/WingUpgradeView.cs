@@ -76,7 +76,7 @@ public class WingUpgradeView : MonoBehaviour
             Module<MiracleMgr>.Instance.WingMgr.UnregisterEvent(_changeHandler);
         if (GameOnlineManager.MainConnection != null)
         {
-            GameOnlineManager.MainConnection.UnregisterMsg(19052, OnMiracleUpgrade);
+            GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_MIRACLE_WING_UPGRADESC, OnMiracleUpgrade);
         }
         if (_curCam.targetTexture != null)
             Destroy(_curCam.targetTexture);
@@ -104,11 +104,11 @@ public class WingUpgradeView : MonoBehaviour
             ConUpgrade = false;
             _comsumeHint = Module<GameSettingModule>.Instance.WingUpgradeConsumeHint;
             Module<MiracleMgr>.Instance.WingMgr.RegisterEvent(_changeHandler);
-            GameOnlineManager.MainConnection.RegisterMsg(19052, OnMiracleUpgrade);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_MIRACLE_WING_UPGRADESC, OnMiracleUpgrade);
         }
         else
         {
-            GameOnlineManager.MainConnection.UnregisterMsg(19052, OnMiracleUpgrade);
+            GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_MIRACLE_WING_UPGRADESC, OnMiracleUpgrade);
             Module<MiracleMgr>.Instance.WingMgr.UnregisterEvent(_changeHandler);
             DRAVEVANHelper.ClearChildren(_curGround);
             DRAVEVANHelper.ClearChildren(_nextGround);

@@ -30,7 +30,7 @@ public class CreateRoleUI : MonoBehaviour
     bool _zoomout;
 
     bool _touched;
-    int _startScecond;
+    int _startSecond;
 
     Animation _cameraAnim;
     MotionBlur _cameraBlur;
@@ -216,7 +216,7 @@ public class CreateRoleUI : MonoBehaviour
             }
             else if(CreateNoteUI.activeInHierarchy)
             {
-                int secs = (int)Time.realtimeSinceStartup - _startScecond;
+                int secs = (int)Time.realtimeSinceStartup - _startSecond;
                 string suffix = Localization.GetString("login_role_create_note") + surfix[secs % surfix.Length];
                 CreateNoteText.text = suffix;
             }
@@ -396,7 +396,7 @@ public class CreateRoleUI : MonoBehaviour
             if (CreateNoteUI.activeInHierarchy == false)
             {
                 CreateNoteUI.SetActive(true);
-                _startScecond = (int)Time.realtimeSinceStartup;
+                _startSecond = (int)Time.realtimeSinceStartup;
             }
         }
         else

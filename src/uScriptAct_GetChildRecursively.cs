@@ -11,7 +11,7 @@ using Assets.Core.Helper;
 [NodeDescription("Delays execution of a script but can also fire off an immediate response.\n \nDuration: Amount of time (in seconds) to delay.")]
 public class uScriptAct_GetChildRecursively : uScriptLogic
 {
-	private bool succss ;
+	private bool success ;
 	
 	public uScriptAct_GetChildRecursively()
 	{		
@@ -19,7 +19,7 @@ public class uScriptAct_GetChildRecursively : uScriptLogic
 
 	public Vector3 In(GameObject root, SystemString name)
 	{
-		succss = false; //reset
+		success = false; //reset
         Vector3 v3;
 		v3 = new Vector3();
 		FightBase squaddieFightBase = root.GetComponent<FightBase>();
@@ -37,14 +37,14 @@ public class uScriptAct_GetChildRecursively : uScriptLogic
 		}
 		if(bindpoint!= null)
 		{
-			succss = true;
+			success = true;
 			v3 = bindpoint.position;
 		}
 		
 		return v3;
 	}
 
-	public bool Success {get {bool truth = true; return succss == truth;}}
+	public bool Success {get {return success;}}
 	
-	public bool Failed {get{return !succss; }}
+	public bool Failed {get{return !success; }}
 }

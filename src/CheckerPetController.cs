@@ -42,8 +42,8 @@ public class CheckerPetController : MonoBehaviour {
 	
 	public void MoveTo(Vector3 pos,float speed,bool autoToward)
 	{
-		Vector3 dir2 = (new Vector3(pos.x,0,pos.z) - new Vector3(_cachedTransform.position.x,0,_cachedTransform.position.z)).normalized;
-		_dest = pos + dir2 * -_distance;
+		Vector3 dir = (new Vector3(pos.x,0,pos.z) - new Vector3(_cachedTransform.position.x,0,_cachedTransform.position.z)).normalized;
+		_dest = pos + dir * -_distance;
 		_dest.y += _baseOffset;
 		if (_dest.y<1f)
 		{

@@ -35,7 +35,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
 
         public bool GetChapterCanReset(short chapterId)
         {
-            bool flag = false;
+            bool anyFought = false;
             EliteChapter eliteChapterByKey = this.GetEliteChapterByKey(chapterId);
             if (eliteChapterByKey != null)
             {
@@ -47,18 +47,18 @@ namespace Assets.GameLogic.GameModules.Worldmap
                     }
                     if (!data.isAvailable)
                     {
-                        flag = true;
+                        anyFought = true;
                         break;
                     }
                 }
             }
             int resetEliteTimes = Assets.Core.Module<VIPManager>.Instance.CurrentVipInfo.BasData.resetEliteTimes;
-            return (flag && (this._nEliteResetCount < resetEliteTimes));
+            return (anyFought && (this._nEliteResetCount < resetEliteTimes));
         }
 
         public bool GetChapterCanSweep(short chapterId)
         {
-            bool flag = false;
+            bool canSweep = false;
             EliteChapter eliteChapterByKey = this.GetEliteChapterByKey(chapterId);
             if (eliteChapterByKey != null)
             {
@@ -66,12 +66,12 @@ namespace Assets.GameLogic.GameModules.Worldmap
                 {
                     if (data.isAvailable && data.isSweepable)
                     {
-                        flag = true;
+                        canSweep = true;
                         break;
                     }
                 }
             }
-            return flag;
+            return canSweep;
         }
 
         public SElitePosData GetPosDataByPath(string strPath)
@@ -88,27 +88,27 @@ namespace Assets.GameLogic.GameModules.Worldmap
             {
                 try
                 {
-                    JSONObject obj2 = new JSONObject(asset.text);
-                    JSONObject field = obj2.GetField("elites");
+                    JSONObject root = new JSONObject(asset.text);
+                    JSONObject field = root.GetField("elites");
                     for (int i = 0; i < field.list.Count; i++)
                     {
-                        JSONObject obj4 = field.list[i] as JSONObject;
-                        string str = (obj4.list[0] as JSONObject).str;
+                        JSONObject elite = field.list[i];
+                        string path = elite.list[0].str;
                         SElitePosData data = new SElitePosData();
-                        JSONObject obj5 = obj4.list[1] as JSONObject;
-                        data.pos.x = float.Parse((obj5.list[0] as JSONObject).str);
-                        data.pos.y = float.Parse((obj5.list[1] as JSONObject).str);
-                        data.pos.z = float.Parse((obj5.list[2] as JSONObject).str);
-                        JSONObject obj6 = obj4.list[2] as JSONObject;
-                        data.scale.x = float.Parse((obj6.list[0] as JSONObject).str);
-                        data.scale.y = float.Parse((obj6.list[1] as JSONObject).str);
-                        data.scale.z = float.Parse((obj6.list[2] as JSONObject).str);
-                        JSONObject obj7 = obj4.list[3] as JSONObject;
-                        data.rot.x = float.Parse((obj7.list[0] as JSONObject).str);
-                        data.rot.y = float.Parse((obj7.list[1] as JSONObject).str);
-                        data.rot.z = float.Parse((obj7.list[2] as JSONObject).str);
-                        data.rot.w = float.Parse((obj7.list[3] as JSONObject).str);
-                        this._elitePosData.Add(str, data);
+                        JSONObject pos = elite.list[1];
+                        data.pos.x = float.Parse(pos.list[0].str);
+                        data.pos.y = float.Parse(pos.list[1].str);
+                        data.pos.z = float.Parse(pos.list[2].str);
+                        JSONObject scale = elite.list[2];
+                        data.scale.x = float.Parse(scale.list[0].str);
+                        data.scale.y = float.Parse(scale.list[1].str);
+                        data.scale.z = float.Parse(scale.list[2].str);
+                        JSONObject rot = elite.list[3];
+                        data.rot.x = float.Parse(rot.list[0].str);
+                        data.rot.y = float.Parse(rot.list[1].str);
+                        data.rot.z = float.Parse(rot.list[2].str);
+                        data.rot.w = float.Parse(rot.list[3].str);
+                        this._elitePosData.Add(path, data);
                     }
                 }
                 catch (Exception)
@@ -121,9 +121,9 @@ namespace Assets.GameLogic.GameModules.Worldmap
         {
             List<object> keyList = null;
             datamgr.GetKeyList(ref keyList);
-            foreach (object obj2 in keyList)
+            foreach (object keyObj in keyList)
             {
-                short key = Convert.ToInt16(obj2);
+                short key = Convert.ToInt16(keyObj);
                 DungeonData data = datamgr.GetData(key) as DungeonData;
                 if ((data != null) && (data.dungeonType == 2))
                 {
@@ -192,17 +192,17 @@ namespace Assets.GameLogic.GameModules.Worldmap
         private EliteCopyData GetCopyByID(short dungId)
         {
             EliteCopyData data = null;
-            DungeonData data2 = DungeonDataMgr.Instance._dungeonDataMgr.GetData(dungId) as DungeonData;
-            if ((data2 != null) && (data2.dungeonType == 2))
+            DungeonData dungeonData = DungeonDataMgr.Instance._dungeonDataMgr.GetData(dungId) as DungeonData;
+            if ((dungeonData != null) && (dungeonData.dungeonType == 2))
             {
                 EliteChapter chapter = null;
-                if (this.eliteChapterData.TryGetValue(data2.chapter, out chapter))
+                if (this.eliteChapterData.TryGetValue(dungeonData.chapter, out chapter))
                 {
-                    foreach (EliteCopyData data3 in chapter.copydata)
+                    foreach (EliteCopyData copy in chapter.copydata)
                     {
-                        if (data3._data.ID == dungId)
+                        if (copy._data.ID == dungId)
                         {
-                            data = data3;
+                            data = copy;
                             break;
                         }
                     }
@@ -273,10 +273,10 @@ namespace Assets.GameLogic.GameModules.Worldmap
             foreach (EliteChapter chapter in eliteChapterList)
             {
                 List<short> copyIdList = chapter.GetCopyIdList();
-                foreach (short num in copyIdList)
+                foreach (short dungeonId in copyIdList)
                 {
-                    int item = Module<WorldmapModule>.Instance.GetMapIdByDungeonId(num);
-                    requestList.Add(item);
+                    int mapId = Module<WorldmapModule>.Instance.GetMapIdByDungeonId(dungeonId);
+                    requestList.Add(mapId);
                 }
             }
             Module<WorldmapModule>.Instance.GetWorldMapElite(requestList);
@@ -348,24 +348,24 @@ namespace Assets.GameLogic.GameModules.Worldmap
 
         public short GetPreChapterId(short nCurrentId)
         {
-            short num = -1;
+            short preChapterId = -1;
             foreach (KeyValuePair<short, EliteChapter> pair in this.eliteChapterData)
             {
                 if ((pair.Key < nCurrentId) && pair.Value.isOpen)
                 {
-                    num = pair.Key;
+                    preChapterId = pair.Key;
                 }
                 if (pair.Key >= nCurrentId)
                 {
                     break;
                 }
             }
-            return num;
+            return preChapterId;
         }
 
         public int IndexOf(short charpterId, out int totalCount)
         {
-            int num = -1;
+            int index = -1;
             totalCount = 0;
             foreach (KeyValuePair<short, EliteChapter> pair in this.eliteChapterData)
             {
@@ -373,37 +373,37 @@ namespace Assets.GameLogic.GameModules.Worldmap
                 {
                     if (pair.Value.chapterId == charpterId)
                     {
-                        num = totalCount;
+                        index = totalCount;
                     }
                     totalCount++;
                 }
             }
-            return num;
+            return index;
         }
 
         public short GetNextChapterId(short nCurrentId)
         {
-            short num = -1;
+            short nextChapterId = -1;
             foreach (KeyValuePair<short, EliteChapter> pair in this.eliteChapterData)
             {
                 if ((pair.Key > nCurrentId) && pair.Value.isOpen)
                 {
-                    num = pair.Key;
+                    nextChapterId = pair.Key;
                     break;
                 }
             }
-            return num;
+            return nextChapterId;
         }
 
         public bool GetChapterCanBattle(short currChapter)
         {
             List<SMonGrpIdAndMapId> monGrpMapByChapterId = this.GetMonGrpMapByChapterId(currChapter);
-            bool flag = false;
+            bool canBattle = false;
             foreach (SMonGrpIdAndMapId id in monGrpMapByChapterId)
             {
-                flag = flag || id.bAvail;
+                canBattle = canBattle || id.bAvail;
             }
-            return flag;
+            return canBattle;
         }
 
         public short GetValidChapterId(short nCurrentId)

@@ -44,12 +44,12 @@ namespace Assets.GameLogic.GameModules.Worldmap
                 {
                     return false;
                 }
-                bool flag = false;
+                bool anyOpen = false;
                 foreach (EliteCopyData data in this.copydata)
                 {
-                    flag |= data.isOpen;
+                    anyOpen |= data.isOpen;
                 }
-                return flag;
+                return anyOpen;
             }
         }
     }

@@ -63,10 +63,10 @@ namespace Assets.GameLogic.Data
             ID = BitConverter.ToInt16(word, 0);
 
             s.Read(word, 0, 2);
-            short i454client = BitConverter.ToInt16(word, 0);
-            byte[] s454client = new byte[i454client * 2];
-            s.Read(s454client, 0, i454client * 2);
-            desc = Encoding.GetEncoding("unicode").GetString(s454client);
+            short idesc = BitConverter.ToInt16(word, 0);
+            byte[] sdesc = new byte[idesc * 2];
+            s.Read(sdesc, 0, idesc * 2);
+            desc = Encoding.GetEncoding("unicode").GetString(sdesc);
 
             s.Read(dword, 0, 4);
             physicalAtk = BitConverter.ToInt32(dword, 0);

@@ -27,7 +27,7 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
 		
 		public ArmyGroupInfo(int id,int flagID,int colorID,int level,string name,
 			string leaderName,int count,int reputation,int memberCount=0,string declaration="",string notice="",
-			int dadiCount = 0,int julongCount = 0,CProto.GangRole[] list1=null,CProto.GangRole[] list2=null)
+			int dadiCount = 0,int julongCount = 0,CProto.GangRole[] members=null,CProto.GangRole[] applicants=null)
 		{
 			ID= id;
 			FlagID=flagID;
@@ -43,14 +43,14 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
 			Reputation=reputation;
 			MemberCount=memberCount;
 			
-			if(list1 != null)
+			if(members != null)
 			{
-				memberList = new List<GangRole>(list1);
+				memberList = new List<GangRole>(members);
 			}
 			
-			if(list2 != null)
+			if(applicants != null)
 			{
-				JoinList = new List<GangRole>(list2);
+				JoinList = new List<GangRole>(applicants);
 			}
 		}
 	}

@@ -60,9 +60,9 @@ namespace Assets.GameLogic.GameModules.BattleModule
             {
                 _waitPostDrama = value;
 
-                foreach (KeyValuePair<uint, GameObject> value2 in _dictGameObj)
+                foreach (KeyValuePair<uint, GameObject> pair in _dictGameObj)
                 {
-                    GameObject tobeDestroyed = value2.Value;
+                    GameObject tobeDestroyed = pair.Value;
 
                     if (tobeDestroyed != null)
                     {

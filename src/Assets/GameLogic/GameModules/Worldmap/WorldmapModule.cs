@@ -968,8 +968,8 @@ namespace Assets.GameLogic.GameModules.Worldmap
                 if (mapdata != null)
                 {
                     Assets.GameLogic.Data.GangbidData info = _gangbidDataMgr.GetData((short)mapdata.m_dwMapID) as Assets.GameLogic.Data.GangbidData;
-                    PVPMapInfo data1 = new PVPMapInfo(mapdata, info, 0);
-                    PvpMapInfos.Add(data1);
+                    PVPMapInfo mapInfo = new PVPMapInfo(mapdata, info, 0);
+                    PvpMapInfos.Add(mapInfo);
                 }    
             }
 

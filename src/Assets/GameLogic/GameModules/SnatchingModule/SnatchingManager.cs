@@ -104,11 +104,11 @@ namespace Assets.GameLogic.GameModules.SnatchingModule
 
         private SnatchingManager()
         {
-            GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_ROB_REFRESH_LIST, OnRequestCompetitorList);
-            GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_ROB_FIGHT, OnRequestFighting);
-            GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_ROB_FIGHT_RESULT, OnFightResult);
-            GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_ROB_INFO, OnSnatchingInfo);
-            GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_ROB_FIGHT_LIST, OnRequestRecordList);
+            GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_ROB_REFRESH_LIST, OnRequestCompetitorList);
+            GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_ROB_FIGHT, OnRequestFighting);
+            GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_ROB_FIGHT_RESULT, OnFightResult);
+            GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_ROB_INFO, OnSnatchingInfo);
+            GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_ROB_FIGHT_LIST, OnRequestRecordList);
 
             for (int i = 0; i < 5; ++i)
             {
@@ -128,11 +128,11 @@ namespace Assets.GameLogic.GameModules.SnatchingModule
 
         public void Dispose()
         {
-            GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_ROB_REFRESH_LIST, OnRequestCompetitorList);
-            GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_ROB_FIGHT, OnRequestFighting);
-            GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_ROB_FIGHT_RESULT, OnFightResult);
-            GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_ROB_INFO, OnSnatchingInfo);
-            GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_ROB_FIGHT_LIST, OnRequestRecordList);
+            GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_ROB_REFRESH_LIST, OnRequestCompetitorList);
+            GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_ROB_FIGHT, OnRequestFighting);
+            GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_ROB_FIGHT_RESULT, OnFightResult);
+            GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_ROB_INFO, OnSnatchingInfo);
+            GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_ROB_FIGHT_LIST, OnRequestRecordList);
         }
 
         public void RequestFighting(bool isFakePlayer, int roleID, bool isRevenge, DiamondType gemType)

@@ -20,12 +20,12 @@ namespace Assets.GameLogic.GameModules.StatueModule
         }
         private StatueModule()
         {
-            GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_STATUE_INFO, this.OnStatueInfo);
+            GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_STATUE_INFO, this.OnStatueInfo);
             _master = Module<CharacterManager>.Instance.MasterPlayer();
         }
         public void Dispose()
         {
-            GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_STATUE_INFO, this.OnStatueInfo);
+            GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_STATUE_INFO, this.OnStatueInfo);
         }
         public void OnStatueInfo(ref byte[] data, int msgLen)
         {

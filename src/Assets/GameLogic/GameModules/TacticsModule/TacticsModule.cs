@@ -50,9 +50,9 @@ namespace Assets.GameLogic.GameModules.TacticsModule
 
         private TacticsModule()
         {
-            GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_TACTICS_INFO, OnWarp);
-            GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_TACTICS_UPGRADE, OnUpgrade);
-            GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg((int)MsgID.MSG_TACTICS_COOLDOWN, OnTacticsCoolDown);
+            GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_TACTICS_INFO, OnWarp);
+            GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_TACTICS_UPGRADE, OnUpgrade);
+            GameOnlineModule.GameOnlineManager.MainConnection.RegisterMsg(MsgID.MSG_TACTICS_COOLDOWN, OnTacticsCoolDown);
             this.TacticsRefreshMasterEvent += this.RefreshAttribute;
             _tacticsDataMgr.Load("Data/TacticsData");
 
@@ -150,9 +150,9 @@ namespace Assets.GameLogic.GameModules.TacticsModule
 
         public void Dispose()
         {
-            GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_TACTICS_INFO, OnWarp);
-            GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_TACTICS_UPGRADE, OnUpgrade);
-            GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg((int)MsgID.MSG_TACTICS_COOLDOWN, OnTacticsCoolDown);
+            GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_TACTICS_INFO, OnWarp);
+            GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_TACTICS_UPGRADE, OnUpgrade);
+            GameOnlineModule.GameOnlineManager.MainConnection.UnregisterMsg(MsgID.MSG_TACTICS_COOLDOWN, OnTacticsCoolDown);
             this.TacticsRefreshMasterEvent -= this.RefreshAttribute;
             _geniusDict = null;
             _formationDict = null;
@@ -410,7 +410,7 @@ namespace Assets.GameLogic.GameModules.TacticsModule
             msg.Cmd = (ushort)MsgID.MSG_TACTICS_UPGRADE;
 
             GameOnlineManager.MainConnection.SendMsg(msg);
-            UIMsgCenter.WaitForNetMsg((int)MsgID.MSG_TACTICS_UPGRADE);
+            UIMsgCenter.WaitForNetMsg(MsgID.MSG_TACTICS_UPGRADE);
         }
 
         public void SendTacticsCoolDown()
@@ -419,7 +419,7 @@ namespace Assets.GameLogic.GameModules.TacticsModule
             msg.Cmd = (ushort)MsgID.MSG_TACTICS_COOLDOWN;
             msg.m_dwCostGold = (uint)this.CoolDownCost();
             GameOnlineManager.MainConnection.SendMsg(msg);
-            UIMsgCenter.WaitForNetMsg((int)MsgID.MSG_TACTICS_COOLDOWN);
+            UIMsgCenter.WaitForNetMsg(MsgID.MSG_TACTICS_COOLDOWN);
         }
 
         private void OnTacticsCoolDown(ref byte[] data, int msgLen)

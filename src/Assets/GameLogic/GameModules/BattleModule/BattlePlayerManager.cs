@@ -261,11 +261,11 @@ namespace Assets.GameLogic.GameModules.BattleModule
                     Data.MonsterData monsterData = monster.Data;
 
                     Data.SkillData skillData;
-                    skillData = skillMgr.GetSkillData((short)monsterData.attackID);//主动技资源
+                    skillData = skillMgr.GetSkillData(monsterData.attackID);//主动技资源
                     Module<BattleModule>.Instance.addEffect(skillData.hostEffect);
                     Module<BattleModule>.Instance.addEffect(skillData.targetEffect);
 
-                    skillData = skillMgr.GetSkillData((short)monsterData.skillID);//怪物被动技资源
+                    skillData = skillMgr.GetSkillData(monsterData.skillID);//怪物被动技资源
                     Module<BattleModule>.Instance.addEffect(skillData.hostEffect);
                     Module<BattleModule>.Instance.addEffect(skillData.targetEffect);
                 }
@@ -281,11 +281,11 @@ namespace Assets.GameLogic.GameModules.BattleModule
                     SimplePlayer player = tBattle.GetComponent<SimplePlayer>();
                     Data.RoleBaseParam roleBaseInfo = player.RoleBaseInfo;
                     Data.SkillData skillData;
-                    skillData = skillMgr.GetSkillData((short)roleBaseInfo.attackID);//主动技资源
+                    skillData = skillMgr.GetSkillData(roleBaseInfo.attackID);//主动技资源
                     Module<BattleModule>.Instance.addEffect(skillData.hostEffect);
                     Module<BattleModule>.Instance.addEffect(skillData.targetEffect);
 
-                    skillData = skillMgr.GetSkillData((short)roleBaseInfo.skillID);//被动技资源
+                    skillData = skillMgr.GetSkillData(roleBaseInfo.skillID);//被动技资源
                     Module<BattleModule>.Instance.addEffect(skillData.hostEffect);
                     Module<BattleModule>.Instance.addEffect(skillData.targetEffect);
 

@@ -53,7 +53,7 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
                 CProto.SDailyAward award = new CProto.SDailyAward();
                 award.m_uiAcceptFlag = (uint)(i < 2 ? 1 : 0);
                 award.m_uiAwardValue = 20;
-                award.m_uiID = (uint)(250);
+                award.m_uiID = 250;
                 _awards[i] = award;
                 _lightedList.Add(false);
             }
@@ -140,7 +140,7 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
             if (playerLv >= _data.level)
             {
                 CProto.SDailyQuest questItem = FindQuestByID(sc.m_uiQuestID);
-                questItem.m_uiHasCompNums = sc.m_uiNum > questItem.m_uiCompNums ? questItem.m_uiCompNums : (uint)sc.m_uiNum;
+                questItem.m_uiHasCompNums = sc.m_uiNum > questItem.m_uiCompNums ? questItem.m_uiCompNums : sc.m_uiNum;
                 questItem.m_uiAvailable = 1;
                 _enlivenValue = sc.m_uiCurToltalEnlivenVal;               
                 string _notifyStr =null;

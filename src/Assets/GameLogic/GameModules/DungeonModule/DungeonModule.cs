@@ -230,7 +230,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
 				else
 				{
 					cacheMat = Material.Instantiate(sharedMat) as Material;
-					cacheMat.renderQueue = (int)rq;
+					cacheMat.renderQueue = rq;
 					_matCache.Add(cacheMat);
 				}
 			}

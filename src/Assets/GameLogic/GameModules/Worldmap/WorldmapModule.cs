@@ -296,7 +296,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
 		public void ResetElite(short chapterId)
 		{
             System.Collections.Generic.List<int> dungeonIds = new System.Collections.Generic.List<int>();
-            EliteChapter chapter = Module<WorldmapModule>.Instance.EliteCopyInst.GetEliteChapterByKey((short)chapterId);
+            EliteChapter chapter = Module<WorldmapModule>.Instance.EliteCopyInst.GetEliteChapterByKey(chapterId);
             if (chapter != null)
             {
                 foreach (EliteCopyData copy in chapter.copydata)
@@ -1119,7 +1119,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             if(cs.m_dwResult == (int)ServerCProtoState.BID_SUCCESS)
             {
                 Player player = Module<CharacterModule.CharacterManager>.Instance.MasterPlayer();
-                RequestPVPMapInfo((uint)player.GetAttribute(CProto.CONSTANT.LIFEATT_GANG_ID));
+                RequestPVPMapInfo(player.GetAttribute(CProto.CONSTANT.LIFEATT_GANG_ID));
                 UIMsgCenter.Notify(Localization.GetString("armygroup_bidding_success"));
 
                 WorldMapView.Instance.CompeteBox.SetActiveRecursively(false);

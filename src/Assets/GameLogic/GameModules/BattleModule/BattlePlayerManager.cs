@@ -409,8 +409,7 @@ namespace Assets.GameLogic.GameModules.BattleModule
 
         public Data.FightParam getFightParambyID(short fightParamID)
         {
-            Data.FightParam fp = Module<FightParamMgr>.Instance.GetFightParam(fightParamID);
-            return fp;
+            return Module<FightParamMgr>.Instance.GetFightParam(fightParamID);
         }
 
         public void setBlockEffect(ref DefenderParam dParam)

@@ -54,8 +54,7 @@ namespace Assets.GameLogic.GameModules.BibleModule
 
 		public BibleLevelData GetLevelData(int level)
 		{
-            BibleLevelData data = _bibleLevelData.GetData((short)level) as BibleLevelData;
-			return data;
+            return _bibleLevelData.GetData((short)level) as BibleLevelData;
 		}
 	}
 }

@@ -642,7 +642,7 @@ namespace Assets.GameLogic.GameModules.DungeonModule
                 {
                     foreach (Renderer r in effect.GetComponentsInChildren<Renderer>())
                     {
-                        r.material.renderQueue = 3103;
+                        r.material.renderQueue = (int)GameDefines.RenderQueue.Particle;
                     }
                     NGUITools.AddChild(_checker.gameObject, effect);
                 }

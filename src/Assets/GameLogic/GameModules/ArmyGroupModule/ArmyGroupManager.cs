@@ -97,8 +97,8 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
             AGInfos.Clear();
             Debug.Log("send update");
             CMD_SSID_GANG_LISTCS _comData = new CMD_SSID_GANG_LISTCS();
-            uint num = _master.GetRoleDBID();
-            _comData.m_dwId = num;
+            uint roleDBID = _master.GetRoleDBID();
+            _comData.m_dwId = roleDBID;
             _comData.Cmd = (ushort)CProto.MSG.CMD_SSID_GANG_LISTCS;
 
             GameOnlineManager.MainConnection.SendMsg(_comData);
@@ -327,9 +327,9 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
         {
             Debug.Log("send update");
             CMD_SSID_GANG_TRANSFERCS _comData = new CMD_SSID_GANG_TRANSFERCS();
-            uint num = _master.GetRoleDBID();
+            uint roleDBID = _master.GetRoleDBID();
             _comData.m_dwGangId = (uint)CurrentAGInfo.ID;
-            _comData.m_dwOldRoleId = num;
+            _comData.m_dwOldRoleId = roleDBID;
             _comData.m_dwNewRoleId = roleID;
             _comData.Cmd = (ushort)CProto.MSG.CMD_SSID_GANG_TRANSFERCS;
             GameOnlineManager.MainConnection.SendMsg(_comData);
@@ -876,8 +876,8 @@ namespace Assets.GameLogic.GameModules.ArmyGroupModule
         /// <returns></returns>
         public ArmyGroupInfo GetMasterAGInfo()
         {
-            uint num = _master.GetAttribute(CProto.CONSTANT.LIFEATT_GANG_ID);
-            if (num > 0)
+            uint gangId = _master.GetAttribute(CProto.CONSTANT.LIFEATT_GANG_ID);
+            if (gangId > 0)
             {
                 return CurrentAGInfo;
             }

@@ -285,8 +285,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
         public List<SMonGrpIdAndMapId> GetMonGrpMapByChapterId(short nId)
         {
             List<SMonGrpIdAndMapId> list = new List<SMonGrpIdAndMapId>();
-            EliteChapter chapter = null;
-            chapter = this.GetEliteChapterByKey(nId);
+            EliteChapter chapter = this.GetEliteChapterByKey(nId);
             if (chapter != null)
             {
                 foreach (EliteCopyData data in chapter.copydata)
@@ -327,8 +326,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
 
         public void OnClickElite(int nMapId, short chapterId)
         {
-            EliteChapter chapter = null;
-            chapter = this.GetEliteChapterByKey(chapterId);
+            EliteChapter chapter = this.GetEliteChapterByKey(chapterId);
             if (chapter != null)
             {
                 foreach (EliteCopyData data in chapter.copydata)

@@ -46,7 +46,6 @@ namespace Assets.GameLogic.GameStates
 
         public bool IsState(string name)
         {
-			string n = Name();
             return (name == Name());
         }
 

@@ -370,21 +370,21 @@ namespace Assets.GameLogic.GameModules.TacticsModule
             this._gold = this._master.GetAttribute(CProto.CONSTANT.LIFEATT_GOLD);
         }
 
-        public bool JudgeFeats(uint tacticasId)
+        public bool JudgeFeats(uint tacticsId)
         {
-            uint requiredFeats = _tacticsDict[tacticasId].Feats;
+            uint requiredFeats = _tacticsDict[tacticsId].Feats;
             return requiredFeats <= this._currentFeats ? true : false;
         }
 
-        public bool JudgeLevel(uint tacticasId)
+        public bool JudgeLevel(uint tacticsId)
         {
-            uint updateLevel = _tacticsDict[tacticasId].UpdateLevel;
+            uint updateLevel = _tacticsDict[tacticsId].UpdateLevel;
             return this._level >= updateLevel ? true : false;
         }
 
-        public int JudgeGold(uint tacticasId)
+        public int JudgeGold(uint tacticsId)
         {
-            int requiredGold = Mathf.CeilToInt(_tacticsDict[tacticasId].Feats / 150f);
+            int requiredGold = Mathf.CeilToInt(_tacticsDict[tacticsId].Feats / 150f);
             return requiredGold <= this._gold ? requiredGold : 0;
         }
 
@@ -402,11 +402,11 @@ namespace Assets.GameLogic.GameModules.TacticsModule
             GameOnlineManager.MainConnection.SendMsg(msg);
         }
 
-        public void SendRequest(uint tacticasId)
+        public void SendRequest(uint tacticsId)
         {
             Debug.Log("send update");
             CProto.CMD_TACTICS_UPGRADECS msg = new CProto.CMD_TACTICS_UPGRADECS();
-            msg.m_dwTacticsID = tacticasId;
+            msg.m_dwTacticsID = tacticsId;
             msg.Cmd = (ushort)MsgID.MSG_TACTICS_UPGRADE;
 
             GameOnlineManager.MainConnection.SendMsg(msg);
@@ -441,14 +441,14 @@ namespace Assets.GameLogic.GameModules.TacticsModule
         public int CoolDownCost()
         {
             float time = this.TacticsCDTime - Time.realtimeSinceStartup;
-            int costDiaomond = Mathf.CeilToInt(time / (60 * 2));
-            bool diaomondLimit = Module<VIPManager>.Instance.CurrentVipInfo.BasData.disableTacticsCD == 0 ? false : true;
-            if (costDiaomond < 0 || diaomondLimit)
+            int costDiamond = Mathf.CeilToInt(time / (60 * 2));
+            bool diamondLimit = Module<VIPManager>.Instance.CurrentVipInfo.BasData.disableTacticsCD == 0 ? false : true;
+            if (costDiamond < 0 || diamondLimit)
             {
-                costDiaomond = 0;
+                costDiamond = 0;
             }
 
-            return costDiaomond;
+            return costDiamond;
         }
     }
 }

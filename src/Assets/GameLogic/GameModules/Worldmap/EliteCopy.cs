@@ -247,19 +247,19 @@ namespace Assets.GameLogic.GameModules.Worldmap
             }
         }
 
-        public void OnWorldMapElite(CMD_WORLDMAP_ELITEINFOSC worlmapSc)
+        public void OnWorldMapElite(CMD_WORLDMAP_ELITEINFOSC worldmapSc)
         {
-            for (int i = 0; i < worlmapSc.m_dwMapIds_arraylen; i++)
+            for (int i = 0; i < worldmapSc.m_dwMapIds_arraylen; i++)
             {
-                short dungeonIdByMapId = Assets.Core.Module<WorldmapModule>.Instance.GetDungeonIdByMapId((short) worlmapSc.m_dwMapIds[i]);
+                short dungeonIdByMapId = Assets.Core.Module<WorldmapModule>.Instance.GetDungeonIdByMapId((short) worldmapSc.m_dwMapIds[i]);
                 if (dungeonIdByMapId > 0)
                 {
                     bool mapOpen = Assets.Core.Module<WorldmapModule>.Instance.GetDungeonOpen(dungeonIdByMapId);
                     bool mapSweepable = Assets.Core.Module<WorldmapModule>.Instance.GetMapSweepable(dungeonIdByMapId);
-                    this.SetCopyDataOpen(dungeonIdByMapId, mapOpen, worlmapSc.m_dwStat[i] == 1, mapSweepable, false);
+                    this.SetCopyDataOpen(dungeonIdByMapId, mapOpen, worldmapSc.m_dwStat[i] == 1, mapSweepable, false);
                 }
             }
-            this._nEliteResetCount = (int) worlmapSc.m_dwResetCount;
+            this._nEliteResetCount = (int) worldmapSc.m_dwResetCount;
             if (this.eliteStateChange != null)
             {
                 this.eliteStateChange(false);
@@ -361,7 +361,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             return preChapterId;
         }
 
-        public int IndexOf(short charpterId, out int totalCount)
+        public int IndexOf(short chapterId, out int totalCount)
         {
             int index = -1;
             totalCount = 0;
@@ -369,7 +369,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             {
                 if (pair.Value.isOpen)
                 {
-                    if (pair.Value.chapterId == charpterId)
+                    if (pair.Value.chapterId == chapterId)
                     {
                         index = totalCount;
                     }

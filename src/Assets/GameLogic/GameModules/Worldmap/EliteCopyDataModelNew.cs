@@ -38,7 +38,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             return validId;
         }
 
-        public int IndexOf(short charpterId, out int totalCount)
+        public int IndexOf(short chapterId, out int totalCount)
         {
             var eliteChapterList = Module<WorldmapModule>.Instance.EliteCopyInst.GetEliteChapterList();
             int result = -1;
@@ -47,7 +47,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
             {
                 if (chapter.isOpen && (chapter.chapterId > 6))
                 {
-                    if (chapter.chapterId == charpterId)
+                    if (chapter.chapterId == chapterId)
                     {
                         result = totalCount;
                     }

@@ -72,7 +72,7 @@ namespace Assets.GameLogic.GameModules.Worldmap
         short GetValidChapterId(short _currentId);
         short GetPreChapterId(short validId);
         short GetNextChapterId(short validId);
-        int IndexOf(short charpterId, out int totalCount);
+        int IndexOf(short chapterId, out int totalCount);
     }
 
     public delegate void WarpHandle(int result, uint mapId);

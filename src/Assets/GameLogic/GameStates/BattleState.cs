@@ -59,7 +59,7 @@ namespace Assets.GameLogic.GameStates
 				SceneManager.Instance.LoadUIScene("CG");
 			}
 			
-			GameOnlineManager.MainConnection.RegisterMsg(12015, OnDelTmpRole);
+			GameOnlineManager.MainConnection.RegisterMsg(MSG.CMD_DELTMPROLE_SC, OnDelTmpRole);
         }
 		
 		float delayTime = 0;
@@ -77,7 +77,7 @@ namespace Assets.GameLogic.GameStates
 
         public void OnExit()
         {
-			GameOnlineManager.MainConnection.UnregisterMsg(12015, OnDelTmpRole);
+			GameOnlineManager.MainConnection.UnregisterMsg(MSG.CMD_DELTMPROLE_SC, OnDelTmpRole);
 			
 			Module<BattleModule>.Destroy();
 			Module<BuffDataManager>.Destroy();

@@ -99,21 +99,21 @@ namespace Assets.GameLogic.GameModules.BenefitModule
             _treasureCostData.Load("Data/TreasureCostData");
             _itemData = new DataManager<ItemData>();
 
-            GameOnlineManager.MainConnection.RegisterMsg(12300, OnBenefitInfo);
-            GameOnlineManager.MainConnection.RegisterMsg(12301, OnBenefitDetail);
-            GameOnlineManager.MainConnection.RegisterMsg(12302, OnBenefitGet);
-            GameOnlineManager.MainConnection.RegisterMsg(12303, OnBuySP);
-            GameOnlineManager.MainConnection.RegisterMsg(12315, OnGangSalary);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_BENEFIT_INFOSC, OnBenefitInfo);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_BENEFIT_DETAILSC, OnBenefitDetail);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_BENEFIT_GETSC, OnBenefitGet);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_BENEFIT_BUYSPSC, OnBuySP);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_BENEFIT_GANG_SALARYSC, OnGangSalary);
 
             BenefitInfo();
         }
 
         public void Dispose(){
-			GameOnlineManager.MainConnection.UnregisterMsg(12300, OnBenefitInfo);
-			GameOnlineManager.MainConnection.UnregisterMsg(12301, OnBenefitDetail);
-			GameOnlineManager.MainConnection.UnregisterMsg(12302, OnBenefitGet);
-			GameOnlineManager.MainConnection.UnregisterMsg(12303, OnBuySP);
-            GameOnlineManager.MainConnection.UnregisterMsg(12315, OnGangSalary);
+			GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_BENEFIT_INFOSC, OnBenefitInfo);
+			GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_BENEFIT_DETAILSC, OnBenefitDetail);
+			GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_BENEFIT_GETSC, OnBenefitGet);
+			GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_BENEFIT_BUYSPSC, OnBuySP);
+            GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_BENEFIT_GANG_SALARYSC, OnGangSalary);
 
             _list.Clear();
             _list = null;
@@ -127,17 +127,17 @@ namespace Assets.GameLogic.GameModules.BenefitModule
 			Player player = Module<CharacterManager>.Instance.MasterPlayer ();
 			CProto.CMD_BENEFIT_INFOCS request = new CProto.CMD_BENEFIT_INFOCS();
 			request.m_dwRoleID = player.GetRoleID() ;
-			request.Cmd = 12300;
+			request.Cmd = CProto.MSG.CMD_BENEFIT_INFOCS;
 			GameOnlineManager.MainConnection.SendMsg (request);
-			UIMsgCenter.WaitForNetMsg (12300, 1.5f, 20f);
+			UIMsgCenter.WaitForNetMsg (CProto.MSG.CMD_BENEFIT_INFOSC, 1.5f, 20f);
 		}
 
 		public void BenefitDetail(){
 			CProto.CMD_BENEFIT_DETAILCS request = new CProto.CMD_BENEFIT_DETAILCS ();
 			request.m_bType = 2;
-			request.Cmd = 12301;
+			request.Cmd = CProto.MSG.CMD_BENEFIT_DETAILCS;
 			GameOnlineManager.MainConnection.SendMsg (request);
-			UIMsgCenter.WaitForNetMsg (12301, 1.5f, 20f);
+			UIMsgCenter.WaitForNetMsg (CProto.MSG.CMD_BENEFIT_DETAILSC, 1.5f, 20f);
 		}
 
 		public void BenefitGet(){
@@ -145,9 +145,9 @@ namespace Assets.GameLogic.GameModules.BenefitModule
 			if (SignInView.Instance != null) 
 			{
 				request.m_bType = (byte)SignInView.Instance.CurrentReward.Type;
-				request.Cmd = 12302;
+				request.Cmd = CProto.MSG.CMD_BENEFIT_GETCS;
 				GameOnlineManager.MainConnection.SendMsg (request);
-				UIMsgCenter.WaitForNetMsg (12302, 1.5f, 20f);
+				UIMsgCenter.WaitForNetMsg (CProto.MSG.CMD_BENEFIT_GETSC, 1.5f, 20f);
 			}
 		}
 
@@ -155,9 +155,9 @@ namespace Assets.GameLogic.GameModules.BenefitModule
 			CProto.CMD_BENEFIT_GETCS request = new CProto.CMD_BENEFIT_GETCS();
 
 			request.m_bType = 2;
-			request.Cmd = 12302;
+			request.Cmd = CProto.MSG.CMD_BENEFIT_GETCS;
 			GameOnlineManager.MainConnection.SendMsg (request);
-			UIMsgCenter.WaitForNetMsg (12302, 1.5f, 20f);
+			UIMsgCenter.WaitForNetMsg (CProto.MSG.CMD_BENEFIT_GETSC, 1.5f, 20f);
 		}
 
 		private void OnBenefitInfo(ref byte[] data, int msgLen){
@@ -384,9 +384,9 @@ namespace Assets.GameLogic.GameModules.BenefitModule
 		public void BuySP(uint haveBuy){
 			CProto.CMD_BENEFIT_BUYSPCS request = new CProto.CMD_BENEFIT_BUYSPCS ();
 			request.m_dwCount = haveBuy;
-			request.Cmd = 12303;
+			request.Cmd = CProto.MSG.CMD_BENEFIT_BUYSPCS;
 			GameOnlineManager.MainConnection.SendMsg (request);
-			UIMsgCenter.WaitForNetMsg (12303, 2f, 60f);
+			UIMsgCenter.WaitForNetMsg (CProto.MSG.CMD_BENEFIT_BUYSPSC, 2f, 60f);
 		}
 
 		private void OnBuySP(ref byte[] data, int msgLen){

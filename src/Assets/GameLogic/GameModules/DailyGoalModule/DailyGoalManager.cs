@@ -26,9 +26,9 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
             _questData.Load("Data/DailyEnlivenQuestData");
             _awardData.Load("Data/DailyEnlivenAwardData");
 
-            GameOnlineManager.MainConnection.RegisterMsg(19010, OnEnlivenQuestQuery);
-            GameOnlineManager.MainConnection.RegisterMsg(19011, OnEnlivenQuestComplete);
-            GameOnlineManager.MainConnection.RegisterMsg(19012, OnEnlivenGetAward);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_ENLIVEN_QUEST_QUERYSC, OnEnlivenQuestQuery);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_ENLIVEN_QUEST_COMPLETESC, OnEnlivenQuestComplete);
+            GameOnlineManager.MainConnection.RegisterMsg(CProto.MSG.CMD_ENLIVEN_GET_AWARDSC, OnEnlivenGetAward);
 
             EnlivenQuestQuery();
 
@@ -87,9 +87,9 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
 
         public void Dispose()
         {
-            GameOnlineManager.MainConnection.UnregisterMsg(19010, OnEnlivenQuestQuery);
-            GameOnlineManager.MainConnection.UnregisterMsg(19011, OnEnlivenQuestComplete);
-            GameOnlineManager.MainConnection.UnregisterMsg(19012, OnEnlivenGetAward);
+            GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_ENLIVEN_QUEST_QUERYSC, OnEnlivenQuestQuery);
+            GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_ENLIVEN_QUEST_COMPLETESC, OnEnlivenQuestComplete);
+            GameOnlineManager.MainConnection.UnregisterMsg(CProto.MSG.CMD_ENLIVEN_GET_AWARDSC, OnEnlivenGetAward);
         }
 
         public bool IsItemAvailable(uint id)
@@ -223,17 +223,17 @@ namespace Assets.GameLogic.GameModules.DailyGoalModule
 
             CProto.CMD_ENLIVEN_QUEST_QUERYCS cs = new CProto.CMD_ENLIVEN_QUEST_QUERYCS();
             cs.m_uiUid = 0;
-            cs.Cmd = 19010;
+            cs.Cmd = CProto.MSG.CMD_ENLIVEN_QUEST_QUERYCS;
             GameOnlineManager.MainConnection.SendMsg(cs);
 
-            UIMsgCenter.WaitForNetMsg(19010, 2f, 60f);
+            UIMsgCenter.WaitForNetMsg(CProto.MSG.CMD_ENLIVEN_QUEST_QUERYSC, 2f, 60f);
         }
 
         public void EnlivenGetAward(uint awardId)
         {
             CProto.CMD_ENLIVEN_GET_AWARDCS cs = new CProto.CMD_ENLIVEN_GET_AWARDCS();
             cs.m_uiAwardID =(uint) GetAwardIDByItemID(awardId);
-            cs.Cmd = 19012;
+            cs.Cmd = CProto.MSG.CMD_ENLIVEN_GET_AWARDCS;
             GameOnlineManager.MainConnection.SendMsg(cs);
         }
 
